@@ -1,0 +1,192 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using SolroFen.Settings;
+using SolroFen.Utils;
+using SolroFen.Win32;
+
+namespace SolroFen.Features.ExecutionHistory {
+    public partial class ExecutionHistorySearchForm : Form {
+
+        private void form1_KeyDown(object e, KeyEventArgs i) {
+            switch (true) {
+                case true when i.KeyCode == Keys.Escape: {
+                    this.Close();
+                    break;
+                }
+                // Ctrl+Shift+C clears the worker cache without closing the form.
+                case true when i.Control && i.Shift && i.KeyCode == Keys.C: {
+
+                    ExecutionHistorySearchWorker.ClearCache();
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Closing is cancelled and the form hidden instead, so the same instance and its field
+        /// values survive to the next show; any running search is cancelled first so it does not
+        /// keep working behind a hidden window.
+        /// </summary>
+        private void form1_Closing(object e, System.ComponentModel.CancelEventArgs i) {
+
+            if (ExecutionHistorySearchWorker.InProgress) {
+
+                ExecutionHistorySearchWorker.Cancel();
+            }
+
+            i.Cancel = true;
+            this.Hide();
+
+            // Focus is handed back to the host main window; without this, hiding could leave
+            // another application in front.
+            NativeMethods.SetForegroundWindow(new IntPtr(Ssms.Dte.Instance.MainWindow.HWnd));
+
+        }
+
+        private void btnSearch_Click(object e, EventArgs i) {
+
+            // The percentage is read only while a search is running; otherwise the caption shows
+            // 0.
+            this.bZTzgCj7TL.Text = string.Format("Search ({0})",
+                ExecutionHistorySearchWorker.InProgress ? ExecutionHistorySearchWorker.ProgressPercent : 0);
+        }
+
+        private void btnSelFolder_Click(object e, EventArgs i) {
+
+            string selectedFolder = b7CHAyrmNX7.Text;
+
+            // A cancelled prompt leaves the folder text unchanged.
+            if (!FileUtils.PromptFolder(ref selectedFolder, "Select folder", false))
+                return;
+
+
+            b7CHAyrmNX7.Text = selectedFolder;
+        }
+
+        private void chkUseDefaultFolder_Click(object e, EventArgs i) {
+            b7CHAyrmNX7.Text = ExecutionHistorySearchWorker.GetDefaultFolder();
+        }
+
+        private void btnSearchPlans_Click(object e, EventArgs i) {
+            SearchPlans();
+        }
+
+        private void btnGetSettingsAndSearch_Click(object e, EventArgs i) {
+            GetSettingsAndSearch();
+        }
+
+        private void ExecutionHistorySearchForm_VisibleChanged(object e, EventArgs i) {
+
+            if (this.Visible) {
+
+                ynhznxfGqE.SelectedTab = sD9zrZ5Tmt;
+
+                // Focus is deferred until the pending messages are processed; calling Focus
+                // directly while visibility is still changing may not take effect.
+                this.BeginInvoke(new Action(() => {
+                    ryizV3F9ty.Focus();
+                    ryizV3F9ty.SelectAll();
+                }));
+            }
+        }
+
+        private void tabs_Selected(object e, TabControlEventArgs i) {
+
+            if (i.TabPage == this.sD9zrZ5Tmt) {
+
+                // Deferred the same way, because selection of the tab is still being processed
+                // when this event fires.
+                this.BeginInvoke(new Action(() => {
+                    ryizV3F9ty.Focus();
+                    ryizV3F9ty.SelectAll();
+                }));
+            }
+
+            // Runs for every tab, not only the first, so switching tabs re-evaluates the search
+            // criteria.
+            SearchPatterns_Changed();
+        }
+
+        private void tabsBase_MouseClick(object e, MouseEventArgs i) {
+
+            if (i.Button != MouseButtons.Right) {
+                return;
+            }
+
+            int tabIndex=-1;
+            for (int j = 0; j < ynhznxfGqE.TabCount; j++) {
+                Rectangle r = this.ynhznxfGqE.GetTabRect(j);
+                if (r.Contains(i.Location)) {
+
+                    tabIndex = j;
+                    break;
+                }
+            }
+
+            // Index 0 is excluded as well as -1 (no tab hit), so the first tab never gets a
+            // context menu.
+            if (tabIndex > 0) {
+
+                GetTabContextMenu(tabIndex).Show(ynhznxfGqE, i.Location);
+            }
+
+        }
+
+        private void SaveSettings() {
+
+            // Settings are stored under the key "ExecutionHistorySearch"; reading them back must
+            // use the same key.
+            AppSettings.Instance.Put("ExecutionHistorySearch", BuildSettings());
+        }
+
+        private void chkMatchCase_CheckedChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void chkSearchFileNames_CheckedChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void rdRanges_CheckedChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void rbMatchMode_CheckedChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void rdSearchFolderPart_CheckedChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void chkFilePathsMatchCase_CheckedChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void rdFilePathsMatchMode_CheckedChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void chkMinSize_CheckedChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void chkMaxSize_CheckedChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void nSize_ValueChanged(object e, EventArgs i) {
+            SearchPatterns_Changed();
+        }
+
+        private void nMinSize_ValueChanged(Exception e) {
+            // Assigning the value to itself leaves the number unchanged.
+            RMuHAFHwkV6.Value = RMuHAFHwkV6.Value;
+        }
+
+        private void nMaxSize_ValueChanged(Exception e) {
+            OpyHAmthlJo.Value = OpyHAmthlJo.Value;
+        }
+    }
+}

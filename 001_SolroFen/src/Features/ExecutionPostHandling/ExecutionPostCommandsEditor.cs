@@ -1,0 +1,38 @@
+using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+using SolroFen.Features.CodeProcessing;
+using SolroFen.Features.ExecutionPostHandling.Actions.ReplaceText;
+using SolroFen.Services.ListItems;
+using SolroFen.Settings;
+using SolroFen.Utils;
+using SolroFen.Utils.Controls;
+using SolroFen.Utils.Resources;
+using SolroFen.Utils.Serialization;
+using SolroFen.Wrappers;
+using SolroFen.Properties;
+
+namespace SolroFen.Features.ExecutionPostHandling
+{
+	public partial class ExecutionPostCommandsEditor : UserControl, ISettingsEditor, ISupportPersistState
+	{
+		private void ExecutionPostCommandsEditor_FormClosing(object sender, EventArgs e) => dYlGuhxleL.Save();
+		private void BtnReset_Click(object sender, EventArgs e) => CheckAndResetCurrentItemSelection();
+		/// <summary>
+		/// Re-sorts ascending after each binding pass, so the grid order follows that column rather
+		/// than list order.
+		/// </summary>
+		private void dgCommands_BindingComplete(object sender, DataGridViewBindingCompleteEventArgs e) => hfXGSXc0HR.Sort(HRqvICflU6, ListSortDirection.Ascending);
+
+		/// <summary>
+		/// Empty text raises no error; any other text must match a known action name ignoring case,
+		/// otherwise the error message names it. An empty string passed to SetEmptyValueError is
+		/// the no-error case.
+		/// </summary>
+		private void txtValue_TextChanged(object sender, EventArgs e) => SetEmptyValueError(PlNvOLRpor, FarvtWNDuS,
+			!FarvtWNDuS.Text.IsEmpty() && !GetCommandTypeNames().Contains(FarvtWNDuS.Text, StringComparer.OrdinalIgnoreCase)
+				? $"Unknown '{FarvtWNDuS.Text}' action"
+				: string.Empty);
+	}
+}

@@ -1,0 +1,23 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using SolroFen.Services.ListItems;
+using SolroFen.Settings;
+
+namespace SolroFen.Features.GridScripting
+{
+    public partial class GridScripterTemplatesEditor : UserControl, ISettingsEditor, ISupportPersistState
+    {
+        private void DataGridView_Click(object sender, EventArgs e)
+        {
+            this.N04xi2SEm0();
+        }
+
+        private void DataGridView_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            // Binding completes again after each rebind, so ascending order is reapplied whenever
+            // the bound data is reset.
+            tSZxm6Zwyh.Sort(x1ggIAvyac, ListSortDirection.Ascending);
+        }
+    }
+}

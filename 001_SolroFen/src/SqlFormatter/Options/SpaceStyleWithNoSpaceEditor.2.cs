@@ -1,0 +1,12 @@
+using System.ComponentModel;
+
+namespace SolroFen.SqlFormatter.Options
+{
+	/// <summary>
+	/// With no overrides, this acts as a plain EnumConverter and lists every value, NoSpace
+	/// included.
+	/// </summary>
+	public class SpaceStyleWithNoSpaceEditor : EnumConverter
+	{
+	}
+}

@@ -1,0 +1,289 @@
+namespace SolroFen.Ssms
+{
+    #region Using Directives
+
+    using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.Linq;
+    using System.Runtime.CompilerServices;
+    using System.Windows.Forms;
+
+    using Connections;
+
+    using Diagnostics;
+
+    using Editor;
+
+    using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+    using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+    using Microsoft.SqlServer.Management.UserSettings;
+    using Microsoft.VisualStudio.Shell.Interop;
+
+    using Reflection;
+
+    using Settings;
+    using Settings.Connections;
+
+    using SolroFen.Connections;
+
+    using Utils;
+
+    #endregion
+
+    /// <summary>
+    ///   The service which maintains connection color depending on current connection string.
+    /// </summary>
+    public class ConnectionColorService
+    {
+        #region Constructors and Destructors
+
+        /// <summary>
+        ///   Initializes static members of the <see cref="ConnectionColorService" /> class.
+        /// </summary>
+        static ConnectionColorService()
+        {
+            Instance = new ConnectionColorService();
+        }
+
+        /// <summary>
+        ///   Prevents a default instance of the <see cref="ConnectionColorService" /> class from being created.
+        /// </summary>
+        private ConnectionColorService()
+        {
+            // A Windows Forms timer raises Tick on the UI thread, so the status bars can be
+            // changed directly from the handler.
+            Timer timer = new Timer { Interval = 250 };
+
+            timer.Tick += (o, args) => { DocumentColoring(); };
+            timer.Start();
+
+            // The delegate is kept in a static field, so the same delegate instance is subscribed
+            // to the event.
+            if (newConnectionFromQEHandler == null)
+            {
+                newConnectionFromQEHandler = _newConnectionFromQEHandler;
+            }
+
+            // Subscribing to a static event keeps the handler alive for the life of the process,
+            // and the static constructor makes sure this happens only once.
+            UIConnectionInfoUtil.NewConnectionFromQE += newConnectionFromQEHandler;
+        }
+
+        #endregion
+
+        #region Public Methods and Operators
+
+        /// <summary>
+        ///   Ensures the alive.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void EnsureAlive()
+        {
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        ///   Colorize the document.
+        /// </summary>
+        private static void DocumentColoring()
+        {
+            PerformanceMeasuringService.StartMeasuring("DocumentColoring");
+
+            // The action is built once and reused on every tick instead of allocating a new
+            // closure every 250 ms.
+            if (coloringAction == null)
+            {
+                coloringAction = () =>
+                    {
+                        List<EditorObject> documents = ShellUtilities.GetDocumentFrames().
+                            // ReSharper disable once ConvertClosureToMethodGroup
+                            Select(it => EditorObject.CreateFrom(it)).Where(it => it != null).ToList();
+
+                        // ReSharper disable once ConvertClosureToMethodGroup
+                        documents.ForEach(it => SafeExecutor.DoAction(() => DocumentColoring(it), _ => { }));
+                    };
+            }
+
+            // Errors are ignored so that a failure does not stop the timer loop, and the
+            // measurement below still runs.
+            SafeExecutor.DoAction(coloringAction, _ => { });
+
+            PerformanceMeasuringService.StopMeasuring("DocumentColoring");
+        }
+
+        /// <summary>
+        ///   Colorizes the status bar of a single document.
+        /// </summary>
+        /// <param name="editor"> The editor of the document. </param>
+        private static void DocumentColoring(EditorObject editor)
+        {
+            // Only windows bound to exactly one connection are colored; other windows keep their
+            // current status bar color.
+            if (editor.SingleConnection)
+            {
+                StatusStrip statusStrip = ReflectionUtils.GetNonPublicField<StatusStrip>(
+                    ReflectionUtils.GetNonPublicField(ShellUtilities.GetView(editor.WindowFrame), "StatusBarOwnerField"),
+                    "StatusStripField");
+                // This runs on every timer tick, so a color changed in either list shows up within
+                // about a quarter second.
+                statusStrip.BackColor = DetectColor(editor.Connection, PredefinedConnectionsGroups());
+            }
+        }
+
+        /// <summary>
+        ///   Handles the NewConnectionFromQE event of the Instance control.
+        /// </summary>
+        /// <param name="sender">
+        ///   The source of the event.
+        /// </param>
+        /// <param name="e"> The <see cref="System.EventArgs" /> instance containing the event data. </param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void _newConnectionFromQEHandler(object sender, EventArgs e)
+        {
+            // Any failure here is swallowed so that an error in coloring cannot break opening a
+            // connection from the editor.
+            try
+            {
+                IVsWindowFrame documentFrame = (IVsWindowFrame)ShellUtilities.GetCurrentDocumentFrame();
+                if (documentFrame != null &&
+                    EditorObject.Examine(documentFrame, it => it != null))
+                {
+                    List<UIConnectionInfo> connectionGroup = ReflectionUtils.
+                        GetNonPublicField<UIConnectionGroupInfo>(
+                            ShellUtilities.GetView(documentFrame),
+                            @"SolroFen.ConnectionColorService+<>c__DisplayClass4._DocumentColoring_b__1");
+
+                    // The color is only set when the group holds exactly one connection, matching
+                    // the single-connection rule used for open windows.
+                    if (connectionGroup.Count == 1)
+                    {
+                        UIConnectionInfo connection = connectionGroup[0];
+
+                        // The custom-color flag is switched on before the color is set, so the
+                        // detected color is used for this connection.
+                        connection.SetUseCustomConnectionColor(true);
+                        connection.SetCustomConnectionColor(DetectColor(connection, PredefinedConnectionsGroups()));
+                    }
+                }
+            }
+            // ReSharper disable once EmptyGeneralCatchClause
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        ///   Detects the color.
+        /// </summary>
+        /// <param name="e"> The <see cref="UIConnectionInfo" /> of the connection. </param>
+        /// <param name="predefinedConnectionsGroups"> The predefined connections groups. </param>
+        /// <returns> The detected <see cref="Color"/> </returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static Color DetectColor(
+            object e,
+            IList<LazyLoader<UIConnectionInfo[]>> predefinedConnectionsGroups)
+        {
+            UIConnectionInfo connection = (UIConnectionInfo)e;
+            Color color = Color.Empty;
+
+            if (connection != null)
+            {
+                UIConnectionInfo uiConnectionInfo = null;
+                if (!connection.IsServerOnlyConnection())
+                {
+                    // Search for all except server-only connections
+                    for (int i = 0; i < predefinedConnectionsGroups.Count() && uiConnectionInfo == null; i++)
+                    {
+                        // Each group's array is built only when its Value is first read, so
+                        // registered connections are never loaded once a preferred connection has
+                        // matched.
+                        UIConnectionInfo[] collection = predefinedConnectionsGroups[i].Value;
+                        // Null entries are skipped, and server-only entries are left for the
+                        // fallback search so they cannot shadow a database-specific entry.
+                        uiConnectionInfo = collection.FirstOrDefault(
+                            it =>
+                            it != null && !it.IsServerOnlyConnection() &&
+                            new ConnectionEqualityComparer().Equals(it, connection));
+                    }
+                }
+
+                if (uiConnectionInfo == null)
+                {
+                    // No exact match was found, so the lookup falls back to the server alone; a
+                    // connection that is already server-only goes straight to this search.
+                    connection = connection.GetServerOnlyConnection();
+                    // Search for server-only connections
+                    for (int i = 0; i < predefinedConnectionsGroups.Count() && uiConnectionInfo == null; i++)
+                    {
+                        UIConnectionInfo[] collection = predefinedConnectionsGroups[i].Value;
+                        uiConnectionInfo = collection.FirstOrDefault(
+                            it =>
+                            it != null && it.IsServerOnlyConnection() &&
+                            new ConnectionEqualityComparer().Equals(it, connection));
+                    }
+                }
+
+                // A match whose custom color is switched off leaves the color empty, so it falls
+                // through to the studio default just as no match would.
+                if (uiConnectionInfo != null && uiConnectionInfo.GetUseCustomConnectionColor())
+                {
+                    color = uiConnectionInfo.GetCustomConnectionColor();
+                }
+            }
+
+            // Color.Empty means no usable saved color was found, including when the connection is
+            // null.
+            if (color.IsEmpty)
+            {
+                // The default single-server color from the studio settings.
+                color = Settings<SqlStudio>.Current.SSMS.EditorContextSettings.SingleServerStatusBarColor;
+            }
+
+            return color;
+        }
+
+        /// <summary>
+        ///   Gets connection groups including predefined.
+        /// </summary>
+        /// <returns>
+        ///   The <see cref="UIConnectionInfo" />.
+        /// </returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static LazyLoader<UIConnectionInfo[]>[] PredefinedConnectionsGroups()
+        {
+            // A new pair of loaders is created on each call, so every lookup reads the current
+            // preferred and registered lists.
+            return new[]
+            { 
+                new LazyLoader<UIConnectionInfo[]>(() => SolroFenSettings.Instance.PreferredConnections.
+                                        Select(it => it.ConnectionInfo).ToArray()), 
+                new LazyLoader<UIConnectionInfo[]>(() => RegisteredConnectionsService.Instance.LocalConnections.ToArray())
+            };
+        }
+
+        #endregion
+
+        #region Static Fields
+
+        /// <summary>
+        ///   The instance.
+        /// </summary>
+        public static ConnectionColorService Instance;
+
+        /// <summary>
+        ///   The NewConnectionFromQE event handler.
+        /// </summary>
+        private static UIConnectionInfoUtil.NewConnectionFromQEEventHandler newConnectionFromQEHandler;
+
+        /// <summary>
+        ///   The document coloring action.
+        /// </summary>
+        private static Action coloringAction;
+
+        #endregion
+    }
+}

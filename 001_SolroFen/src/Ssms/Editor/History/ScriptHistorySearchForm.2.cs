@@ -1,0 +1,232 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using SolroFen.Auxiliary;
+using SolroFen.Data;
+using SolroFen.Utils;
+
+namespace SolroFen.Ssms.Editor.History
+{
+    public partial class ScriptHistorySearchForm : Form
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RunSearch()
+        {
+            DateTime? aFrom, aUntil;
+            var callbacks = new gk();
+            callbacks.akm = this;
+
+            // A new recipient is created for every search, so matches from an earlier run never
+            // reach this one.
+            KtT0pVsrig = new ScriptHistorySearchRecipient(y9J0zS24GM, 100);
+            Text = Text + YxqdLRlqXnbpqhdQeN.yrT0VWt3snMpUSqhDZ.v8bbhEQUtn5(68746);
+            lDK0JGDA28.Start();
+            // The Find button's caption is stored before the search starts, so the completion
+            // callback can set it back.
+            callbacks.findButtonOriginalText = VYFHGCCoqu.Text;
+            // Resolves the chosen range, relative or custom, into concrete bounds. Either bound
+            // may come back null.
+            CombineDateRange().CalcRealRange(out aFrom, out aUntil);
+            // Size limits are entered in kilobytes and passed in bytes, so 5 becomes 5120. An
+            // unchecked limit is passed as null, which leaves that bound open.
+            ScriptHistorySearchWorker.Do(QBIHaqs8r4.Text, DUPHbCKjlo.Text, MAdH1vOhqc.Checked, GetSearchMethod(), GetTargetFiles(),
+                GpIHtXWnKv.Text, GetReplaceMethod(), aFrom, aUntil, tR8HFZe8pD.Checked ? (long?)(long)(1024 * IM7HyRHkHm.Value) : null,
+                g4IHq7ipK0.Checked ? (long?)(long)(1024 * tiNH3F6YJm.Value) : null, KtT0pVsrig.OnMatch, callbacks.akn);
+            // Moves the current text to the front of the dropdown history and drops any earlier
+            // copy of it, so the list has no duplicates and holds at most 30 entries. This assumes
+            // DataSource is already a string array; any other type makes the cast throw.
+            DUPHbCKjlo.DataSource = new[] { DUPHbCKjlo.Text }.Concat(((string[])DUPHbCKjlo.DataSource).Except(new[] { DUPHbCKjlo.Text })).Take(30).ToArray();
+            AAt0XM6Jbp();
+        }
+
+        #region Search terms
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private SearchMethod GetSearchMethod()
+        {
+            // When neither of the first two options is checked, the result falls through to Regex.
+            // A form with nothing checked therefore searches by regex.
+            return AwlHAF7LBj.Checked ? SearchMethod.PlainText : W1gH6dLGvB.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetSearchMethod(SearchMethod e)
+        {
+            AwlHAF7LBj.Checked = (e == SearchMethod.PlainText);
+            W1gH6dLGvB.Checked = (e == SearchMethod.Wildcards);
+            TSmHPVG6Rn.Checked = (e == SearchMethod.Regex);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private SearchMethod GetReplaceMethod()
+        {
+            // Uses the same fallback as the search method: no check means Regex.
+            return B1dHXBwYsl.Checked ? SearchMethod.PlainText : JvkHdctXNR.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetReplaceMethod(SearchMethod e)
+        {
+            B1dHXBwYsl.Checked = (e == SearchMethod.PlainText);
+            JvkHdctXNR.Checked = (e == SearchMethod.Wildcards);
+            JJ0HSBRRkp.Checked = (e == SearchMethod.Regex);
+        }
+
+        #endregion
+
+        #region Target files
+
+        /// <summary>
+        /// Options are tested in a fixed order, and the first checked one wins. If none is checked,
+        /// the result is ActiveOnly.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private TargetFiles GetTargetFiles()
+        {
+            if (AxpH96bwUS.Checked)
+            {
+                return TargetFiles.All;
+            }
+            if (YtwHiVlAOY.Checked)
+            {
+                return TargetFiles.Saved;
+            }
+            if (Ja5HuQREsv.Checked)
+            {
+                return TargetFiles.Unsaved;
+            }
+            return TargetFiles.ActiveOnly;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetTargetFiles(TargetFiles e)
+        {
+            AxpH96bwUS.Checked = (e == TargetFiles.All);
+            YtwHiVlAOY.Checked = (e == TargetFiles.Saved);
+            Ja5HuQREsv.Checked = (e == TargetFiles.Unsaved);
+            zYpHcW1R9Z.Checked = (e == TargetFiles.ActiveOnly);
+        }
+
+        #endregion
+
+        #region File stamps
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private DateRange CombineDateRange()
+        {
+            // With no date option checked, the default range is returned, so the search has no
+            // date filter.
+            var result = new DateRange();
+            if (fdjHsSPnrG.Checked)
+            {
+                var range = new DateRange();
+                range.DateRangeType = DateRangeType.WithinLastHour;
+                result = range;
+            }
+            else if (DhXH8dT14Y.Checked)
+            {
+                var range = new DateRange();
+                range.DateRangeType = DateRangeType.WithinLastDay;
+                result = range;
+            }
+            else if (JSDHQAfKky.Checked)
+            {
+                var range = new DateRange();
+                range.DateRangeType = DateRangeType.WithinLastWeek;
+                result = range;
+            }
+            else if (eaFH2ZCO1q.Checked)
+            {
+                var range = new DateRange();
+                range.DateRangeType = DateRangeType.PastMonth;
+                result = range;
+            }
+            else if (TIQHEIiscd.Checked)
+            {
+                var range = new DateRange();
+                range.DateRangeType = DateRangeType.Custom;
+                // A custom bound counts only when its checkbox is ticked; otherwise that end stays
+                // null and open.
+                range.CustomDateFrom = C9KHn3wmqh.Checked ? r4SHwnGOee.Value : (DateTime?)null;
+                range.CustomDateTo = IxoHBKukSN.Checked ? p4oHYUkIpc.Value : (DateTime?)null;
+                result = range;
+            }
+            return result;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SetDateRange(DateRange e)
+        {
+            // Only the radio button for the range type is set here. Unchecking the others is left
+            // to radio-group behaviour, and any type not listed changes nothing.
+            switch (e.DateRangeType)
+            {
+                case DateRangeType.NotSpecified:
+                    ruBHCov99G.Checked = true;
+                    break;
+                case DateRangeType.WithinLastHour:
+                    fdjHsSPnrG.Checked = true;
+                    break;
+                case DateRangeType.WithinLastDay:
+                    DhXH8dT14Y.Checked = true;
+                    break;
+                case DateRangeType.WithinLastWeek:
+                    JSDHQAfKky.Checked = true;
+                    break;
+                case DateRangeType.PastMonth:
+                    eaFH2ZCO1q.Checked = true;
+                    break;
+                case DateRangeType.Custom:
+                    TIQHEIiscd.Checked = true;
+                    // A missing custom bound leaves its checkbox and picker as they were, not
+                    // cleared.
+                    if (e.CustomDateFrom.HasValue)
+                    {
+                        C9KHn3wmqh.Checked = true;
+                        r4SHwnGOee.Value = e.CustomDateFrom.Value;
+                    }
+                    if (e.CustomDateTo.HasValue)
+                    {
+                        IxoHBKukSN.Checked = true;
+                        p4oHYUkIpc.Value = e.CustomDateTo.Value;
+                    }
+                    break;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private ContextMenuStrip CreateTabContextMenu(int e)
+        {
+            var menuState = new gl();
+            menuState.ako = this;
+            // The tab index is captured per menu, so each menu's handlers act on the tab it was
+            // built for.
+            menuState.tabIndex = e;
+            var menu = new ContextMenuStrip();
+            menu.Items.Add(YxqdLRlqXnbpqhdQeN.yrT0VWt3snMpUSqhDZ.v8bbhEQUtn5(63978), null, new EventHandler(menuState.akp));
+            // The Opening handler runs before each display, which lets the item state follow the
+            // tab's current state.
+            menu.Opening += new CancelEventHandler(menuState.akq);
+            return menu;
+        }
+
+        #endregion
+
+        #region Boilerplate
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && KKr05JC0F0 != null)
+            {
+                KKr05JC0F0.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #endregion
+    }
+}

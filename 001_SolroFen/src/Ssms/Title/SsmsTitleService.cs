@@ -1,0 +1,117 @@
+using System;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+using SolroFen.Connections;
+using SolroFen.Win32;
+
+namespace SolroFen.Ssms.Title {
+    /// <summary>
+    /// Single instance that rewrites the main window caption while enabled and puts back the
+    /// captured caption when disabled.
+    /// </summary>
+    public class SsmsTitleService {
+        private const int WM_SETTEXT = 0x000C;
+
+        public static readonly SsmsTitleService Instance = new SsmsTitleService();
+
+        /// <summary>
+        /// Captured once at creation, so later tokens and the restore use the caption present at
+        /// that moment.
+        /// </summary>
+        private readonly string _ssmsCaption = Dte.Instance.Name;
+        private readonly Timer _timer;
+        private bool _enabled;
+        private NativeWindowListener _listener;
+        private bool _protectTitle = true;
+
+        private SsmsTitleService() {
+            // Polling every 250 ms picks up document switches and connection changes without
+            // hooking their events.
+            _timer = new Timer {Interval = 250};
+            _timer.Tick += OnTimerTick;
+        }
+
+        public void SetEnabled(bool value) {
+            if (_enabled == value)
+                return;
+
+            _enabled = value;
+            _timer.Enabled = _enabled;
+
+            if (_enabled) {
+                // While listening, WM_SETTEXT from elsewhere is swallowed so the title is not
+                // overwritten.
+                _listener = new NativeWindowListener(Dte.Instance.MainWindow.HWnd, FilterMessage);
+            } else {
+                _listener.ReleaseHandle();
+            }
+
+            // Also runs when disabling, which writes back the captured caption.
+            UpdateTitle();
+        }
+
+        private void UpdateTitle() {
+            var title = _ssmsCaption;
+
+            if (_enabled) {
+                var documentFrame = ShellUtilities.GetCurrentDocumentFrame();
+
+                if (documentFrame != null) {
+                    var window = ShellUtilities.GetWindow(documentFrame);
+                    if (window?.Document?.ProjectItem != null) {
+                        var name = window.Document.ProjectItem.Name;
+                        var view = ShellUtilities.GetView(documentFrame) as ISqlScriptWindowWithConnection;
+
+                        if (view != null && view.Connection != null) {
+                            title = ResolveConnectedTitle(name, view.Connection);
+                        } else {
+                            title = ResolveOfflineDocument(name);
+                        }
+                    }
+                }
+            }
+
+            // Protection is lifted around this call because SetWindowText sends WM_SETTEXT, which
+            // the filter would otherwise block.
+            _protectTitle = false;
+            NativeMethods.SetWindowText(new IntPtr(Dte.Instance.MainWindow.HWnd), title);
+            _protectTitle = true;
+        }
+
+        private string ResolveConnectedTitle(string name, UIConnectionInfo c) {
+            var result = SolroFenSettings.Instance.SsmsTitleSettings.TitlePattern;
+
+            // Tokens are case-insensitive; replacements are literal unless they contain "$"
+            // substitution sequences.
+            result = Regex.Replace(result, "\\@FileName", name, RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, "\\@Ssms", _ssmsCaption, RegexOptions.IgnoreCase);
+
+            var connection = new ConnectionPresenter(c);
+            result = Regex.Replace(result, "\\@Server", connection.Server, RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, "\\@Database", connection.Database, RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, "\\@User", connection.UserName, RegexOptions.IgnoreCase);
+
+            return result;
+        }
+
+        private string ResolveOfflineDocument(string name) {
+            var result = SolroFenSettings.Instance.SsmsTitleSettings.NoConnectionTitlePattern;
+
+            result = Regex.Replace(result, "\\@FileName", name, RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, "\\@Ssms", _ssmsCaption, RegexOptions.IgnoreCase);
+
+            return result;
+        }
+
+        private void OnTimerTick(object sender, EventArgs e) {
+            UpdateTitle();
+        }
+
+        private bool FilterMessage(Message message) {
+            // True only for WM_SETTEXT while protection is on.
+            return message.Msg == WM_SETTEXT && _protectTitle;
+        }
+    }
+}

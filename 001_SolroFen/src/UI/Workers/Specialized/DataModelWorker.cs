@@ -1,0 +1,11 @@
+using SolroFen.Data;
+
+namespace SolroFen.UI.Workers.Specialized
+{
+	/// <summary>
+	/// Root loader whose children are ServerInfo entries.
+	/// </summary>
+	public class DataModelWorker : ChildrenWorker<ServerInfo>
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using SolroFen.Data;
+
+namespace SolroFen.UI.Workers.Specialized
+{
+	/// <summary>
+	/// Child loader whose items are ObjectInfo entries of Database.
+	/// </summary>
+	public class DatabaseWorker : ChildrenWorker<ObjectInfo>
+	{
+		public DatabaseInfo Database { get; private set; }
+	}
+}

@@ -1,0 +1,13 @@
+using SolroFen.Data;
+
+
+namespace SolroFen.UI.Workers.Specialized
+{
+	/// <summary>
+	/// Child loader whose items are the DatabaseInfo entries of Server.
+	/// </summary>
+	public class ServerWorker : ChildrenWorker<DatabaseInfo>
+	{
+		public ServerInfo Server { get; private set; }
+	}
+}
