@@ -42,7 +42,7 @@ namespace SolroFen.Common.Utils
             return new Rfc2898DeriveBytes(input, CalcMd5(input), 1000).GetBytes(size);
         }
 
-        public static byte[] GetBytes(string input, int size)
+        public static byte[] GetBytes(this string input, int size)
         {
             return GetBytes(new UTF8Encoding().GetBytes(input), size);
         }
@@ -57,7 +57,7 @@ namespace SolroFen.Common.Utils
             return createFromBytes(FromChecksumedString(input, checksumSize));
         }
 
-        public static string ToChecksumedString<T>(T input, Action<T, BinaryWriter> toStream, int checksumSize)
+        public static string ToChecksumedString<T>(this T input, Action<T, BinaryWriter> toStream, int checksumSize)
         {
             return ToChecksumedString(input, it =>
                     {
@@ -74,7 +74,7 @@ namespace SolroFen.Common.Utils
                     checksumSize);
         }
 
-        public static T FromChecksumedString<T>(string input, Func<BinaryReader, T> fromStream, int checksumSize)
+        public static T FromChecksumedString<T>(this string input, Func<BinaryReader, T> fromStream, int checksumSize)
         {
             return FromChecksumedString(input, bytes =>
                     {
