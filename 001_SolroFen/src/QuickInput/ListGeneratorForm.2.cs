@@ -136,7 +136,7 @@ namespace SolroFen.QuickInput
             // A null value gives an empty string, and an empty value shows no tip.
             if (String.IsNullOrEmpty(s))
                 return;
-            SolroFen.Services.Tips.TipsController.Instance.PlaceTip("It is recommended to use {0:N0} instead of " + s, SolroFen.Services.Tips.TipKind.Info, SolroFen.Services.Tips.Tip.ShowForFiveSeconds);
+            SolroFen.Controllers.Tips.TipsController.Instance.PlaceTip("It is recommended to use {0:N0} instead of " + s, SolroFen.Data.Tips.TipKind.Info, SolroFen.Data.Tips.Tip.ShowForFiveSeconds);
         }
 
         void chkEnable_CheckedChanged(object sender, EventArgs e)

@@ -22,7 +22,8 @@ using SolroFen.Features.Regions;
 using SolroFen.Features.Title;
 using SolroFen.Features.TransactionsGuard;
 using SolroFen.Logging;
-using SolroFen.Services.Tips;
+using SolroFen.Controllers.Tips;
+using SolroFen.Data.Tips;
 using SolroFen.Settings;
 using SolroFen.Utils;
 

@@ -1,7 +1,8 @@
 using System;
 using System.Windows.Forms;
 using SolroFen.QuickInput;
-using SolroFen.Services.Tips;
+using SolroFen.Controllers.Tips;
+using SolroFen.Data.Tips;
 
 namespace SolroFen.Commands.Specialized
 {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
@@ -91,6 +92,25 @@ namespace SolroFen.Controllers.Tips
 			catch
 			{
 			}
+		}
+
+		public void PlaceTip(string text, TipKind kind, int timeout)
+		{
+			PlaceTip(new Tip(text, kind), timeout);
+		}
+
+		/// <summary>
+		/// Places a tip that stays until closed and offers the actions provideAction gives for its
+		/// links; each setup step may adjust the tip first.
+		/// </summary>
+		public void PlaceTipWithActions(string text, TipKind kind, Func<string, Commands.Executor> provideAction, params Action<Tip>[] setup)
+		{
+			Tip tip = new Tip(text, kind) { ProvideAction = provideAction, CloseButton = true };
+			foreach (Action<Tip> step in setup)
+			{
+				step(tip);
+			}
+			PlaceTip(tip, 0);
 		}
 
 		public void EnsureTipRemoved(Tip tip)

@@ -4,6 +4,10 @@ namespace SolroFen.Data.Tips
 {
 	public class Tip
 	{
+		public const int ShowForFiveSeconds = 5000;
+
+		public const int ShowForMinute = 60000;
+
 		public string Text { get; private set; }
 
 		public TipKind Kind { get; private set; }

@@ -1,7 +1,8 @@
 using System;
 using System.Text.RegularExpressions;
 using Microsoft.VisualStudio.Text.Editor;
-using SolroFen.Services.Tips;
+using SolroFen.Controllers.Tips;
+using SolroFen.Data.Tips;
 using SolroFen.SqlFormatter.Options;
 using SolroFen.SqlFormatter.Exceptions;
 using SolroFen.Statistics;

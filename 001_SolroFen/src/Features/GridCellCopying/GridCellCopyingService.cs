@@ -31,8 +31,8 @@ namespace SolroFen.Features.GridCellCopying
 
                 Clipboard.SetText(data);
 
-                Services.Tips.TipsController.Instance.PlaceTip(SR.TipOneCellCopied, 
-					Services.Tips.TipKind.Info, Services.Tips.Tip.ShowForFiveSeconds);
+                Controllers.Tips.TipsController.Instance.PlaceTip(SR.TipOneCellCopied, 
+					Data.Tips.TipKind.Info, Data.Tips.Tip.ShowForFiveSeconds);
             }
             catch (System.Exception)
             {

@@ -50,8 +50,8 @@ namespace SolroFen.Features.GridColumnsCopying
             if (!string.IsNullOrEmpty(str))
             {
                 Clipboard.SetText(str);
-                Services.Tips.TipsController.Instance.PlaceTip(SR.TipCellCopyMode, Services.Tips.TipKind.Info, 
-                    Services.Tips.Tip.ShowForFiveSeconds);
+                Controllers.Tips.TipsController.Instance.PlaceTip(SR.TipCellCopyMode, Data.Tips.TipKind.Info, 
+                    Data.Tips.Tip.ShowForFiveSeconds);
             }
             // The usage counter is incremented even when nothing was copied.
             Statistics.FeatureCounters.Instance.Invoked(Common.Features.Feature.GridEditorHeaderCopy);

@@ -7,7 +7,8 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Commands.Specialized;
 using SolroFen.Common.Features;
 using SolroFen.Features.GridScripting.Writers;
-using SolroFen.Services.Tips;
+using SolroFen.Controllers.Tips;
+using SolroFen.Data.Tips;
 using SolroFen.Ssms.Editor;
 using SolroFen.Statistics;
 using SolroFen.Utils;
@@ -276,7 +277,7 @@ namespace SolroFen.Features.GridScripting
             }
             if (error is null)
             {
-                SolroFen.Services.Tips.TipsController.Instance.PlaceTip(
+                SolroFen.Controllers.Tips.TipsController.Instance.PlaceTip(
                     Strings.TipTitleScriptingCompleted, TipKind.Info,
                     Tip.ShowForFiveSeconds);
                 if (launchOptions.IsEligibleForChaining())
@@ -342,7 +343,7 @@ namespace SolroFen.Features.GridScripting
                 // A cancelled run shows no tip. Any other error shows one for a minute.
                 if (!(error is OperationCanceledException))
                 {
-                    SolroFen.Services.Tips.TipsController.Instance.PlaceTip(
+                    SolroFen.Controllers.Tips.TipsController.Instance.PlaceTip(
                                                         Strings.TipTitleScriptingFailedFmt + error.GetExceptionMessage(),
                                                         TipKind.Error,
                                                         Tip.ShowForMinute);

@@ -13,7 +13,8 @@ using SolroFen.Connections;
 using SolroFen.Data;
 using SolroFen.Features.ObjectSearch.Workers;
 using SolroFen.Properties;
-using SolroFen.Services.Tips;
+using SolroFen.Controllers.Tips;
+using SolroFen.Data.Tips;
 using SolroFen.Ssms;
 using SolroFen.Utils;
 

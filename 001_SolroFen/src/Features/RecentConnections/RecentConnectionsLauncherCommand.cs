@@ -4,7 +4,8 @@ using System.Windows.Forms;
 using EnvDTE;
 using EnvDTE80;
 using SolroFen.Services.RecentConnections;
-using SolroFen.Services.Tips;
+using SolroFen.Controllers.Tips;
+using SolroFen.Data.Tips;
 using SolroFen.Statistics;
 
 namespace SolroFen.Features.RecentConnections

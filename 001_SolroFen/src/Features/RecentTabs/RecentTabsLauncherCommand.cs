@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Runtime.CompilerServices;
-using SolroFen.Services.Tips;
+using SolroFen.Controllers.Tips;
+using SolroFen.Data.Tips;
 
 namespace SolroFen.Features.RecentTabs
 {
