@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using SolroFen.Reflection;
 using SolroFen.SqlFormatter.Utils;
 using Microsoft.SqlServer.Management.SqlParser.Parser;
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Microsoft.SqlServer.Management.SqlParser.Parser;
+using SolroFen.Reflection;
 
 namespace SolroFen.SqlFormatter.Utils
 {
