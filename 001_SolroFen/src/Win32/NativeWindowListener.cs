@@ -11,10 +11,10 @@ namespace SolroFen.Win32
 	{
 		private readonly Func<Message, bool> filter;
 
-		public NativeWindowListener(int hwnd, Func<Message, bool> filter)
+		public NativeWindowListener(IntPtr hwnd, Func<Message, bool> filter)
 		{
 			this.filter = filter;
-			AssignHandle(new IntPtr(hwnd));
+			AssignHandle(hwnd);
 		}
 
 		protected override void WndProc(ref Message m)

@@ -54,7 +54,7 @@ namespace SolroFen.Controllers.Tips
 			currentTips = new List<TipWindow>();
 			align = ContentAlignment.TopRight;
 			offset = new Size(-5, 30);
-			int hwnd = ((DTE2)Ssms.Dte.Instance).MainWindow.HWnd;
+			IntPtr hwnd = ((DTE2)Ssms.Dte.Instance).MainWindow.HWnd;
 			listener = new NativeWindowListener(hwnd, ProcessMessage);
 		}
 

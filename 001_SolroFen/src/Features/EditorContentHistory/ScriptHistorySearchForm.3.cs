@@ -39,7 +39,7 @@ namespace SolroFen.Features.EditorContentHistory
             Hide();
             // Hiding alone leaves focus unclear, so the main window handle from the automation
             // model is brought to the front.
-            NativeMethods.SetForegroundWindow(new IntPtr(Ssms.Dte.Instance.MainWindow.HWnd));
+            NativeMethods.SetForegroundWindow(Ssms.Dte.Instance.MainWindow.HWnd);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -40,7 +40,7 @@ namespace SolroFen.Features.ExecutionHistory {
 
             // Focus is handed back to the host main window; without this, hiding could leave
             // another application in front.
-            NativeMethods.SetForegroundWindow(new IntPtr(Ssms.Dte.Instance.MainWindow.HWnd));
+            NativeMethods.SetForegroundWindow(Ssms.Dte.Instance.MainWindow.HWnd);
 
         }
 

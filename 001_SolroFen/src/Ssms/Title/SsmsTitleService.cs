@@ -76,7 +76,7 @@ namespace SolroFen.Ssms.Title {
             // Protection is lifted around this call because SetWindowText sends WM_SETTEXT, which
             // the filter would otherwise block.
             _protectTitle = false;
-            NativeMethods.SetWindowText(new IntPtr(Dte.Instance.MainWindow.HWnd), title);
+            NativeMethods.SetWindowText(Dte.Instance.MainWindow.HWnd, title);
             _protectTitle = true;
         }
 

@@ -44,7 +44,7 @@ namespace SolroFen.Ssms.Editor.History
 			Hide();
 			// Hiding alone leaves focus on no particular window; this hands it back to the host
 			// main window.
-			NativeMethods.SetForegroundWindow(new IntPtr(Dte.Instance.MainWindow.HWnd));
+			NativeMethods.SetForegroundWindow(Dte.Instance.MainWindow.HWnd);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -633,7 +633,7 @@ namespace SolroFen.Ssms.Editor.Search
             e.Cancel = true;
             Hide();
             // Returns focus to the main window after the owned dialog is hidden.
-            NativeMethods.SetForegroundWindow(new IntPtr(Dte.Instance.MainWindow.HWnd));
+            NativeMethods.SetForegroundWindow(Dte.Instance.MainWindow.HWnd);
         }
 
         private void OnSearchTextChanged(object sender, EventArgs e)
