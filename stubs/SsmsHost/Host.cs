@@ -1,0 +1,265 @@
+// SSMS host stand-in: what SSMS does for the add-in, without a user interface. Start() loads SolroFen.dll, creates
+// SolroFen.Connect, fills ServiceCache and calls OnConnection/OnStartupComplete; it opens query editors, routes
+// commands to the add-in's IDTCommandTarget, raises the DTE events and shuts the add-in down. MainForm shows it.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using EnvDTE;
+using EnvDTE80;
+using Extensibility;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+
+namespace SsmsHost
+{
+    /// <summary>A query editor: its file, text, DTE Document/Window and connection, as SSMS's script window has them.</summary>
+    public sealed class QueryEditor : ISqlScriptWindowWithConnection, ISqlToolsWindowWithConnectionState
+    {
+        internal QueryEditor(Host host, string path, string text)
+        {
+            FilePath = path;
+            CrLf = text.Contains("\r\n");
+            Buffer = new TextBuffer(text);
+            Document = new Doc(host, this);
+            Window = new Win(host, this);
+            TextDocument = new TextDoc(Document, Buffer);
+            Buffer.Changed += textChanged => Saved &= !textChanged;
+        }
+
+        public string FilePath { get; internal set; }
+        public string Name => Path.GetFileName(FilePath);
+        public TextBuffer Buffer { get; }
+        public Doc Document { get; }
+        public Win Window { get; }
+        public TextDoc TextDocument { get; }
+        public bool Saved { get; set; } = true;
+        internal bool CrLf { get; }
+        public UIConnectionInfo ConnectionInfo { get; internal set; }
+        public UIConnectionInfo Connection => ConnectionInfo;
+        object ISqlToolsWindowWithConnectionState.Connection => ConnectionInfo;
+        public object ConnectionInfoList => ConnectionInfo == null ? null : new List<UIConnectionInfo> { ConnectionInfo };
+
+        /// <summary>The user typed or moved the caret in the editor control.</summary>
+        public void UserEdit(string text, int selectionStart, int selectionEnd)
+        {
+            Saved &= TextBuffer.Normalize(text) == Buffer.Text;
+            Buffer.SetFromEditor(text, selectionStart, selectionEnd);
+        }
+    }
+
+    public sealed class Host : IScriptFactory, IServiceProvider
+    {
+        public const string ProgID = "SolroFen.Connect";
+        private Array _custom = new object[0];
+        private bool _shutDown;
+
+        private Host()
+        {
+            Dte = new Dte(this);
+            AddIn = new AddInB { ProgID = ProgID, Name = "SolroFen", Connected = true };
+        }
+
+        public Dte Dte { get; }
+        public DTE2 DTE2 => Dte.As<DTE2>();
+        public AddInB AddIn { get; }
+        public object Connect { get; private set; }
+        public List<QueryEditor> Editors { get; } = new List<QueryEditor>();
+        public QueryEditor ActiveEditor { get; private set; }
+        public List<UIConnectionInfo> Servers { get; } = new List<UIConnectionInfo>();
+        public MainForm Form { get; private set; }
+        public IntPtr MainHandle => Form?.Handle ?? IntPtr.Zero;
+
+        /// <summary>Editors, the active one or connections changed.</summary>
+        public event Action Changed;
+
+        CurrentlyActiveWndConnectionInfo IScriptFactory.CurrentlyActiveWndConnectionInfo =>
+            ActiveEditor == null ? null : new CurrentlyActiveWndConnectionInfo(ActiveEditor.ConnectionInfo);
+
+        object IServiceProvider.GetService(Type serviceType) => serviceType.IsAssignableFrom(typeof(DTE2)) ? DTE2 : null;
+
+        /// <summary>
+        /// Starts like SSMS: <c>[-command NAME] [file.sql ...]</c>. With <paramref name="show"/> the main window is made
+        /// (its handle is MainWindow.HWnd) and shown; without it nothing needs a message loop.
+        /// </summary>
+        public static Host Start(string[] args, bool show)
+        {
+            var host = new Host();
+            string command = null;
+            var files = new List<string>();
+            for (var i = 0; i < args.Length; i++)
+                if (string.Equals(args[i], "-command", StringComparison.OrdinalIgnoreCase) && i + 1 < args.Length)
+                    command = args[++i];
+                else
+                    files.Add(args[i]);
+            if (show)
+                host.Form = new MainForm(host);
+            ServiceCache.ExtensibilityModel = host.DTE2;
+            ServiceCache.ScriptFactory = host;
+            ServiceCache.ServiceProvider = host;
+            host.Connect = CreateConnect();
+            host.AddIn.Object = host.Connect;
+            var addIn = (IDTExtensibility2)host.Connect;
+            addIn.OnConnection(host.DTE2, ext_ConnectMode.ext_cm_Startup, host.AddIn.Com, ref host._custom);
+            addIn.OnStartupComplete(ref host._custom);
+            files.ForEach(f => host.OpenDocument(f));
+            host.Form?.Show();
+            if (command != null)
+                host.ExecuteCommand(command, null);
+            return host;
+        }
+
+        private static object CreateConnect()
+        {
+            Type type;
+            try
+            {
+                type = Type.GetType("SolroFen.Connect, SolroFen", false);
+            }
+            catch (Exception e)
+            {
+                throw new InvalidOperationException("SSMS host stand-in: SolroFen.dll could not be loaded: " + e.Message, e);
+            }
+            if (type == null)
+                throw new InvalidOperationException("SSMS host stand-in: SolroFen.dll (in " + AppDomain.CurrentDomain.BaseDirectory +
+                    ") has no class SolroFen.Connect, so there is no add-in to load.");
+            if (!typeof(IDTExtensibility2).IsAssignableFrom(type) || !typeof(IDTCommandTarget).IsAssignableFrom(type))
+                throw new InvalidOperationException("SSMS host stand-in: SolroFen.Connect must implement IDTExtensibility2 and IDTCommandTarget.");
+            return Activator.CreateInstance(type);
+        }
+
+        public QueryEditor OpenDocument(string path)
+        {
+            var full = Path.GetFullPath(path);
+            var editor = Editors.FirstOrDefault(e => e.FilePath == full);
+            if (editor == null)
+            {
+                editor = new QueryEditor(this, full, File.Exists(full) ? File.ReadAllText(full) : string.Empty);
+                Editors.Add(editor);
+                Activate(editor);
+                Dte.Events.DocumentEvents.Opened(editor.Document);
+            }
+            Activate(editor);
+            Changed?.Invoke();
+            return editor;
+        }
+
+        public void Activate(QueryEditor editor)
+        {
+            if (editor == ActiveEditor)
+                return;
+            var lost = ActiveEditor?.Window ?? Dte.MainWindow;
+            ActiveEditor = editor;
+            Dte.Events.WindowEvents.Activated(editor?.Window ?? Dte.MainWindow, lost);
+            Changed?.Invoke();
+        }
+
+        public vsSaveStatus Save(QueryEditor editor, string fileName)
+        {
+            if (!string.IsNullOrEmpty(fileName))
+                editor.FilePath = Path.GetFullPath(fileName);
+            File.WriteAllText(editor.FilePath, editor.CrLf ? editor.Buffer.Text.Replace("\n", "\r\n") : editor.Buffer.Text);
+            editor.Saved = true;
+            Dte.Events.DocumentEvents.Saved(editor.Document);
+            return vsSaveStatus.vsSaveSucceeded;
+        }
+
+        public void Close(QueryEditor editor, object saveChanges)
+        {
+            if (editor == null || !Editors.Contains(editor))
+                return;
+            if (saveChanges is vsSaveChanges s && s == vsSaveChanges.vsSaveChangesYes)
+                Save(editor, null);
+            Dte.Events.DocumentEvents.Closing(editor.Document);
+            Editors.Remove(editor);
+            if (ActiveEditor == editor)
+                Activate(Editors.LastOrDefault());
+            Changed?.Invoke();
+        }
+
+        /// <summary>The editor connects (as after SSMS's connection dialog); with no editor only Object Explorer does.</summary>
+        public void SetConnection(QueryEditor editor, UIConnectionInfo connection)
+        {
+            if (!Servers.Any(s => string.Equals(s.ServerName, connection.ServerName, StringComparison.OrdinalIgnoreCase)))
+                Servers.Add(connection);
+            if (editor != null)
+            {
+                editor.ConnectionInfo = connection;
+                UIConnectionInfoUtil.RaiseNewConnectionFromQE(editor);
+            }
+            Changed?.Invoke();
+        }
+
+        public Cmd FindCommand(string name) => Dte.Commands.Find(name) ?? Dte.Commands.Find(ProgID + "." + name);
+
+        /// <summary>Runs a named command (full "SolroFen.Connect.X" or short "X") as DTE.ExecuteCommand does.</summary>
+        public object ExecuteCommand(string name, object argument) =>
+            Exec(FindCommand(name) ?? throw new ArgumentException("SSMS host stand-in: no command " + name), argument);
+
+        /// <summary>CommandEvents.BeforeExecute, the add-in's Exec, then AfterExecute; returns Exec's VariantOut.</summary>
+        public object Exec(Cmd command, object variantIn)
+        {
+            if (Dte.Events.RaiseBeforeExecute(command.Guid, command.ID, variantIn, null))
+                return null;
+            var variantOut = Target(command, command.Name, variantIn);
+            Dte.Events.RaiseAfterExecute(command.Guid, command.ID, variantIn, variantOut);
+            return variantOut;
+        }
+
+        private static object Target(Cmd command, string name, object variantIn)
+        {
+            object variantOut = null;
+            var handled = false;
+            ((IDTCommandTarget)command.AddIn.Object).Exec(name, vsCommandExecOption.vsCommandExecOptionDoDefault, ref variantIn, ref variantOut, ref handled);
+            return variantOut;
+        }
+
+        public vsCommandStatus QueryStatus(Cmd command)
+        {
+            var status = vsCommandStatus.vsCommandStatusUnsupported;
+            object text = null;
+            ((IDTCommandTarget)command.AddIn.Object).QueryStatus(command.Name,
+                vsCommandStatusTextWanted.vsCommandStatusTextWantedNone, ref status, ref text);
+            return status;
+        }
+
+        /// <summary>A drop-down combo's current value: Exec with no VariantIn fills VariantOut.</summary>
+        public string ComboValue(Cmd command) => Target(command, command.Name, null)?.ToString();
+
+        /// <summary>
+        /// A drop-down combo's options: the add-in's Exec of "NAMEList" fills VariantOut (string[] or any list), as the
+        /// project's command ids pair Connections/ConnectionsList and FormatStyles/FormatStylesList. Choosing one is
+        /// Exec(NAME) with the option as VariantIn.
+        /// </summary>
+        public IEnumerable<object> ComboOptions(Cmd command) =>
+            (Target(command, command.Name + "List", null) as System.Collections.IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>();
+
+        /// <summary>OnBeginShutdown, the editors close, then OnDisconnection(ext_dm_HostShutdown).</summary>
+        public void Shutdown()
+        {
+            if (_shutDown)
+                return;
+            _shutDown = true;
+            var addIn = (IDTExtensibility2)Connect;
+            addIn.OnBeginShutdown(ref _custom);
+            Editors.ToList().ForEach(e => Close(e, vsSaveChanges.vsSaveChangesNo));
+            addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref _custom);
+            AddIn.Connected = false;
+        }
+
+        /// <summary>An add-in's event handler that throws does not stop the host, as with COM events.</summary>
+        internal static void Safe(Action raise)
+        {
+            try
+            {
+                raise();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("SSMS host stand-in: an add-in event handler threw: " + e);
+            }
+        }
+    }
+}
