@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -36,7 +37,58 @@ namespace SolroFen
         private SolroFenSettings()
         {
             Shortcuts = ShortcutRegistration.GetDefaults();
-            AutoReplacements = AutoReplacementDef.GetDefaults();
+            AutoReplacements = AutoReplacementDef.GetDefaults().ToArray();
+
+            // Options missing from a settings file keep these values, because Load copies every
+            // property from a deserialized instance, which is built through this constructor.
+            IntellisenseCompletionModeCheckedByDefault = false;
+
+            FocusObjectExplorerAfterObjectLocate = true;
+            ExpandOnLocate = true;
+            ScriptFileNameSettings = new ScriptFileNameSettings();
+            DelimitColumnNamesWhenCopyingGridHeaders = ColumnNamesDelimitMode.Auto;
+
+            AlertTipsMode = Features.AlertTips.AlertTipsMode.ActiveWindow;
+            AlertTipsAlign = ContentAlignment.BottomRight;
+
+            Highlighting = new Features.Highlighting.HighlightingSettings();
+            RegionsSettings = new Features.Regions.RegionsSettings();
+            GridAggregates = new Features.GridAggregates.GridAggregatesSettings();
+            FormattingSettings = new Features.Formatting.FormattingSettings();
+
+            // Both history folders lie in the add-in's local data folder unless the user picks
+            // another one.
+            EnableExecutionHistory = false;
+            ExecutionHistoryPath = Path.Combine(LocalApplicationDataDirectory.Instance.Path, "ExecutionHistory",
+                "{yyyy}-{mm}-{dd}", "{hh}{mi}{ss} {servers} {databases}.sql");
+            ExecutionHistoryDetailedLogging = false;
+            // The size cuts the stored script even when no limit is specified, so it is never 0.
+            ExecutionHistoryFileMaxSize = 1024 * 1024;
+            // Kept false: XmlSerializer writes ExecutionHistoryFileMaxSize only while this is true
+            // and sets it true when reading that size back, so a default of true could not be
+            // turned off for good.
+            ExecutionHistoryFileMaxSizeSpecified = false;
+
+            EditorHistoryPath = Path.Combine(LocalApplicationDataDirectory.Instance.Path, "EditorHistory");
+            SaveEditorHistoryOnOpened = false;
+            SaveEditorHistoryOnClosing = true;
+            SaveEditorHistoryOnSaved = true;
+            SaveEditorHistoryOnExecute = true;
+            SaveEditorHistoryByTimer = false;
+            EditorHistoryTimerInterval = 60000;
+            MaxStoredFileSize = 1024 * 1024;
+
+            RecentFilesEnabled = true;
+            MaxNewUnsavedRecent = 20;
+            MaxSavedRecent = 20;
+            MaxRobotRecentSessions = 10;
+            SaveTabsOnExit = true;
+            EnableTabsAutorecovery = true;
+            EnableTabsAutorecoveryTimer = false;
+            TabsAutorecoveryInterval = 10;
+            SaveTabsOnDocumentOpen = false;
+            SaveTabsOnDocumentSave = true;
+            SaveTabsOnExecute = true;
         }
 
         /// <summary>
@@ -83,6 +135,142 @@ namespace SolroFen
         [Browsable(false)]
         public List<Session> Sessions { get; set; }
 
+        // The options below have their own settings pages (Features/*/SettingsEditor), so the
+        // general property grid does not show them.
+
+        /// <summary>
+        /// Whether the intellisense completion mode starts switched on.
+        /// </summary>
+        [Browsable(false)]
+        public bool IntellisenseCompletionModeCheckedByDefault { get; set; }
+
+        [Browsable(false)]
+        public bool FocusObjectExplorerAfterObjectLocate { get; set; }
+
+        /// <summary>
+        /// Expand the Object Explorer node of a located object.
+        /// </summary>
+        [Browsable(false)]
+        public bool ExpandOnLocate { get; set; }
+
+        [Browsable(false)]
+        public ScriptFileNameSettings ScriptFileNameSettings { get; set; }
+
+        [Browsable(false)]
+        public ColumnNamesDelimitMode DelimitColumnNamesWhenCopyingGridHeaders { get; set; }
+
+        [Browsable(false)]
+        public Features.AlertTips.AlertTipsMode AlertTipsMode { get; set; }
+
+        /// <summary>
+        /// Where in the window the alert tips are placed.
+        /// </summary>
+        [Browsable(false)]
+        public ContentAlignment AlertTipsAlign { get; set; }
+
+        [Browsable(false)]
+        public Features.Highlighting.HighlightingSettings Highlighting { get; set; }
+
+        [Browsable(false)]
+        public Features.Regions.RegionsSettings RegionsSettings { get; set; }
+
+        [Browsable(false)]
+        public Features.GridAggregates.GridAggregatesSettings GridAggregates { get; set; }
+
+        [Browsable(false)]
+        public Features.Formatting.FormattingSettings FormattingSettings { get; set; }
+
+        [Browsable(false)]
+        public bool EnableExecutionHistory { get; set; }
+
+        /// <summary>
+        /// File of each execution: environment variables, then {yyyy} {mm} {dd} {hh} {mi} {ss}
+        /// {servers} {databases} {logins} are filled in.
+        /// </summary>
+        [Browsable(false)]
+        public string ExecutionHistoryPath { get; set; }
+
+        /// <summary>
+        /// Also store the parsed statements of an execution.
+        /// </summary>
+        [Browsable(false)]
+        public bool ExecutionHistoryDetailedLogging { get; set; }
+
+        /// <summary>
+        /// In characters of the script.
+        /// </summary>
+        [Browsable(false)]
+        public int ExecutionHistoryFileMaxSize { get; set; }
+
+        [Browsable(false)]
+        public bool ExecutionHistoryFileMaxSizeSpecified { get; set; }
+
+        /// <summary>
+        /// Folder of the editor history files; environment variables are expanded.
+        /// </summary>
+        [Browsable(false)]
+        public string EditorHistoryPath { get; set; }
+
+        [Browsable(false)]
+        public bool SaveEditorHistoryOnOpened { get; set; }
+
+        [Browsable(false)]
+        public bool SaveEditorHistoryOnClosing { get; set; }
+
+        [Browsable(false)]
+        public bool SaveEditorHistoryOnSaved { get; set; }
+
+        [Browsable(false)]
+        public bool SaveEditorHistoryOnExecute { get; set; }
+
+        [Browsable(false)]
+        public bool SaveEditorHistoryByTimer { get; set; }
+
+        /// <summary>
+        /// In milliseconds.
+        /// </summary>
+        [Browsable(false)]
+        public int EditorHistoryTimerInterval { get; set; }
+
+        /// <summary>
+        /// Larger editor contents are not stored; 0 means no limit.
+        /// </summary>
+        [Browsable(false)]
+        public int MaxStoredFileSize { get; set; }
+
+        [Browsable(false)]
+        public bool RecentFilesEnabled { get; set; }
+
+        [Browsable(false)]
+        public int MaxNewUnsavedRecent { get; set; }
+
+        [Browsable(false)]
+        public int MaxSavedRecent { get; set; }
+
+        [Browsable(false)]
+        public int MaxRobotRecentSessions { get; set; }
+
+        [Browsable(false)]
+        public bool SaveTabsOnExit { get; set; }
+
+        [Browsable(false)]
+        public bool EnableTabsAutorecovery { get; set; }
+
+        [Browsable(false)]
+        public bool EnableTabsAutorecoveryTimer { get; set; }
+
+        [Browsable(false)]
+        public int TabsAutorecoveryInterval { get; set; }
+
+        [Browsable(false)]
+        public bool SaveTabsOnDocumentOpen { get; set; }
+
+        [Browsable(false)]
+        public bool SaveTabsOnDocumentSave { get; set; }
+
+        [Browsable(false)]
+        public bool SaveTabsOnExecute { get; set; }
+
         public static SolroFenSettings Fabricate(string settingsPath)
         {
             var settings = new SolroFenSettings();
@@ -127,7 +315,7 @@ namespace SolroFen
             // object is non-null after any Load.
             if (AutoReplacements == null)
             {
-                AutoReplacements = AutoReplacementDef.GetDefaults();
+                AutoReplacements = AutoReplacementDef.GetDefaults().ToArray();
             }
 
             if (Shortcuts == null)
@@ -148,6 +336,31 @@ namespace SolroFen
             if (Sessions == null)
             {
                 Sessions = new List<Session>();
+            }
+
+            if (ScriptFileNameSettings == null)
+            {
+                ScriptFileNameSettings = new ScriptFileNameSettings();
+            }
+
+            if (Highlighting == null)
+            {
+                Highlighting = new Features.Highlighting.HighlightingSettings();
+            }
+
+            if (RegionsSettings == null)
+            {
+                RegionsSettings = new Features.Regions.RegionsSettings();
+            }
+
+            if (GridAggregates == null)
+            {
+                GridAggregates = new Features.GridAggregates.GridAggregatesSettings();
+            }
+
+            if (FormattingSettings == null)
+            {
+                FormattingSettings = new Features.Formatting.FormattingSettings();
             }
 
             if (ScripterOptions == null)

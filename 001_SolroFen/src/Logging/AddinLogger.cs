@@ -19,6 +19,11 @@ namespace SolroFen.Logging
             _nativeLogger = nativeLogger;
         }
 
+        /// <summary>
+        /// Lets code typed for NLog's own Logger take an AddinLogger; the wrapped logger, or null.
+        /// </summary>
+        public static implicit operator Logger(AddinLogger logger) => logger?._nativeLogger;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Log(LogLevel level, string message, params object[] args)
         {
@@ -31,7 +36,7 @@ namespace SolroFen.Logging
         public void LogException(LogLevel level, string message, Exception exception)
         {
             if (_nativeLogger != null)
-                _nativeLogger.LogException(level, message, exception);
+                _nativeLogger.Log(level, exception, message);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
