@@ -1,11 +1,11 @@
 namespace SolroFen.Security
 {
 	/// <summary>
-	/// Valid is 0; every other member names a reason the activation does not apply.
+	/// Applicable is 0; every other member names a reason the activation does not apply.
 	/// </summary>
 	public enum ActivationApplicability
 	{
-		Valid = 0,
+		Applicable = 0,
 		WrongMajor,
 		AlienUserMachineToken,
 		WrongUserInfo

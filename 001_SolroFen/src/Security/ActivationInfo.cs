@@ -39,7 +39,7 @@ namespace SolroFen.Security
 
             // Applicability is computed once here. Prolong and later stamp changes do not
             // recompute it.
-            Applicability = ActivationApplicability.Valid;
+            Applicability = ActivationApplicability.Applicable;
 
             // This compares against the stored stamp passed in, not the running assembly. For
             // loaded records, that is the stamp saved at the last Create or Prolong.

@@ -4,7 +4,6 @@ using EnvDTE80;
 
 using SolroFen.Ssms.Editor.Scripting;
 using SolroFen.Ssms.ObjectExplorer;
-using SolroFen.Ssms.SqlServer.Management.UI.RegisteredServers;
 
 
 namespace SolroFen.Treasures

@@ -8,7 +8,7 @@ namespace SolroFen.Commands.Adapters
 {
 	/// <summary>
 	/// A drop-down combo. As with the host's combos, the command itself takes the chosen text in
-	/// varIn (or gives the current title in varOut), and the command named with "_1" after it fills
+	/// varIn (or gives the current title in varOut), and the command named with "List" after it fills
 	/// the list.
 	/// </summary>
 	public class DropDownCommandAdapter<T> : CommandAdapterBase
@@ -36,7 +36,7 @@ namespace SolroFen.Commands.Adapters
 
 		private string FillCommandName
 		{
-			get { return FullName + "_1"; }
+			get { return FullName + "List"; }
 		}
 
 		public override bool Handles(string commandName)

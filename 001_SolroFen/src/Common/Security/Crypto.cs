@@ -89,7 +89,7 @@ namespace SolroFen.Common.Security
             return rslt;
         }
 
-        public static string ToChecksumedString<T>(T input, Func<T, byte[]> storeToBytes, int checksumSize)
+        public static string ToChecksumedString<T>(T input, Func<T, byte[]> storeToBytes, int checksumSize = 4)
         {
             byte[] data    = storeToBytes(input);
             byte[] chksum  = GetBytes(data, checksumSize);
@@ -98,7 +98,7 @@ namespace SolroFen.Common.Security
             return Convert.ToBase64String(combine);
         }
 
-        public static T FromChecksumedString<T>(string input, Func<byte[], T> createFromBytes, int checksumSize)
+        public static T FromChecksumedString<T>(string input, Func<byte[], T> createFromBytes, int checksumSize = 4)
         {
             byte[] combined = Convert.FromBase64String(input);
 
