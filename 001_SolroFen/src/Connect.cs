@@ -3,6 +3,9 @@ using EnvDTE;
 using EnvDTE80;
 using Extensibility;
 using SolroFen.Commands;
+using SolroFen.Controllers.Tips;
+using SolroFen.Security;
+using SolroFen.Settings;
 
 namespace SolroFen
 {
@@ -38,6 +41,8 @@ namespace SolroFen
 
 		private void Start()
 		{
+			// The licence state is fixed once, before any command can run behind it.
+			LicenseController.Instance.ToString();
 			PluginApplication.Instance.IsInitialized = true;
 			_commandsFactory = CommandsFactory.Create();
 		}
@@ -67,6 +72,8 @@ namespace SolroFen
 
 		public void OnBeginShutdown(ref Array custom)
 		{
+			AppSettings.Instance.Flush();
+			TipsController.Instance.Release();
 		}
 
 		public void OnDisconnection(ext_DisconnectMode disconnectMode, ref Array custom)
