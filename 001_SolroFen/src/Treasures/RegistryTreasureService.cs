@@ -21,7 +21,7 @@ namespace SolroFen.Treasures
 
         private static string GetRegistryString()
         {
-            return @"SOFTWARE\SolroFen";
+            return @"HKEY_CURRENT_USER\SOFTWARE\SolroFen";
         }
 
         private static string GetRegistryStringForKey(int key)
