@@ -18,6 +18,14 @@ namespace SolroFen.Connections
         public static ConnectionEqualityComparer Database;
         private readonly ConnectionCompareParts _granularity;
 
+        /// <summary>
+        /// The default compares server, user and database, as Full does.
+        /// </summary>
+        public ConnectionEqualityComparer()
+            : this(ConnectionCompareParts.Server | ConnectionCompareParts.User | ConnectionCompareParts.Database)
+        {
+        }
+
         public ConnectionEqualityComparer(ConnectionCompareParts granularity)
         {
             _granularity = granularity;

@@ -12,5 +12,13 @@ namespace SolroFen.Properties
 		{
 			get { return new Bitmap(16, 16); }
 		}
+
+		/// <summary>
+		/// Icon of the add-in's dialogs; the system's application icon stands in for it.
+		/// </summary>
+		internal static Icon Rocket
+		{
+			get { return SystemIcons.Application; }
+		}
 	}
 }
