@@ -41,7 +41,9 @@ namespace SolroFen
 
 		private void Start()
 		{
-			// The licence state is fixed once, before any command can run behind it.
+			// Settings load on first touch; the licence state is fixed once, before any command can
+			// run behind it.
+			SolroFenSettings.Instance.ToString();
 			LicenseController.Instance.ToString();
 			PluginApplication.Instance.IsInitialized = true;
 			_commandsFactory = CommandsFactory.Create();

@@ -24,6 +24,7 @@ namespace SolroFen.Tests
 
             var connect = Assert.IsType<Connect>(host.Connect);
             Assert.True(PluginApplication.Instance.IsInitialized);
+            Assert.NotNull(SolroFenSettings.Instance);
             Assert.Same(connect, PluginApplication.Instance.Connect);
             Assert.Equal("SolroFen.Connect", ((AddIn)connect.SelectSingleObject(typeof(AddIn))).ProgID);
             Assert.Same(host.DTE2, Ssms.Dte.Instance);
