@@ -30,13 +30,15 @@ namespace SolroFen
         private System.Windows.Forms.DataGridViewTextBoxColumn columnToken;
         private System.Windows.Forms.DataGridViewTextBoxColumn columnReplacement;
         private System.Windows.Forms.TabPage sessionGrid;
+        private System.Windows.Forms.TabPage tabPagePages = new System.Windows.Forms.TabPage( "Options" );
+        private readonly Settings.SettingsPagesHost pagesHost = new Settings.SettingsPagesHost { Dock = System.Windows.Forms.DockStyle.Fill };
 
         /// <summary>
         /// Everything but the replacements is edited in place: the property grid and sessions
         /// editor work on the passed settings object. Only replacements go through a separate
         /// binding list, which OK, import, export and copy write back.
         /// </summary>
-        public SettingsEditor( SolroFenSettings settings )
+        public SettingsEditor( SolroFenSettings settings, Type editorType = null )
         {
             this.settings = settings;
             InitializeComplexComponents();
@@ -68,6 +70,14 @@ namespace SolroFen
             // does not change settings.AutoReplacements until one of the sync points copies it
             // back.
             replacementsDataGridEditor.DataSource = new System.ComponentModel.BindingList<AutoReplacementDef>( settings.AutoReplacements.ToList() );
+
+            // The settings pages have their own tab; a named page is shown first.
+            tabPagePages.Controls.Add( pagesHost );
+            if( editorType != null )
+            {
+                tabControlSettings.SelectedTab = tabPagePages;
+                pagesHost.Select( editorType );
+            }
         }
 
         /// <summary>
@@ -282,6 +292,7 @@ namespace SolroFen
         /// </summary>
         private void ButtonOk_Clicked( object sender, EventArgs e )
         {
+            pagesHost.Save();
             this.settings.AutoReplacements = ( replacementsDataGridEditor.DataSource as System.ComponentModel.BindingList<AutoReplacementDef> ).ToArray();
         }
 
@@ -413,6 +424,7 @@ namespace SolroFen
             this.tabControlSettings.Controls.Add( this.tabPageGeneral );
             this.tabControlSettings.Controls.Add( this.tabPageReplacements );
             this.tabControlSettings.Controls.Add( this.sessionGrid );
+            this.tabControlSettings.Controls.Add( this.tabPagePages );
             this.tabControlSettings.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabControlSettings.Location = new System.Drawing.Point( 3, 3 );
             this.tabControlSettings.Name = "";

@@ -292,11 +292,11 @@ namespace SolroFen
             {
                 try
                 {
-                    XmlReader xmlFile;
-                    // If deserialization throws, the reader is not closed.
-                    xmlFile = XmlReader.Create(settingsPath);
-                    var loaded = (SolroFenSettings)new XmlSerializer(typeof(SolroFenSettings)).Deserialize(xmlFile);
-                    xmlFile.Close();
+                    SolroFenSettings loaded;
+                    using (XmlReader xmlFile = XmlReader.Create(settingsPath))
+                    {
+                        loaded = (SolroFenSettings)new XmlSerializer(typeof(SolroFenSettings)).Deserialize(xmlFile);
+                    }
 
                     // Copies every public property from the deserialized object onto this
                     // instance, so the static Instance and its subscribers keep the same
@@ -415,9 +415,9 @@ namespace SolroFen
             copy.Save(settingsPath);
         }
 
-        public void Edit()
+        public void Edit(Type editorType = null)
         {
-            SettingsEditor editor = new SettingsEditor(this);
+            SettingsEditor editor = new SettingsEditor(this, editorType);
             if (editor.ShowDialog() == DialogResult.OK)
             {
                 // Saves before notifying, so handlers that read the file see the new values.

@@ -46,8 +46,8 @@ namespace SolroFen.Features.EditorContentHistory
                 this.timerInterval.Value = this.timerInterval.Maximum;
             });
 
-            this.label4.DataBindings.Add("Value", this.saveContentsByTimer, "EditorHistoryTimerInterval");
-            this.timerInterval.DataBindings.Add("Value", this.saveContentsByTimer, "EditorHistoryTimerInterval");
+            this.label4.DataBindings.Add("Enabled", this.saveContentsByTimer, "Checked");
+            this.timerInterval.DataBindings.Add("Enabled", this.saveContentsByTimer, "Checked");
 
             SafeExecutor.DoAction(() =>
             {
