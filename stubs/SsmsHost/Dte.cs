@@ -151,6 +151,10 @@ namespace SsmsHost
         }
 
         public DocEvts DocumentEvents { get; } = new DocEvts();
+        public KeyPressEvts KeyPress { get; } = new KeyPressEvts();
+
+        /// <summary>Key presses in every text document (the filter is not applied).</summary>
+        public KeyPressEvts get_TextDocumentKeyPressEvents(object textDocumentFilter) => KeyPress;
         public WinEvts WindowEvents { get; } = new WinEvts();
 
         public CmdEvts get_CommandEvents(string guid, int id)
@@ -188,6 +192,18 @@ namespace SsmsHost
         internal void Opened(Doc d) => Host.Safe(() => DocumentOpened?.Invoke(d.As<Document>()));
         internal void Closing(Doc d) => Host.Safe(() => DocumentClosing?.Invoke(d.As<Document>()));
         internal void Saved(Doc d) => Host.Safe(() => DocumentSaved?.Invoke(d.As<Document>()));
+    }
+
+    public sealed class KeyPressEvts : ComObject
+    {
+        public KeyPressEvts() : base(typeof(TextDocumentKeyPressEvents))
+        {
+        }
+
+        public event _dispTextDocumentKeyPressEvents_AfterKeyPressEventHandler AfterKeyPress;
+
+        internal void After(string keypress, Selection selection) =>
+            Host.Safe(() => AfterKeyPress?.Invoke(keypress, selection.As<TextSelection>(), false));
     }
 
     public sealed class WinEvts : ComObject

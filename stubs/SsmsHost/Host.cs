@@ -12,20 +12,26 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 namespace SsmsHost
 {
     /// <summary>A query editor: its file, text, DTE Document/Window and connection, as SSMS's script window has them.</summary>
     public sealed class QueryEditor : ISqlScriptWindowWithConnection, ISqlToolsWindowWithConnectionState
     {
+        private readonly Host _host;
+
         internal QueryEditor(Host host, string path, string text)
         {
+            _host = host;
             FilePath = path;
             CrLf = text.Contains("\r\n");
             Buffer = new TextBuffer(text);
             Document = new Doc(host, this);
             Window = new Win(host, this);
             TextDocument = new TextDoc(Document, Buffer);
+            Frame = new Frame(this);
             Buffer.Changed += textChanged => Saved &= !textChanged;
         }
 
@@ -35,6 +41,7 @@ namespace SsmsHost
         public Doc Document { get; }
         public Win Window { get; }
         public TextDoc TextDocument { get; }
+        public Frame Frame { get; }
         public bool Saved { get; set; } = true;
         internal bool CrLf { get; }
         public UIConnectionInfo ConnectionInfo { get; internal set; }
@@ -45,8 +52,13 @@ namespace SsmsHost
         /// <summary>The user typed or moved the caret in the editor control.</summary>
         public void UserEdit(string text, int selectionStart, int selectionEnd)
         {
-            Saved &= TextBuffer.Normalize(text) == Buffer.Text;
+            var before = Buffer.Text;
+            text = TextBuffer.Normalize(text);
+            Saved &= text == before;
             Buffer.SetFromEditor(text, selectionStart, selectionEnd);
+            // One character typed at the caret is a key press (Enter comes as "\r", as in SSMS).
+            if (selectionStart == selectionEnd && selectionStart > 0 && text.Length == before.Length + 1 && text.Remove(selectionStart - 1, 1) == before)
+                _host.Dte.Events.KeyPress.After(text[selectionStart - 1] == '\n' ? "\r" : text.Substring(selectionStart - 1, 1), TextDocument.Selection);
         }
     }
 
@@ -60,11 +72,13 @@ namespace SsmsHost
         {
             Dte = new Dte(this);
             AddIn = new AddInB { ProgID = ProgID, Name = "SolroFen", Connected = true };
+            Shell = new ShellServices(this);
         }
 
         public Dte Dte { get; }
         public DTE2 DTE2 => Dte.As<DTE2>();
         public AddInB AddIn { get; }
+        public ShellServices Shell { get; }
         public object Connect { get; private set; }
         public List<QueryEditor> Editors { get; } = new List<QueryEditor>();
         public QueryEditor ActiveEditor { get; private set; }
@@ -78,7 +92,9 @@ namespace SsmsHost
         CurrentlyActiveWndConnectionInfo IScriptFactory.CurrentlyActiveWndConnectionInfo =>
             ActiveEditor == null ? null : new CurrentlyActiveWndConnectionInfo(ActiveEditor.ConnectionInfo);
 
-        object IServiceProvider.GetService(Type serviceType) => serviceType.IsAssignableFrom(typeof(DTE2)) ? DTE2 : null;
+        object IServiceProvider.GetService(Type serviceType) =>
+            serviceType.IsAssignableFrom(typeof(DTE2)) ? DTE2 :
+            serviceType == typeof(SVsShellMonitorSelection) || serviceType == typeof(SVsUIShell) || serviceType == typeof(SVsTextManager) ? Shell.Com : null;
 
         /// <summary>
         /// Starts like SSMS: <c>[-command NAME] [file.sql ...]</c>. With <paramref name="show"/> the main window is made

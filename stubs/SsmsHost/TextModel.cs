@@ -20,6 +20,9 @@ namespace SsmsHost
 
         public string Text { get; private set; }
 
+        /// <summary>The outlined sections (EditPoint.OutlineSection), as the text manager's hidden regions.</summary>
+        public List<Outline> Outlines { get; } = new List<Outline>();
+
         public int Anchor { get; private set; }
 
         public int Active { get; private set; }
@@ -180,9 +183,11 @@ namespace SsmsHost
             return true;
         }
 
-        /// <summary>Outlining is the editor's own affair; the stand-in shows no outlines.</summary>
+        /// <summary>Outlines (collapses) the text between here and the other point; the stand-in only keeps the section.</summary>
         public void OutlineSection(object pointOrCount)
         {
+            var other = _b.Resolve(Offset, pointOrCount);
+            _b.Outlines.Add(new Outline(_b, Math.Min(Offset, other), Math.Max(Offset, other)));
         }
     }
 

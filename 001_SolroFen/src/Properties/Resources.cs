@@ -4,13 +4,37 @@ namespace SolroFen.Properties
 {
 	/// <summary>
 	/// The resources the code reads by name. The first commit holds no .resx, so each image is a
-	/// blank placeholder of a button's size.
+	/// blank placeholder of a button's size and each string a plain name.
 	/// </summary>
 	internal static class Resources
 	{
 		internal static Bitmap Close
 		{
 			get { return new Bitmap(16, 16); }
+		}
+
+		/// <summary>
+		/// Joins the parts of an object's multipart name, as the scanner's name filters do.
+		/// </summary>
+		internal static string DatabaseNameSeparator
+		{
+			get { return "/"; }
+		}
+
+		/// <summary>
+		/// Names of the editor's undo steps.
+		/// </summary>
+		internal static class CommandNames
+		{
+			internal static string AddRegion
+			{
+				get { return "Add Region"; }
+			}
+
+			internal static string AutoRegion
+			{
+				get { return "Auto Region"; }
+			}
 		}
 	}
 }

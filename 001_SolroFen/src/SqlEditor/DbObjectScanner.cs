@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SolroFen.Data;
 using Microsoft.SqlServer.Management.Common;
-using SolroFen.SqlConnectionProviders;
 using System.Collections.Specialized;
 using System.Text.RegularExpressions;
 using EnvDTE;
@@ -14,18 +13,12 @@ using Microsoft.SqlServer.Management.Smo.Broker;
 using SolroFen.Utils;
 using NLog;
 using SolroFen.Framework;
+using SolroFen.Features.MatchingTokensNavigation;
 
 namespace SolroFen.SqlEditor
 {
 	public static class DbObjectScanner
 	{
-		public enum Direction
-		{
-			Up,
-			Down,
-			FirstUpThenDown
-		}
-
 		private const string OpeningToken = "OPENING_TOKEN";
 		private const string AlternateOpeningToken = "ALTERNATE_OPENING_TOKEN";
 		private const string ClosingToken = "CLOSING_TOKEN";
@@ -316,7 +309,7 @@ namespace SolroFen.SqlEditor
 			return res;
 		}
 
-		public static bool FindMatchingToken(TextDocument textDocument, Direction dir)
+		public static bool FindMatchingToken(TextDocument textDocument, JumpDirection dir)
 		{
 			if(textDocument == null)
 				return false;
@@ -387,14 +380,14 @@ namespace SolroFen.SqlEditor
 
 			switch(dir)
 			{
-				case Direction.Up:
+				case JumpDirection.Up:
 					bSearchUp = true;
 					break;
-				case Direction.Down:
+				case JumpDirection.Down:
 					bSearchUp = false;
 					break;
-				case Direction.FirstUpThenDown:
-					// For FirstUpThenDown the search goes down only when the token under the
+				case JumpDirection.AutoDetect:
+					// For AutoDetect the search goes down only when the token under the
 					// cursor is an opening token. Any other token, or no token, searches up.
 					bSearchUp = iCurrent >= matches.Count
 						|| matches[iCurrent].Captures.Count != 1

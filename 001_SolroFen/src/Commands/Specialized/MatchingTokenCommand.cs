@@ -10,7 +10,7 @@ namespace SolroFen.Commands.Specialized
     using SolroFen.Statistics;
     using EnvDTE;
     using EnvDTE80;
-    using Microsoft.SqlServer.Management.SqlParser.Parser;
+    using SolroFen.Features.MatchingTokensNavigation;
     using static SolroFen.SqlEditor.DbObjectScanner;
 
     /// <summary>
@@ -19,10 +19,10 @@ namespace SolroFen.Commands.Specialized
     /// </summary>
     public class MatchingTokenCommand
     {
-        private Direction direction = Direction.FirstUpThenDown;
+        private JumpDirection direction = JumpDirection.AutoDetect;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public MatchingTokenCommand(Direction dir)
+        public MatchingTokenCommand(JumpDirection dir)
         {
             this.direction = dir;
         }
@@ -48,6 +48,15 @@ namespace SolroFen.Commands.Specialized
                 var tip = new Tip(SR.FindMatchingTokenCommand_NoMatchFound, TipKind.Error);
                 TipsController.Instance.PlaceTip(tip, 3 * 1000);
             }
+        }
+
+        /// <summary>
+        /// Enabled while a document is active, the one Execute searches.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsEnabled()
+        {
+            return Dte.Instance.ActiveDocument != null;
         }
     }
 }

@@ -9,6 +9,7 @@ using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
 using NLog;
 using SolroFen.Logging;
+using SolroFen.Properties;
 using SolroFen.Statistics;
 
 namespace SolroFen.Ssms.Editor.Regions
@@ -33,6 +34,64 @@ namespace SolroFen.Ssms.Editor.Regions
         public bool AutoRegionsOnDocumentOpened
         {
             get { return autoRegionsOnDocumentOpened; }
+        }
+
+        /// <summary>
+        /// Takes the Regions options in force: whether a document is outlined as it opens.
+        /// </summary>
+        public void Update()
+        {
+            autoRegionsOnDocumentOpened = SolroFenSettings.Instance.RegionsSettings.AutoRegionsOnDocumentOpened;
+        }
+
+        /// <summary>
+        /// The region commands apply while the active document is a query editor.
+        /// </summary>
+        public static bool RegionsAvailable()
+        {
+            return EditorObject.Create() != null;
+        }
+
+        public static void CollapseAllRegions()
+        {
+            SetRegionsState(ShellUtilities.GetCurrentDocumentFrame(), HIDDEN_REGION_STATE.hrsDefault);
+        }
+
+        public static void ExpandAllRegions()
+        {
+            SetRegionsState(ShellUtilities.GetCurrentDocumentFrame(), HIDDEN_REGION_STATE.hrsExpanded);
+        }
+
+        /// <summary>
+        /// Collapses (hrsDefault) or expands every outlined section of the frame's document, as
+        /// the editor's hidden text session holds them. A failure is logged and leaves them as
+        /// they are.
+        /// </summary>
+        private static void SetRegionsState(IVsWindowFrame documentFrame, HIDDEN_REGION_STATE state)
+        {
+            if (EditorObject.CreateFrom(documentFrame) == null)
+                return;
+
+            try
+            {
+                var hiddenTextManager = (IVsHiddenTextManager)ServiceCache.ServiceProvider.GetService(typeof(SVsTextManager));
+                IVsTextLines buffer;
+                IVsHiddenTextSession session;
+                IVsEnumHiddenRegions enumRegions;
+                uint count, fetched;
+                ErrorHandler.ThrowOnFailure(EditorService.GetTextView(documentFrame).GetBuffer(out buffer));
+                ErrorHandler.ThrowOnFailure(hiddenTextManager.GetHiddenTextSession(buffer, out session));
+                ErrorHandler.ThrowOnFailure(session.EnumHiddenRegions(0, IntPtr.Zero, null, out enumRegions));
+                ErrorHandler.ThrowOnFailure(enumRegions.GetCount(out count));
+                var regions = new IVsHiddenRegion[count];
+                ErrorHandler.ThrowOnFailure(enumRegions.Next(count, regions, out fetched));
+                foreach (var region in regions.Take((int)fetched))
+                    ErrorHandler.ThrowOnFailure(region.SetState((uint)state, (uint)CHANGE_HIDDEN_REGION_FLAGS.chrNonUndoable));
+            }
+            catch (Exception e)
+            {
+                Logger.LogException(LogLevel.Error, e);
+            }
         }
 
         public static void CreateRegion(string name)
@@ -207,7 +266,7 @@ namespace SolroFen.Ssms.Editor.Regions
 
                 from.EndOfLine();
 
-                if (lineStart == "#region")
+                if (lineStart.StartsWith("#region", StringComparison.OrdinalIgnoreCase))
                 {
                     // The saved point is at the end of the start marker's line, so the collapsed
                     // section keeps that line visible.
@@ -250,7 +309,7 @@ namespace SolroFen.Ssms.Editor.Regions
 
             uint count;
             // Zero flags and a null span enumerate every hidden region in the buffer.
-            ErrorHandler.ThrowOnFailure(session.EnumHiddenRegions(0, 0, null, out enumRegions));
+            ErrorHandler.ThrowOnFailure(session.EnumHiddenRegions(0, IntPtr.Zero, null, out enumRegions));
             ErrorHandler.ThrowOnFailure(enumRegions.GetCount(out count));
 
             // With no hidden regions there is nothing to clear. This also avoids allocating an
@@ -271,16 +330,24 @@ namespace SolroFen.Ssms.Editor.Regions
 
         /// <summary>
         /// DTE gives only a Document, so open frames are searched for the one whose window shows
-        /// it. If none matches, nothing happens.
+        /// it. If none matches, nothing happens. Runs only with the Regions option to outline on
+        /// open, and leaves the outlined regions expanded when that option says so.
         /// </summary>
         private static void DocumentEvents_DocumentOpened(Document document)
         {
+            if (!Instance.AutoRegionsOnDocumentOpened)
+                return;
+
             var frame = ShellUtilities.GetDocumentFrames()
                 .Select(it => EditorObject.CreateFrom(it))
                 .FirstOrDefault(it => it != null && ShellUtilities.GetWindow(it.WindowFrame).Document == document);
 
             if (frame != null)
+            {
                 ReCreateRegions(frame.WindowFrame);
+                if (SolroFenSettings.Instance.RegionsSettings.ExpandRegionsOnDocumentOpened)
+                    SetRegionsState(frame.WindowFrame, HIDDEN_REGION_STATE.hrsExpanded);
+            }
         }
     }
 }

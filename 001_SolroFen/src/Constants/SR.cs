@@ -1,0 +1,14 @@
+namespace SolroFen.Constants
+{
+    /// <summary>
+    /// The add-in's message strings that its commands read by name. The first commit holds no
+    /// string resources, so each is a plain text made from its name.
+    /// </summary>
+    internal static partial class SR
+    {
+        internal static string FindMatchingTokenCommand_NoMatchFound
+        {
+            get { return "No matching token found"; }
+        }
+    }
+}

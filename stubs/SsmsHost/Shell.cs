@@ -1,0 +1,192 @@
+// SSMS host stand-in: the VS shell services the add-in asks ServiceCache.ServiceProvider for (selection monitor, UI
+// shell, text manager with its hidden-text sessions), a window frame and a text view per query editor, and the
+// outlined sections (hidden regions) that EditPoint.OutlineSection makes. Called members only.
+using System.Linq;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.Shell.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
+
+namespace SsmsHost
+{
+    /// <summary>SVsShellMonitorSelection, SVsUIShell and SVsTextManager (which is also the hidden text manager).</summary>
+    public sealed class ShellServices : ComObject
+    {
+        private readonly Host _host;
+
+        public ShellServices(Host host) : base(typeof(IVsMonitorSelection), typeof(IVsUIShell), typeof(IVsTextManager), typeof(IVsHiddenTextManager))
+        {
+            _host = host;
+        }
+
+        public int GetCurrentElementValue(uint elementid, out object pvarValue)
+        {
+            pvarValue = _host.ActiveEditor?.Frame;
+            return VSConstants.S_OK;
+        }
+
+        public int GetDocumentWindowEnum(out IEnumWindowFrames ppenum)
+        {
+            ppenum = new FrameEnum(_host.Editors.Select(e => (IVsWindowFrame)e.Frame.Com).ToArray()).As<IEnumWindowFrames>();
+            return VSConstants.S_OK;
+        }
+
+        public int GetActiveView(int fMustHaveFocus, IVsTextBuffer pBuffer, out IVsTextView ppView)
+        {
+            ppView = _host.ActiveEditor?.Frame.View.As<IVsTextView>();
+            return ppView == null ? VSConstants.E_FAIL : VSConstants.S_OK;
+        }
+
+        public int GetHiddenTextSession(object pOwningObject, out IVsHiddenTextSession ppSession)
+        {
+            ppSession = ((TextView)ComProxy.Unwrap(pOwningObject)).As<IVsHiddenTextSession>();
+            return VSConstants.S_OK;
+        }
+    }
+
+    public sealed class FrameEnum : ComObject
+    {
+        private readonly IVsWindowFrame[] _frames;
+        private int _next;
+
+        public FrameEnum(IVsWindowFrame[] frames) : base(typeof(IEnumWindowFrames))
+        {
+            _frames = frames;
+        }
+
+        public int Next(uint celt, IVsWindowFrame[] rgelt, out uint pceltFetched)
+        {
+            pceltFetched = 0;
+            while (pceltFetched < celt && _next < _frames.Length)
+                rgelt[pceltFetched++] = _frames[_next++];
+            return pceltFetched == celt ? VSConstants.S_OK : VSConstants.S_FALSE;
+        }
+
+        public int Reset()
+        {
+            _next = 0;
+            return VSConstants.S_OK;
+        }
+    }
+
+    /// <summary>A query editor's window frame: its DocView is the editor (the SQL script window), its ExtWindowObject the DTE Window.</summary>
+    public sealed class Frame : ComObject
+    {
+        private readonly QueryEditor _editor;
+
+        public Frame(QueryEditor editor) : base(typeof(IVsWindowFrame))
+        {
+            _editor = editor;
+            View = new TextView(editor);
+        }
+
+        public TextView View { get; }
+
+        public int GetProperty(int propid, out object pvar)
+        {
+            switch ((__VSFPROPID)propid)
+            {
+                case __VSFPROPID.VSFPROPID_DocView: pvar = _editor; break;
+                case __VSFPROPID.VSFPROPID_ExtWindowObject: pvar = _editor.Window.Com; break;
+                case __VSFPROPID.VSFPROPID_pszMkDocument: pvar = _editor.FilePath; break;
+                default: pvar = null; return VSConstants.E_NOTIMPL;
+            }
+            return VSConstants.S_OK;
+        }
+    }
+
+    /// <summary>The editor's text view; it is its own text buffer (IVsTextLines) and that buffer's hidden text session.</summary>
+    public sealed class TextView : ComObject
+    {
+        private readonly QueryEditor _editor;
+
+        public TextView(QueryEditor editor) : base(typeof(IVsTextView), typeof(IVsTextLines), typeof(IVsHiddenTextSession))
+        {
+            _editor = editor;
+        }
+
+        public int GetSelectedText(out string pbstrText)
+        {
+            pbstrText = _editor.TextDocument.Selection.Text;
+            return VSConstants.S_OK;
+        }
+
+        public int GetBuffer(out IVsTextLines ppBuffer)
+        {
+            ppBuffer = As<IVsTextLines>();
+            return VSConstants.S_OK;
+        }
+
+        public int EnumHiddenRegions(uint dwFindFlags, System.IntPtr filterData, TextSpan[] ptsRange, out IVsEnumHiddenRegions ppEnum)
+        {
+            ppEnum = new OutlineEnum(_editor.Buffer.Outlines.Select(o => o.As<IVsHiddenRegion>()).ToArray()).As<IVsEnumHiddenRegions>();
+            return VSConstants.S_OK;
+        }
+    }
+
+    public sealed class OutlineEnum : ComObject
+    {
+        private readonly IVsHiddenRegion[] _regions;
+        private int _next;
+
+        public OutlineEnum(IVsHiddenRegion[] regions) : base(typeof(IVsEnumHiddenRegions))
+        {
+            _regions = regions;
+        }
+
+        public int GetCount(out uint pcRegions)
+        {
+            pcRegions = (uint)_regions.Length;
+            return VSConstants.S_OK;
+        }
+
+        public int Next(uint cEl, IVsHiddenRegion[] ppOut, out uint pcElFetched)
+        {
+            pcElFetched = 0;
+            while (pcElFetched < cEl && _next < _regions.Length)
+                ppOut[pcElFetched++] = _regions[_next++];
+            return pcElFetched == cEl ? VSConstants.S_OK : VSConstants.S_FALSE;
+        }
+
+        public int Reset()
+        {
+            _next = 0;
+            return VSConstants.S_OK;
+        }
+    }
+
+    /// <summary>An outlined section: a hidden region from Start to End, collapsed until it is expanded.</summary>
+    public sealed class Outline : ComObject
+    {
+        private readonly TextBuffer _b;
+
+        public Outline(TextBuffer buffer, int start, int end) : base(typeof(IVsHiddenRegion))
+        {
+            _b = buffer;
+            Start = buffer.Point(start);
+            End = buffer.Point(end);
+        }
+
+        public TextPos Start { get; }
+        public TextPos End { get; }
+        public bool Collapsed { get; private set; } = true;
+        public string Text => _b.Text.Substring(Start.Offset, End.Offset - Start.Offset);
+
+        public int GetState(out uint dwState)
+        {
+            dwState = (uint)(Collapsed ? HIDDEN_REGION_STATE.hrsDefault : HIDDEN_REGION_STATE.hrsExpanded);
+            return VSConstants.S_OK;
+        }
+
+        public int SetState(uint dwState, uint dwUpdate)
+        {
+            Collapsed = dwState == (uint)HIDDEN_REGION_STATE.hrsDefault;
+            return VSConstants.S_OK;
+        }
+
+        public int Invalidate(uint dwUpdate)
+        {
+            _b.Outlines.Remove(this);
+            return VSConstants.S_OK;
+        }
+    }
+}

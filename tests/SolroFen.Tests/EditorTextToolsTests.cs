@@ -1,0 +1,153 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using SolroFen.Commands.Specialized;
+using SolroFen.Features.AutoReplacements;
+using SolroFen.Features.MatchingTokensNavigation;
+using SolroFen.Features.QueryEditing;
+using SolroFen.Services.Parsing;
+using SolroFen.Ssms.Editor.Regions;
+using SsmsHost;
+using Xunit;
+
+namespace SolroFen.Tests
+{
+    /// <summary>One host for the editor tests: the add-in's services listen to the events of the host they first meet.</summary>
+    public sealed class EditorHost : IDisposable
+    {
+        public Host Host { get; } = Host.Start(new string[0], show: true);
+
+        /// <summary>Opens the script with the caret (or selection) where the text has '|' (two for a selection).</summary>
+        public QueryEditor Open(string name, string marked)
+        {
+            var text = marked.Replace("|", "");
+            var path = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllText(path, text);
+            var editor = Host.OpenDocument(path);
+            var first = marked.IndexOf('|');
+            var last = marked.LastIndexOf('|');
+            editor.UserEdit(text, first, first == last ? first : last - 1);
+            return editor;
+        }
+
+        public void Dispose() => Host.Shutdown();
+    }
+
+    public class EditorTextToolsTests : IClassFixture<EditorHost>
+    {
+        private readonly EditorHost _h;
+
+        public EditorTextToolsTests(EditorHost h)
+        {
+            _h = h;
+        }
+
+        private static int Caret(QueryEditor e) => e.Buffer.Active;
+
+        [Fact]
+        public void ToggleCommentWrapsAndUnwrapsTheSelection()
+        {
+            var e = _h.Open("toggle.sql", "|SELECT 1|\nSELECT 2");
+            Assert.True(SelectionToggleCommentCommand.IsEnabled());
+            new SelectionToggleCommentCommand().Execute();
+            Assert.Equal("/*SELECT 1*/\nSELECT 2", e.Buffer.Text);
+            new SelectionToggleCommentCommand().Execute();
+            Assert.Equal("SELECT 1\nSELECT 2", e.Buffer.Text);
+        }
+
+        [Fact]
+        public void RegionsAreOutlinedOnOpenCreatedAroundTheSelectionAndFoundAgainByReparse()
+        {
+            RegionsService.Instance.Update();
+            var e = _h.Open("regions.sql", "#region Setup\nDECLARE @a int\n#endregion\n|SELECT 1\nSELECT 2|\n");
+            Assert.Equal(new[] { "\nDECLARE @a int\n#endregion" }, e.Buffer.Outlines.Select(o => o.Text));
+            Assert.False(e.Buffer.Outlines[0].Collapsed);
+
+            Assert.True(RegionsService.RegionsAvailable());
+            RegionsService.CreateRegion("Totals");
+            Assert.Equal("#region Setup\nDECLARE @a int\n#endregion\n#region Totals\nSELECT 1\nSELECT 2\n#endregion Totals\n", e.Buffer.Text);
+            RegionsService.ReCreateRegions();
+            Assert.Equal(new[] { "\nDECLARE @a int\n#endregion", "\nSELECT 1\nSELECT 2\n#endregion Totals" }, e.Buffer.Outlines.Select(o => o.Text).OrderBy(t => t.Length));
+            RegionsService.ExpandAllRegions();
+            Assert.All(e.Buffer.Outlines, o => Assert.False(o.Collapsed));
+            RegionsService.CollapseAllRegions();
+            Assert.All(e.Buffer.Outlines, o => Assert.True(o.Collapsed));
+        }
+
+        [Fact]
+        public void TheStatementAroundTheCaretIsSelected()
+        {
+            var e = _h.Open("statements.sql", "SELECT 1;\nUPDATE t\n   SET a = ';' -- x;\n WHERE |b = 2;\nDELETE FROM t;");
+            Assert.True(CurrentStatementRecognizer.IsEnabled());
+            CurrentStatementRecognizer.SelectCurrentStatement();
+            Assert.Equal("UPDATE t\n   SET a = ';' -- x;\n WHERE b = 2;", e.TextDocument.Selection.Text);
+            CurrentStatementRecognizer.Execute();
+            Assert.Equal("Current statement: lines 2-4", _h.Host.Dte.StatusBar.Text);
+        }
+
+        [Theory]
+        [InlineData("SELECT 1\n\nSEL|ECT 2\nGO\nSELECT 3", "SELECT 2")]
+        [InlineData("SELECT '\n\n|x'\nSELECT 2", "SELECT '\n\nx'\nSELECT 2")]
+        [InlineData("SELECT 1;|  \n", "SELECT 1;")]
+        [InlineData("SELECT 1\n  |  \nSELECT 2", null)]
+        public void StatementBoundariesAreSemicolonsBlankAndGoLines(string marked, string statement)
+        {
+            var text = marked.Replace("|", "");
+            int start, end;
+            var found = CurrentStatementRecognizer.FindStatement(text, marked.IndexOf('|'), out start, out end);
+            Assert.Equal(statement, found ? text.Substring(start, end - start) : null);
+        }
+
+        [Fact]
+        public void TheCaretJumpsFromAColumnToItsValueAndBack()
+        {
+            var e = _h.Open("insert.sql", "INSERT INTO dbo.T (a, b|b, c)\nVALUES (1, 'x,y', 3),\n       (4, 5, 6)");
+            new InsertStatementJumpCommand().Execute();
+            Assert.Equal(e.Buffer.Text.IndexOf("'x,y'"), Caret(e));
+            new InsertStatementJumpCommand().Execute();
+            Assert.Equal(e.Buffer.Text.IndexOf("bb"), Caret(e));
+        }
+
+        [Theory]
+        [InlineData("INSERT INTO T (a, b)\nVALUES (f(1, 2), |3), (4, 5)", "b|3|5")]
+        [InlineData("INSERT T ([a b], c) VALUES (|1, 2)", "[a b]|1")]
+        [InlineData("INSERT T (a) SELECT |x", "")]
+        public void InsertCellsAreTheColumnAndItsValuesAtTheCaretsPlace(string marked, string cells)
+        {
+            var text = marked.Replace("|", "");
+            var spans = InsertStatementJumpCommand.GetCells(text, marked.IndexOf('|'));
+            Assert.Equal(cells, string.Join("|", spans.Select(s => text.Substring(s.Start, s.Length))));
+        }
+
+        [Fact]
+        public void ATypedTokenFollowedBySpaceBecomesItsSnippet()
+        {
+            var e = _h.Open("replace.sql", "SELECT * FROM |");
+            StartAutoReplacements();
+            e.UserEdit("SELECT * FROM ..", 16, 16);
+            Assert.Equal("SELECT * FROM ..", e.Buffer.Text);
+            e.UserEdit("SELECT * FROM .. ", 17, 17);
+            Assert.Equal("SELECT * FROM dbo.", e.Buffer.Text);
+            Assert.Equal(18, Caret(e));
+            e.UserEdit("SELECT * FROM dbo.\nalter", 24, 24);
+            e.UserEdit("SELECT * FROM dbo.\nalter\n", 25, 25);
+            Assert.Equal("SELECT * FROM dbo.\nCREATE\n", e.Buffer.Text);
+        }
+
+        [Fact]
+        public void MatchingTokenCommandSearchesTheActiveDocument()
+        {
+            var e = _h.Open("blocks.sql", "BEGIN\n  IF 1 = 1\n  |BEGIN\n    SELECT 1\n  END\nEND");
+            Assert.True(MatchingTokenCommand.IsEnabled());
+            // The keywords the scanner pairs are hidden strings (placeholders in DbObjectScanner), so it
+            // recognises no BEGIN or END: the caret stays and the command tips that no match was found.
+            new MatchingTokenCommand(JumpDirection.AutoDetect).Execute();
+            Assert.Equal(e.Buffer.Text.IndexOf("BEGIN\n    "), Caret(e));
+        }
+
+        // Kept apart so that the service, which listens to the host's key presses, is first touched after the host started.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void StartAutoReplacements() => AutoReplacementsService.Instance.Update();
+    }
+}
