@@ -4,7 +4,7 @@ namespace SolroFen.Properties
 {
 	/// <summary>
 	/// The resources the code reads by name. The first commit holds no .resx, so each image is a
-	/// blank placeholder of a button's size.
+	/// blank placeholder of a button's size and each string a plain name.
 	/// </summary>
 	internal static class Resources
 	{
@@ -19,6 +19,30 @@ namespace SolroFen.Properties
 		internal static Icon Rocket
 		{
 			get { return SystemIcons.Application; }
+		}
+
+		/// <summary>
+		/// Joins the parts of an object's multipart name, as the scanner's name filters do.
+		/// </summary>
+		internal static string DatabaseNameSeparator
+		{
+			get { return "/"; }
+		}
+
+		/// <summary>
+		/// Names of the editor's undo steps.
+		/// </summary>
+		internal static class CommandNames
+		{
+			internal static string AddRegion
+			{
+				get { return "Add Region"; }
+			}
+
+			internal static string AutoRegion
+			{
+				get { return "Auto Region"; }
+			}
 		}
 	}
 }
