@@ -12,6 +12,7 @@ using Xunit;
 
 namespace SolroFen.Tests
 {
+    [Collection("Host")]
     public class StartTests
     {
         [Fact]

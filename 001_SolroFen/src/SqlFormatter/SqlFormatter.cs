@@ -16,7 +16,7 @@ namespace SolroFen.SqlFormatter
 {
     public class SqlFormatter
     {
-        private const string ParseResultPropertyName = "";
+        private const string ParseResultPropertyName = "Script";
 
         public FormatOptions Options { [MethodImpl(MethodImplOptions.NoInlining)]get; [MethodImpl(MethodImplOptions.NoInlining)]set; }
         public int TabSize { [MethodImpl(MethodImplOptions.NoInlining)]get; [MethodImpl(MethodImplOptions.NoInlining)]set; }
@@ -59,7 +59,7 @@ namespace SolroFen.SqlFormatter
             // delegate so later changes to Options are seen.
             formatters = (from it in GetType().Assembly.GetTypes()
                 where it.GetInterfaces().Contains(typeof(IFormatter)) && !it.IsAbstract
-                select it).Select((Type it) => (IFormatter)Activator.CreateInstance(it, getOptions, navigableTokens, markersCollector))
+                select it).Select((Type it) => ((FormatterBase)Activator.CreateInstance(it)).Initialize(getOptions, navigableTokens, markersCollector))
                 .ToArray();
             // Formatters only record markers here. The text is rebuilt afterwards by
             // GetOutputTokens.
@@ -220,13 +220,13 @@ namespace SolroFen.SqlFormatter
                     else if (t.IsMultiLineComment())
                     {
                         // Each line of a block comment is trimmed and re-indented to the current
-                        // tab depth. The empty token marks the line end for the alignment pass,
-                        // and the tab token is flagged as a line start.
+                        // tab depth. The line break token ends the line, and the tab token is
+                        // flagged as a line start.
                         string[] s = t.Text.Split('\n').Select((string it) => it.Trim()).ToArray();
                         yield return new OutputToken(s.First());
                         foreach (string line in s.Skip(1))
                         {
-                            yield return new OutputToken("");
+                            yield return new OutputToken(Environment.NewLine);
                             yield return new OutputToken(new string('\t', indent))
                             {
                                 BeginOfLine = true
@@ -247,7 +247,7 @@ namespace SolroFen.SqlFormatter
                         yield return new OutputToken(s.First());
                         foreach (string line in s.Skip(1))
                         {
-                            yield return new OutputToken("");
+                            yield return new OutputToken("\n");
                             yield return new OutputToken(line)
                             {
                                 BeginOfLine = true

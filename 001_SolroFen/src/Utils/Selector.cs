@@ -6,7 +6,7 @@ namespace SolroFen.Utils
     public static class Selector
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static TResult Get<T, TResult>(T t, Func<T, TResult> selector)
+        public static TResult Get<T, TResult>(this T t, Func<T, TResult> selector)
         {
             return selector(t);
         }

@@ -21,7 +21,7 @@ namespace SolroFen.SqlFormatter.Formatters
                 // comment does not join the previous line.
                 if (token.IsLineBreaksSpace() && nextToken != null && nextToken.IsComment())
                 {
-                    MarkSpace(token.EndLocation, SpaceKind.AtLeastLineBreak, SpacePriority.System);
+                    MarkSpace(token.EndLocation, SpaceKind.AtLeastLineBreak, SpacePriority.Highest);
                     continue;
                 }
 
@@ -29,7 +29,7 @@ namespace SolroFen.SqlFormatter.Formatters
                 // end up inside the comment.
                 if (nextToken != null && token.IsEndLineComment())
                 {
-                    MarkSpace(token.EndLocation, SpaceKind.AtLeastLineBreak, SpacePriority.System);
+                    MarkSpace(token.EndLocation, SpaceKind.AtLeastLineBreak, SpacePriority.Highest);
                     continue;
                 }
             }

@@ -10,6 +10,10 @@ namespace SolroFen.SqlFormatter.Options
     /// </summary>
     public class ListBracesEnclosedOptionsTypeProvider : TypeDescriptionProvider
     {
+        public ListBracesEnclosedOptionsTypeProvider() : base(TypeDescriptor.GetProvider(typeof(object)))
+        {
+        }
+
         public override ICustomTypeDescriptor GetTypeDescriptor(Type type, object instance)
         {
             return new ListBracesEnclosedOptionsTypeDescriptor(base.GetTypeDescriptor(type, instance));

@@ -21,7 +21,7 @@ namespace SolroFen.SqlFormatter.TextCaseFormatters
 
 			// With NoChanges or no data type there is nothing to mark, so the element is left
 			// untouched.
-			if (textCase != TextCase.NoChanges && dataType != null)
+			if (textCase != TextCase.Unspecified && dataType != null)
 			{
                 // Only the second token, a known type keyword after an opening parenthesis, is
                 // recased; the parenthesis just anchors the match.

@@ -16,7 +16,7 @@ namespace SolroFen.SqlFormatter.TextCaseFormatters
 		{
             var textCase = GetOptions().TextCase.KeywordsCase;
 
-            if (textCase != TextCase.NoChanges)
+            if (textCase != TextCase.Unspecified)
 			{
 				// Only "all" is marked; the comma and database tokens must precede it for a match.
 				var tokens = ExamineForwardSignificants(element.Name.EndLocation,

@@ -15,7 +15,7 @@ namespace SolroFen.SqlFormatter.TextCaseFormatters
 		{
 			TextCase keywordsCase = GetOptions().TextCase.KeywordsCase;
 			// With NoChange set, no keyword marker is placed.
-			if(keywordsCase == TextCase.NoChange) {
+			if(keywordsCase == TextCase.Unspecified) {
 				return;
 			}
 			// Searches backward from the first action for an UPDATE keyword. Only the first

@@ -13,7 +13,7 @@ namespace SolroFen.SqlFormatter.TextCaseFormatters
 		protected override void FormatCore(SqlCodeObject element)
 		{
 			TextCase keywordsCase = GetOptions().TextCase.KeywordsCase;
-			if(keywordsCase == TextCase.NoChange) {
+			if(keywordsCase == TextCase.Unspecified) {
 				return;
 			}
 			// The cast throws if Value holds anything other than a SqlCodeObject. A null value

@@ -22,9 +22,9 @@ namespace SolroFen.SqlFormatter.TextCaseFormatters
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void FormatCore(SqlCodeObject element)
         {
-            // TextCase.None means the user keeps the original letter case, so nothing is marked.
+            // TextCase.Unspecified means the user keeps the original letter case, so nothing is marked.
             var textCase = GetOptions().TextCase.KeywordsCase;
-            if (textCase == TextCase.None)
+            if (textCase == TextCase.Unspecified)
                 return;
 
             // Only elements whose first significant token is an execute_as token are handled;

@@ -17,9 +17,9 @@ namespace SolroFen.SqlFormatter.TextCaseFormatters
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void FormatCore(SqlCodeObject element)
         {
-            // TextCase.None leaves the original letter case, so nothing is marked.
+            // TextCase.Unspecified leaves the original letter case, so nothing is marked.
             var textCase = GetOptions().TextCase.KeywordsCase;
-            if (textCase == TextCase.None)
+            if (textCase == TextCase.Unspecified)
                 return;
 
             // The search is bounded by the element's end, so constraints of later statements are

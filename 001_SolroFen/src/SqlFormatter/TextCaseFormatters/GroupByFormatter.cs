@@ -16,7 +16,7 @@ namespace SolroFen.SqlFormatter.TextCaseFormatters
             var keywordCase = outputOptions.TextCase.KeywordsCase;
 
             // A keyword case of None leaves the user's casing untouched, so no marker is placed.
-            if (keywordCase == TextCase.None)
+            if (keywordCase == TextCase.Unspecified)
                 return;
 
             var groupByToken = element.Tokens.FirstOrDefault(it => it.IsOfType("group"));

@@ -12,7 +12,7 @@ namespace SolroFen.SqlFormatter.TextCaseFormatters
             var outputOptions = GetOptions();
             var keywordCase = outputOptions.TextCase.KeywordsCase;
 
-            if (keywordCase == TextCase.None)
+            if (keywordCase == TextCase.Unspecified)
                 return;
 
             // Both words must follow each other as significant tokens from the element start; a
