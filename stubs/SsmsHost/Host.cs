@@ -1,5 +1,5 @@
-// SSMS host stand-in: what SSMS does for the add-in, without a user interface. Start() loads SolroFen.dll, creates
-// SolroFen.Connect, fills ServiceCache and calls OnConnection/OnStartupComplete; it opens query editors, routes
+// SSMS host stand-in: what SSMS does for the add-in, without a user interface. Start() serves the licensing stand-in,
+// loads SolroFen.dll, creates SolroFen.Connect, fills ServiceCache and calls OnConnection/OnStartupComplete; it opens query editors, routes
 // commands to the add-in's IDTCommandTarget, raises the DTE events and shuts the add-in down. MainForm shows it.
 using System;
 using System.Collections.Generic;
@@ -96,6 +96,7 @@ namespace SsmsHost
                     files.Add(args[i]);
             if (show)
                 host.Form = new MainForm(host);
+            SolroFen.Stubs.Licensing.RefusingLicensingApi.Open();
             ServiceCache.ExtensibilityModel = host.DTE2;
             ServiceCache.ScriptFactory = host;
             ServiceCache.ServiceProvider = host;

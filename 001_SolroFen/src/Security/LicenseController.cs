@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using SolroFen.Common.Features;
 using SolroFen.Common.Security;
+using SolroFen.Common.Services.Licensing;
 using System.Runtime.CompilerServices;
 using SolroFen.Settings;
 using SolroFen.Treasures;
@@ -130,7 +133,7 @@ namespace SolroFen.Security
 					break;
 
 				case ProductEdition.Community:
-					res = string.Format("Community edition: for non-commercial use only: {0} days left", CommunityDays, DaysRemains.ToString("N0"));
+					res = string.Format("Community edition: for non-commercial use only: {0} days left", DaysRemains.ToString("N0"));
 					break;
 
 				case ProductEdition.Trial:
@@ -147,6 +150,71 @@ namespace SolroFen.Security
 			}
 
             return res;
+        }
+
+        /// <summary>
+        /// A feature with no Authorize attribute is not licensed and always allowed. Otherwise an
+        /// expired licence (no days left) allows it only when AllowedForExpired is set, a trial in
+        /// force when AllowedForTrial is set (the default), and an edition when the attribute lists
+        /// its kit code: "C" for Community, "P" for Professional.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsAuthorized(Feature feature)
+        {
+            FieldInfo field = typeof(Feature).GetField(feature.ToString());
+            var authorize = field == null ? null : (AuthorizeAttribute)Attribute.GetCustomAttribute(field, typeof(AuthorizeAttribute));
+
+            if (authorize == null)
+            {
+                return true;
+            }
+
+            if (DaysRemains <= 0)
+            {
+                return authorize.AllowedForExpired;
+            }
+
+            switch (ProductEdition)
+            {
+                case ProductEdition.Trial:
+                    return authorize.AllowedForTrial;
+                case ProductEdition.Community:
+                    return authorize.AllowedKitCodes.Contains("C");
+                default:
+                    return authorize.AllowedKitCodes.Contains("P");
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsFeatureEnabled(Feature feature)
+        {
+            return IsAuthorized(feature);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Check(Feature feature)
+        {
+            return IsAuthorized(feature);
+        }
+
+        /// <summary>
+        /// This device's hardware key, then, for an activation key, whether its user, domain and
+        /// machine parts match this device.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static IEnumerable<string> GetHardwareKeyTrace(ActivationKey2015 key)
+        {
+            yield return "Device: " + HardwareKey2015.Generate();
+
+            if (key == null)
+            {
+                yield break;
+            }
+
+            yield return "Key " + key.Id + " device: " + key.HardwareKey;
+            yield return "User: " + key.HardwareKey.IsUserSuitable(HardwareKey2015.GetUserName());
+            yield return "Domain: " + key.HardwareKey.IsUserDomainSuitable(HardwareKey2015.GetUserDomainName());
+            yield return "Machine: " + key.HardwareKey.IsMachineSuitable(HardwareKey2015.GetMachineName());
         }
 
         #region Implementation

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using SolroFen.Common.Exceptions;
 using SolroFen.Common.Services.Licensing;
 using SolroFen.Core.Exceptions;
+using SolroFen.Security;
 using SolroFen.Services;
 using SolroFen.Services.Licensing;
 using SolroFen.Settings;
@@ -31,7 +32,7 @@ namespace SolroFen.UI
             if (key != null)
             {
                 KPYeSRckUC.Text = key.RegisteredToName;
-                o5de0u8oR1.Text = key.Id;
+                o5de0u8oR1.Text = key.Id.ToString();
                 Ym3entU0J8.Text = key.Email;
             }
             else

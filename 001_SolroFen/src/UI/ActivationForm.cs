@@ -135,11 +135,11 @@ namespace SolroFen.UI
 				}
 
 				ActivationInfo info = ActivationInfo.Create(key, firstNameTextBox.Text, lastNameTextBox.Text, emailTextBox.Text);
-				// Only Valid changes state. An applicability value not listed here falls through
+				// Only Applicable changes state. An applicability value not listed here falls through
 				// with no message and nothing stored.
 				switch (info.Applicability)
 				{
-					case ActivationApplicability.Valid:
+					case ActivationApplicability.Applicable:
 						// Storing the info comes before RefreshState, so the refresh reads the new
 						// edition and can hide the activation group.
 						LicenseController.Instance.ActivationInfo = info;

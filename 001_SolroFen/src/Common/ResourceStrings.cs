@@ -1,0 +1,13 @@
+namespace SolroFen.Common
+{
+    /// <summary>
+    /// Texts of the About dialog.
+    /// </summary>
+    public static class ResourceStrings
+    {
+        /// <summary>
+        /// {0} is the address that was copied.
+        /// </summary>
+        public const string About_ClipboardCopyErr = "The address has been copied to the clipboard: {0}";
+    }
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using SolroFen.Commands.Adapters;
+using SolroFen.Common.Exceptions;
+using SolroFen.Common.Features;
+using SolroFen.Common.Services.Licensing;
+using SolroFen.Core.Exceptions;
+using SolroFen.Data.Tips;
+using SolroFen.Security;
+using SolroFen.Settings;
+using SolroFen.Stubs.Licensing;
+using SolroFen.UI;
+using SolroFen.UI.Tips;
+using SsmsHost;
+using Xunit;
+
+namespace SolroFen.Tests
+{
+    public class LicenceTests
+    {
+        [Fact]
+        public void StateMessageTellsTheTrialDaysLeftOrItsEnd()
+        {
+            Assert.Equal("Trial version: boosters will work on for 20 days", Trial(10).GetCurrentStateMessage());
+            Assert.True(Trial(10).IsAuthorized(Feature.GridScripting));
+            Assert.Equal("Trial expired: boosters are locked", Trial(30).GetCurrentStateMessage());
+            Assert.False(Trial(30).IsAuthorized(Feature.GridScripting));
+
+            using (var about = new AboutForm())
+            {
+                Assert.Equal(LicenseController.Instance.GetCurrentStateMessage(), Find<Label>(about, "statusValueLabel").Text);
+                Assert.Equal(HardwareKey2015.Generate().ToString(), Find<TextBox>(about, "keyTextBox").Text);
+            }
+        }
+
+        [Fact]
+        public void MalformedKeysAreRefusedAndNothingIsSaved()
+        {
+            using (var activation = new ActivationForm())
+            {
+                activation.Show();
+                Find<TextBox>(activation, "keyTextBox").Text = "not a key";
+                Assert.Equal(1, ClosingMessageBoxes(Find<Button>(activation, "activateButton").PerformClick));
+            }
+            using (var about = new AboutForm())
+            {
+                about.Show();
+                Find<TextBox>(about, "actionTextBox6").Text = "<ActivationKey>not a key</ActivationKey>";
+                Assert.Equal(1, ClosingMessageBoxes(Find<Button>(about, "actionButton6").PerformClick));
+                Assert.Equal(ExceptionMessages.OptionsDlgInternalError, Find<Label>(about, "messageLabel").Text);
+            }
+
+            Assert.Null(LicenseController.Instance.ActivationInfo);
+            Assert.Null(AppSettings.Instance.Take<string>("ActivationInfo"));
+            Assert.Null(AppSettings.Instance.Take<string>("ActivationKey"));
+        }
+
+        [Fact]
+        public void LicensingServiceStandInRefusesActivation()
+        {
+            RefusingLicensingApi.Open();
+
+            var refusal = Assert.Throws<BizLogicException>(() => LicensingApiClient.Activate(null, "ann@example.org", "Ann", "Lee"));
+            Assert.Equal(RefusingLicensingApi.Refusal, refusal.Message);
+        }
+
+        [Fact]
+        public void GatedCommandShowsTheLockedTipAndDoesNotRunOnceTheTrialIsOver()
+        {
+            var host = Host.Start(new string[0], show: true);
+            // The build's version dates the trial long past.
+            Assert.Equal(0, LicenseController.Instance.DaysRemains);
+
+            var ran = false;
+            var adapter = new ButtonCommandAdapter(Host.ProgID, "Format") { Feature = Feature.SqlFormatting, Execute = () => ran = true };
+            object none = null;
+            adapter.Exec(adapter.FullName, ref none, ref none);
+
+            Assert.False(ran);
+            Assert.Contains(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text == "#8554" && it.Tip.Kind == TipKind.Error);
+            host.Shutdown();
+        }
+
+        // A controller of its own whose trial began the given days ago; the add-in's own controller keeps what its
+        // stores hold.
+        private static LicenseController Trial(int daysAgo)
+        {
+            var controller = (LicenseController)Activator.CreateInstance(typeof(LicenseController), true);
+            typeof(LicenseController).GetField("_lastRun", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(controller, DateTime.Today.AddDays(-daysAgo));
+            return controller;
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        // Runs an action that opens message boxes, closing each one; returns how many opened.
+        private static int ClosingMessageBoxes(Action action)
+        {
+            var count = 0;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(it => it.GetType().Name == "MessageBoxForm")
+                    .ToList().ForEach(it => { count++; it.Close(); });
+                timer.Start();
+                action();
+            }
+            return count;
+        }
+    }
+}
