@@ -4,7 +4,8 @@ namespace SolroFen.Properties
 {
 	/// <summary>
 	/// The resources the code reads by name. The first commit holds no .resx, so each image is a
-	/// blank placeholder of a button's size and each string a plain name.
+	/// blank placeholder of its control's size, each icon the system's application icon, and each
+	/// string a plain name.
 	/// </summary>
 	internal static class Resources
 	{
@@ -14,11 +15,26 @@ namespace SolroFen.Properties
 		}
 
 		/// <summary>
-		/// Icon of the add-in's dialogs; the system's application icon stands in for it.
+		/// Icon of the add-in's dialogs.
 		/// </summary>
 		internal static Icon Rocket
 		{
 			get { return SystemIcons.Application; }
+		}
+
+		internal static Icon ProductIcon
+		{
+			get { return SystemIcons.Application; }
+		}
+
+		internal static Bitmap ProductLogo
+		{
+			get { return new Bitmap(102, 116); }
+		}
+
+		internal static Bitmap SolroFen_Logo2
+		{
+			get { return new Bitmap(147, 160); }
 		}
 
 		/// <summary>
