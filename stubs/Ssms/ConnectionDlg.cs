@@ -6,6 +6,8 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 namespace Microsoft.SqlServer.Management.UI.ConnectionDlg
 {
+    /// <summary>SSMS's SQL Server type: its GUID is the ServerType of the database engine's connections.</summary>
+    [System.Runtime.InteropServices.Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907")]
     public class SqlServerType
     {
     }

@@ -18,6 +18,10 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
     public interface IScriptFactory
     {
         CurrentlyActiveWndConnectionInfo CurrentlyActiveWndConnectionInfo { get; }
+
+        void CreateNewBlankScript(Editors.ScriptType scriptType, UIConnectionInfo connection, System.Data.IDbConnection dbConnection);
+
+        void SetCurrentlyActiveWndConnectionInfo(UIConnectionInfo connection);
     }
 
     public class CurrentlyActiveWndConnectionInfo
@@ -45,6 +49,11 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
 
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
 {
+    public enum ScriptType
+    {
+        Sql
+    }
+
     public interface ISqlScriptWindowWithConnection
     {
         UIConnectionInfo Connection { get; }

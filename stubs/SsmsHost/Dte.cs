@@ -102,11 +102,22 @@ namespace SsmsHost
         public int TabSize => 4;
         public Win ActiveWindow => Editor.Window;
         public object Selection => Editor.TextDocument.Selection;
+        public ProjItem ProjectItem => new ProjItem { Name = Name };
 
         public object Object(string modelKind) => Editor.TextDocument;
         public void Activate() => _host.Activate(Editor);
         public void Close(object save) => _host.Close(Editor, save);
         public vsSaveStatus Save(string fileName) => _host.Save(Editor, fileName);
+    }
+
+    /// <summary>The document's item in SSMS's Miscellaneous Files project.</summary>
+    public sealed class ProjItem : ComObject
+    {
+        public ProjItem() : base(typeof(ProjectItem))
+        {
+        }
+
+        public string Name { get; set; }
     }
 
     public sealed class Docs : ComObject, IEnumerable

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using EnvDTE;
 using EnvDTE80;
 using Extensibility;
@@ -12,12 +13,20 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+using Microsoft.VisualStudio.Shell.Interop;
 
 namespace SsmsHost
 {
-    /// <summary>A query editor: its file, text, DTE Document/Window and connection, as SSMS's script window has them.</summary>
-    public sealed class QueryEditor : ISqlScriptWindowWithConnection, ISqlToolsWindowWithConnectionState
+    /// <summary>
+    /// A query editor: its file, text, DTE Document/Window, window frame and connection, as SSMS's script window has them.
+    /// Like SSMS's, it is the control the document window shows, with its own status bar (reached, as in SSMS, through
+    /// non-public fields).
+    /// </summary>
+    public sealed class QueryEditor : UserControl, ISqlScriptWindowWithConnection, ISqlToolsWindowWithConnectionState
     {
+        private readonly StatusBarOwner StatusBarOwnerField = new StatusBarOwner();
+        private UIConnectionInfo _connectionInfo;
+
         internal QueryEditor(Host host, string path, string text)
         {
             FilePath = path;
@@ -26,27 +35,48 @@ namespace SsmsHost
             Document = new Doc(host, this);
             Window = new Win(host, this);
             TextDocument = new TextDoc(Document, Buffer);
+            Frame = new Frame(host, this);
+            Dock = DockStyle.Fill;
+            StatusBar.Items.Add("Disconnected");
+            Controls.Add(StatusBar);
             Buffer.Changed += textChanged => Saved &= !textChanged;
         }
 
         public string FilePath { get; internal set; }
-        public string Name => Path.GetFileName(FilePath);
+        public new string Name => Path.GetFileName(FilePath);
         public TextBuffer Buffer { get; }
         public Doc Document { get; }
         public Win Window { get; }
         public TextDoc TextDocument { get; }
+        public Frame Frame { get; }
+        public StatusStrip StatusBar => StatusBarOwnerField.StatusStrip;
         public bool Saved { get; set; } = true;
         internal bool CrLf { get; }
-        public UIConnectionInfo ConnectionInfo { get; internal set; }
+        public UIConnectionInfo ConnectionInfo
+        {
+            get => _connectionInfo;
+            internal set
+            {
+                _connectionInfo = value;
+                StatusBar.Items[0].Text = value == null ? "Disconnected" : value.ServerName + " (" + (string.IsNullOrEmpty(value.UserName) ? "Windows" : value.UserName) + ")";
+            }
+        }
         public UIConnectionInfo Connection => ConnectionInfo;
         object ISqlToolsWindowWithConnectionState.Connection => ConnectionInfo;
-        public object ConnectionInfoList => ConnectionInfo == null ? null : new List<UIConnectionInfo> { ConnectionInfo };
+        public object ConnectionInfoList => ConnectionInfo == null ? null : new UIConnectionGroupInfo(ConnectionInfo);
 
         /// <summary>The user typed or moved the caret in the editor control.</summary>
         public void UserEdit(string text, int selectionStart, int selectionEnd)
         {
             Saved &= TextBuffer.Normalize(text) == Buffer.Text;
             Buffer.SetFromEditor(text, selectionStart, selectionEnd);
+        }
+
+        private sealed class StatusBarOwner
+        {
+            private readonly StatusStrip StatusStripField = new StatusStrip { Dock = DockStyle.Bottom };
+
+            public StatusStrip StatusStrip => StatusStripField;
         }
     }
 
@@ -59,10 +89,14 @@ namespace SsmsHost
         private Host()
         {
             Dte = new Dte(this);
+            Shell = new UIShell(this);
+            Selection = new SelectionMonitor(this);
             AddIn = new AddInB { ProgID = ProgID, Name = "SolroFen", Connected = true };
         }
 
         public Dte Dte { get; }
+        public UIShell Shell { get; }
+        public SelectionMonitor Selection { get; }
         public DTE2 DTE2 => Dte.As<DTE2>();
         public AddInB AddIn { get; }
         public object Connect { get; private set; }
@@ -78,7 +112,28 @@ namespace SsmsHost
         CurrentlyActiveWndConnectionInfo IScriptFactory.CurrentlyActiveWndConnectionInfo =>
             ActiveEditor == null ? null : new CurrentlyActiveWndConnectionInfo(ActiveEditor.ConnectionInfo);
 
-        object IServiceProvider.GetService(Type serviceType) => serviceType.IsAssignableFrom(typeof(DTE2)) ? DTE2 : null;
+        object IServiceProvider.GetService(Type serviceType) =>
+            serviceType == typeof(SVsUIShell) ? Shell.Com :
+            serviceType == typeof(SVsShellMonitorSelection) ? Selection.Com :
+            serviceType.IsAssignableFrom(typeof(DTE2)) ? DTE2 : null;
+
+        /// <summary>A new query window connected to the connection, as SSMS's File > New > Query with Current Connection.</summary>
+        void IScriptFactory.CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, System.Data.IDbConnection dbConnection)
+        {
+            var number = Editors.Count + 1;
+            while (Editors.Any(e => e.Name == "SQLQuery" + number + ".sql"))
+                number++;
+            var editor = OpenDocument(Path.Combine(Path.GetTempPath(), "SQLQuery" + number + ".sql"));
+            if (connection != null)
+                SetConnection(editor, connection);
+        }
+
+        /// <summary>The active query window connects to the connection.</summary>
+        void IScriptFactory.SetCurrentlyActiveWndConnectionInfo(UIConnectionInfo connection)
+        {
+            if (ActiveEditor != null)
+                SetConnection(ActiveEditor, connection);
+        }
 
         /// <summary>
         /// Starts like SSMS: <c>[-command NAME] [file.sql ...]</c>. With <paramref name="show"/> the main window is made

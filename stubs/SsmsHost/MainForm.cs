@@ -202,7 +202,7 @@ namespace SsmsHost
         }
     }
 
-    /// <summary>A query editor tab: the text above, the results grid below.</summary>
+    /// <summary>A query editor tab showing the editor: the text above, the results grid below, its status bar at the bottom.</summary>
     public sealed class EditorPage : TabPage
     {
         private readonly TextBox _box = new TextBox
@@ -219,7 +219,9 @@ namespace SsmsHost
             split.SizeChanged += (s, e) => split.SplitterDistance = Math.Max(split.Panel1MinSize, split.Height * 3 / 5);
             split.Panel1.Controls.Add(_box);
             split.Panel2.Controls.Add(new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false });
-            Controls.Add(split);
+            editor.Controls.Add(split);
+            split.BringToFront();
+            Controls.Add(editor);
             Push(true);
             editor.Buffer.Changed += Push;
             _box.TextChanged += (s, e) => Pull();

@@ -118,6 +118,16 @@ namespace SolroFen.Security
             }
         }
 
+        /// <summary>
+        /// Whether the feature may run now: the rule PrivacyExecutor applies to every gated
+        /// command, licence days remaining.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Check(Common.Features.Feature feature)
+        {
+            return DaysRemains > 0;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetCurrentStateMessage()
         {

@@ -82,6 +82,15 @@ namespace SolroFen.Ssms
         {
         }
 
+        /// <summary>
+        ///   Colours the windows at once with the current settings (run at launch and after every settings change),
+        ///   instead of at the next tick; creating the instance starts the timer.
+        /// </summary>
+        public void Update()
+        {
+            DocumentColoring();
+        }
+
         #endregion
 
         #region Methods

@@ -66,6 +66,8 @@ namespace SolroFen.Commands.Specialized
             FeatureCounters.Instance.FeatureInvoked(Feature.QuickConnectionSwitch);
         }
 
+        private const string mInvalidConnectionPrefix = "The connection could not be set: ";
+
         private readonly Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionGroupInfo mConnectionGroup;
     }
 }

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Common.Features;
 using SolroFen.Connections;
+using SolroFen.Security;
 using SolroFen.Services.Licensing;
 using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;

@@ -27,7 +27,7 @@ namespace SolroFen.Features.RecentConnections
                     dlg = new RecentConnectionsLauncher(items);
                     dlg.ShowDialog();
                     // Usage is counted only after the dialog closes without throwing.
-                    FeatureCounters.Instance.Invoked(Common.Features.Feature.RecentConnections);
+                    FeatureCounters.Instance.Invoked(SolroFen.Common.Features.Feature.RecentConnections);
                 }
                 finally
                 {
@@ -39,8 +39,7 @@ namespace SolroFen.Features.RecentConnections
             else
             {
                 // An empty list shows a five-second warning tip instead of an empty picker.
-                TipsController.Instance.PlaceTip(SolroFenPackage.Instance.Settings.MessageResources.GetString("NoRecentCons"),
-                    TipKind.Warning, Tip.ShowForFiveSeconds);
+                TipsController.Instance.PlaceTip("No recent connections found.", TipKind.Warning, Tip.ShowForFiveSeconds);
             }
         }
     }

@@ -7,6 +7,7 @@ namespace SolroFen.Features.Title
 	using System.Drawing;
 
 	using SolroFen.Settings;
+	using SolroFen.Ssms.Title;
 	using SolroFen.Utils;
 
 	/// <summary>Settings editor for the SSMS window caption.</summary>

@@ -23,6 +23,10 @@ namespace SolroFen.Settings.Connections
         private const string ShowAlertAttribute = "ShowAlert";
         private const string AlertTextAttribute = "AlertText";
         private const string ExecutionGuardAttribute = "ExecutionGuard";
+        private const string DescriptionXmlAttribute = "Description";
+        private const string IsImportantAttribute = "IsImportant";
+        private const string ImportantHighlightMinutesAttribute = "ImportantHighlightMinutes";
+        private const string ImportantHighlightAttribute = "ImportantHighlight";
 
         public ConnectionSetting()
         {
@@ -33,6 +37,10 @@ namespace SolroFen.Settings.Connections
             AlertText = string.Empty;
             // A new entry follows the general execution guard setting.
             ExecutionGuard = ExecutionGuardSwitch.ByDefault;
+            Description = string.Empty;
+            IsImportant = false;
+            ImportantHighlightMinutes = 0;
+            ImportantHighlight = ImportantConnectionHighlight.None;
         }
 
         [DisplayName("Connection")]
@@ -57,6 +65,22 @@ namespace SolroFen.Settings.Connections
         [DisplayName("Execution guard")]
         [Description("On or Off overrides the general execution guard setting for this connection")]
         public ExecutionGuardSwitch ExecutionGuard { get; set; }
+
+        [Description("Free text shown next to the connection in the list")]
+        public string Description { get; set; }
+
+        /// <summary>
+        /// An important connection's windows are highlighted (ImportantHighlight) for
+        /// ImportantHighlightMinutes.
+        /// </summary>
+        [DisplayName("Important")]
+        public bool IsImportant { get; set; }
+
+        [DisplayName("Highlight minutes")]
+        public int ImportantHighlightMinutes { get; set; }
+
+        [DisplayName("Highlight")]
+        public ImportantConnectionHighlight ImportantHighlight { get; set; }
 
         /// <summary>
         /// The connection is copied too, so the clone and this entry do not share one
@@ -98,6 +122,16 @@ namespace SolroFen.Settings.Connections
             ConnectOnStartup = ReadBoolean(entryReader, ConnectOnStartupAttribute, ConnectOnStartup);
             ShowAlert = ReadBoolean(entryReader, ShowAlertAttribute, ShowAlert);
 
+            Description = entryReader.GetAttribute(DescriptionXmlAttribute) ?? Description;
+            IsImportant = ReadBoolean(entryReader, IsImportantAttribute, IsImportant);
+            var minutes = entryReader.GetAttribute(ImportantHighlightMinutesAttribute);
+            if (!string.IsNullOrEmpty(minutes))
+                ImportantHighlightMinutes = XmlConvert.ToInt32(minutes);
+
+            ImportantConnectionHighlight highlight;
+            if (Enum.TryParse(entryReader.GetAttribute(ImportantHighlightAttribute), out highlight))
+                ImportantHighlight = highlight;
+
             ExecutionGuardSwitch executionGuard;
             if (Enum.TryParse(entryReader.GetAttribute(ExecutionGuardAttribute), out executionGuard))
                 ExecutionGuard = executionGuard;
@@ -116,6 +150,10 @@ namespace SolroFen.Settings.Connections
             writer.WriteAttributeString(ShowAlertAttribute, XmlConvert.ToString(ShowAlert));
             writer.WriteAttributeString(AlertTextAttribute, AlertText ?? string.Empty);
             writer.WriteAttributeString(ExecutionGuardAttribute, ExecutionGuard.ToString());
+            writer.WriteAttributeString(DescriptionXmlAttribute, Description ?? string.Empty);
+            writer.WriteAttributeString(IsImportantAttribute, XmlConvert.ToString(IsImportant));
+            writer.WriteAttributeString(ImportantHighlightMinutesAttribute, XmlConvert.ToString(ImportantHighlightMinutes));
+            writer.WriteAttributeString(ImportantHighlightAttribute, ImportantHighlight.ToString());
 
             // A null connection writes only the attributes, which read back with ConnectionInfo
             // unchanged.

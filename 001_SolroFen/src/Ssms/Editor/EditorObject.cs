@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Microsoft.VisualStudio.Shell.Interop;
 
@@ -61,13 +62,17 @@ namespace SolroFen.Ssms.Editor
         }
 
         /// <summary>
-        /// Binds the window to the connections of the group. The host's automation objects offer
-        /// no way to change a query window's connection (SSMS does it only in its own internals),
-        /// so this throws NotSupportedException; callers show or swallow the error.
+        /// Binds the window to the connection of the group: the window is activated and the host's
+        /// script factory connects the active window. A group of several servers cannot be set
+        /// this way, so it throws NotSupportedException; callers show or swallow the error.
         /// </summary>
         public void SetConnection(UIConnectionGroupInfo connectionGroup)
         {
-            throw new NotSupportedException("The host offers no public way to change the connection of a query window.");
+            if (connectionGroup == null || connectionGroup.Count != 1)
+                throw new NotSupportedException("The host connects a query window to one connection only.");
+
+            WindowFrame.Show();
+            ServiceCache.ScriptFactory.SetCurrentlyActiveWndConnectionInfo(connectionGroup[0]);
         }
 
         /// <summary>

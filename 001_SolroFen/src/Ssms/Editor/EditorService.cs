@@ -7,6 +7,8 @@ using System.Linq;
 using System.Windows.Forms;
 using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
@@ -30,28 +32,33 @@ namespace SolroFen.Ssms.Editor
         private const string SqlFileExtension = ".sql";
 
         /// <summary>
-        /// Opens a new query window holding the text. The host gives the new window the connection
-        /// it gives every new query; its automation objects offer no way to choose another, so the
-        /// connection passed here is not applied.
+        /// Opens a new query window on the connection, holding the text; without a connection the
+        /// window gets the connection the host gives every new query.
         /// </summary>
         public static void CreateSqlScript(UIConnectionInfo connection, string content)
         {
-            CreateDocument(string.Empty, content);
+            if (connection == null)
+            {
+                CreateDocument(string.Empty, content);
+                return;
+            }
+
+            ServiceCache.ScriptFactory.CreateNewBlankScript(ScriptType.Sql, connection, null);
+            InsertContent(Dte.Instance.ActiveDocument, content);
         }
 
         /// <summary>
-        /// Opens a new query window holding the text; see CreateSqlScript(UIConnectionInfo, string)
-        /// for the connection group.
+        /// Opens a new query window on the first connection of the group, holding the text.
         /// </summary>
         public static void CreateSqlScript(UIConnectionGroupInfo connectionGroup, string content)
         {
-            CreateDocument(string.Empty, content);
+            CreateSqlScript(connectionGroup != null ? connectionGroup.FirstOrDefault() : null, content);
         }
 
         /// <summary>
         /// Opens a new query window named after title (kind names it when title is empty), holding
-        /// the content: a scripted object opens as "dbo.Orders.sql". The connection group is not
-        /// applied, as in CreateSqlScript.
+        /// the content: a scripted object opens as "dbo.Orders.sql". The host's automation objects
+        /// open a named file with no way to choose its connection, so the group is not applied.
         /// </summary>
         public static void CreateDocumentEx(string kind, string content, string title, UIConnectionGroupInfo connectionGroup)
         {
@@ -252,10 +259,14 @@ namespace SolroFen.Ssms.Editor
         {
             var window = Dte.Instance.ItemOperations.NewFile(SqlFileItem, name, EnvDTE.Constants.vsViewKindPrimary);
 
+            InsertContent(window != null ? window.Document : Dte.Instance.ActiveDocument, content);
+        }
+
+        private static void InsertContent(Document document, string content)
+        {
             if (string.IsNullOrEmpty(content))
                 return;
 
-            var document = window != null ? window.Document : Dte.Instance.ActiveDocument;
             var textDocument = document != null ? document.Object("TextDocument") as TextDocument : null;
             if (textDocument != null)
                 textDocument.StartPoint.CreateEditPoint().Insert(content);

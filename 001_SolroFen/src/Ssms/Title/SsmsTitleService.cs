@@ -33,6 +33,14 @@ namespace SolroFen.Ssms.Title {
             _timer.Tick += OnTimerTick;
         }
 
+        /// <summary>
+        /// Runs at launch and after every settings change: the title is rewritten while the
+        /// custom caption is switched on.
+        /// </summary>
+        public void Update() {
+            SetEnabled(SolroFenSettings.Instance.SsmsTitleSettings.UseCustomTitle);
+        }
+
         public void SetEnabled(bool value) {
             if (_enabled == value)
                 return;

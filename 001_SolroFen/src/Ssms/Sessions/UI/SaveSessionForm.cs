@@ -71,7 +71,7 @@ namespace SolroFen.Ssms.Sessions.UI {
 
             InitializeComponent();
 
-            this.Icon = Resources.Rocket;
+            this.Icon = Properties.Resources.Rocket;
 
             // Snapshot taken once. Windows opened while the dialog is up are not listed.
             shellSqlDocuments = ShellUtilities.GetDocumentFrames()

@@ -1,0 +1,218 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using SolroFen.Connections;
+using SolroFen.Features.AlertTips;
+using SolroFen.Features.DatabaseQuery;
+using SolroFen.Features.PreferredConnections;
+using SolroFen.Features.RecentConnections;
+using SolroFen.Services.RecentConnections;
+using SolroFen.Settings.Connections;
+using SolroFen.Ssms;
+using SolroFen.Ssms.Title;
+using SolroFen.UI.Tips;
+using SolroFen.Utils;
+using SsmsHost;
+using Xunit;
+
+namespace SolroFen.Tests
+{
+    /// <summary>
+    /// The connection jobs through the add-in in the host stand-in: editor A on srv1.db1 (login sa), editor B on
+    /// srv2.db2 (Windows login), A active. Static services are touched only after the host started.
+    /// </summary>
+    public class ConnectionsTests
+    {
+        [Fact]
+        public void SwitchMovesTheActiveWindowToThePickedConnection() => Run(Switch);
+
+        [Fact]
+        public void StatusBarColourFollowsTheWindowsConnection() => Run(Colour);
+
+        [Fact]
+        public void AlertShowsForAnImportantDatabaseOnly() => Run(Alert);
+
+        [Fact]
+        public void TitleFollowsThePatternAndTheActiveWindow() => Run(Title);
+
+        [Fact]
+        public void RecentConnectionIsRecordedAndOffered() => Run(Recent);
+
+        [Fact]
+        public void DatabaseQueryFileHoldsTheWindowsServerAndDatabase() => Run(DatabaseQuery);
+
+        [Fact]
+        public void PreferredConnectionReadsBackWithItsOptions()
+        {
+            var setting = new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), Alias = "Prod", Description = "live", IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.Tab };
+            setting.ConnectionInfo.SetUseCustomConnectionColor(true);
+            setting.ConnectionInfo.SetCustomConnectionColor(System.Drawing.Color.Red);
+            var back = new ConnectionEditModel(XmlUtils.Deserialize<ConnectionSetting>(XmlUtils.Serialize(setting)));
+            Assert.Equal(new object[] { "Prod", "live", true, true, "srv1", "db1", System.Drawing.Color.Red.ToArgb() },
+                new object[] { back.Alias, back.Description, back.IsImportant, back.HighlightTab, back.Server, back.Database, back.ConnectionColor.ToArgb() });
+        }
+
+        private static void Switch(Host host, QueryEditor a, QueryEditor b)
+        {
+            Preferred(new ConnectionSetting { ConnectionInfo = Conn("srv3", "db3"), Alias = "Prod" }, new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1") });
+            var items = ConnectionSwitchController.BuildItems().ToList();
+            Assert.Equal(new[] { "Prod", "srv1.db1 (sa)" }, items.Select(it => it.Name));
+            Assert.Equal("srv1.db1 (sa)", ConnectionSwitchController.GetTitle());
+
+            items[0].Execute();
+            Assert.Equal("srv3.db3", a.ConnectionInfo.ServerName + "." + a.ConnectionInfo.GetDatabaseName());
+            Assert.Equal("srv2", b.ConnectionInfo.ServerName);
+            Assert.Equal("Prod", ConnectionSwitchController.GetTitle());
+        }
+
+        private static void Colour(Host host, QueryEditor a, QueryEditor b)
+        {
+            var red = new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1") };
+            red.ConnectionInfo.SetUseCustomConnectionColor(true);
+            red.ConnectionInfo.SetCustomConnectionColor(System.Drawing.Color.Red);
+            Preferred(red);
+            ConnectionColorService.Instance.Update();
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), a.StatusBar.BackColor.ToArgb());
+            Assert.Equal(System.Drawing.Color.Khaki.ToArgb(), b.StatusBar.BackColor.ToArgb());
+
+            host.SetConnection(b, Conn("srv1", "db1"));
+            Assert.True(Until(() => b.StatusBar.BackColor.ToArgb() == System.Drawing.Color.Red.ToArgb()));
+        }
+
+        private static void Alert(Host host, QueryEditor a, QueryEditor b)
+        {
+            Preferred(new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), ShowAlert = true, AlertText = "PRODUCTION" });
+            SolroFenSettings.Instance.AlertTipsMode = AlertTipsMode.ActiveWindow;
+            AlertTipsService.Instance.Update();
+            Assert.Equal("PRODUCTION", a.Controls.OfType<AlertTipControl>().Single().AlertTip.Text);
+
+            host.Activate(b);
+            Assert.True(Until(() => !a.Controls.OfType<AlertTipControl>().Any()));
+            Assert.Empty(b.Controls.OfType<AlertTipControl>());
+            SolroFenSettings.Instance.AlertTipsMode = AlertTipsMode.None;
+            AlertTipsService.Instance.Update();
+        }
+
+        private static void Title(Host host, QueryEditor a, QueryEditor b)
+        {
+            SolroFenSettings.Instance.SsmsTitleSettings = new SsmsTitleSettings { UseCustomTitle = true, TitlePattern = "@FileName|@Server|@Database|@User|@Ssms" };
+            try
+            {
+                SsmsTitleService.Instance.Update();
+                Assert.Equal("conn-a.sql|srv1|db1|sa|Microsoft SQL Server Management Studio", WindowTitle(host.MainHandle));
+                host.Activate(b);
+                Assert.True(Until(() => WindowTitle(host.MainHandle) == "conn-b.sql|srv2|db2|WINDOWS|Microsoft SQL Server Management Studio"));
+            }
+            finally
+            {
+                SolroFenSettings.Instance.SsmsTitleSettings = new SsmsTitleSettings();
+                SsmsTitleService.Instance.Update();
+            }
+        }
+
+        private static void Recent(Host host, QueryEditor a, QueryEditor b)
+        {
+            RecentConnectionsService.Instance.Update();
+            host.SetConnection(b, Conn("srv9", "db9"));
+            Assert.Equal("srv9.db9 (sa)", RecentConnectionsService.Instance.LoadItems(loadReal: true).First().Title);
+
+            string[] offered = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var launcher = Application.OpenForms.OfType<RecentConnectionsLauncher>().FirstOrDefault();
+                if (launcher == null)
+                    return;
+                timer.Stop();
+                offered = launcher.Items.Select(it => it.Title).ToArray();
+                launcher.Close();
+            };
+            timer.Start();
+            new RecentConnectionsLauncherCommand().Execute();
+            Assert.Equal("srv9.db9 (sa)", offered.First());
+        }
+
+        private static void DatabaseQuery(Host host, QueryEditor a, QueryEditor b)
+        {
+            a.UserEdit("SELECT name\nFROM sys.tables", 0, 0);
+            Assert.True(DatabaseQueryService.DatabaseQueryAvailable());
+            new DatabaseQueryService().CreateDatabaseQuery();
+            var lines = File.ReadAllLines(Path.Combine(Path.GetTempPath(), "conn-a.dqy"));
+            Assert.Equal(new[] { "XLODBC", "1", "DRIVER=SQL Server;SERVER=srv1;UID=sa;DATABASE=db1", "SELECT name FROM sys.tables" }, lines.Take(4));
+        }
+
+        private static void Run(Action<Host, QueryEditor, QueryEditor> job)
+        {
+            var files = new[] { "conn-a.sql", "conn-b.sql" }.Select(it => Path.Combine(Path.GetTempPath(), it)).ToArray();
+            Array.ForEach(files, it => File.WriteAllText(it, string.Empty));
+            var host = Host.Start(files, show: true);
+            var saved = SolroFenSettings.Instance.PreferredConnections;
+            try
+            {
+                var b = host.Editors[1];
+                host.SetConnection(b, Conn("srv2", "db2", windows: true));
+                var a = host.Editors[0];
+                host.SetConnection(a, Conn("srv1", "db1"));
+                host.Activate(a);
+                job(host, a, b);
+            }
+            finally
+            {
+                SolroFenSettings.Instance.PreferredConnections = saved;
+                host.Shutdown();
+            }
+        }
+
+        private static UIConnectionInfo Conn(string server, string database, bool windows = false)
+        {
+            var connection = new UIConnectionInfo
+            {
+                ServerName = server, ServerType = new Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907"), AuthenticationType = windows ? 0 : 1, UserName = windows ? "" : "sa"
+            };
+            connection.SetDatabaseName(database);
+            return connection;
+        }
+
+        private static void Preferred(params ConnectionSetting[] settings)
+        {
+            SolroFenSettings.Instance.PreferredConnections = settings.ToList();
+        }
+
+        private static bool Until(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(25);
+            }
+            return condition();
+        }
+
+        private static string WindowTitle(IntPtr window)
+        {
+            var display = XOpenDisplay(IntPtr.Zero);
+            try
+            {
+                return XFetchName(display, window, out var name) != 0 ? Marshal.PtrToStringAnsi(name) : null;
+            }
+            finally
+            {
+                XCloseDisplay(display);
+            }
+        }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XFetchName(IntPtr display, IntPtr window, out IntPtr name);
+
+        [DllImport("libX11.so.6")]
+        private static extern int XCloseDisplay(IntPtr display);
+    }
+}
