@@ -18,9 +18,13 @@ namespace SsmsHost
             _host = host;
         }
 
+        /// <summary>The active document frame is the active editor's; it has the focus, so it is the active window frame too.</summary>
         public int GetCurrentElementValue(uint elementid, out object pvarValue)
         {
-            pvarValue = _host.ActiveEditor?.Frame;
+            var element = (VSConstants.VSSELELEMID)elementid;
+            pvarValue = element == VSConstants.VSSELELEMID.SEID_DocumentFrame || element == VSConstants.VSSELELEMID.SEID_WindowFrame
+                ? _host.ActiveEditor?.Frame
+                : null;
             return VSConstants.S_OK;
         }
 
@@ -71,10 +75,12 @@ namespace SsmsHost
     /// <summary>A query editor's window frame: its DocView is the editor (the SQL script window), its ExtWindowObject the DTE Window.</summary>
     public sealed class Frame : ComObject
     {
+        private readonly Host _host;
         private readonly QueryEditor _editor;
 
-        public Frame(QueryEditor editor) : base(typeof(IVsWindowFrame))
+        public Frame(Host host, QueryEditor editor) : base(typeof(IVsWindowFrame))
         {
+            _host = host;
             _editor = editor;
             View = new TextView(editor);
         }
@@ -88,8 +94,15 @@ namespace SsmsHost
                 case __VSFPROPID.VSFPROPID_DocView: pvar = _editor; break;
                 case __VSFPROPID.VSFPROPID_ExtWindowObject: pvar = _editor.Window.Com; break;
                 case __VSFPROPID.VSFPROPID_pszMkDocument: pvar = _editor.FilePath; break;
+                case __VSFPROPID.VSFPROPID_DocCookie: pvar = (uint)(_host.Editors.IndexOf(_editor) + 1); break;
                 default: pvar = null; return VSConstants.E_NOTIMPL;
             }
+            return VSConstants.S_OK;
+        }
+
+        public int Show()
+        {
+            _host.Activate(_editor);
             return VSConstants.S_OK;
         }
     }
