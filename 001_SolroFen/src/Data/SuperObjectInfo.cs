@@ -66,7 +66,7 @@ namespace SolroFen.Data
 					break;
 				}
 
-				MultipartName = MultipartName + DbObjectScanner.DelimitIdentifierIfNeeded(_details[i], false) + Resources.DatabaseNameSeparator;
+				MultipartName = MultipartName + DbObjectScanner.DelimitIdentifierIfNeeded(_details[i], false) + Properties.Resources.DatabaseNameSeparator;
 			}
 
 			// Name is always appended last, with no trailing separator, even when every earlier

@@ -161,7 +161,7 @@ namespace SolroFen.Ssms.Editor.Regions
             // closed or aborted here, so one undo removes the whole region.
             if (!Dte.Instance.UndoContext.IsOpen)
             {
-                Dte.Instance.UndoContext.Open(Resources.CommandNames.AddRegion);
+                Dte.Instance.UndoContext.Open(Properties.Resources.CommandNames.AddRegion);
                 needCloseUndoContext = true;
             }
 
@@ -226,7 +226,7 @@ namespace SolroFen.Ssms.Editor.Regions
             // neither closes nor aborts it.
             var needCloseUndoContext = Dte.Instance.UndoContext.IsOpen;
             if(!needCloseUndoContext)
-                Dte.Instance.UndoContext.Open(Resources.CommandNames.AutoRegion, false);
+                Dte.Instance.UndoContext.Open(Properties.Resources.CommandNames.AutoRegion, false);
 
             try
             {
