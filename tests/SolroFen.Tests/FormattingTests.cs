@@ -59,6 +59,44 @@ namespace SolroFen.Tests
         }
 
         [Fact]
+        public void AStyleSavedInTheRepositoryIsAProfileOnceTheStylesPageSaves()
+        {
+            var style = new PersistFormatStyle { Name = "Saved lower" };
+            style.Formatting.TextCase.KeywordsCase = TextCase.LowerCase;
+            new FormatStylesRepository().SaveItems(new[] { style });
+            try
+            {
+                new ItemsEditor(new Settings.SettingsPagesHost()).Save();
+                Assert.Contains("Saved lower", Service.GetProfileNames());
+                Service.SelectProfile("Saved lower");
+                Assert.Equal("select 1", Service.Format("Select 1", 4));
+            }
+            finally
+            {
+                new FormatStylesRepository().DeleteItems(new[] { style });
+                Service.Items = null;
+                Service.SelectProfile(null);
+            }
+        }
+
+        [Fact]
+        public void LinesBetweenTheNoFormattingMarkersStayAsWritten()
+        {
+            var settings = SolroFenSettings.Instance.FormattingSettings;
+            settings.NoFormattingBegins = new[] { "--noformat" };
+            settings.NoFormattingEnds = new[] { "--format" };
+            try
+            {
+                Assert.Equal("SELECT 1\n--noformat\nselect   2\n--format\nSELECT 3",
+                    Service.Format(FormatOptions.Default, "select 1\n--noformat\nselect   2\n--format\nselect 3", 4).Replace("\r\n", "\n"));
+            }
+            finally
+            {
+                settings.NoFormattingBegins = settings.NoFormattingEnds = new string[0];
+            }
+        }
+
+        [Fact]
         public void SqlFormattingFormatsTheEditorAndLeavesSqlThatDoesNotParse()
         {
             var bad = Path.Combine(Path.GetTempPath(), "format-bad.sql");

@@ -15,6 +15,24 @@ namespace SolroFen.Properties
 		}
 
 		/// <summary>
+		/// Toolbar images of the list pages: copy an item, to and from the clipboard.
+		/// </summary>
+		internal static Bitmap Duplicate
+		{
+			get { return new Bitmap(16, 16); }
+		}
+
+		internal static Bitmap ToClipboard
+		{
+			get { return new Bitmap(16, 16); }
+		}
+
+		internal static Bitmap FromClipboard
+		{
+			get { return new Bitmap(16, 16); }
+		}
+
+		/// <summary>
 		/// Icon of the add-in's dialogs.
 		/// </summary>
 		internal static Icon Rocket

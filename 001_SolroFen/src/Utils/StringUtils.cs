@@ -120,6 +120,15 @@ namespace SolroFen.Utils
         }
 
         /// <summary>
+        /// The lines of a text, whichever line break ("\r\n", "\n" or "\r") ends them; empty lines
+        /// are kept.
+        /// </summary>
+        public static string[] SplitLines(this string text)
+        {
+            return text.Split(new[] { "\r\n", "\n", "\r" }, StringSplitOptions.None);
+        }
+
+        /// <summary>
         /// Reads "key: value" or "key=value" lines (whichever separator comes first on the line)
         /// and hands each pair, trimmed, to the handler. Comment marks in front of a key ("--",
         /// "/*", "*") are dropped, so a header written as a SQL comment reads the same. Lines with

@@ -6,6 +6,8 @@ namespace SolroFen.Data.Tips
 	{
 		public const int ShowForFiveSeconds = 5000;
 
+		public const int ShowForTenSeconds = 10000;
+
 		public const int ShowForMinute = 60000;
 
 		public string Text { get; private set; }

@@ -42,7 +42,7 @@ namespace SolroFen.Features.Formatting
 
         public void Execute()
         {
-            FeatureCounters.Instance.Invoked(Common.Features.Feature.FormatCommand);
+            FeatureCounters.Instance.Invoked(SolroFen.Common.Features.Feature.SqlFormatting);
 
             var document = Ssms.Dte.Instance.ActiveDocument;
             if (document == null)

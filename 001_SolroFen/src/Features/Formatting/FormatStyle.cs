@@ -1,4 +1,5 @@
 using SolroFen.SqlFormatter.Options;
+using SolroFen.Utils;
 
 namespace SolroFen.Features.Formatting
 {
@@ -11,6 +12,15 @@ namespace SolroFen.Features.Formatting
         {
             Name = "Default";
             Formatting = FormatOptions.Default;
+        }
+
+        /// <summary>
+        /// A copy with options of its own, so changing one style leaves the other as it was.
+        /// </summary>
+        public FormatStyle(FormatStyle style)
+        {
+            Name = style.Name;
+            Formatting = XmlUtils.Deserialize<FormatOptions>(XmlUtils.Serialize(style.Formatting));
         }
 
         public string Name { get; set; }

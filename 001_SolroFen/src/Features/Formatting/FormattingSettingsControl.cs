@@ -45,7 +45,7 @@ namespace SolroFen.Features.Formatting
             this.noFormattingBegins_label.Name = "noFormattingBegins_label";
             this.noFormattingBegins_label.Size = new System.Drawing.Size(163, 34);
             this.noFormattingBegins_label.TabIndex = 3;
-            this.noFormattingBegins_label.Text = "No Formatting &Ends With:";
+            this.noFormattingBegins_label.Text = "No Formatting &Begins With:";
             // 
             // noFormattingBegins_textBox
             // 
@@ -65,7 +65,7 @@ namespace SolroFen.Features.Formatting
             this.noFormattingEnds_label.Name = "noFormattingEnds_label";
             this.noFormattingEnds_label.Size = new System.Drawing.Size(178, 34);
             this.noFormattingEnds_label.TabIndex = 1;
-            this.noFormattingEnds_label.Text = "No Formatting &Begins With:";
+            this.noFormattingEnds_label.Text = "No Formatting &Ends With:";
             // 
             // noFormattingEnds_textBox
             // 

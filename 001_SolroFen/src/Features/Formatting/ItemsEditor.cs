@@ -163,9 +163,6 @@ namespace SolroFen.Features.Formatting
             _nameColumn.ReadOnly = true;
             _nameColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Programmatic;
 
-            // _bindingSource
-            _bindingSource.Sort = "Name";
-
             // _leftPanel
             _leftPanel.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             _leftPanel.Controls.Add(dataGridView);
@@ -388,9 +385,11 @@ namespace SolroFen.Features.Formatting
             _items = _repository.LoadItems().ToArray();
             _bindingList = new SortableBindingList<PersistFormatStyle>(_items);
             _bindingSource.DataSource = _bindingList;
+            // Set once the list is there: Mono's BindingSource refuses a sort while its list cannot sort.
+            _bindingSource.Sort = "Name";
 
             m_Name.DataBindings.Add("Text", _bindingSource, "Name");
-            _containerFlowLayoutPanel.DataBindings.Add("Visible", _bindingSource, "HasFile");
+            _containerFlowLayoutPanel.DataBindings.Add("Visible", _bindingSource, "Stored");
             _documentationLinkLabel.DataBindings.Add("Text", _bindingSource, "FileName");
             _documentationLinkLabel.LinkClicked += EhLinkLabelLinkClicked;
             _downloadLinkLabel.LinkClicked += EhDownloadLinkLabelLinkClicked;

@@ -3,6 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Microsoft.Win32;
+using SolroFen.Services.ListItems;
 
 namespace SolroFen.Features.Formatting
 {
@@ -11,9 +12,38 @@ namespace SolroFen.Features.Formatting
     /// and a computed flag.
     /// </summary>
     [SuppressMessage("Microsoft.Usage", "CA2236:CallBaseClassMethodsOnISerializableTypes", Justification = "Not needed.")]
-    public class PersistFormatStyle: FormatStyle
+    public class PersistFormatStyle: FormatStyle, IListItem<PersistFormatStyle>
     {
+        public PersistFormatStyle()
+        {
+        }
+
+        /// <summary>
+        /// A copy of the style kept in the given file; an empty name makes a style not yet saved.
+        /// </summary>
+        public PersistFormatStyle(FormatStyle style, string fileName) : base(style)
+        {
+            FileName = fileName;
+        }
+
         public string FileName { get; set; }
+
+        /// <summary>
+        /// The repository names the style's file after it: FileName, which a style gets when it is
+        /// first saved, so renaming a saved style keeps its file.
+        /// </summary>
+        [IgnoreDataMember]
+        [XmlIgnore]
+        public string Id
+        {
+            get { return Stored ? FileName : (FileName = Guid.NewGuid().ToString("N")); }
+            set { FileName = value; }
+        }
+
+        public PersistFormatStyle Copy()
+        {
+            return new PersistFormatStyle(this, FileName);
+        }
 
         /// <summary>
         /// Derived from FileName, so it is excluded from both data-contract and XML serialization

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using EnvDTE;
 using Microsoft.SqlServer.Management.SqlParser.Parser;
 using SolroFen.Controllers.Tips;
@@ -27,15 +28,23 @@ namespace SolroFen.Features.Formatting
 
         private const string CurrentStyleKey = "SqlFormatting.CurrentStyle";
 
-        private FormatStyle[] _items = { new FormatStyle() };
+        private const string NoFormattingPlaceholder = "NoFormatting";
+
+        private FormatStyle[] _items;
 
         /// <summary>
-        /// The profiles, as the Styles page saves them.
+        /// The profiles, as the Styles page saves them (FormatStylesRepository): read from the repository when first
+        /// asked for. While none is saved, the one built-in profile "Default".
         /// </summary>
         public FormatStyle[] Items
         {
-            get { return _items; }
-            set { _items = value ?? new FormatStyle[0]; }
+            get
+            {
+                if (_items == null)
+                    Items = new FormatStylesRepository().LoadItems().ToArray<FormatStyle>();
+                return _items;
+            }
+            set { _items = value != null && value.Any() ? value : new[] { new FormatStyle() }; }
         }
 
         /// <summary>
@@ -101,10 +110,31 @@ namespace SolroFen.Features.Formatting
             return Format(CurrentProfile?.Formatting ?? FormatOptions.Default, text, tabSize);
         }
 
+        /// <summary>
+        /// The parts of the text between the no-formatting markers (FormattingSettings) are left as they are: from the
+        /// start of a line with a begin marker to the end of the line with the next end marker, or to the end of the
+        /// text. The formatter sees a comment in their place.
+        /// </summary>
         /// <exception cref="SqlParserException">The text does not parse.</exception>
         public string Format(FormatOptions options, string text, int tabSize)
         {
-            return new SqlFormatter.SqlFormatter { Options = options, TabSize = tabSize }.Format(text);
+            var settings = SolroFenSettings.Instance.FormattingSettings;
+            var kept = new List<string>();
+            if (text != null && settings.NoFormattingBegins.Any())
+            {
+                var begins = string.Join("|", settings.NoFormattingBegins.Select(Regex.Escape));
+                var ends = settings.NoFormattingEnds.Any() ? string.Join("|", settings.NoFormattingEnds.Select(Regex.Escape)) : "(?!)";
+                text = Regex.Replace(text, @"(?m)^[^\r\n]*(?:" + begins + @")[\s\S]*?(?:(?:" + ends + @")[^\r\n]*|\z)", it =>
+                {
+                    kept.Add(it.Value);
+                    return "/*" + NoFormattingPlaceholder + (kept.Count - 1) + "*/";
+                }, RegexOptions.IgnoreCase);
+            }
+
+            var formatted = new SqlFormatter.SqlFormatter { Options = options, TabSize = tabSize }.Format(text);
+            return kept.Any()
+                ? Regex.Replace(formatted, @"(?m)(?:^[ \t]*)?/\*" + NoFormattingPlaceholder + @"(\d+)\*/", it => kept[int.Parse(it.Groups[1].Value)])
+                : formatted;
         }
 
         public bool AdviseOptionsAvailable() => FormatAvailable();
