@@ -46,7 +46,7 @@ namespace SolroFen
             FocusObjectExplorerAfterObjectLocate = true;
             ExpandOnLocate = true;
             ScriptFileNameSettings = new ScriptFileNameSettings();
-            DelimitColumnNamesWhenCopyingGridHeaders = ColumnNamesDelimitMode.Auto;
+            DelimitColumnNamesWhenCopyingGridHeaders = ColumnNamesDelimitMode.IfNeeded;
 
             AlertTipsMode = Features.AlertTips.AlertTipsMode.ActiveWindow;
             AlertTipsAlign = ContentAlignment.BottomRight;

@@ -3,6 +3,7 @@
 // commands to the add-in's IDTCommandTarget, raises the DTE events and shuts the add-in down. MainForm shows it.
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using EnvDTE;
@@ -48,6 +49,22 @@ namespace SsmsHost
         public UIConnectionInfo Connection => ConnectionInfo;
         object ISqlToolsWindowWithConnectionState.Connection => ConnectionInfo;
         public object ConnectionInfoList => ConnectionInfo == null ? null : new List<UIConnectionInfo> { ConnectionInfo };
+
+        /// <summary>
+        /// The results pane: a grid per result set of the last run. SSMS keeps its grids in its internals; the add-in
+        /// reads these by this name.
+        /// </summary>
+        public List<System.Windows.Forms.DataGridView> ResultsGrids { get; } = new List<System.Windows.Forms.DataGridView>();
+
+        /// <summary>A run replaced the results.</summary>
+        public event Action ResultsChanged;
+
+        internal void SetResults(IEnumerable<System.Windows.Forms.DataGridView> grids)
+        {
+            ResultsGrids.Clear();
+            ResultsGrids.AddRange(grids);
+            ResultsChanged?.Invoke();
+        }
 
         /// <summary>The user typed or moved the caret in the editor control.</summary>
         public void UserEdit(string text, int selectionStart, int selectionEnd)
@@ -172,6 +189,9 @@ namespace SsmsHost
             Dte.Events.WindowEvents.Activated(editor?.Window ?? Dte.MainWindow, lost);
             Changed?.Invoke();
         }
+
+        /// <summary>As if a query ran in the active editor: its results pane shows a grid per table.</summary>
+        public void ShowResults(params DataTable[] results) => ActiveEditor.SetResults(results.Select(Results.CreateGrid));
 
         public vsSaveStatus Save(QueryEditor editor, string fileName)
         {

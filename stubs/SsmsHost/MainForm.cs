@@ -202,7 +202,7 @@ namespace SsmsHost
         }
     }
 
-    /// <summary>A query editor tab: the text above, the results grid below.</summary>
+    /// <summary>A query editor tab: the text above, the results grids below.</summary>
     public sealed class EditorPage : TabPage
     {
         private readonly TextBox _box = new TextBox
@@ -210,6 +210,7 @@ namespace SsmsHost
             Multiline = true, ScrollBars = ScrollBars.Both, WordWrap = false, AcceptsTab = true, HideSelection = false,
             Dock = DockStyle.Fill, Font = new Font(FontFamily.GenericMonospace, 10)
         };
+        private readonly Panel _results = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
         private bool _pushing;
 
         public EditorPage(QueryEditor editor)
@@ -218,16 +219,30 @@ namespace SsmsHost
             var split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
             split.SizeChanged += (s, e) => split.SplitterDistance = Math.Max(split.Panel1MinSize, split.Height * 3 / 5);
             split.Panel1.Controls.Add(_box);
-            split.Panel2.Controls.Add(new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false });
+            split.Panel2.Controls.Add(_results);
             Controls.Add(split);
             Push(true);
+            ShowResults();
             editor.Buffer.Changed += Push;
+            editor.ResultsChanged += ShowResults;
             _box.TextChanged += (s, e) => Pull();
             _box.KeyUp += (s, e) => Pull();
             _box.MouseUp += (s, e) => Pull();
         }
 
         public QueryEditor Editor { get; }
+
+        /// <summary>The grids one below the other; a single grid fills the pane.</summary>
+        private void ShowResults()
+        {
+            _results.Controls.Clear();
+            foreach (var grid in Enumerable.Reverse(Editor.ResultsGrids))
+            {
+                grid.Dock = Editor.ResultsGrids.Count == 1 ? DockStyle.Fill : DockStyle.Top;
+                grid.Height = 160;
+                _results.Controls.Add(grid);
+            }
+        }
 
         private int ToBox(int offset) => Editor.Buffer.Text.Substring(0, offset).Replace("\n", Environment.NewLine).Length;
 

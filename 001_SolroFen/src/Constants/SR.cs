@@ -10,5 +10,15 @@ namespace SolroFen.Constants
         {
             get { return "No matching token found"; }
         }
+
+        internal static string TipOneCellCopied
+        {
+            get { return "One cell copied"; }
+        }
+
+        internal static string TipCellCopyMode
+        {
+            get { return "Cell copy mode"; }
+        }
     }
 }

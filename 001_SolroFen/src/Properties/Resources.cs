@@ -7,7 +7,7 @@ namespace SolroFen.Properties
 	/// blank placeholder of its control's size, each icon the system's application icon, and each
 	/// string a plain name.
 	/// </summary>
-	internal static class Resources
+	internal static partial class Resources
 	{
 		internal static Bitmap Close
 		{

@@ -3,9 +3,10 @@ namespace SolroFen.Settings
     public enum ColumnNamesDelimitMode
     {
         /// <summary>
-        /// The first member, so default(ColumnNamesDelimitMode) is Auto.
+        /// The first member, so default(ColumnNamesDelimitMode) is IfNeeded: a name is bracketed
+        /// only where it needs it.
         /// </summary>
-        Auto,
+        IfNeeded,
         Never,
         Always
     }

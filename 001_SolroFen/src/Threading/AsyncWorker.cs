@@ -27,6 +27,25 @@ namespace SolroFen.Threading
 
         }
 
+        /// <summary>
+        /// As RunAsync(action, postAction), with postAction given what the action threw, or null.
+        /// </summary>
+        public static void RunAsync(Action action, Action<Exception> postAction)
+        {
+            RunAsync<Exception>(() =>
+            {
+                try
+                {
+                    action();
+                    return null;
+                }
+                catch (Exception exception)
+                {
+                    return exception;
+                }
+            }, postAction);
+        }
+
         public static void RunAsync<T>(Func<T> func,Action<T> postAction)
         {
             var syncContext = SynchronizationContext.Current;

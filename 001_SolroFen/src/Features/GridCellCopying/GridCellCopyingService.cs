@@ -31,7 +31,7 @@ namespace SolroFen.Features.GridCellCopying
 
                 Clipboard.SetText(data);
 
-                Controllers.Tips.TipsController.Instance.PlaceTip(SR.TipOneCellCopied, 
+                Controllers.Tips.TipsController.Instance.PlaceTip(Constants.SR.TipOneCellCopied, 
 					Data.Tips.TipKind.Info, Data.Tips.Tip.ShowForFiveSeconds);
             }
             catch (System.Exception)
@@ -39,7 +39,7 @@ namespace SolroFen.Features.GridCellCopying
             }
             
             // Counted on every call, including failed copies.
-            Statistics.FeatureCounters.Instance.Invoked(Common.Features.Feature.CurrentCellCopy);
+            Statistics.FeatureCounters.Instance.Invoked(SolroFen.Common.Features.Feature.GridCellCopying);
         }
     }
 }

@@ -28,10 +28,10 @@ namespace SolroFen.Features.GridColumnsCopying
                 {
                     // The delimit mode is read again for each header, so a settings change takes
                     // effect on the next copy.
-                    var mode = Settings.SolroFenSettings.Instance.DelimitColumnNamesWhenCopyingGridHeaders;
+                    var mode = SolroFenSettings.Instance.DelimitColumnNamesWhenCopyingGridHeaders;
                     if (mode == Settings.ColumnNamesDelimitMode.IfNeeded)
                     {
-                        return Services.Parsing.DbObjectScanner.DelimitIdentifierIfNeeded(it, false);
+                        return SqlEditor.DbObjectScanner.DelimitIdentifierIfNeeded(it, false);
                     }
                     else if (mode == Settings.ColumnNamesDelimitMode.Never)
                     {
@@ -50,11 +50,11 @@ namespace SolroFen.Features.GridColumnsCopying
             if (!string.IsNullOrEmpty(str))
             {
                 Clipboard.SetText(str);
-                Controllers.Tips.TipsController.Instance.PlaceTip(SR.TipCellCopyMode, Data.Tips.TipKind.Info, 
+                Controllers.Tips.TipsController.Instance.PlaceTip(Constants.SR.TipCellCopyMode, Data.Tips.TipKind.Info, 
                     Data.Tips.Tip.ShowForFiveSeconds);
             }
             // The usage counter is incremented even when nothing was copied.
-            Statistics.FeatureCounters.Instance.Invoked(Common.Features.Feature.GridEditorHeaderCopy);
+            Statistics.FeatureCounters.Instance.Invoked(SolroFen.Common.Features.Feature.GridColumnsCopying);
         }
     }
 }

@@ -14,7 +14,7 @@ using SolroFen.Logging;
 using SolroFen.Ssms;
 using SolroFen.Ssms.Editor;
 using SolroFen.Utils.Extensions;
-using SolroFen.Utils.Threading;
+using SolroFen.Threading;
 using Template = SolroFen.Features.GridScripting.Templating.Template;
 
 namespace SolroFen.Features.GridScripting
@@ -591,8 +591,9 @@ namespace SolroFen.Features.GridScripting
                     if (value is Guid)
                         return FormatValue(value, valueGuidTemplate, it => ((Guid)it).ToString(template.GuidFormatter.Format, cultureInfo), ex => YieldMeaningfulFormattingException("guid", template.GuidFormatter.Format, getDisplayText(), ex));
                     // Binary and FILESTREAM values are scripted from the grid's display text, not
-                    // from their bytes.
-                    if (value is SqlBinary || value is SqlFileStream)
+                    // from their bytes. SqlFileStream (sealed) is matched by name: Mono's
+                    // System.Data has no such type, and a type test would fail to load there.
+                    if (value is SqlBinary || value.GetType().FullName == "System.Data.SqlTypes.SqlFileStream")
                         return FormatValue(value, valueBinaryTemplate, it => getDisplayText(), ex => YieldMeaningfulFormattingException("binary", string.Empty, getDisplayText(), ex));
                     if (value is byte[])
                     {

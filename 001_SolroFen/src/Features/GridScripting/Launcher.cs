@@ -9,6 +9,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Commands.Specialized;
 using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
+using SolroFen.Features.GridScripting.Writers;
 using SolroFen.Ssms;
 using SolroFen.Ssms.Editor;
 using SolroFen.Ssms.Editor.Scripting;

@@ -79,6 +79,15 @@ namespace SolroFen.Ssms.Editor
         }
 
         /// <summary>
+        /// The window's results grids as they are now, in the results pane's order; none before
+        /// a query ran.
+        /// </summary>
+        public GridObject[] MakeGridsSnapshot()
+        {
+            return GridObject.GetGrids(this);
+        }
+
+        /// <summary>
         /// The editor shown in the frame; null when the frame is null or shows no SQL script
         /// window (a tool window, a text file, an Object Explorer details page...).
         /// </summary>

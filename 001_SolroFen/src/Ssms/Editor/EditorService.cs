@@ -232,13 +232,20 @@ namespace SolroFen.Ssms.Editor
         }
 
         /// <summary>
-        /// The column headers of the active editor's results grid. The grid is reached only through
-        /// the host's internals, not through its automation objects, so there are none: null,
-        /// which callers treat as "no grid".
+        /// The column headers of the active editor's current results grid: all of them, or those
+        /// of the columns the selection covers, in the grid's order. Null without an editor or a
+        /// grid, which callers treat as "no grid".
         /// </summary>
         public static string[] GetGridHeaders(bool allHeaders)
         {
-            return null;
+            var grid = GridObject.Current;
+            if (grid == null)
+                return null;
+
+            var columns = allHeaders
+                ? Enumerable.Range(0, grid.ColumnCount)
+                : grid.GetSelectedBlocks().SelectMany(it => it.GetColumns()).Distinct().OrderBy(it => it);
+            return columns.Select(it => grid.GetColumn(it).Name).ToArray();
         }
 
         private static TextDocument GetTextDocument(IVsWindowFrame frame)

@@ -8,6 +8,7 @@ using SolroFen.Features.Common;
 using SolroFen.Features.Common.DataFormatters;
 using NLog;
 using SolroFen.Features.GridScripting;
+using SolroFen.Properties;
 
 namespace SolroFen.Ssms.Editor
 {

@@ -41,6 +41,20 @@ namespace SolroFen.Ssms.Editor.Search
         public TabControl Parent { get; private set; }
         public TabPage Tab { get; private set; }
 
+        /// <summary>
+        /// The matches go to a new results tab of parent, in batches every flushInterval
+        /// milliseconds.
+        /// </summary>
+        public GridSearchFindAllRecipient(string busyMessage, Button abortButton, TabControl parent, int flushInterval)
+            : base(busyMessage, abortButton)
+        {
+            Parent = parent;
+            findings = new List<GridSearchFinding>();
+            ssvTimer = new Timer { Interval = flushInterval };
+            ssvTimer.Tick += OnTimerTick;
+            ssvTimer.Start();
+        }
+
         public override void OnMatch(GridSearchFinding finding)
         {
             // Matches can arrive while a flush is copying the list, so adding and counting happen

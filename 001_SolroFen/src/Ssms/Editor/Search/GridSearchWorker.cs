@@ -1,5 +1,6 @@
 using System;
 using NLog;
+using SolroFen.Common;
 using SolroFen.Diagnostics;
 using SolroFen.Logging;
 using SolroFen.Threading;

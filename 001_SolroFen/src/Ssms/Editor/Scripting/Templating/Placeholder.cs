@@ -1,6 +1,6 @@
 using System;
 
-namespace SolroFen.Ssms.Editor.Scripting.Templating
+namespace SolroFen.Features.GridScripting.Templating
 {
     /// <summary>Describes a template placeholder</summary>
     public class Placeholder

@@ -1,6 +1,6 @@
 using SolroFen.Utils;
 
-namespace SolroFen.Ssms.Editor.Scripting.Templating
+namespace SolroFen.Features.GridScripting.Templating
 {
     /// <summary>Describes a template plain text</summary>
     public class PlainText

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 
-namespace SolroFen.Ssms.Editor.Scripting.Templating
+namespace SolroFen.Features.GridScripting.Templating
 {
     /// <summary>
     /// Splits a template into PlainText and Placeholder items in source order, which callers walk

@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Text;
+using SolroFen.Features.GridScripting;
+using SolroFen.Features.GridScripting.Writers;
 
 namespace SolroFen.Ssms.Editor.Scripting.Writers
 {
@@ -10,12 +12,24 @@ namespace SolroFen.Ssms.Editor.Scripting.Writers
     {
         private readonly ISynchronizeInvoke synchronizeInvoke;
 
+        private readonly ClipboardFormat format;
+
         private StringBuilder buffer;
 
         /// <summary>Initializes this instance.</summary>
         public GridScriptingClipboardWriter(ISynchronizeInvoke synchronizeInvoke)
         {
             this.synchronizeInvoke = synchronizeInvoke;
+        }
+
+        /// <summary>
+        /// With XmlSpreadsheet the text also goes to the clipboard as Excel's "XML Spreadsheet"
+        /// data; the other formats put only the text.
+        /// </summary>
+        public GridScriptingClipboardWriter(ISynchronizeInvoke synchronizeInvoke, ClipboardFormat format)
+            : this(synchronizeInvoke)
+        {
+            this.format = format;
         }
         
         /// <summary>
@@ -46,7 +60,14 @@ namespace SolroFen.Ssms.Editor.Scripting.Writers
             // The clipboard needs an STA thread, so the call is marshalled through
             // synchronizeInvoke and blocks until done.
             synchronizeInvoke.Invoke(new Action(() =>{
-                if (text != string.Empty)
+                if (text != string.Empty && format == ClipboardFormat.XmlSpreadsheet)
+                {
+                    var data = new DataObject();
+                    data.SetText(text);
+                    data.SetData("XML Spreadsheet", new System.IO.MemoryStream(Encoding.UTF8.GetBytes(text)));
+                    Clipboard.SetDataObject(data, true);
+                }
+                else if (text != string.Empty)
                 {
                     Clipboard.SetText(text);
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using SolroFen.Features.GridScripting.Writers;
 
 namespace SolroFen.Ssms.Editor.Scripting.Writers
 {

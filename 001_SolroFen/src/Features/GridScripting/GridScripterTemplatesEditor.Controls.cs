@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using SolroFen.Settings;
+
+namespace SolroFen.Features.GridScripting
+{
+    /// <summary>
+    /// The part of the templates page that GridScripterTemplatesEditor.cs does not hold: the
+    /// template list (tSZxm6Zwyh, bound to a table so it sorts by the name column x1ggIAvyac),
+    /// a property grid for the clicked template (N04xi2SEm0), adding and removing templates,
+    /// and Activate/Save through GridScriptingService. PersistState names the template the page
+    /// opens on.
+    /// </summary>
+    [SettingsEditor("Grid Scripter Templates", "grid", "script", "template", "results")]
+    public partial class GridScripterTemplatesEditor
+    {
+        private readonly DataTable templates = new DataTable();
+        private readonly List<PersistGridScripterTemplate> removed = new List<PersistGridScripterTemplate>();
+        private readonly DataGridView tSZxm6Zwyh = new DataGridView
+        {
+            Dock = DockStyle.Left, Width = 220, AutoGenerateColumns = false, ReadOnly = true, AllowUserToAddRows = false,
+            RowHeadersVisible = false, MultiSelect = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect
+        };
+        private readonly DataGridViewTextBoxColumn x1ggIAvyac = new DataGridViewTextBoxColumn
+        {
+            HeaderText = "Template", DataPropertyName = "Name", AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill
+        };
+        private readonly PropertyGrid propertyGrid = new PropertyGrid { Dock = DockStyle.Fill };
+
+        public GridScripterTemplatesEditor()
+        {
+            templates.Columns.Add("Name", typeof(string));
+            templates.Columns.Add("Template", typeof(PersistGridScripterTemplate));
+            tSZxm6Zwyh.Columns.Add(x1ggIAvyac);
+            tSZxm6Zwyh.Click += DataGridView_Click;
+            tSZxm6Zwyh.SelectionChanged += DataGridView_Click;
+            tSZxm6Zwyh.DataBindingComplete += DataGridView_DataBindingComplete;
+            propertyGrid.PropertyValueChanged += (sender, e) => RefreshName();
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
+            buttons.Controls.Add(new Button { Text = "Add", AutoSize = true });
+            buttons.Controls.Add(new Button { Text = "Remove", AutoSize = true });
+            buttons.Controls[0].Click += (sender, e) => Add(new PersistGridScripterTemplate { Name = "New Template" });
+            buttons.Controls[1].Click += (sender, e) => Remove();
+            Controls.Add(propertyGrid);
+            Controls.Add(tSZxm6Zwyh);
+            Controls.Add(buttons);
+        }
+
+        public string PersistState { get; set; }
+
+        public void Activate()
+        {
+            foreach (var template in GridScriptingService.Instance.LoadTemplates())
+                templates.Rows.Add(template.Name, template);
+            tSZxm6Zwyh.DataSource = templates;
+            var start = tSZxm6Zwyh.Rows.Cast<DataGridViewRow>().FirstOrDefault(it => (string)it.Cells[0].Value == PersistState);
+            if (start != null)
+                tSZxm6Zwyh.CurrentCell = start.Cells[0];
+            N04xi2SEm0();
+        }
+
+        public void Save()
+        {
+            GridScriptingService.Instance.SaveTemplates(templates.Rows.Cast<DataRow>().Select(it => (PersistGridScripterTemplate)it["Template"]), removed);
+        }
+
+        private PersistGridScripterTemplate Current
+        {
+            get
+            {
+                var row = tSZxm6Zwyh.CurrentRow != null ? tSZxm6Zwyh.CurrentRow.DataBoundItem as DataRowView : null;
+                return row != null ? (PersistGridScripterTemplate)row["Template"] : null;
+            }
+        }
+
+        /// <summary>
+        /// Shows the current template in the property grid.
+        /// </summary>
+        private void N04xi2SEm0()
+        {
+            propertyGrid.SelectedObject = Current;
+        }
+
+        private void Add(PersistGridScripterTemplate template)
+        {
+            templates.Rows.Add(template.Name, template);
+            tSZxm6Zwyh.CurrentCell = tSZxm6Zwyh.Rows.Cast<DataGridViewRow>().Last(it => ((DataRowView)it.DataBoundItem)["Template"] == template).Cells[0];
+            N04xi2SEm0();
+        }
+
+        private void Remove()
+        {
+            var current = Current;
+            if (current == null)
+                return;
+            removed.Add(current);
+            templates.Rows.Cast<DataRow>().First(it => it["Template"] == current).Delete();
+            templates.AcceptChanges();
+            N04xi2SEm0();
+        }
+
+        private void RefreshName()
+        {
+            var row = tSZxm6Zwyh.CurrentRow != null ? tSZxm6Zwyh.CurrentRow.DataBoundItem as DataRowView : null;
+            if (row != null)
+                row["Name"] = ((PersistGridScripterTemplate)row["Template"]).Name;
+        }
+    }
+}

@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SolroFen.Features.Common.DataFormatters;
+using SolroFen.Features.GridAggregates;
+using SolroFen.Features.GridColumnSearch;
+using SolroFen.Features.GridDataCopying;
+using SolroFen.Features.GridScripting;
+using SolroFen.Settings;
+using SolroFen.Ssms.Editor;
+using SolroFen.Ssms.Editor.Scripting.Writers;
+using SolroFen.Ssms.Editor.Search;
+using Xunit;
+using Context = SolroFen.Features.GridScripting.ScriptingDocumentTemplateContext;
+
+namespace SolroFen.Tests
+{
+    /// <summary>The jobs on the results grid, on a grid filled as if a query ran: id, name, unit price (one NULL).</summary>
+    public class ResultsGridTests : IClassFixture<EditorHost>
+    {
+        private readonly DataGridView _grid;
+
+        public ResultsGridTests(EditorHost h)
+        {
+            var table = new DataTable();
+            table.Columns.Add("id", typeof(int));
+            table.Columns.Add("name", typeof(string));
+            table.Columns.Add("unit price", typeof(decimal));
+            table.Rows.Add(1, "Anna", 10.50m);
+            table.Rows.Add(2, "O'Brien", null);
+            table.Rows.Add(3, "Anne", 20m);
+            var editor = h.Open("results.sql", "SELECT * FROM Customers|");
+            h.Host.ShowResults(table);
+            _grid = editor.ResultsGrids.Single();
+        }
+
+        /// <summary>The user selects the cells from (row, column) on, rows by columns; the cursor goes to the first.</summary>
+        private void Select(int row, int column, int rows, int columns)
+        {
+            _grid.CurrentCell = _grid[column, row];
+            _grid.ClearSelection();
+            for (var r = row; r < row + rows; r++)
+                for (var c = column; c < column + columns; c++)
+                    _grid[c, r].Selected = true;
+        }
+
+        private static void Wait(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < until)
+                Application.DoEvents();
+            Assert.True(done());
+        }
+
+        [Fact]
+        public void HeadersAreCopiedAllOrOfTheSelectionAndDelimitedByTheMode()
+        {
+            var settings = SolroFenSettings.Instance;
+            Select(0, 1, 1, 2);
+            GridDataCopyingService.CopyHeaders();
+            Assert.Equal("id, name, [unit price]", Clipboard.GetText());
+            GridDataCopyingService.CopySelectionWithHeaders();
+            Assert.Equal("name, [unit price]", Clipboard.GetText());
+            settings.DelimitColumnNamesWhenCopyingGridHeaders = ColumnNamesDelimitMode.Always;
+            GridDataCopyingService.CopyHeaders();
+            Assert.Equal("[id], [name], [unit price]", Clipboard.GetText());
+            settings.DelimitColumnNamesWhenCopyingGridHeaders = ColumnNamesDelimitMode.Never;
+            GridDataCopyingService.CopyHeaders();
+            Assert.Equal("id, name, unit price", Clipboard.GetText());
+            settings.DelimitColumnNamesWhenCopyingGridHeaders = ColumnNamesDelimitMode.IfNeeded;
+        }
+
+        [Fact]
+        public void TheCurrentCellIsCopiedAsItIsAndNullEmptiesTheClipboard()
+        {
+            Select(1, 1, 1, 1);
+            GridDataCopyingService.CopyCurrentCell();
+            Assert.Equal("O'Brien", Clipboard.GetText());
+            Select(1, 2, 1, 1);
+            GridDataCopyingService.CopyCurrentCell();
+            Assert.Equal("", Clipboard.GetText());
+        }
+
+        [Fact]
+        public void TheSelectionIsCopiedAsSqlValues()
+        {
+            Select(0, 0, 2, 3);
+            GridDataCopyingService.CopySqlValues();
+            Wait(() => !GridScriptingWorker.InProgress);
+            Assert.Equal("(1, N'Anna', 10.50),\r\n(2, N'O''Brien', NULL)", Clipboard.GetText());
+        }
+
+        [Fact]
+        public void TheSelectionIsCopiedAsXmlSpreadsheet()
+        {
+            Select(0, 2, 2, 1);
+            GridScriptingService.Instance.SelectionAsXmlSpreadsheetToClipboard();
+            Wait(() => !GridScriptingWorker.InProgress);
+            var xml = Clipboard.GetText();
+            Assert.StartsWith("<?xml", xml);
+            Assert.Contains("<Table><Row><Cell><Data ss:Type=\"String\">unit price</Data></Cell></Row>" +
+                "<Row><Cell><Data ss:Type=\"Number\">10.50</Data></Cell></Row><Row><Cell></Cell></Row></Table>", xml);
+        }
+
+        [Fact]
+        public void ATemplateScriptsTheSelectionWithItsParameters()
+        {
+            var template = new GridScripterTemplate
+            {
+                Document = "-- <title, sysname, Customers>\n" + Context.Placeholder(Context.BlockSeparator),
+                Selection = Context.Placeholder(Context.RowEntries),
+                Row = Context.Placeholder(Context.RowNumber) + ": " + Context.Placeholder(Context.ColumnEntries),
+                RowsSeparator = "\\n",
+                Value = Context.Placeholder(Context.ColumnName) + "=" + Context.Placeholder(Context.Value),
+                ValuesSeparator = "; ",
+                NStringFormatter = new DataFormatterBase { Pattern = "\"" + Context.Placeholder(Context.Value) + "\"" },
+                DoubleFormatter = new DataFormatter { Format = "0.0", Pattern = Context.Placeholder(Context.Value) },
+                NullString = "-",
+                UseInvariantCulture = true
+            };
+            var parameters = template.GetParameters().ToArray();
+            Assert.Equal(new[] { "title" }, parameters.Select(it => it.Name));
+            parameters[0].Value = "VIP";
+            var path = Path.Combine(Path.GetTempPath(), "grid-script-test.txt");
+            Select(0, 1, 2, 2);
+            GridScriptingWorker.Do(template, parameters, GridDataScope.CurrentGridSelection, ScriptingGranularity.Entire,
+                document => new GridScriptingFileWriter(path), (writer, exception) => { }, exception => { });
+            Wait(() => !GridScriptingWorker.InProgress);
+            Assert.Equal("-- VIP\n1: name=\"Anna\"; unit price=10.5\n2: name=\"O''Brien\"; unit price=-", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void SavedTemplatesAreTheScriptersItemsWithALauncherProfileEach()
+        {
+            var service = GridScriptingService.Instance;
+            var template = new PersistGridScripterTemplate { Name = "Test CSV" };
+            service.SaveTemplates(new[] { template }, new PersistGridScripterTemplate[0]);
+            try
+            {
+                Assert.Contains(service.Items, it => it.Name == "Test CSV");
+                Assert.Contains(new LaunchOptionsRepository().LoadItems(), it => it.Name == "Test CSV" && it.Scope == GridDataScope.CurrentGridSelection);
+            }
+            finally
+            {
+                service.SaveTemplates(new PersistGridScripterTemplate[0], new[] { template });
+            }
+            Assert.DoesNotContain(service.Items, it => it.Name == "Test CSV");
+        }
+
+        [Fact]
+        public void GridSearchFindsValuesAndWildcardsFromTheCursorButNotAMissingValue()
+        {
+            var editor = EditorObject.Create();
+            List<string> Search(string pattern, bool single, StartingPosition start, out Exception error)
+            {
+                var found = new List<string>();
+                Exception failure = null;
+                var done = false;
+                GridSearchWorker.Do(pattern, false, true, new GridNavigator(editor, GridDataScope.CurrentGrid, true, GridTraverseOrder.RowByRow, start),
+                    single, it => found.Add(it.Cell.Row + ":" + it.Value), exception => { failure = exception; done = true; });
+                Wait(() => done);
+                error = failure;
+                return found;
+            }
+
+            Exception none;
+            Assert.Equal(new[] { "0:Anna", "2:Anne" }, Search("ann", false, StartingPosition.First, out none));
+            Assert.Null(none);
+            Assert.Equal(new[] { "1:O'Brien" }, Search("o*n", false, StartingPosition.First, out none));
+            Select(2, 1, 1, 1);
+            Assert.Equal(new[] { "0:Anna" }, Search("ann", true, StartingPosition.NextToCurrent, out none));
+            Assert.Empty(Search("Smith", false, StartingPosition.First, out none));
+            Assert.Equal("Nothing was found", none.Message);
+        }
+
+        [Fact]
+        public void ColumnSearchFindsAColumnAndTakesTheCursorToIt()
+        {
+            Select(2, 0, 1, 1);
+            var found = GridColumnSearchService.Instance.FindColumns("*price").ToList();
+            Assert.Equal(new[] { "unit price" }, found.Select(it => it.GetColumnName()));
+            Assert.Empty(GridColumnSearchService.Instance.FindColumns("city"));
+            GridColumnSearchService.Instance.Locate(found[0]);
+            Assert.Equal(new[] { 2, 2 }, new[] { _grid.CurrentCell.RowIndex, _grid.CurrentCell.ColumnIndex });
+        }
+
+        [Fact]
+        public void AggregatesOfANumericSelection()
+        {
+            Select(0, 2, 3, 1);
+            var price = GridAggregatesService.Instance.Calculate().Single();
+            Assert.Equal("unit price", price.ColumnName);
+            Assert.Equal(new long[] { 3, 2, 1 }, new[] { price.AllCollected, price.Count, price.NullsCount });
+            Assert.Equal(new[] { "2", "10.50", "20", "30.50", "15.25", "2", "5", "7", "3.5" },
+                new[] { price.DistinctCount, price.Min, price.Max, price.Sum, price.Avg, price.DataLengthMin, price.DataLengthMax, price.DataLengthSum, price.DataLengthAvg }
+                    .Select(it => it.DisplayValue));
+        }
+    }
+}
