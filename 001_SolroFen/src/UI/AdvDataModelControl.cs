@@ -198,7 +198,7 @@ namespace SolroFen.UI
                     {
                         return null;
                     }
-                    return new[] { new Executor(Resources.Refresh, worker.InvokeRefreshChildren, () => !worker.InProgress) };
+                    return new[] { new Executor(Properties.Resources.Refresh, worker.InvokeRefreshChildren, () => !worker.InProgress) };
                 };
                 serversNode.Tag = worker;
 
@@ -251,7 +251,7 @@ namespace SolroFen.UI
                         {
                             return null;
                         }
-                        return new[] { new Executor(Resources.Refresh, worker.InvokeRefreshChildren, () => !worker.InProgress) };
+                        return new[] { new Executor(Properties.Resources.Refresh, worker.InvokeRefreshChildren, () => !worker.InProgress) };
                     };
 
                     serverNode.Tag = worker;
@@ -304,7 +304,7 @@ namespace SolroFen.UI
                         {
                             return null;
                         }
-                        return new[] { new Executor(Resources.Refresh, worker.InvokeRefreshChildren, () => !worker.InProgress) };
+                        return new[] { new Executor(Properties.Resources.Refresh, worker.InvokeRefreshChildren, () => !worker.InProgress) };
                     };
                     databaseNode.Tag = worker;
                     // New database nodes start unchecked. Each call to SetDatabaseChecked also

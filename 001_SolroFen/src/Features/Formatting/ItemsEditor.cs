@@ -220,7 +220,7 @@ namespace SolroFen.Features.Formatting
 
             // _copyItemToClipButton
             _copyItemToClipButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            _copyItemToClipButton.Image = Resources.Duplicate;
+            _copyItemToClipButton.Image = Properties.Resources.Duplicate;
             _copyItemToClipButton.ImageTransparentColor = Color.Magenta;
             _copyItemToClipButton.Name = "_copyItemToClipButton";
             _copyItemToClipButton.Size = new System.Drawing.Size(24, 24);
@@ -228,7 +228,7 @@ namespace SolroFen.Features.Formatting
 
             // _moveItemUpButton
             _moveItemUpButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            _moveItemUpButton.Image = Resources.ToClipboard;
+            _moveItemUpButton.Image = Properties.Resources.ToClipboard;
             _moveItemUpButton.ImageTransparentColor = Color.Magenta;
             _moveItemUpButton.Name = "_moveItemUpButton";
             _moveItemUpButton.Size = new System.Drawing.Size(24, 24);
@@ -236,7 +236,7 @@ namespace SolroFen.Features.Formatting
 
             // _moveItemDownButton
             _moveItemDownButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            _moveItemDownButton.Image = Resources.FromClipboard;
+            _moveItemDownButton.Image = Properties.Resources.FromClipboard;
             _moveItemDownButton.ImageTransparentColor = Color.Magenta;
             _moveItemDownButton.Name = "_moveItemDownButton";
             _moveItemDownButton.Size = new System.Drawing.Size(24, 24);

@@ -49,8 +49,8 @@ namespace SolroFen.Features.ObjectSearch
             }
 
             // Order matters: the index of each image is the check state stored in StateImageIndex.
-            _crodImageList.Images.Add(Resources.Unchecked);
-            _crodImageList.Images.Add(Resources.Checked);
+            _crodImageList.Images.Add(Properties.Resources.Unchecked);
+            _crodImageList.Images.Add(Properties.Resources.Checked);
 
             _toolStrip.ItemClicked += OnToolStripItemClicked;
 

@@ -23,7 +23,7 @@ public class ScriptHistorySearchCapturesForm : Form
     public ScriptHistorySearchCapturesForm(string text, IEnumerable<Capture> captures)
     {
         InitializeComponent();
-        Icon = Resources.Book;
+        Icon = Properties.Resources.Book;
         copyButton.Visible = false;
         copyButton.Click += delegate
         {

@@ -378,7 +378,7 @@ namespace SolroFen.Ssms.Editor.Search
             //
             this.capturesMenuItem.AutoToolTip = true;
             this.capturesMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.capturesMenuItem.Image = Resources.Captures;
+            this.capturesMenuItem.Image = Properties.Resources.Captures;
             this.capturesMenuItem.Name = "";
             this.capturesMenuItem.Size = new Size(28, 22);
             this.capturesMenuItem.Text = "";
@@ -388,7 +388,7 @@ namespace SolroFen.Ssms.Editor.Search
             //
             this.copyMatchesMenuItem.AutoToolTip = true;
             this.copyMatchesMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.copyMatchesMenuItem.Image = Resources.CopyMatches;
+            this.copyMatchesMenuItem.Image = Properties.Resources.CopyMatches;
             this.copyMatchesMenuItem.Name = "";
             this.copyMatchesMenuItem.Size = new Size(28, 22);
             this.copyMatchesMenuItem.Text = "";
@@ -398,7 +398,7 @@ namespace SolroFen.Ssms.Editor.Search
             //
             this.openInEditorMenuItem.AutoToolTip = true;
             this.openInEditorMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.openInEditorMenuItem.Image = Resources.OpenInEditor;
+            this.openInEditorMenuItem.Image = Properties.Resources.OpenInEditor;
             this.openInEditorMenuItem.Name = "";
             this.openInEditorMenuItem.Size = new Size(28, 22);
             this.openInEditorMenuItem.Text = "";
@@ -408,7 +408,7 @@ namespace SolroFen.Ssms.Editor.Search
             //
             this.copyValueMenuItem.AutoToolTip = true;
             this.copyValueMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.copyValueMenuItem.Image = Resources.CopyValue;
+            this.copyValueMenuItem.Image = Properties.Resources.CopyValue;
             this.copyValueMenuItem.Name = "";
             this.copyValueMenuItem.Size = new Size(28, 22);
             this.copyValueMenuItem.Text = "";
@@ -418,7 +418,7 @@ namespace SolroFen.Ssms.Editor.Search
             //
             this.navigateMenuItem.AutoToolTip = true;
             this.navigateMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.navigateMenuItem.Image = Resources.Navigate;
+            this.navigateMenuItem.Image = Properties.Resources.Navigate;
             this.navigateMenuItem.Name = "";
             this.navigateMenuItem.Size = new Size(28, 22);
             this.navigateMenuItem.Text = "";
@@ -427,7 +427,7 @@ namespace SolroFen.Ssms.Editor.Search
             // selectMatchesMenuItem
             //
             this.selectMatchesMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.selectMatchesMenuItem.Image = Resources.SelectMatches;
+            this.selectMatchesMenuItem.Image = Properties.Resources.SelectMatches;
             this.selectMatchesMenuItem.Name = "";
             this.selectMatchesMenuItem.Size = new Size(28, 22);
             this.selectMatchesMenuItem.Text = "";
@@ -436,7 +436,7 @@ namespace SolroFen.Ssms.Editor.Search
             // selectRowsMenuItem
             //
             this.selectRowsMenuItem.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.selectRowsMenuItem.Image = Resources.SelectRows;
+            this.selectRowsMenuItem.Image = Properties.Resources.SelectRows;
             this.selectRowsMenuItem.Name = "";
             this.selectRowsMenuItem.Size = new Size(28, 22);
             this.selectRowsMenuItem.Text = "";
@@ -456,7 +456,7 @@ namespace SolroFen.Ssms.Editor.Search
             // capturesContextMenuItem
             //
             this.capturesContextMenuItem.AutoToolTip = true;
-            this.capturesContextMenuItem.Image = Resources.Captures;
+            this.capturesContextMenuItem.Image = Properties.Resources.Captures;
             this.capturesContextMenuItem.Name = "";
             this.capturesContextMenuItem.Size = new Size(202, 22);
             this.capturesContextMenuItem.Text = "";
@@ -465,7 +465,7 @@ namespace SolroFen.Ssms.Editor.Search
             // copyMatchesContextMenuItem
             //
             this.copyMatchesContextMenuItem.AutoToolTip = true;
-            this.copyMatchesContextMenuItem.Image = Resources.CopyMatches;
+            this.copyMatchesContextMenuItem.Image = Properties.Resources.CopyMatches;
             this.copyMatchesContextMenuItem.Name = "";
             this.copyMatchesContextMenuItem.Size = new Size(202, 22);
             this.copyMatchesContextMenuItem.Text = "";
@@ -474,7 +474,7 @@ namespace SolroFen.Ssms.Editor.Search
             // openInEditorContextMenuItem
             //
             this.openInEditorContextMenuItem.AutoToolTip = true;
-            this.openInEditorContextMenuItem.Image = Resources.OpenInEditor;
+            this.openInEditorContextMenuItem.Image = Properties.Resources.OpenInEditor;
             this.openInEditorContextMenuItem.Name = "";
             this.openInEditorContextMenuItem.Size = new Size(202, 22);
             this.openInEditorContextMenuItem.Text = "";
@@ -483,7 +483,7 @@ namespace SolroFen.Ssms.Editor.Search
             // copyValueContextMenuItem
             //
             this.copyValueContextMenuItem.AutoToolTip = true;
-            this.copyValueContextMenuItem.Image = Resources.CopyValue;
+            this.copyValueContextMenuItem.Image = Properties.Resources.CopyValue;
             this.copyValueContextMenuItem.Name = "";
             this.copyValueContextMenuItem.Size = new Size(202, 22);
             this.copyValueContextMenuItem.Text = "";
@@ -492,7 +492,7 @@ namespace SolroFen.Ssms.Editor.Search
             // navigateContextMenuItem
             //
             this.navigateContextMenuItem.AutoToolTip = true;
-            this.navigateContextMenuItem.Image = Resources.Navigate;
+            this.navigateContextMenuItem.Image = Properties.Resources.Navigate;
             this.navigateContextMenuItem.Name = "";
             this.navigateContextMenuItem.Size = new Size(202, 22);
             this.navigateContextMenuItem.Text = "";
