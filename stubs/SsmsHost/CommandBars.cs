@@ -15,6 +15,9 @@ namespace SsmsHost
         /// <summary>The command group DTE gives every add-in's named commands.</summary>
         public const string AddInGroup = "{1E58696E-C90F-11D2-AAB2-00C04F688DDE}";
 
+        /// <summary>The group of the host's own commands (no add-in).</summary>
+        public const string HostGroup = "{4A7E1C3B-5D2F-4E8A-9B61-0C3D2E1F5A70}";
+
         private readonly Host _host;
 
         public Cmds(Host host) : base(typeof(Commands2), typeof(Commands))
@@ -69,7 +72,7 @@ namespace SsmsHost
 
         public AddInB AddIn { get; }
         public string Name { get; }
-        public string Guid => Cmds.AddInGroup;
+        public string Guid => AddIn == null ? Cmds.HostGroup : Cmds.AddInGroup;
         public int ID { get; }
         public object Bindings { get; set; } = new object[0];
         public string ButtonText { get; set; }

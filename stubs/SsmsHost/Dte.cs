@@ -1,5 +1,5 @@
 // SSMS host stand-in: the plain backing objects of the DTE2 automation model the add-in calls (DTE2, AddIn, Window,
-// Documents/Document, Windows, Events with DocumentEvents/CommandEvents/WindowEvents, StatusBar, UndoContext,
+// Documents/Document, Windows, ItemOperations, Events with DocumentEvents/CommandEvents/WindowEvents, StatusBar, UndoContext,
 // Properties). Each is handed out through ComProxy, typed as its EnvDTE interface.
 using System;
 using System.Collections;
@@ -25,6 +25,7 @@ namespace SsmsHost
             Commands = new Cmds(host);
             CommandBars = new Bars(host);
             Events = new Evts();
+            ItemOperations = new ItemOps(host);
         }
 
         public string Name => "Microsoft SQL Server Management Studio";
@@ -40,6 +41,7 @@ namespace SsmsHost
         public Evts Events { get; }
         public StatusB StatusBar { get; } = new StatusB();
         public Undo UndoContext { get; } = new Undo();
+        public ItemOps ItemOperations { get; }
 
         public void ExecuteCommand(string commandName, string commandArgs) =>
             _host.ExecuteCommand(commandName, string.IsNullOrEmpty(commandArgs) ? null : commandArgs);
@@ -49,6 +51,19 @@ namespace SsmsHost
             var key = category + "/" + page;
             return _properties.TryGetValue(key, out var p) ? p : _properties[key] = new Props();
         }
+    }
+
+    public sealed class ItemOps : ComObject
+    {
+        private readonly Host _host;
+
+        public ItemOps(Host host) : base(typeof(ItemOperations))
+        {
+            _host = host;
+        }
+
+        /// <summary>Opens the file in a query editor (every view kind is the editor here).</summary>
+        public Win OpenFile(string fileName, string viewKind) => _host.OpenDocument(fileName).Window;
     }
 
     public sealed class AddInB : ComObject

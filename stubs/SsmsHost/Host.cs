@@ -1,6 +1,6 @@
 // SSMS host stand-in: what SSMS does for the add-in, without a user interface. Start() serves the licensing stand-in,
 // loads SolroFen.dll, creates SolroFen.Connect, fills ServiceCache and calls OnConnection/OnStartupComplete; it opens query editors, routes
-// commands to the add-in's IDTCommandTarget, raises the DTE events and shuts the add-in down. MainForm shows it.
+// commands to the add-in's IDTCommandTarget, runs its own Query.Execute (Execution.cs), raises the DTE events and shuts the add-in down. MainForm shows it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,6 +32,7 @@ namespace SsmsHost
             Window = new Win(host, this);
             TextDocument = new TextDoc(Document, Buffer);
             Frame = new Frame(this);
+            Cookie = ++host.LastCookie;
             Buffer.Changed += textChanged => Saved &= !textChanged;
         }
 
@@ -43,6 +44,9 @@ namespace SsmsHost
         public TextDoc TextDocument { get; }
         public Frame Frame { get; }
         public bool Saved { get; set; } = true;
+        /// <summary>The document's cookie in the running document table.</summary>
+        public uint Cookie { get; }
+        public ScriptControl Control { get; } = new ScriptControl();
         internal bool CrLf { get; }
         public UIConnectionInfo ConnectionInfo { get; internal set; }
         public UIConnectionInfo Connection => ConnectionInfo;
@@ -65,6 +69,8 @@ namespace SsmsHost
     public sealed class Host : IScriptFactory, IServiceProvider
     {
         public const string ProgID = "SolroFen.Connect";
+        /// <summary>SSMS's command that runs the active editor's selection, or its whole text.</summary>
+        public const string QueryExecute = "Query.Execute";
         private Array _custom = new object[0];
         private bool _shutDown;
 
@@ -73,6 +79,9 @@ namespace SsmsHost
             Dte = new Dte(this);
             AddIn = new AddInB { ProgID = ProgID, Name = "SolroFen", Connected = true };
             Shell = new ShellServices(this);
+            var execute = new Cmd(Dte.Commands, null, QueryExecute, 1) { ButtonText = "Execute" };
+            Dte.Commands.All.Add(execute);
+            execute.AddControl(Dte.CommandBars["Query"], 1);
         }
 
         public Dte Dte { get; }
@@ -84,6 +93,7 @@ namespace SsmsHost
         public QueryEditor ActiveEditor { get; private set; }
         public List<UIConnectionInfo> Servers { get; } = new List<UIConnectionInfo>();
         public MainForm Form { get; private set; }
+        internal uint LastCookie { get; set; }
         public IntPtr MainHandle => Form?.Handle ?? IntPtr.Zero;
 
         /// <summary>Editors, the active one or connections changed.</summary>
@@ -94,7 +104,8 @@ namespace SsmsHost
 
         object IServiceProvider.GetService(Type serviceType) =>
             serviceType.IsAssignableFrom(typeof(DTE2)) ? DTE2 :
-            serviceType == typeof(SVsShellMonitorSelection) || serviceType == typeof(SVsUIShell) || serviceType == typeof(SVsTextManager) ? Shell.Com : null;
+            serviceType == typeof(SVsShellMonitorSelection) || serviceType == typeof(SVsUIShell) || serviceType == typeof(SVsTextManager) ||
+            serviceType == typeof(SVsRunningDocumentTable) ? Shell.Com : null;
 
         /// <summary>
         /// Starts like SSMS: <c>[-command NAME] [file.sql ...]</c>. With <paramref name="show"/> the main window is made
@@ -157,6 +168,7 @@ namespace SsmsHost
                 Editors.Add(editor);
                 Activate(editor);
                 Dte.Events.DocumentEvents.Opened(editor.Document);
+                Shell.Shown(editor);
             }
             Activate(editor);
             Changed?.Invoke();
@@ -190,6 +202,7 @@ namespace SsmsHost
             if (saveChanges is vsSaveChanges s && s == vsSaveChanges.vsSaveChangesYes)
                 Save(editor, null);
             Dte.Events.DocumentEvents.Closing(editor.Document);
+            Shell.Closing(editor);
             Editors.Remove(editor);
             if (ActiveEditor == editor)
                 Activate(Editors.LastOrDefault());
@@ -215,14 +228,34 @@ namespace SsmsHost
         public object ExecuteCommand(string name, object argument) =>
             Exec(FindCommand(name) ?? throw new ArgumentException("SSMS host stand-in: no command " + name), argument);
 
-        /// <summary>CommandEvents.BeforeExecute, the add-in's Exec, then AfterExecute; returns Exec's VariantOut.</summary>
+        /// <summary>
+        /// Query > Execute in the editor: CommandEvents.BeforeExecute (an add-in may cancel it), the run with its
+        /// execution events, then AfterExecute. Returns what the run printed, or null when it was cancelled.
+        /// </summary>
+        public string Execute(QueryEditor editor)
+        {
+            Activate(editor);
+            return (string)ExecuteCommand(QueryExecute, null);
+        }
+
+        /// <summary>CommandEvents.BeforeExecute, the add-in's Exec (or the host's own command), then AfterExecute; returns Exec's VariantOut.</summary>
         public object Exec(Cmd command, object variantIn)
         {
             if (Dte.Events.RaiseBeforeExecute(command.Guid, command.ID, variantIn, null))
                 return null;
-            var variantOut = Target(command, command.Name, variantIn);
+            var variantOut = command.AddIn == null ? Run(ActiveEditor) : Target(command, command.Name, variantIn);
             Dte.Events.RaiseAfterExecute(command.Guid, command.ID, variantIn, variantOut);
             return variantOut;
+        }
+
+        private string Run(QueryEditor editor)
+        {
+            if (editor == null)
+                return null;
+            var selected = editor.TextDocument.Selection.Text;
+            var printed = editor.Control.Run(string.IsNullOrEmpty(selected) ? editor.Buffer.Text : selected);
+            Dte.StatusBar.Text = printed;
+            return printed;
         }
 
         private static object Target(Cmd command, string name, object variantIn)
@@ -235,6 +268,8 @@ namespace SsmsHost
 
         public vsCommandStatus QueryStatus(Cmd command)
         {
+            if (command.AddIn == null)
+                return vsCommandStatus.vsCommandStatusSupported | (ActiveEditor != null ? vsCommandStatus.vsCommandStatusEnabled : 0);
             var status = vsCommandStatus.vsCommandStatusUnsupported;
             object text = null;
             ((IDTCommandTarget)command.AddIn.Object).QueryStatus(command.Name,

@@ -1,6 +1,7 @@
 // SSMS host stand-in: the VS shell services the add-in asks ServiceCache.ServiceProvider for (selection monitor, UI
-// shell, text manager with its hidden-text sessions), a window frame and a text view per query editor, and the
+// shell, text manager with its hidden-text sessions, running document table with its events), a window frame and a text view per query editor, and the
 // outlined sections (hidden regions) that EditPoint.OutlineSection makes. Called members only.
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.VisualStudio;
 using Microsoft.VisualStudio.Shell.Interop;
@@ -12,11 +13,34 @@ namespace SsmsHost
     public sealed class ShellServices : ComObject
     {
         private readonly Host _host;
+        private readonly Dictionary<uint, IVsRunningDocTableEvents> _sinks = new Dictionary<uint, IVsRunningDocTableEvents>();
+        private uint _lastSink;
 
-        public ShellServices(Host host) : base(typeof(IVsMonitorSelection), typeof(IVsUIShell), typeof(IVsTextManager), typeof(IVsHiddenTextManager))
+        public ShellServices(Host host) : base(typeof(IVsMonitorSelection), typeof(IVsUIShell), typeof(IVsTextManager), typeof(IVsHiddenTextManager),
+            typeof(IVsRunningDocumentTable))
         {
             _host = host;
         }
+
+        public int AdviseRunningDocTableEvents(IVsRunningDocTableEvents pSink, out uint pdwCookie)
+        {
+            _sinks[pdwCookie = ++_lastSink] = pSink;
+            return VSConstants.S_OK;
+        }
+
+        public int UnadviseRunningDocTableEvents(uint dwCookie)
+        {
+            _sinks.Remove(dwCookie);
+            return VSConstants.S_OK;
+        }
+
+        /// <summary>The editor's window is shown for the first time.</summary>
+        internal void Shown(QueryEditor editor) =>
+            _sinks.Values.ToList().ForEach(s => Host.Safe(() => s.OnBeforeDocumentWindowShow(editor.Cookie, 1, editor.Frame.As<IVsWindowFrame>())));
+
+        /// <summary>The editor closes: its document's last lock goes.</summary>
+        internal void Closing(QueryEditor editor) =>
+            _sinks.Values.ToList().ForEach(s => Host.Safe(() => s.OnBeforeLastDocumentUnlock(editor.Cookie, (uint)_VSRDTFLAGS.RDT_EditLock, 0, 0)));
 
         public int GetCurrentElementValue(uint elementid, out object pvarValue)
         {
@@ -88,6 +112,7 @@ namespace SsmsHost
                 case __VSFPROPID.VSFPROPID_DocView: pvar = _editor; break;
                 case __VSFPROPID.VSFPROPID_ExtWindowObject: pvar = _editor.Window.Com; break;
                 case __VSFPROPID.VSFPROPID_pszMkDocument: pvar = _editor.FilePath; break;
+                case __VSFPROPID.VSFPROPID_DocCookie: pvar = _editor.Cookie; break;
                 default: pvar = null; return VSConstants.E_NOTIMPL;
             }
             return VSConstants.S_OK;

@@ -29,6 +29,14 @@ public class ConnectionGroupPresenter
     }
 
     /// <summary>
+    /// The group's connection titles, comma separated.
+    /// </summary>
+    public ConnectionGroupPresenter(UIConnectionGroupInfo connectionGroup)
+        : this(connectionGroup, it => new ConnectionPresenter(it), ", ")
+    {
+    }
+
+    /// <summary>
     /// Placeholder entry with a fixed title and no group behind it.
     /// </summary>
     public ConnectionGroupPresenter(string dummy)

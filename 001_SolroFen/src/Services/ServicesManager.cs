@@ -202,7 +202,7 @@ namespace SolroFen.Services
             yield return PreferredConnectionsService.Instance.Update;
             yield return ConnectionColorService.Instance.Update;
             yield return AlertTipsService.Instance.Update;
-            yield return ExecutionHistoryService.Instance.Update;
+            yield return ScriptExecutionHistoryService.Update;
             yield return ScriptHistoryService.Instance.Update;
             yield return RecentSessionsService.Instance.Update;
             yield return RecentTabsService.Instance.Update;

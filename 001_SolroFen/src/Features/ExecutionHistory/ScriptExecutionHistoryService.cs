@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.VisualStudio.Shell.Interop;
 using SolroFen.Common.Features;
-using SolroFen.Services.Licensing;
+using SolroFen.Security;
 using SolroFen.Settings;
 using SolroFen.Shell;
 using SolroFen.Ssms;

@@ -1,6 +1,17 @@
 namespace SolroFen.Features.ExecutionHistory
 {
 	/// <summary>
+	/// Base of the entries of an execution's Items. XmlSerializer writes and reads the derived
+	/// entries through a ScriptItem reference only when they are listed here.
+	/// </summary>
+	[System.Xml.Serialization.XmlInclude(typeof(BatchErrorMessageInfo))]
+	[System.Xml.Serialization.XmlInclude(typeof(ErrorMessageInfo))]
+	[System.Xml.Serialization.XmlInclude(typeof(MessageInfo))]
+	[System.Xml.Serialization.XmlInclude(typeof(BatchInfo))]
+	public class ScriptItem
+	{
+	}
+	/// <summary>
 	/// Error entry for a batch; Line is stored as given and ErrorMessageInfo extends it with a
 	/// Type.
 	/// </summary>

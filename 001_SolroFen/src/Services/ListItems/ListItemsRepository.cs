@@ -87,7 +87,7 @@ namespace SolroFen.Services.ListItems
             Clipboard.SetText(GetItemPath(item));
         }
 
-        private string GetItemPath(T item)
+        public string GetItemPath(T item)
         {
             return Path.Combine(RepositoryPath, FileUtils.EncodeInvalidCharacters(item.Id) + ".xml");
         }

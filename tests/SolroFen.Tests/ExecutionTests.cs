@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.Shell.Interop;
+using SolroFen.Data;
+using SolroFen.Features.ExecutionGuard;
+using SolroFen.Commands.Specialized;
+using SolroFen.Features.ExecutionHistory;
+using SolroFen.Features.ExecutionPostHandling;
+using SolroFen.Settings.Connections;
+using SsmsHost;
+using Xunit;
+
+namespace SolroFen.Tests
+{
+    [Collection("Host")]
+    public class ExecutionTests : IClassFixture<EditorHost>
+    {
+        private readonly EditorHost _h;
+
+        public ExecutionTests(EditorHost h)
+        {
+            _h = h;
+        }
+
+        [Fact]
+        public void TheGuardStopsADeleteWithoutWhereOnAGuardedConnectionAndLetsOneWithWhereRun()
+        {
+            var connection = new UIConnectionInfo { ServerName = "guarded" };
+            SolroFenSettings.Instance.PreferredConnections.Add(new ConnectionSetting { ConnectionInfo = connection, ExecutionGuard = ExecutionGuardSwitch.On });
+            var e = _h.Open("guard.sql", "|DELETE FROM dbo.Orders");
+            _h.Host.SetConnection(e, connection);
+            ListenGuard();
+
+            // The user is asked and says no (the box is closed): the script does not run.
+            Assert.Equal(1, ClosingMessageBoxes(() => Assert.Null(_h.Host.Execute(e))));
+            e.UserEdit("DELETE FROM dbo.Orders WHERE Id = 1", 0, 0);
+            Assert.Equal(0, ClosingMessageBoxes(() => Assert.Equal(QueryExecutor.NoServerMessage, _h.Host.Execute(e))));
+        }
+
+        [Theory]
+        [InlineData("DELETE FROM t", "1: DELETE without WHERE")]
+        [InlineData("UPDATE t SET a = 1 WHERE b = 2;\nDELETE t WHERE id IN (SELECT id FROM u)", "")]
+        [InlineData("SELECT 1\nGO\ntruncate table t", "3: TRUNCATE TABLE")]
+        [InlineData("IF 1 = 1\nBEGIN\n  UPDATE t SET a = 1\nEND", "3: UPDATE without WHERE")]
+        public void FatalActionsAreDeletesAndUpdatesWithoutWhereAndTruncates(string script, string found)
+        {
+            Assert.Equal(found, string.Join("|", ExecutionGuardService.FindFatalActions(script).Select(it => it.Line + ": " + it.Message)));
+        }
+
+        [Fact]
+        public void AnExecutedScriptIsWrittenToTheHistoryWithItsBatches()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "history-" + Guid.NewGuid().ToString("N"));
+            SolroFenSettings.Instance.ExecutionHistoryPath = Path.Combine(folder, "{yyyy}{mm}{dd} {servers}.sql");
+            SolroFenSettings.Instance.ExecutionHistoryDetailedLogging = true;
+            var e = _h.Open("history.sql", "SELECT 1\nGO\nSELECT 2|");
+            _h.Host.SetConnection(e, new UIConnectionInfo { ServerName = "srv1" });
+
+            var listener = new ScriptExecutionListener(e.Frame.As<IVsWindowFrame>());
+            // Listen reaches the editor control through a method whose name is hidden (a placeholder): it logs the
+            // failure and subscribes nothing. The test stands in for that step and for the hidden executor field: it
+            // hands the listener's own handlers the host's control and executor.
+            listener.Listen();
+            var handler = typeof(ScriptExecutionListener).GetMethod("QueryExecutingHandler", BindingFlags.NonPublic | BindingFlags.Instance);
+            e.Control.ScriptExecuted += (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), listener, handler);
+            typeof(ScriptExecutionListener).GetMethod("StatementExecuted", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(listener, new object[] { e.Control.Executor, true });
+
+            _h.Host.Execute(e);
+
+            var file = Directory.GetFiles(folder).Single();
+            Assert.EndsWith(" srv1.sql", file);
+            var text = File.ReadAllText(file);
+            Assert.Contains("File Name: " + e.FilePath, text);
+            Assert.Contains("Execution Result: Failure", text);
+            Assert.Contains("<Index>1</Index>", text);
+            Assert.Contains("<Text>SELECT 2</Text>", text);
+            Assert.Contains("<Message>" + QueryExecutor.NoServerMessage + "</Message>", text);
+            Assert.EndsWith("==Batch Code Start==" + Environment.NewLine + Environment.NewLine + "SELECT 1\nGO\nSELECT 2", text);
+        }
+
+        [Fact]
+        public void TheSearchFindsAnExecutionByTextAndDateRangeAndNotOutsideIt()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "search-" + Guid.NewGuid().ToString("N"));
+            Write(Path.Combine(folder, "a.sql"), "DELETE FROM dbo.Orders WHERE Id = 1");
+            Write(Path.Combine(folder, "old", "b.sql"), "SELECT * FROM dbo.Orders");
+            File.SetLastWriteTime(Path.Combine(folder, "old", "b.sql"), DateTime.Now.AddDays(-10));
+            var search = new ExecutionHistorySearchSettings { Folder = folder, Text = "orders" };
+
+            search.DateRange = new DateRange { Type = DateRangeType.WithinLastWeek };
+            Assert.Equal(new[] { "DELETE FROM dbo.Orders WHERE Id = 1" }, ExecutionHistorySearchWorker.Find(search).Select(it => it.Script));
+            search.DateRange = new DateRange { Type = DateRangeType.Custom, CustomDateFrom = DateTime.Now.AddDays(-11), CustomDateTo = DateTime.Now.AddDays(-9) };
+            Assert.Equal(new[] { "SELECT * FROM dbo.Orders" }, ExecutionHistorySearchWorker.Find(search).Select(it => it.Script));
+            search.Text = "Customers";
+            Assert.Empty(ExecutionHistorySearchWorker.Find(search));
+
+            // The form runs the same search and lists the findings on a tab of their own.
+            var form = ShowSearchForm();
+            Find<TextBox>(form, "userFilterText").Text = folder;
+            Find<ComboBox>(form, "comboQueryText").Text = "Id = 1";
+            Find<Button>(form, "buttonRunSearch").PerformClick();
+            var tabs = Find<TabControl>(form, "tabControl");
+            for (var wait = DateTime.Now.AddSeconds(10); tabs.TabCount < 2 && DateTime.Now < wait;)
+                Application.DoEvents();
+            Assert.Equal("Search 1 (1)", tabs.TabPages[1].Text);
+            form.Close();
+            Assert.False(form.Visible);
+        }
+
+        [Fact]
+        public void AChosenPostExecutionHandlerRunsAfterTheScriptAndIsListedOnItsOptionsPage()
+        {
+            var stored = Path.Combine(Path.GetTempPath(), "post-" + Guid.NewGuid().ToString("N"), "executed.sql");
+            var handler = new ExecutionPostCommand { Name = "Keep the script", TriggeredByDefault = true, StoreExecutedScript = true, ExecutedScriptPath = stored };
+            var repository = new ExecutionPostCommandsRepository();
+            repository.SaveItems(new[] { handler });
+            try
+            {
+                var e = _h.Open("post.sql", "SELECT 1|\nGO\nSELECT 2");
+                ListenPostHandling();
+                _h.Host.Execute(e);
+                Assert.Equal("SELECT 1\nGO\nSELECT 2", File.ReadAllText(stored));
+
+                string listed = null;
+                var timer = new Timer { Interval = 200 };
+                timer.Tick += (sender, args) =>
+                {
+                    var options = Application.OpenForms.OfType<SettingsEditor>().FirstOrDefault();
+                    var grid = options == null ? null : All(options).OfType<ExecutionPostCommandsEditor>().SelectMany(All).OfType<DataGridView>().FirstOrDefault();
+                    if (grid == null)
+                        return;
+                    timer.Stop();
+                    listed = string.Join("|", grid.Rows.Cast<DataGridViewRow>().Select(it => it.Cells[0].Value));
+                    options.Close();
+                };
+                timer.Start();
+                new InvokeSettingsCommand(typeof(ExecutionPostCommandsEditor)).Execute();
+                Assert.Equal("Keep the script", listed);
+            }
+            finally
+            {
+                repository.DeleteItems(new[] { handler });
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control control) =>
+            control.Controls.Cast<Control>().SelectMany(it => new[] { it }.Concat(All(it)));
+
+        private static void Write(string path, string script)
+        {
+            SolroFenSettings.Instance.ExecutionHistoryPath = path;
+            new ScriptExecutionInfo { Text = script, CompletionTime = DateTime.Now }.Flush();
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static Form ShowSearchForm()
+        {
+            ExecutionHistorySearchForm.EnsureDisplayed();
+            return Application.OpenForms.OfType<ExecutionHistorySearchForm>().Single();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ListenPostHandling() => ExecutionPostHandlingService.Instance.Listen();
+
+        // Kept apart so that the guard, which listens to the host's commands, is first touched after the host started.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void ListenGuard() => ExecutionGuardService.Instance.Listen();
+
+        // Runs an action that opens message boxes, closing each one; returns how many opened.
+        private static int ClosingMessageBoxes(Action action)
+        {
+            var count = 0;
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(it => it.GetType().Name == "MessageBoxForm")
+                    .ToList().ForEach(it => { count++; it.Close(); });
+                timer.Start();
+                action();
+            }
+            return count;
+        }
+    }
+}
