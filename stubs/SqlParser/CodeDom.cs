@@ -78,3 +78,55 @@ namespace Microsoft.SqlServer.Management.SqlParser.Parser
         }
     }
 }
+
+namespace Microsoft.SqlServer.Management.SqlParser.Parser
+{
+    /// <summary>SELECT ... [FROM ...]: one query of a SELECT statement, a subquery or a UNION side.</summary>
+    public sealed class SqlQuerySpecification : SqlCodeNode
+    {
+        internal SqlQuerySpecification(Token[] tokens) : base(tokens)
+        {
+        }
+
+        public SqlSelectList SelectList { get; internal set; }
+
+        /// <summary>Null without a FROM clause.</summary>
+        public SqlFromClause FromClause { get; internal set; }
+    }
+
+    /// <summary>The items between SELECT and FROM; each item is a compartment.</summary>
+    public sealed class SqlSelectList : SqlCodeNode
+    {
+        internal SqlSelectList(Token[] tokens) : base(tokens)
+        {
+        }
+
+        public IEnumerable<SqlCodeNode> ChildCompartments => Children;
+    }
+
+    /// <summary>One item of a select list: an expression with its alias, or a * .</summary>
+    public sealed class SqlSelectElement : SqlCodeNode
+    {
+        internal SqlSelectElement(Token[] tokens) : base(tokens)
+        {
+        }
+    }
+
+    public sealed class SqlFromClause : SqlCodeNode
+    {
+        internal SqlFromClause(Token[] tokens) : base(tokens)
+        {
+        }
+    }
+
+    /// <summary>A table source of a FROM clause: a named table (terminal), or a join, derived table, function ...</summary>
+    public sealed class SqlTableReference : SqlCodeNode
+    {
+        internal SqlTableReference(Token[] tokens, bool isTerminal) : base(tokens)
+        {
+            IsTerminal = isTerminal;
+        }
+
+        public bool IsTerminal { get; }
+    }
+}

@@ -88,46 +88,77 @@ namespace Microsoft.SqlServer.Management.SqlParser.Common
         {
             var collector = new Collector();
             fragment.Accept(collector);
+            Token[] Slice(int first, int last) => tokens.Skip(first).Take(last - first + 1).Where(it => it != null).ToArray();
             var nodes = new Dictionary<TSqlFragment, SqlCodeNode>();
-            foreach (var f in collector.Fragments)
+            foreach (var e in collector.Entries.Where(it => it.Fragment != null))
             {
-                var slice = tokens.Skip(f.FirstTokenIndex).Take(f.LastTokenIndex - f.FirstTokenIndex + 1).Where(it => it != null).ToArray();
-                nodes[f] = f is TSqlBatch ? new SqlBatch(slice)
+                var f = e.Fragment;
+                var slice = Slice(e.First, e.Last);
+                e.Node = nodes[f] = f is TSqlBatch ? new SqlBatch(slice)
                     : f is BeginEndBlockStatement || f is TryCatchStatement || f is BeginEndAtomicBlockStatement ? new SqlCompoundStatement(slice)
                     : f is IfStatement ? new SqlIfElseStatement(slice)
                     : f is TSqlStatement ? new SqlStatement(slice)
+                    : f is QuerySpecification ? new SqlQuerySpecification(slice)
+                    : f is SelectElement ? new SqlSelectElement(slice)
+                    : f is FromClause ? new SqlFromClause(slice)
+                    : f is TableReference ? new SqlTableReference(slice, f is NamedTableReference)
                     : (SqlCodeNode)new SqlGroupingSets(slice);
             }
-            foreach (var f in collector.Fragments.OfType<IfStatement>().Where(it => it.ElseStatement != null && nodes.ContainsKey(it.ElseStatement)))
+            foreach (var e in collector.Entries.Where(it => it.Fragment == null))
+            {
+                var query = (SqlQuerySpecification)nodes[e.Query];
+                e.Node = query.SelectList = new SqlSelectList(Slice(e.First, e.Last));
+                if (e.Query.FromClause != null)
+                {
+                    query.FromClause = (SqlFromClause)nodes[e.Query.FromClause];
+                }
+            }
+            foreach (var f in collector.Entries.Select(it => it.Fragment).OfType<IfStatement>().Where(it => it.ElseStatement != null && nodes.ContainsKey(it.ElseStatement)))
             {
                 ((SqlIfElseStatement)nodes[f]).FalseStatement = (SqlStatement)nodes[f.ElseStatement];
             }
 
-            // Outer fragments come first (a stable sort keeps the visiting order, parents before children, for equal
-            // ranges); each one's parent is the nearest open fragment that still covers it.
-            var open = new Stack<TSqlFragment>();
-            foreach (var f in collector.Fragments.OrderBy(it => it.FirstTokenIndex).ThenByDescending(it => it.LastTokenIndex))
+            // Outer entries come first (a stable sort keeps the visiting order, parents before children, for equal
+            // ranges); each one's parent is the nearest open entry that still covers it.
+            var open = new Stack<Entry>();
+            foreach (var e in collector.Entries.OrderBy(it => it.First).ThenByDescending(it => it.Last))
             {
-                while (open.Count > 0 && open.Peek().LastTokenIndex < f.FirstTokenIndex)
+                while (open.Count > 0 && open.Peek().Last < e.First)
                 {
                     open.Pop();
                 }
-                var parent = open.Count == 0 ? script : nodes[open.Peek()];
-                nodes[f].Parent = parent;
-                parent.Children.Add(nodes[f]);
-                open.Push(f);
+                var parent = open.Count == 0 ? script : open.Peek().Node;
+                e.Node.Parent = parent;
+                parent.Children.Add(e.Node);
+                open.Push(e);
             }
+        }
+
+        /// <summary>A fragment's token range, or (Fragment null) the select list of Query.</summary>
+        private sealed class Entry
+        {
+            public int First;
+            public int Last;
+            public TSqlFragment Fragment;
+            public QuerySpecification Query;
+            public SqlCodeNode Node;
         }
 
         private sealed class Collector : TSqlFragmentVisitor
         {
-            public readonly List<TSqlFragment> Fragments = new List<TSqlFragment>();
+            public readonly List<Entry> Entries = new List<Entry>();
 
             public override void Visit(TSqlFragment node)
             {
-                if (node.FirstTokenIndex >= 0 && (node is TSqlBatch || node is TSqlStatement || node is GroupingSetsGroupingSpecification))
+                if (node.FirstTokenIndex >= 0 && (node is TSqlBatch || node is TSqlStatement || node is GroupingSetsGroupingSpecification
+                    || node is QuerySpecification || node is SelectElement || node is FromClause || node is TableReference))
                 {
-                    Fragments.Add(node);
+                    Entries.Add(new Entry { First = node.FirstTokenIndex, Last = node.LastTokenIndex, Fragment = node });
+                }
+                var query = node as QuerySpecification;
+                if (query != null && query.SelectElements.Count > 0 && query.FirstTokenIndex >= 0)
+                {
+                    Entries.Add(new Entry { First = query.SelectElements[0].FirstTokenIndex, Last = query.SelectElements[query.SelectElements.Count - 1].LastTokenIndex, Query = query });
                 }
             }
         }

@@ -46,6 +46,24 @@ namespace SolroFen.Threading
             }, postAction);
         }
 
+        /// <summary>
+        /// As RunAsync(func, postAction), with postAction given func's result and what it threw, or null.
+        /// </summary>
+        public static void RunAsync<T>(Func<T> func, Action<T, Exception> postAction)
+        {
+            RunAsync<Tuple<T, Exception>>(() =>
+            {
+                try
+                {
+                    return Tuple.Create(func(), (Exception)null);
+                }
+                catch (Exception exception)
+                {
+                    return Tuple.Create(default(T), exception);
+                }
+            }, it => postAction(it.Item1, it.Item2));
+        }
+
         public static void RunAsync<T>(Func<T> func,Action<T> postAction)
         {
             var syncContext = SynchronizationContext.Current;

@@ -94,7 +94,7 @@ namespace SolroFen.Controllers.Tips
 			}
 		}
 
-		public void PlaceTip(string text, TipKind kind, int timeout)
+		public void PlaceTip(string text, TipKind kind, int timeout = Tip.ShowForFiveSeconds)
 		{
 			PlaceTip(new Tip(text, kind), timeout);
 		}

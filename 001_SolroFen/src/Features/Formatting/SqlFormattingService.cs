@@ -105,6 +105,15 @@ namespace SolroFen.Features.Formatting
             }
         }
 
+        /// <summary>
+        /// Replaces the editor's text between the two points with its formatted text; null options mean the
+        /// current profile's.
+        /// </summary>
+        public void Format(Ssms.Editor.EditorObject editorObject, EditPoint start, EditPoint end, FormatOptions options)
+        {
+            start.ReplaceText(end, Format(options ?? CurrentProfile?.Formatting ?? FormatOptions.Default, start.GetText(end), Ssms.Dte.Instance.ActiveDocument.TabSize), 0);
+        }
+
         public string Format(string text, int tabSize)
         {
             return Format(CurrentProfile?.Formatting ?? FormatOptions.Default, text, tabSize);

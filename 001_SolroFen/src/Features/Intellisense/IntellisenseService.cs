@@ -15,7 +15,7 @@ using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
 using SolroFen.Ssms;
 using SolroFen.Ssms.Editor;
-using SolroFen.Utils.Threading;
+using SolroFen.Threading;
 
 namespace SolroFen.Features.Intellisense
 {
@@ -56,8 +56,8 @@ namespace SolroFen.Features.Intellisense
 									TipsController.Instance.PlaceTip(error.Message, TipKind.Error, Tip.ShowForTenSeconds);
 									return;
 								}
-								TipsController.Instance.PlaceTip(Resources.ColumnsOrganizer.CaptionCannotExtractOutputColumns, TipKind.Error);
-								Logger.ErrorException(Resources.ColumnsOrganizer.CaptionCannotExtractOutputColumns, error);
+								TipsController.Instance.PlaceTip(Properties.Resources.ColumnsOrganizer.CaptionCannotExtractOutputColumns, TipKind.Error);
+								Logger.ErrorException(Properties.Resources.ColumnsOrganizer.CaptionCannotExtractOutputColumns, error);
 								return;
 							}
 							ProcessColumnsOrganizerModel(editorObject, it);
@@ -65,7 +65,7 @@ namespace SolroFen.Features.Intellisense
 			}
 			catch (Exception ex)
 			{
-				Logger.ErrorException(Resources.ColumnsOrganizer.CaptionCannotExtractOutputColumns, ex);
+				Logger.ErrorException(Properties.Resources.ColumnsOrganizer.CaptionCannotExtractOutputColumns, ex);
 			}
 		}
 
@@ -94,8 +94,8 @@ namespace SolroFen.Features.Intellisense
 									TipsController.Instance.PlaceTip(error.Message, TipKind.Error, Tip.ShowForTenSeconds);
 									return;
 								}
-								TipsController.Instance.PlaceTip(Resources.PivotBuilder.CaptionCannotExtractOutputColumns, TipKind.Error);
-								Logger.ErrorException(Resources.PivotBuilder.CaptionCannotExtractOutputColumns, error);
+								TipsController.Instance.PlaceTip(Properties.Resources.PivotBuilder.CaptionCannotExtractOutputColumns, TipKind.Error);
+								Logger.ErrorException(Properties.Resources.PivotBuilder.CaptionCannotExtractOutputColumns, error);
 								return;
 							}
 							ShowPivotBuilderUI(it);
@@ -103,7 +103,7 @@ namespace SolroFen.Features.Intellisense
 			}
 			catch (Exception ex)
 			{
-				Logger.ErrorException(Resources.PivotBuilder.CaptionCannotExtractOutputColumns, ex);
+				Logger.ErrorException(Properties.Resources.PivotBuilder.CaptionCannotExtractOutputColumns, ex);
 			}
 		}
 
@@ -126,11 +126,11 @@ namespace SolroFen.Features.Intellisense
 			var querySpecification = sqlParser.Parse(text).FindTerminal(caret);
 			var query = querySpecification?.FindUp(it => it.IsInstanceOf(InstanceNames.QuerySpecification));
 			if (query == null)
-				throw new BizLogicException(Resources.ColumnsOrganizer.ErrorOnlySelectQueriesAreSupported);
+				throw new BizLogicException(Properties.Resources.ColumnsOrganizer.ErrorOnlySelectQueriesAreSupported);
 
 			// A query with parse errors is refused with the same message as a missing one.
 			if(query.HasErrors)
-				throw new BizLogicException(Resources.ColumnsOrganizer.ErrorOnlySelectQueriesAreSupported);
+				throw new BizLogicException(Properties.Resources.ColumnsOrganizer.ErrorOnlySelectQueriesAreSupported);
 
 			// ToArray runs the lazy table enumeration here, on the worker, instead of later when
 			// the model is used.

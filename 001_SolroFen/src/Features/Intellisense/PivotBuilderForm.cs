@@ -148,7 +148,7 @@ namespace SolroFen.Features.Intellisense {
 
 			if (!hasErrors) {
 				try {
-					txtSQL.Text = new Formatter().Format(
+					txtSQL.Text = new SqlFormatter.SqlFormatter().Format(
 						_m.BuildPivotQuery(aggregate, aggregateAlias, group, groupAlias, selectedGroups, columns)
 					);
 				} catch {

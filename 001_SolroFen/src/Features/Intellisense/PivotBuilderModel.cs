@@ -6,8 +6,6 @@ using System.Text;
 using TvuJTn1lOliRmB13sq;
 using SolroFen.Common;
 using SolroFen.Common.Exceptions;
-using SolroFen.Common.Extensions;
-using SolroFen.Common.Utilities;
 using SolroFen.Services.Parser;
 using SolroFen.Services.Parser.Dom;
 #endregion

@@ -1,0 +1,25 @@
+using System;
+
+namespace SolroFen.Services.Parser.Dom
+{
+    /// <summary>
+    /// A position in the parsed text: 1-based line and column.
+    /// </summary>
+    public class Location : IComparable<Location>
+    {
+        public Location(int line, int column)
+        {
+            Line = line;
+            Column = column;
+        }
+
+        public int Line { get; }
+
+        public int Column { get; }
+
+        public int CompareTo(Location other)
+        {
+            return Line != other.Line ? Line.CompareTo(other.Line) : Column.CompareTo(other.Column);
+        }
+    }
+}
