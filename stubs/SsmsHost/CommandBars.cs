@@ -46,6 +46,14 @@ namespace SsmsHost
             return cmd;
         }
 
+        /// <summary>The command a command bar button runs (no command: an empty guid and 0).</summary>
+        public void CommandInfo(object commandBarControl, out string guid, out int id)
+        {
+            var command = (ComProxy.Unwrap(commandBarControl) as BarControl)?.Command;
+            guid = command?.Guid ?? Guid.Empty.ToString("B");
+            id = command?.ID ?? 0;
+        }
+
         /// <summary>A new popup under <paramref name="parent"/>, or a new top-level bar.</summary>
         public Bar AddCommandBar(string name, vsCommandBarType type, object parent, int position) =>
             ComProxy.Unwrap(parent) is Bar owner

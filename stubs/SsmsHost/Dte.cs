@@ -40,6 +40,7 @@ namespace SsmsHost
         public Evts Events { get; }
         public StatusB StatusBar { get; } = new StatusB();
         public Undo UndoContext { get; } = new Undo();
+        public ItemOps ItemOperations => new ItemOps(_host);
 
         public void ExecuteCommand(string commandName, string commandArgs) =>
             _host.ExecuteCommand(commandName, string.IsNullOrEmpty(commandArgs) ? null : commandArgs);
@@ -48,6 +49,25 @@ namespace SsmsHost
         {
             var key = category + "/" + page;
             return _properties.TryGetValue(key, out var p) ? p : _properties[key] = new Props();
+        }
+    }
+
+    /// <summary>ItemOperations: File > New of a query window (named, or "SQLQueryN.sql" as SSMS names it).</summary>
+    public sealed class ItemOps : ComObject
+    {
+        private readonly Host _host;
+
+        public ItemOps(Host host) : base(typeof(ItemOperations))
+        {
+            _host = host;
+        }
+
+        public Win NewFile(string item, string name, string viewKind)
+        {
+            var number = _host.Editors.Count + 1;
+            while (string.IsNullOrEmpty(name) && _host.Editors.Any(e => e.Name == "SQLQuery" + number + ".sql"))
+                number++;
+            return _host.OpenDocument(Path.Combine(Path.GetTempPath(), string.IsNullOrEmpty(name) ? "SQLQuery" + number + ".sql" : name)).Window;
         }
     }
 

@@ -18,8 +18,8 @@ namespace SolroFen.Ssms
 			// when many commands share it.
 			var contexts = (new String[] { })
 					.Union((from e in DteCommandsController.Commands.Cast<EnvDTE.Command>()
-							from b in e.Bindings.Cast<String>()
-							let m = System.Text.RegularExpressions.Regex.Match(b, "(?:(?:Global)|(?:Text Editor))::.*")
+							from b in ((System.Collections.IEnumerable)e.Bindings).Cast<String>()
+							let m = System.Text.RegularExpressions.Regex.Match(b, "(?<context>(?:Global)|(?:Text Editor))::.*")
 							where m.Success
 							select m.Groups["context"].Value)
 							.Where(c => c != String.Empty));

@@ -79,6 +79,31 @@ namespace SolroFen.Statistics
 			FeatureInvoked(feature);
 		}
 
+		/// <summary>
+		/// How many times each counted feature was used, by feature name, as it stands now.
+		/// </summary>
+		public IDictionary<string, int> GetCounts()
+		{
+			lock (_syncRoot)
+			{
+				return new Dictionary<string, int>(_counts, StringComparer.Ordinal);
+			}
+		}
+
+		/// <summary>
+		/// The time all counted uses saved.
+		/// </summary>
+		public TimeSpan SavedTime
+		{
+			get
+			{
+				lock (_syncRoot)
+				{
+					return TimeSpan.FromSeconds(_savedSeconds);
+				}
+			}
+		}
+
 		private void Count(string name, int savingSeconds)
 		{
 			lock (_syncRoot)
