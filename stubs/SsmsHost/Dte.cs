@@ -53,6 +53,7 @@ namespace SsmsHost
         }
     }
 
+    /// <summary>ItemOperations: File > New of a query window (named, or "SQLQueryN.sql" as SSMS names it).</summary>
     public sealed class ItemOps : ComObject
     {
         private readonly Host _host;
@@ -64,6 +65,14 @@ namespace SsmsHost
 
         /// <summary>Opens the file in a query editor (every view kind is the editor here).</summary>
         public Win OpenFile(string fileName, string viewKind) => _host.OpenDocument(fileName).Window;
+
+        public Win NewFile(string item, string name, string viewKind)
+        {
+            var number = _host.Editors.Count + 1;
+            while (string.IsNullOrEmpty(name) && _host.Editors.Any(e => e.Name == "SQLQuery" + number + ".sql"))
+                number++;
+            return _host.OpenDocument(Path.Combine(Path.GetTempPath(), string.IsNullOrEmpty(name) ? "SQLQuery" + number + ".sql" : name)).Window;
+        }
     }
 
     public sealed class AddInB : ComObject
