@@ -62,7 +62,7 @@ namespace SolroFen.Commands
 				// place listed.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Script Object")
 				{
-					Feature = Common.Features.Feature.Scripting,
+					Feature = Common.Features.Feature.ScriptObject,
 					Description = "Script object as CREATE TO NEW WINDOW if available or SELECT",
 					Tooltip = "Script Object",
 					Picture = 104,
@@ -80,7 +80,7 @@ namespace SolroFen.Commands
 				// under exactly the same conditions.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Script Object Without New Window")
 				{
-					Feature = Common.Features.Feature.Scripting,
+					Feature = Common.Features.Feature.ScriptObject,
 					Description = "Script object as SELECT",
 					Tooltip = "Script Object Without New Window",
 					Picture = 103,
@@ -98,7 +98,7 @@ namespace SolroFen.Commands
 				// usual Windows menu-caption convention. Here that key is L.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "&Locate Object")
 				{
-					Feature = Common.Features.Feature.Locating,
+					Feature = Common.Features.Feature.LocateObject,
 					Description = "Open Object Explorer and select object related to current SQL editor",
 					Tooltip = "Locate Object",
 					Picture = 106,
@@ -134,7 +134,7 @@ namespace SolroFen.Commands
 				// created for this entry.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "&Select Top N Rows")
 				{
-					Feature = Common.Features.Feature.EditTopRows,
+					Feature = Common.Features.Feature.EditTopTableRows,
 					Description = "Edit statement SELECT TOP clause or create new one",
 					Tooltip = "Select Top N Rows",
 					Picture = 115,
@@ -154,7 +154,7 @@ namespace SolroFen.Commands
 				// control.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Recognize Current Statement")
 				{
-					Feature = Common.Features.Feature.CurrentStatement,
+					Feature = Common.Features.Feature.SelectCurrentStatement,
 					Description = "Current Statement",
 					Tooltip = "Current Statement",
 					Picture = 146,
@@ -172,7 +172,7 @@ namespace SolroFen.Commands
 				// the static IsEnabled.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "&Find matching token")
 				{
-					Feature = Common.Features.Feature.MatchingTokensNavigation,
+					Feature = Common.Features.Feature.FindMatchingToken,
 					Description = "Positions cursor on matching token",
 					Tooltip = "Find matching token",
 					Picture = 127,
@@ -188,7 +188,7 @@ namespace SolroFen.Commands
 				// "Script" bar.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Find matching token &up")
 				{
-					Feature = Common.Features.Feature.MatchingTokensNavigation,
+					Feature = Common.Features.Feature.FindMatchingToken,
 					Description = "Positions cursor on previous matching token",
 					Tooltip = "Find matching token up",
 					Picture = 118,
@@ -203,7 +203,7 @@ namespace SolroFen.Commands
 
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Find matching token &down")
 				{
-					Feature = Common.Features.Feature.MatchingTokensNavigation,
+					Feature = Common.Features.Feature.FindMatchingToken,
 					Description = "Positions cursor on next matching token",
 					Tooltip = "Find matching token down",
 					Picture = 117,
@@ -220,7 +220,7 @@ namespace SolroFen.Commands
 				// group when the adapter is built.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Select Current Statement")
 				{
-					Feature = Common.Features.Feature.StatementSelection,
+					Feature = Common.Features.Feature.SelectCurrentStatement,
 					Description = "Select current statement in SQL editor",
 					Tooltip = "Select Current Statement",
 					Picture = 128,
@@ -237,7 +237,7 @@ namespace SolroFen.Commands
 				// lifetime. The "File" place takes no ButtonStyle, unlike the other two places.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "&Toggle Comment")
 				{
-					Feature = Common.Features.Feature.TextManipulations,
+					Feature = Common.Features.Feature.CommentUncommentSelection,
 					Description = "Comments out or removes comment from current statement if enclosed by block comment",
 					Tooltip = "Toggle Comment",
 					Picture = 102,
@@ -256,7 +256,7 @@ namespace SolroFen.Commands
 				// each of them.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Locate Connection")
 				{
-					Feature = Common.Features.Feature.ConnectionLocating,
+					Feature = Common.Features.Feature.LocateDatabase,
 					Description = "Open Object Explorer and select current connection",
 					Tooltip = "Locate Connection",
 					Picture = 105,
@@ -276,7 +276,7 @@ namespace SolroFen.Commands
 				// IsEnabled here.
 				commandAdapters.Add(button = new CheckedButtonCommandAdapter(_addInInstance.ProgID, "Au&to Locate Connection")
 				{
-					Feature = Common.Features.Feature.ConnectionLocating,
+					Feature = Common.Features.Feature.AutoTrackDatabase,
 					Description = "Auto locating of newly created connections in Object Explorer",
 					Tooltip = "Auto Locate Connection",
 					Picture = 119,
@@ -427,7 +427,7 @@ namespace SolroFen.Commands
 				// IsEnabled is a static member of the same type.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "New Data&base Query")
 				{
-					Feature = Common.Features.Feature.DatabaseQuery,
+					Feature = Common.Features.Feature.RunAsDatabaseQuery,
 					Description = "Create new database query editor",
 					Tooltip = "New Database Query",
 					Picture = 116,
@@ -465,7 +465,7 @@ namespace SolroFen.Commands
 				// "Advanced" path element groups them under the Tools menu.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Copy Headers To Clipboard")
 				{
-					Feature = Common.Features.Feature.CopyDataToClipboard,
+					Feature = Common.Features.Feature.GridColumnsCopying,
 					Description = "Copy data column headers to clipboard",
 					Tooltip = "Copy Headers To Clipboard",
 					Picture = 107,
@@ -482,7 +482,7 @@ namespace SolroFen.Commands
 				// enabled exactly when copying headers is.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Copy Selection With Headers To Clipboard")
 				{
-					Feature = Common.Features.Feature.CopyDataToClipboard,
+					Feature = Common.Features.Feature.GridColumnsCopying,
 					Description = "Copy selection together with column headers to clipboard",
 					Tooltip = "Copy Selection With Headers To Clipboard",
 					Picture = 108,
@@ -498,7 +498,7 @@ namespace SolroFen.Commands
 				// Has its own availability check, separate from the header-copy commands above.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Copy Current Cell To Clipboard")
 				{
-					Feature = Common.Features.Feature.CopyCurrentCell,
+					Feature = Common.Features.Feature.GridCellCopying,
 					Description = "Copy current cell to clipboard (NULL is processed)",
 					Tooltip = "Copy Current Cell To Clipboard",
 					Picture = 109,
@@ -513,7 +513,7 @@ namespace SolroFen.Commands
 
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Cop&y Selection As SQL Insert Values To Clipboard")
 				{
-					Feature = Common.Features.Feature.CopySqlValues,
+					Feature = Common.Features.Feature.GridValuesListCopying,
 					Description = "Copy selection as SQL Insert Values SQL command to clipboard",
 					Tooltip = "Copy Selection As SQL Insert Values To Clipboard",
 					Picture = 144,
@@ -530,7 +530,7 @@ namespace SolroFen.Commands
 				// while this constructor runs.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "&Grid Search")
 				{
-					Feature = Common.Features.Feature.SearchInResults,
+					Feature = Common.Features.Feature.GridSearch,
 					Description = "Search in query results grid",
 					Tooltip = "Grid Search",
 					Picture = 123,
@@ -548,7 +548,7 @@ namespace SolroFen.Commands
 
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Grid Col&umn Search")
 				{
-					Feature = Common.Features.Feature.ColumnSearchInResults,
+					Feature = Common.Features.Feature.GridColumnsFinder,
 					Description = "Advanced Search in query results grid columns",
 					Tooltip = "Grid Column Search",
 					Picture = 122,
@@ -698,7 +698,7 @@ namespace SolroFen.Commands
 				// launcher; the Feature value is DatabaseQueries.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "&Queries Search")
 				{
-					Feature = Common.Features.Feature.DatabaseQueries,
+					Feature = Common.Features.Feature.RecentConnections,
 					Description = "Queries Search",
 					Tooltip = "Queries Search",
 					Picture = 120,
@@ -715,7 +715,7 @@ namespace SolroFen.Commands
 				// share an icon.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Script History")
 				{
-					Feature = Common.Features.Feature.ScriptHistory,
+					Feature = Common.Features.Feature.History,
 					Description = "Search script history",
 					Tooltip = "Script History",
 					Picture = 110,
@@ -729,7 +729,7 @@ namespace SolroFen.Commands
 
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Save Script History")
 				{
-					Feature = Common.Features.Feature.ScriptHistory,
+					Feature = Common.Features.Feature.History,
 					Description = "Save script of current SQL window",
 					Tooltip = "Save Script History",
 					Picture = 111,
@@ -743,7 +743,7 @@ namespace SolroFen.Commands
 
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Save All Script History")
 				{
-					Feature = Common.Features.Feature.ScriptHistory,
+					Feature = Common.Features.Feature.History,
 					Description = "Save scripts of all SQL windows",
 					Tooltip = "Save All Script History",
 					Picture = 112,
