@@ -32,3 +32,15 @@ namespace plSWX11tDssEN3Z9nX
         }
     }
 }
+
+namespace SolroFen.Ssms.Parsing
+{
+    /// <summary>The string table the parsing classes read their hidden names and formats from (Resources.B).</summary>
+    internal static class Resources
+    {
+        internal static string B(string id)
+        {
+            return "#" + id;
+        }
+    }
+}

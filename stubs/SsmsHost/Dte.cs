@@ -77,11 +77,78 @@ namespace SsmsHost
         public QueryEditor Editor { get; }
         public IntPtr HWnd => Editor == null ? _host.MainHandle : IntPtr.Zero;
         public string Caption => Editor?.Name ?? "Microsoft SQL Server Management Studio";
+        public string ObjectKind => string.Empty;
         public Doc Document => Editor?.Document;
         public object Selection => Editor?.TextDocument.Selection;
         public object Object => Editor;
         public void Activate() => _host.Activate(Editor);
         public void Close(object saveChanges) => _host.Close(Editor, saveChanges);
+    }
+
+    /// <summary>A tool window of the add-in; shown (with a main window) in a window of its own, owned by the main one.</summary>
+    public sealed class ToolWin : ComObject
+    {
+        private readonly Host _host;
+        private System.Windows.Forms.Form _form;
+        private bool _visible;
+
+        public ToolWin(Host host, System.Windows.Forms.Control control, string caption, string objectKind) : base(typeof(Window))
+        {
+            _host = host;
+            Object = control;
+            Caption = caption;
+            ObjectKind = objectKind;
+        }
+
+        public object Object { get; }
+        public string Caption { get; }
+        public string ObjectKind { get; }
+        public string Kind => "Tool";
+        public Doc Document => null;
+        public IntPtr HWnd => ((System.Windows.Forms.Control)Object).Handle;
+
+        public bool Visible
+        {
+            get => _visible;
+            set
+            {
+                _visible = value;
+                if (_host.Form == null)
+                    return;
+                if (_form == null)
+                {
+                    var control = (System.Windows.Forms.Control)Object;
+                    control.Dock = System.Windows.Forms.DockStyle.Fill;
+                    _form = new System.Windows.Forms.Form { Text = Caption, Size = new System.Drawing.Size(950, 450), ShowInTaskbar = false };
+                    _form.Controls.Add(control);
+                    _form.FormClosing += (s, e) =>
+                    {
+                        if (e.CloseReason != System.Windows.Forms.CloseReason.UserClosing)
+                            return;
+                        e.Cancel = true;
+                        Visible = false;
+                    };
+                }
+                if (value)
+                    _form.Show(_host.Form);
+                else
+                    _form.Hide();
+            }
+        }
+
+        public void SetTabPicture(object picture)
+        {
+        }
+
+        public void Activate() => Visible = true;
+        public void Close(object saveChanges) => Visible = false;
+
+        /// <summary>The window and its control are disposed (the host shuts down).</summary>
+        internal void Destroy()
+        {
+            _form?.Dispose();
+            ((System.Windows.Forms.Control)Object).Dispose();
+        }
     }
 
     public sealed class Doc : ComObject
@@ -147,10 +214,24 @@ namespace SsmsHost
             _host = host;
         }
 
-        private List<Win> All => new[] { _host.Dte.MainWindow }.Concat(_host.Editors.Select(e => e.Window)).ToList();
+        private List<ComObject> All => new ComObject[] { _host.Dte.MainWindow }.Concat(_host.Editors.Select(e => e.Window)).Concat(_host.ToolWindows).ToList();
         public int Count => All.Count;
-        public Win Item(object index) => index is string s ? All.First(w => w.Caption == s) : All[Convert.ToInt32(index) - 1];
+        public ComObject Item(object index) => index is string s ? All.First(w => ((w as Win)?.Caption ?? ((ToolWin)w).Caption) == s) : All[Convert.ToInt32(index) - 1];
         public IEnumerator GetEnumerator() => All.Select(w => w.Com).GetEnumerator();
+
+        /// <summary>
+        /// An add-in's tool window (Windows2.CreateToolWindow2): the user control of that class in that assembly, hidden
+        /// until it is made visible; docObj is the control.
+        /// </summary>
+        public ToolWin CreateToolWindow2(object addIn, string assemblyPath, string className, string caption, string guidPosition, ref object docObj)
+        {
+            var assembly = AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(a => !a.IsDynamic && string.Equals(a.Location, assemblyPath, StringComparison.OrdinalIgnoreCase))
+                ?? System.Reflection.Assembly.LoadFrom(assemblyPath);
+            var window = new ToolWin(_host, (System.Windows.Forms.Control)assembly.CreateInstance(className, false), caption, guidPosition);
+            _host.ToolWindows.Add(window);
+            docObj = window.Object;
+            return window;
+        }
     }
 
     public sealed class Evts : ComObject

@@ -1,6 +1,7 @@
 // SSMS host stand-in: what SSMS does for the add-in, without a user interface. Start() serves the licensing stand-in,
 // loads SolroFen.dll, creates SolroFen.Connect, fills ServiceCache and calls OnConnection/OnStartupComplete; it opens query editors, routes
-// commands to the add-in's IDTCommandTarget, raises the DTE events and shuts the add-in down. MainForm shows it.
+// commands to the add-in's IDTCommandTarget, raises the DTE events, serves Object Explorer and the add-in's tool windows and shuts the
+// add-in down. MainForm shows it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +14,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
 
@@ -99,12 +101,16 @@ namespace SsmsHost
             Dte = new Dte(this);
             AddIn = new AddInB { ProgID = ProgID, Name = "SolroFen", Connected = true };
             Shell = new ShellServices(this);
+            ObjectExplorer = new ObjectExplorer(this);
+            Changed += ObjectExplorer.Sync;
         }
 
         public Dte Dte { get; }
         public DTE2 DTE2 => Dte.As<DTE2>();
         public AddInB AddIn { get; }
         public ShellServices Shell { get; }
+        public ObjectExplorer ObjectExplorer { get; }
+        public List<ToolWin> ToolWindows { get; } = new List<ToolWin>();
         public object Connect { get; private set; }
         public List<QueryEditor> Editors { get; } = new List<QueryEditor>();
         public QueryEditor ActiveEditor { get; private set; }
@@ -120,7 +126,8 @@ namespace SsmsHost
 
         object IServiceProvider.GetService(Type serviceType) =>
             serviceType.IsAssignableFrom(typeof(DTE2)) ? DTE2 :
-            serviceType == typeof(SVsShellMonitorSelection) || serviceType == typeof(SVsUIShell) || serviceType == typeof(SVsTextManager) ? Shell.Com : null;
+            serviceType == typeof(SVsShellMonitorSelection) || serviceType == typeof(SVsUIShell) || serviceType == typeof(SVsTextManager) ? Shell.Com :
+            serviceType == typeof(IObjectExplorerService) ? ObjectExplorer : null;
 
         /// <summary>A new query window connected to the connection, as SSMS's File > New > Query with Current Connection.</summary>
         void IScriptFactory.CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, System.Data.IDbConnection dbConnection)
@@ -157,6 +164,8 @@ namespace SsmsHost
             if (show)
                 host.Form = new MainForm(host);
             SolroFen.Stubs.Licensing.RefusingLicensingApi.Open();
+            // SSMS's packages are loaded before the add-ins, the parser services' SSMSAddinOne among them.
+            typeof(SsmsAddinOne.SsmsAddinPackageOne).Assembly.GetName();
             ServiceCache.ExtensibilityModel = host.DTE2;
             ServiceCache.ScriptFactory = host;
             ServiceCache.ServiceProvider = host;
@@ -297,7 +306,7 @@ namespace SsmsHost
         public IEnumerable<object> ComboOptions(Cmd command) =>
             (Target(command, command.Name + "List", null) as System.Collections.IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>();
 
-        /// <summary>OnBeginShutdown, the editors close, then OnDisconnection(ext_dm_HostShutdown).</summary>
+        /// <summary>OnBeginShutdown, the editors close and the tool windows go, then OnDisconnection(ext_dm_HostShutdown).</summary>
         public void Shutdown()
         {
             if (_shutDown)
@@ -306,6 +315,7 @@ namespace SsmsHost
             var addIn = (IDTExtensibility2)Connect;
             addIn.OnBeginShutdown(ref _custom);
             Editors.ToList().ForEach(e => Close(e, vsSaveChanges.vsSaveChangesNo));
+            ToolWindows.ForEach(w => w.Destroy());
             addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref _custom);
             AddIn.Connected = false;
         }

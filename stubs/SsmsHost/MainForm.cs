@@ -49,7 +49,6 @@ namespace SsmsHost
         private readonly Host _host;
         private readonly MenuStrip _menu = new MenuStrip();
         private readonly TabControl _tabs = new TabControl { Dock = DockStyle.Fill };
-        private readonly TreeView _explorer = new TreeView { Dock = DockStyle.Fill };
         private readonly ToolStripStatusLabel _status = new ToolStripStatusLabel { Spring = true, TextAlign = ContentAlignment.MiddleLeft };
         private int _newQueries;
 
@@ -59,7 +58,7 @@ namespace SsmsHost
             Text = "Microsoft SQL Server Management Studio (SSMS host stand-in)";
             Size = new Size(1200, 760);
             var split = new SplitContainer { Dock = DockStyle.Fill };
-            split.Panel1.Controls.Add(_explorer);
+            split.Panel1.Controls.Add(host.ObjectExplorer.Tree);
             split.Panel1.Controls.Add(new Label { Text = "Object Explorer", Dock = DockStyle.Top });
             split.Panel2.Controls.Add(_tabs);
             var statusStrip = new StatusStrip();
@@ -184,7 +183,7 @@ namespace SsmsHost
             }
         }
 
-        /// <summary>Tabs follow the host's editors; the tree lists the connected servers.</summary>
+        /// <summary>Tabs follow the host's editors (Object Explorer follows the host itself).</summary>
         private void Sync()
         {
             foreach (var page in _tabs.TabPages.OfType<EditorPage>().Where(p => !_host.Editors.Contains(p.Editor)).ToList())
@@ -196,9 +195,6 @@ namespace SsmsHost
             var active = _tabs.TabPages.OfType<EditorPage>().FirstOrDefault(p => p.Editor == _host.ActiveEditor);
             if (active != null && _tabs.SelectedTab != active)
                 _tabs.SelectedTab = active;
-            _explorer.Nodes.Clear();
-            foreach (var server in _host.Servers)
-                _explorer.Nodes.Add(server.ServerName + " (" + (string.IsNullOrEmpty(server.UserName) ? "Windows Authentication" : server.UserName) + ")");
         }
     }
 

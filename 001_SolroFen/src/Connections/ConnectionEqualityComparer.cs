@@ -16,6 +16,11 @@ namespace SolroFen.Connections
         public static ConnectionEqualityComparer ServerUser;
         public static ConnectionEqualityComparer ServerUserWithPassword;
         public static ConnectionEqualityComparer Database;
+
+        /// <summary>
+        /// The comparer of a default instance: server, user and database.
+        /// </summary>
+        public static readonly ConnectionEqualityComparer Default = new ConnectionEqualityComparer();
         private readonly ConnectionCompareParts _granularity;
 
         /// <summary>

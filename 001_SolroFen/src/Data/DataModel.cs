@@ -25,6 +25,20 @@ namespace SolroFen.Data
 		public void EnsureAlive()
 		{ }
 
+		/// <summary>
+		/// The servers loaded so far, without loading them.
+		/// </summary>
+		public ServerInfo[] ServersCache
+		{
+			get
+			{
+				lock (syncRoot)
+				{
+					return servers;
+				}
+			}
+		}
+
 		public ServerInfo[] GetServers()
 		{
 			lock (syncRoot)
@@ -61,7 +75,7 @@ namespace SolroFen.Data
 			{
 				// Sources are merged in priority order: preferred, then Object Explorer, then
 				// registered, and Distinct keeps the first of each duplicate.
-				servers = SolroFen.Settings.SolroFenSettings.Instance.PreferredConnections.Select(it => it.ConnectionInfo)
+				servers = SolroFenSettings.Instance.PreferredConnections.Select(it => it.ConnectionInfo)
 					.Where(it => it != null)
 					.Concat(ObjectExplorerService.GetServerConnections())
 					.Concat(registeredServers)

@@ -54,6 +54,18 @@ namespace SolroFen.Data
             }
         }
 
+        /// <summary>
+        /// Drops the loaded objects; the next GetObjects loads them again.
+        /// </summary>
+        public void ResetObjectsCache()
+        {
+            lock (m_SyncLock)
+            {
+                m_Loaded = false;
+                m_LoadedObjects = new ObjectInfo[0];
+            }
+        }
+
         public void GetObjectsAsync(Action<ObjectInfo[]> postAction)
         {
             AsyncWorker.RunAsync(GetObjects, (it, error) =>
@@ -106,9 +118,9 @@ namespace SolroFen.Data
 
             var foundObjects = service.FindAll(connectionInfo, predicate, params2);
 
-            // Each URN becomes one ObjectInfo holding its schema, full URN text, name and type.
+            // Each URN becomes one ObjectInfo holding its name, full URN text, schema and type.
             return foundObjects.Select(e => new ObjectInfo(this,
-                (string)e.Urn.GetAttribute("Schema"), (string)e.Urn, (string)e.Urn.GetAttribute("Name"),
+                (string)e.Urn.GetAttribute("Name"), (string)e.Urn, (string)e.Urn.GetAttribute("Schema"),
                 e.Type.ToString()));
         }
     }

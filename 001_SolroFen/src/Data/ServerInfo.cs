@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Connections;
+using SolroFen.Ssms.ObjectExplorer;
 using SolroFen.Utils.Threading;
 using Microsoft.SqlServer.Management.Common;
 using ServerSMO = Microsoft.SqlServer.Management.Smo.Server;
@@ -29,6 +30,31 @@ namespace SolroFen.Data
 			get
 			{
 				return _title;
+			}
+		}
+
+		/// <summary>
+		/// The name Object Explorer knows the server by.
+		/// </summary>
+		public string UniqueName
+		{
+			get
+			{
+				return ObjectExplorerService.GetServerUniqueName(Connection.ObtainCoreConnection());
+			}
+		}
+
+		/// <summary>
+		/// The databases loaded so far, without loading them.
+		/// </summary>
+		public DatabaseInfo[] DatabasesCache
+		{
+			get
+			{
+				lock(_refreshDatabasesSync)
+				{
+					return _databases;
+				}
 			}
 		}
 

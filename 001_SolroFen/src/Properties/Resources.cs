@@ -38,6 +38,24 @@ namespace SolroFen.Properties
 		}
 
 		/// <summary>
+		/// State images of the object search's database tree, and its script button.
+		/// </summary>
+		internal static Bitmap Unchecked
+		{
+			get { return new Bitmap(16, 16); }
+		}
+
+		internal static Bitmap Checked
+		{
+			get { return new Bitmap(16, 16); }
+		}
+
+		internal static Bitmap ScriptObject
+		{
+			get { return new Bitmap(16, 16); }
+		}
+
+		/// <summary>
 		/// Joins the parts of an object's multipart name, as the scanner's name filters do.
 		/// </summary>
 		internal static string DatabaseNameSeparator

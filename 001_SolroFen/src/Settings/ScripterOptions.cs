@@ -1438,6 +1438,19 @@ namespace SolroFen.Settings
         #region Methods
 
         /// <summary>
+        /// Scripting uses CustomOptions instead of these options.
+        /// </summary>
+        [DefaultValue(false)]
+        [Browsable(false)]
+        public bool UseCustomOptions { get; set; }
+
+        /// <summary>
+        /// The options set on the Scripting objects page; null until they are saved there.
+        /// </summary>
+        [Browsable(false)]
+        public SolroFen.Smo.SmoScriptingOptions CustomOptions { get; set; }
+
+        /// <summary>
         /// Returns a string that represents the current object.
         /// </summary>
         /// <returns>A String that represents the current object.</returns>

@@ -8,7 +8,6 @@ using SolroFen.Data.Tips;
 using SolroFen.Framework;
 using SolroFen.Settings;
 using SolroFen.Statistics;
-using SolroFen.Strings;
 using SolroFen.Threading;
 using SolroFen.Ssms.ObjectExplorer;
 

@@ -4,7 +4,6 @@ using SolroFen.Data.Tips;
 using SolroFen.Framework;
 using SolroFen.Settings;
 using SolroFen.Statistics;
-using SolroFen.Strings;
 using SolroFen.Ssms.ObjectExplorer;
 
 namespace SolroFen.Commands.Specialized

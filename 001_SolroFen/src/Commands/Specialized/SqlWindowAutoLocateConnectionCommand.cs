@@ -11,7 +11,7 @@ namespace SolroFen.Commands.Specialized
     /// </summary>
     public class SqlWindowAutoLocateConnectionCommand
     {
-        public void Execute(bool enabled)
+        public static void Execute(bool enabled)
         {
             if (enabled) // if enabled - handle immediately and listen for active document window change
             {

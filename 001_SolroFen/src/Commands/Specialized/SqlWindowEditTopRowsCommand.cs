@@ -27,7 +27,7 @@ namespace SolroFen.Commands.Specialized {
 		static Func<SqlEntity, bool> entityFilter;
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public void Execute() {
+		public static void Execute() {
 			try {
 				FeatureCounters.Instance.FeatureInvoked(Feature.EditTableDirectly);
 				IVsWindowFrame frame = ShellUtilities.GetCurrentWindowFrame();
@@ -55,6 +55,13 @@ namespace SolroFen.Commands.Specialized {
 			catch (Exception x) {
 				HandleError(x);
 			}
+		}
+
+		/// <summary>
+		/// The focus is in a query window bound to one connection.
+		/// </summary>
+		public static bool IsEnabled() {
+			return EditorObject.Examine(ShellUtilities.GetCurrentWindowFrame(), it => it != null && it.SingleConnection);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 using Microsoft.SqlServer.Management.Common;
@@ -20,8 +21,27 @@ namespace SolroFen.Controllers.Data
 		{
 		}
 
+		/// <summary>
+		/// Listens to Object Explorer's node changes through whichever navigation service the
+		/// running SSMS serves; without Object Explorer nothing is listened to.
+		/// </summary>
 		static DataModelReloader()
 		{
+			var objectExplorerService = ObjectExplorerService.Instance as IObjectExplorerService;
+			if (objectExplorerService == null)
+			{
+				return;
+			}
+
+			Action<IEnumerable<INodeInformation>> onNodesRefreshed = nodes =>
+			{
+				foreach (var node in nodes)
+				{
+					OnObjectWasChangedInObjectExplorer(node);
+				}
+			};
+			new ObjectExplorerNavigationService2008(objectExplorerService).NodesRefreshed += onNodesRefreshed;
+			new ObjectExplorerNavigationService2008R2(objectExplorerService).NodesRefreshed += onNodesRefreshed;
 		}
 		/// <summary>
 		/// Clears cached object lists for the server or database that contains the changed Object

@@ -17,6 +17,8 @@ using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
 using SolroFen.Ssms;
 using SolroFen.Utils;
+using SolroFen.UI.Workers;
+using SolroFen.UI.Workers.Specialized;
 
 namespace SolroFen.Features.ObjectSearch
 {
@@ -49,8 +51,8 @@ namespace SolroFen.Features.ObjectSearch
             }
 
             // Order matters: the index of each image is the check state stored in StateImageIndex.
-            _crodImageList.Images.Add(Resources.Unchecked);
-            _crodImageList.Images.Add(Resources.Checked);
+            _crodImageList.Images.Add(Properties.Resources.Unchecked);
+            _crodImageList.Images.Add(Properties.Resources.Checked);
 
             _toolStrip.ItemClicked += OnToolStripItemClicked;
 

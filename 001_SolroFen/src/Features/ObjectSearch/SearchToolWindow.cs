@@ -17,8 +17,11 @@ using SolroFen.Services.Parsing;
 using SolroFen.Settings;
 using SolroFen.Shell;
 using SolroFen.Ssms;
+using SolroFen.Ssms.Editor.Scripting;
+using SolroFen.SqlEditor;
 using SolroFen.UI.Grid;
 using SolroFen.UI.Grid.Lists;
+using ObjectInfo = SolroFen.Data.ObjectInfo;
 
 namespace SolroFen.Features.ObjectSearch
 {
@@ -206,6 +209,15 @@ namespace SolroFen.Features.ObjectSearch
 			dataModelControl.SyncWithCurrentSqlWindowTemp();
 			// The filter cell is focused after syncing, so the user can type a name right away.
 			_dgvCtrl.BeginEditAutoFilterCell(nameof(ObjectInfo.Name));
+		}
+
+		/// <summary>
+		/// Filters the results by a name and, when one is given, a schema.
+		/// </summary>
+		public void ApplyMask(string schema, string name)
+		{
+			_dgvCtrl.SetAutoFilterCellValue(nameof(ObjectInfo.Schema), schema);
+			_dgvCtrl.SetAutoFilterCellValue(nameof(ObjectInfo.Name), name);
 		}
 
 		private void UpdateUi()

@@ -8,7 +8,7 @@ using SolroFen.Services.DatabaseObjects.Queries;
 using SolroFen.Utils;
 using System.Runtime.CompilerServices;
 using System.Data;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 
 namespace SolroFen.Services.DatabaseObjects
 {

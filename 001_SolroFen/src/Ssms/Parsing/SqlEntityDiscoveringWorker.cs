@@ -8,6 +8,7 @@ using SolroFen.Connections;
 using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.Sdk.Sfc;
+using Rule = Microsoft.SqlServer.Management.Smo.Rule;
 
 namespace SolroFen.Ssms.Parsing
 {

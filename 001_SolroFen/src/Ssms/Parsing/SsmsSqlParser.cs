@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using SolroFen.Framework;
 using SolroFen.Reflection;
-using SolroFen.Ssms.Framework;
 
 namespace SolroFen.Ssms.Parsing
 {

@@ -31,17 +31,17 @@ namespace SolroFen.Ssms.Parsing
         {
             // The type name is built from the compile-time namespace of SsmsAddinPackageOne but
             // resolved in the runtime assembly; returns null if that namespace differs there.
-            return ParserAssembly.GetType(typeof(SsmsAddinPackageOne).FullName + ".ParserServicesShell");
+            return ParserAssembly.GetType(typeof(SsmsAddinPackageOne).Namespace + ".ParserServicesShell");
         }
 
         protected override string GetEscapeSequenceTypeName()
         {
-            return typeof(SsmsAddinPackageOne).FullName + ".ParserWrapper+EscapeSequenceManagerWrapper";
+            return typeof(SsmsAddinPackageOne).Namespace + ".ParserWrapper+EscapeSequenceManagerWrapper";
         }
 
         protected override string GetLocationTypeName()
         {
-            return typeof(SsmsAddinPackageOne).FullName + ".SqlParserServices+QualifiedSpan";
+            return typeof(SsmsAddinPackageOne).Namespace + ".SqlParserServices+QualifiedSpan";
         }
 
         protected override object Parse()

@@ -1,11 +1,16 @@
 using SolroFen.Data;
+using SolroFen.UI.Workers;
 
 namespace SolroFen.Features.ObjectSearch.Workers
 {
     /// <summary>
-    /// Adds nothing to ChildrenWorker; it only fixes the child type to ServerInfo.
+    /// Loads the servers of the data model.
     /// </summary>
     public class DataModelWorker : ChildrenWorker<ServerInfo>
     {
+        public DataModelWorker()
+            : base(DataModel.Instance.GetServersAsync, DataModel.Instance.RefreshServersAsync)
+        {
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace SolroFen.Services.DatabaseObjects.Queries
             // int. Each of the nine fixed columns then takes the first lookup with a matching
             // name, or the literal null when none matches, so every query yields the same ten
             // columns in the same order.
-            Query = StringUtils.Replace(query, "/* --- {COLUMNS} --- */", (new[] { $"cast({type} as int) as [Kind]" }).Concat(
+            Query = StringUtils.Replace(query, "/* --- {COLUMNS} --- */", (new[] { $"cast({(int)type} as int) as [Kind]" }).Concat(
                     (new[] {
                         "[Database]",
                         "[Schema]",

@@ -7,6 +7,12 @@ namespace SolroFen.UI.Workers.Specialized
 	/// </summary>
 	public class DatabaseWorker : ChildrenWorker<ObjectInfo>
 	{
+		public DatabaseWorker(DatabaseInfo database)
+			: base(database.GetObjectsAsync, database.RefreshObjectsAsync)
+		{
+			Database = database;
+		}
+
 		public DatabaseInfo Database { get; private set; }
 	}
 }

@@ -8,6 +8,12 @@ namespace SolroFen.UI.Workers.Specialized
 	/// </summary>
 	public class ServerWorker : ChildrenWorker<DatabaseInfo>
 	{
+		public ServerWorker(ServerInfo server)
+			: base(server.GetDatabasesAsync, server.RefreshDatabasesAsync)
+		{
+			Server = server;
+		}
+
 		public ServerInfo Server { get; private set; }
 	}
 }
