@@ -1,6 +1,7 @@
 // SSMS host stand-in: what SSMS does for the add-in, without a user interface. Start() serves the licensing stand-in,
 // loads SolroFen.dll, creates SolroFen.Connect, fills ServiceCache and calls OnConnection/OnStartupComplete; it opens query editors, routes
-// commands to the add-in's IDTCommandTarget, runs its own Query.Execute (Execution.cs), raises the DTE events and shuts the add-in down. MainForm shows it.
+// commands to the add-in's IDTCommandTarget, runs its own Query.Execute (Execution.cs), raises the DTE events, serves Object Explorer
+// and the add-in's tool windows and shuts the add-in down. MainForm shows it.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -14,6 +15,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
 
@@ -125,12 +127,16 @@ namespace SsmsHost
             var execute = new Cmd(Dte.Commands, null, QueryExecute, 1) { ButtonText = "Execute" };
             Dte.Commands.All.Add(execute);
             execute.AddControl(Dte.CommandBars["Query"], 1);
+            ObjectExplorer = new ObjectExplorer(this);
+            Changed += ObjectExplorer.Sync;
         }
 
         public Dte Dte { get; }
         public DTE2 DTE2 => Dte.As<DTE2>();
         public AddInB AddIn { get; }
         public ShellServices Shell { get; }
+        public ObjectExplorer ObjectExplorer { get; }
+        public List<ToolWin> ToolWindows { get; } = new List<ToolWin>();
         public object Connect { get; private set; }
         public List<QueryEditor> Editors { get; } = new List<QueryEditor>();
         public QueryEditor ActiveEditor { get; private set; }
@@ -148,7 +154,8 @@ namespace SsmsHost
         object IServiceProvider.GetService(Type serviceType) =>
             serviceType.IsAssignableFrom(typeof(DTE2)) ? DTE2 :
             serviceType == typeof(SVsShellMonitorSelection) || serviceType == typeof(SVsUIShell) || serviceType == typeof(SVsTextManager) ||
-            serviceType == typeof(SVsRunningDocumentTable) ? Shell.Com : null;
+            serviceType == typeof(SVsRunningDocumentTable) ? Shell.Com :
+            serviceType == typeof(IObjectExplorerService) ? ObjectExplorer : null;
 
         /// <summary>A new query window connected to the connection, as SSMS's File > New > Query with Current Connection.</summary>
         void IScriptFactory.CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, System.Data.IDbConnection dbConnection)
@@ -185,6 +192,8 @@ namespace SsmsHost
             if (show)
                 host.Form = new MainForm(host);
             SolroFen.Stubs.Licensing.RefusingLicensingApi.Open();
+            // SSMS's packages are loaded before the add-ins, the parser services' SSMSAddinOne among them.
+            typeof(SsmsAddinOne.SsmsAddinPackageOne).Assembly.GetName();
             ServiceCache.ExtensibilityModel = host.DTE2;
             ServiceCache.ScriptFactory = host;
             ServiceCache.ServiceProvider = host;
@@ -352,7 +361,7 @@ namespace SsmsHost
         public IEnumerable<object> ComboOptions(Cmd command) =>
             (Target(command, command.Name + "List", null) as System.Collections.IEnumerable)?.Cast<object>() ?? Enumerable.Empty<object>();
 
-        /// <summary>OnBeginShutdown, the editors close, then OnDisconnection(ext_dm_HostShutdown).</summary>
+        /// <summary>OnBeginShutdown, the editors close and the tool windows go, then OnDisconnection(ext_dm_HostShutdown).</summary>
         public void Shutdown()
         {
             if (_shutDown)
@@ -361,6 +370,7 @@ namespace SsmsHost
             var addIn = (IDTExtensibility2)Connect;
             addIn.OnBeginShutdown(ref _custom);
             Editors.ToList().ForEach(e => Close(e, vsSaveChanges.vsSaveChangesNo));
+            ToolWindows.ForEach(w => w.Destroy());
             addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref _custom);
             AddIn.Connected = false;
         }

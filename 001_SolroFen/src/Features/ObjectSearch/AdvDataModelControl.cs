@@ -17,6 +17,8 @@ using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
 using SolroFen.Ssms;
 using SolroFen.Utils;
+using SolroFen.UI.Workers;
+using SolroFen.UI.Workers.Specialized;
 
 namespace SolroFen.Features.ObjectSearch
 {
