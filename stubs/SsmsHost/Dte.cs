@@ -1,6 +1,6 @@
 // SSMS host stand-in: the plain backing objects of the DTE2 automation model the add-in calls (DTE2, AddIn, Window,
 // Documents/Document, Windows, Events with DocumentEvents/CommandEvents/WindowEvents, StatusBar, UndoContext,
-// Properties). Each is handed out through ComProxy, typed as its EnvDTE interface.
+// Properties, ItemOperations). Each is handed out through ComProxy, typed as its EnvDTE interface.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,6 +40,7 @@ namespace SsmsHost
         public Evts Events { get; }
         public StatusB StatusBar { get; } = new StatusB();
         public Undo UndoContext { get; } = new Undo();
+        public ItemOps ItemOperations => new ItemOps(_host);
 
         public void ExecuteCommand(string commandName, string commandArgs) =>
             _host.ExecuteCommand(commandName, string.IsNullOrEmpty(commandArgs) ? null : commandArgs);
@@ -151,6 +152,19 @@ namespace SsmsHost
         public int Count => All.Count;
         public Win Item(object index) => index is string s ? All.First(w => w.Caption == s) : All[Convert.ToInt32(index) - 1];
         public IEnumerator GetEnumerator() => All.Select(w => w.Com).GetEnumerator();
+    }
+
+    /// <summary>ItemOperations: opening a file opens (or activates) its query editor.</summary>
+    public sealed class ItemOps : ComObject
+    {
+        private readonly Host _host;
+
+        public ItemOps(Host host) : base(typeof(ItemOperations))
+        {
+            _host = host;
+        }
+
+        public Win OpenFile(string fileName, string viewKind) => _host.OpenDocument(fileName).Window;
     }
 
     public sealed class Evts : ComObject

@@ -30,9 +30,12 @@ namespace SsmsHost
         private readonly StatusBarOwner StatusBarOwnerField = new StatusBarOwner();
         private UIConnectionInfo _connectionInfo;
 
+        private static uint s_lastCookie;
+
         internal QueryEditor(Host host, string path, string text)
         {
             _host = host;
+            Cookie = ++s_lastCookie;
             FilePath = path;
             CrLf = text.Contains("\r\n");
             Buffer = new TextBuffer(text);
@@ -47,6 +50,8 @@ namespace SsmsHost
         }
 
         public string FilePath { get; internal set; }
+        /// <summary>The editor's cookie in the running document table, kept while it is open.</summary>
+        public uint Cookie { get; }
         public new string Name => Path.GetFileName(FilePath);
         public TextBuffer Buffer { get; }
         public Doc Document { get; }
@@ -137,7 +142,8 @@ namespace SsmsHost
 
         object IServiceProvider.GetService(Type serviceType) =>
             serviceType.IsAssignableFrom(typeof(DTE2)) ? DTE2 :
-            serviceType == typeof(SVsShellMonitorSelection) || serviceType == typeof(SVsUIShell) || serviceType == typeof(SVsTextManager) ? Shell.Com : null;
+            serviceType == typeof(SVsShellMonitorSelection) || serviceType == typeof(SVsUIShell) || serviceType == typeof(SVsTextManager)
+            || serviceType == typeof(SVsRunningDocumentTable) ? Shell.Com : null;
 
         /// <summary>A new query window connected to the connection, as SSMS's File > New > Query with Current Connection.</summary>
         void IScriptFactory.CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, System.Data.IDbConnection dbConnection)
@@ -177,6 +183,11 @@ namespace SsmsHost
             ServiceCache.ExtensibilityModel = host.DTE2;
             ServiceCache.ScriptFactory = host;
             ServiceCache.ServiceProvider = host;
+            // The shell's main-thread context, as VS has it once started: the starting thread is the UI thread.
+#pragma warning disable VSSDK005 // there is no shell to hand one out
+            typeof(Microsoft.VisualStudio.Shell.ThreadHelper).GetField("_joinableTaskContextCache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, new Microsoft.VisualStudio.Threading.JoinableTaskContext());
+#pragma warning restore VSSDK005
             host.Connect = CreateConnect();
             host.AddIn.Object = host.Connect;
             var addIn = (IDTExtensibility2)host.Connect;

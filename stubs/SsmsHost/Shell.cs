@@ -1,5 +1,5 @@
 // SSMS host stand-in: the VS shell services the add-in asks ServiceCache.ServiceProvider for (selection monitor, UI
-// shell, text manager with its hidden-text sessions), a window frame and a text view per query editor, and the
+// shell, text manager with its hidden-text sessions, running document table), a window frame and a text view per query editor, and the
 // outlined sections (hidden regions) that EditPoint.OutlineSection makes. Called members only.
 using System.Linq;
 using Microsoft.VisualStudio;
@@ -13,7 +13,8 @@ namespace SsmsHost
     {
         private readonly Host _host;
 
-        public ShellServices(Host host) : base(typeof(IVsMonitorSelection), typeof(IVsUIShell), typeof(IVsTextManager), typeof(IVsHiddenTextManager))
+        public ShellServices(Host host) : base(typeof(IVsMonitorSelection), typeof(IVsUIShell), typeof(IVsTextManager), typeof(IVsHiddenTextManager),
+            typeof(IVsRunningDocumentTable), typeof(IVsRunningDocumentTable4), typeof(IVsRunningDocumentTable7))
         {
             _host = host;
         }
@@ -38,6 +39,43 @@ namespace SsmsHost
         {
             ppView = _host.ActiveEditor?.Frame.View.As<IVsTextView>();
             return ppView == null ? VSConstants.E_FAIL : VSConstants.S_OK;
+        }
+
+        /// <summary>The running document table: an editor by its file, with its cookie and its text view as document data.</summary>
+        public int FindAndLockDocument(uint dwRDTLockType, string pszMkDocument, out IVsHierarchy ppHier, out uint pitemid, out System.IntPtr ppunkDocData, out uint pdwCookie)
+        {
+            var editor = _host.Editors.FirstOrDefault(e => string.Equals(e.FilePath, pszMkDocument, System.StringComparison.OrdinalIgnoreCase));
+            GetDocumentInfo(editor?.Cookie ?? 0, out _, out _, out _, out _, out ppHier, out pitemid, out ppunkDocData);
+            pdwCookie = editor?.Cookie ?? 0;
+            return editor == null ? VSConstants.S_FALSE : VSConstants.S_OK;
+        }
+
+        public int GetDocumentInfo(uint docCookie, out uint pgrfRDTFlags, out uint pdwReadLocks, out uint pdwEditLocks, out string pbstrMkDocument,
+            out IVsHierarchy ppHier, out uint pitemid, out System.IntPtr ppunkDocData)
+        {
+            var editor = _host.Editors.FirstOrDefault(e => e.Cookie == docCookie);
+            pgrfRDTFlags = pdwReadLocks = pdwEditLocks = pitemid = 0;
+            ppHier = null;
+            pbstrMkDocument = editor?.FilePath;
+            ppunkDocData = editor == null ? System.IntPtr.Zero : System.Runtime.InteropServices.Marshal.GetIUnknownForObject(editor.Frame.View.Com);
+            return editor == null ? VSConstants.E_FAIL : VSConstants.S_OK;
+        }
+
+        private QueryEditor Editor(uint cookie) => _host.Editors.FirstOrDefault(e => e.Cookie == cookie);
+
+        public bool IsCookieValid(uint cookie) => Editor(cookie) != null;
+        public uint GetDocumentFlags(uint cookie) => 0;
+        public void GetDocumentFlagsEx(uint docCookie, out uint upperFlags, out uint lowerFlags) => upperFlags = lowerFlags = 0;
+        public uint GetDocumentReadLockCount(uint cookie) => 0;
+        public uint GetDocumentEditLockCount(uint cookie) => 1;
+        public string GetDocumentMoniker(uint cookie) => Editor(cookie)?.FilePath;
+        public System.Guid GetDocumentProjectGuid(uint cookie) => System.Guid.Empty;
+        public object GetDocumentData(uint cookie) => Editor(cookie)?.Frame.View.Com;
+
+        public void GetDocumentHierarchyItem(uint cookie, out IVsHierarchy hierarchy, out uint itemID)
+        {
+            hierarchy = null;
+            itemID = 0;
         }
 
         public int GetHiddenTextSession(object pOwningObject, out IVsHiddenTextSession ppSession)
@@ -94,7 +132,7 @@ namespace SsmsHost
                 case __VSFPROPID.VSFPROPID_DocView: pvar = _editor; break;
                 case __VSFPROPID.VSFPROPID_ExtWindowObject: pvar = _editor.Window.Com; break;
                 case __VSFPROPID.VSFPROPID_pszMkDocument: pvar = _editor.FilePath; break;
-                case __VSFPROPID.VSFPROPID_DocCookie: pvar = (uint)(_host.Editors.IndexOf(_editor) + 1); break;
+                case __VSFPROPID.VSFPROPID_DocCookie: pvar = _editor.Cookie; break;
                 default: pvar = null; return VSConstants.E_NOTIMPL;
             }
             return VSConstants.S_OK;
@@ -112,7 +150,7 @@ namespace SsmsHost
     {
         private readonly QueryEditor _editor;
 
-        public TextView(QueryEditor editor) : base(typeof(IVsTextView), typeof(IVsTextLines), typeof(IVsHiddenTextSession))
+        public TextView(QueryEditor editor) : base(typeof(IVsTextView), typeof(IVsTextLines), typeof(IVsHiddenTextSession), typeof(IVsPersistDocData))
         {
             _editor = editor;
         }
@@ -126,6 +164,29 @@ namespace SsmsHost
         public int GetBuffer(out IVsTextLines ppBuffer)
         {
             ppBuffer = As<IVsTextLines>();
+            return VSConstants.S_OK;
+        }
+
+        public int GetSize(out int piLength)
+        {
+            piLength = _editor.Buffer.Text.Length;
+            return VSConstants.S_OK;
+        }
+
+        public int GetLastLineIndex(out int piLine, out int piIndex)
+        {
+            var text = _editor.Buffer.Text;
+            piLine = text.Count(c => c == '\n');
+            piIndex = text.Length - _editor.Buffer.LineStart(text.Length);
+            return VSConstants.S_OK;
+        }
+
+        /// <summary>Lines and indexes from 0, as IVsTextLines counts them.</summary>
+        public int GetLineText(int iStartLine, int iStartIndex, int iEndLine, int iEndIndex, out string pbstrBuf)
+        {
+            var b = _editor.Buffer;
+            int Offset(int line, int index) => b.Clamp(b.Text.Split('\n').Take(line).Sum(l => l.Length + 1) + index);
+            pbstrBuf = b.Text.Substring(Offset(iStartLine, iStartIndex), Offset(iEndLine, iEndIndex) - Offset(iStartLine, iStartIndex));
             return VSConstants.S_OK;
         }
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Xml;
 using System.Xml.Serialization;
 
 namespace SolroFen.Utils
@@ -26,6 +27,16 @@ namespace SolroFen.Utils
             {
                 return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
             }
+        }
+
+        public static T Deserialize<T>(this XmlReader reader)
+        {
+            return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+        }
+
+        public static void Serialize<T>(this XmlWriter writer, T value)
+        {
+            new XmlSerializer(typeof(T)).Serialize(writer, value);
         }
     }
 }

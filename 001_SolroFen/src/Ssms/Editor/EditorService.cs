@@ -87,12 +87,15 @@ namespace SolroFen.Ssms.Editor
         }
 
         /// <summary>
-        /// Opens a script file of a session. The window gets the connection the host gives opened
-        /// files; the saved connection cannot be applied through the automation objects.
+        /// Opens a script file of a session; the opened window is then bound to the connection when
+        /// one is given.
         /// </summary>
         public static Window OpenSqlScriptFile(UIConnectionInfo connection, string path)
         {
-            return OpenDocument(path, null);
+            var window = OpenDocument(path, null);
+            if (connection != null)
+                SetActiveDocumentConnection(connection);
+            return window;
         }
 
         /// <summary>

@@ -136,7 +136,7 @@ namespace SolroFen.Ssms.Editor.History
 						UIConnectionGroupInfo group = EditorService.GetConnectionGroup(win);
 						if (group != null && group.Any())
 						{
-							historyContentBuilder.AppendLine(Resources.HistoryResources.ContentHeaderGroup + new ConnectionGroupPresenter(group).Title);
+							historyContentBuilder.AppendLine(Resources.HistoryResources.ContentHeaderGroup + new ConnectionGroupPresenter(group, it => new ConnectionPresenter(it), ", ").Title);
 						}
 					}
 

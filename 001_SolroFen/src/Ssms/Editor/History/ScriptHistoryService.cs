@@ -34,6 +34,22 @@ namespace SolroFen.Ssms.Editor.History
 
         #endregion
 
+        /// <summary>
+        /// The singleton listens to the host's document events and to every command from its
+        /// creation; the autosave timer stays off until Update enables it.
+        /// </summary>
+        private ScriptHistoryService()
+        {
+            mAutosaveTimer = new Timer();
+            mAutosaveTimer.Tick += AutosaveTimer_Tick;
+            mDocEvents = Dte.Instance.Events.DocumentEvents;
+            mDocEvents.DocumentOpened += DocumentEvents_DocumentOpened;
+            mDocEvents.DocumentClosing += DocumentEvents_DocumentClosing;
+            mDocEvents.DocumentSaved += DocumentEvents_DocumentSaved;
+            mCmdEvents = Dte.Instance.Events.get_CommandEvents(Guid.Empty.ToString("B"), 0);
+            mCmdEvents.BeforeExecute += CommandEvents_BeforeExecute;
+        }
+
         #region Public Properties
 
         public bool SaveOnEditorOpened { get; set; }
@@ -49,6 +65,20 @@ namespace SolroFen.Ssms.Editor.History
 
         public void Run()
         {
+        }
+
+        /// <summary>
+        /// Takes the Editor Content History options in force: the save triggers and the timer.
+        /// </summary>
+        public void Update()
+        {
+            var settings = SolroFenSettings.Instance;
+            SaveOnEditorOpened = settings.SaveEditorHistoryOnOpened;
+            SaveOnEditorClosing = settings.SaveEditorHistoryOnClosing;
+            SaveOnEditorSaved = settings.SaveEditorHistoryOnSaved;
+            SaveOnEditorExecute = settings.SaveEditorHistoryOnExecute;
+            AutosaveInterval = settings.EditorHistoryTimerInterval;
+            AutosaveEnabled = settings.SaveEditorHistoryByTimer;
         }
 
         #endregion
@@ -277,6 +307,7 @@ namespace SolroFen.Ssms.Editor.History
                         if(documentFrame != null)
                         {
                             newTab = new EditorTab(
+                                guid: Guid.NewGuid(),
                                 documentCookie: documentCookie,
                                 title: newDocumentInfo.Hierarchy != null && newDocumentInfo.ItemId != 0
                                     ? ShellUtilities.GetTitle(newDocumentInfo.Hierarchy, newDocumentInfo.ItemId)

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using SolroFen.Features.RecentTabs;
+using SolroFen.Ssms.Editor.History;
+using SolroFen.Utils;
+using SsmsHost;
+using Xunit;
+
+namespace SolroFen.Tests
+{
+    /// <summary>
+    /// Editor history, recent tabs, workspaces and sessions through the add-in in the host stand-in. The services are
+    /// started (as ServicesManager does) before the scripts open, so they see the host's document events.
+    /// </summary>
+    [Collection("Host")]
+    public class EditorHistoryTests
+    {
+        [Fact]
+        public void SnapshotOfAWindowIsWrittenAndFoundByTheHistorySearch() => Run(History);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void History(Host host, string dir)
+        {
+            SolroFenSettings.Instance.EditorHistoryPath = Path.Combine(dir, "history");
+            ScriptHistoryService.Instance.Update();
+            var a = host.OpenDocument(Script(dir, "a.sql", "select 'snapshot-mark' from t"));
+
+            ScriptHistoryService.Instance.SaveHistoryCurrent();
+            Assert.True(Until(() => Directory.Exists(SolroFenSettings.Instance.EditorHistoryPath)
+                && Directory.GetFiles(SolroFenSettings.Instance.EditorHistoryPath, "*.sql", SearchOption.AllDirectories).Any()));
+
+            var found = new List<ScriptHistorySearchFinding>();
+            Exception error = null;
+            var done = false;
+            ScriptHistorySearchWorker.Do(SolroFenSettings.Instance.EditorHistoryPath, "snapshot-mark", false, SearchMethod.PlainText, TargetFiles.All,
+                null, SearchMethod.PlainText, null, null, null, null, f => { lock (found) found.Add(f); }, e => { error = e; done = true; });
+            Assert.True(Until(() => done));
+            Assert.Null(error);
+            var hit = Assert.Single(found);
+            Assert.Contains("File: " + a.FilePath, hit.Content);
+            Assert.EndsWith("select 'snapshot-mark' from t", hit.Content);
+        }
+
+        [Fact]
+        public void ClosedTabIsReopenedWithItsTextAndConnection() => Run(RecentTab);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void RecentTab(Host host, string dir)
+        {
+            RecentTabsService.Instance.Update();
+            var b = host.OpenDocument(Script(dir, "b.sql", "select 2"));
+            host.SetConnection(b, Conn("srv5"));
+            host.Close(b, EnvDTE.vsSaveChanges.vsSaveChangesNo);
+            Assert.Empty(host.Editors);
+
+            RecentTabsService.Instance.ReanimateTop();
+            var back = Assert.Single(host.Editors);
+            Assert.Equal(new object[] { b.FilePath, "select 2", "srv5" }, new object[] { back.FilePath, back.Buffer.Text, back.ConnectionInfo?.ServerName });
+            Assert.Empty(RecentTabsService.Instance.Items);
+        }
+
+        private static string Script(string dir, string name, string text)
+        {
+            var path = Path.Combine(dir, name);
+            File.WriteAllText(path, text);
+            return path;
+        }
+
+        private static void Run(Action<Host, string> job)
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "hist-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var host = Host.Start(new string[0], show: true);
+            try
+            {
+                job(host, dir);
+            }
+            finally
+            {
+                host.Shutdown();
+            }
+        }
+
+        private static UIConnectionInfo Conn(string server)
+        {
+            return new UIConnectionInfo { ServerName = server, ServerType = new Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907"), AuthenticationType = 1, UserName = "sa" };
+        }
+
+        private static bool Until(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(25);
+            }
+            return condition();
+        }
+    }
+}
