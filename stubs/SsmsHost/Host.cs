@@ -32,9 +32,12 @@ namespace SsmsHost
         private readonly StatusBarOwner StatusBarOwnerField = new StatusBarOwner();
         private UIConnectionInfo _connectionInfo;
 
+        private static uint s_lastCookie;
+
         internal QueryEditor(Host host, string path, string text)
         {
             _host = host;
+            Cookie = ++s_lastCookie;
             FilePath = path;
             CrLf = text.Contains("\r\n");
             Buffer = new TextBuffer(text);
@@ -50,6 +53,8 @@ namespace SsmsHost
         }
 
         public string FilePath { get; internal set; }
+        /// <summary>The editor's cookie in the running document table, kept while it is open.</summary>
+        public uint Cookie { get; }
         public new string Name => Path.GetFileName(FilePath);
         public TextBuffer Buffer { get; }
         public Doc Document { get; }
@@ -197,6 +202,11 @@ namespace SsmsHost
             ServiceCache.ExtensibilityModel = host.DTE2;
             ServiceCache.ScriptFactory = host;
             ServiceCache.ServiceProvider = host;
+            // The shell's main-thread context, as VS has it once started: the starting thread is the UI thread.
+#pragma warning disable VSSDK005 // there is no shell to hand one out
+            typeof(Microsoft.VisualStudio.Shell.ThreadHelper).GetField("_joinableTaskContextCache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .SetValue(null, new Microsoft.VisualStudio.Threading.JoinableTaskContext());
+#pragma warning restore VSSDK005
             host.Connect = CreateConnect();
             host.AddIn.Object = host.Connect;
             var addIn = (IDTExtensibility2)host.Connect;

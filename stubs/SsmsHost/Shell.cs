@@ -17,7 +17,7 @@ namespace SsmsHost
         private uint _lastSink;
 
         public ShellServices(Host host) : base(typeof(IVsMonitorSelection), typeof(IVsUIShell), typeof(IVsTextManager), typeof(IVsHiddenTextManager),
-            typeof(IVsRunningDocumentTable))
+            typeof(IVsRunningDocumentTable), typeof(IVsRunningDocumentTable4), typeof(IVsRunningDocumentTable7))
         {
             _host = host;
         }
@@ -62,6 +62,43 @@ namespace SsmsHost
         {
             ppView = _host.ActiveEditor?.Frame.View.As<IVsTextView>();
             return ppView == null ? VSConstants.E_FAIL : VSConstants.S_OK;
+        }
+
+        /// <summary>The running document table: an editor by its file, with its cookie and its text view as document data.</summary>
+        public int FindAndLockDocument(uint dwRDTLockType, string pszMkDocument, out IVsHierarchy ppHier, out uint pitemid, out System.IntPtr ppunkDocData, out uint pdwCookie)
+        {
+            var editor = _host.Editors.FirstOrDefault(e => string.Equals(e.FilePath, pszMkDocument, System.StringComparison.OrdinalIgnoreCase));
+            GetDocumentInfo(editor?.Cookie ?? 0, out _, out _, out _, out _, out ppHier, out pitemid, out ppunkDocData);
+            pdwCookie = editor?.Cookie ?? 0;
+            return editor == null ? VSConstants.S_FALSE : VSConstants.S_OK;
+        }
+
+        public int GetDocumentInfo(uint docCookie, out uint pgrfRDTFlags, out uint pdwReadLocks, out uint pdwEditLocks, out string pbstrMkDocument,
+            out IVsHierarchy ppHier, out uint pitemid, out System.IntPtr ppunkDocData)
+        {
+            var editor = _host.Editors.FirstOrDefault(e => e.Cookie == docCookie);
+            pgrfRDTFlags = pdwReadLocks = pdwEditLocks = pitemid = 0;
+            ppHier = null;
+            pbstrMkDocument = editor?.FilePath;
+            ppunkDocData = editor == null ? System.IntPtr.Zero : System.Runtime.InteropServices.Marshal.GetIUnknownForObject(editor.Frame.View.Com);
+            return editor == null ? VSConstants.E_FAIL : VSConstants.S_OK;
+        }
+
+        private QueryEditor Editor(uint cookie) => _host.Editors.FirstOrDefault(e => e.Cookie == cookie);
+
+        public bool IsCookieValid(uint cookie) => Editor(cookie) != null;
+        public uint GetDocumentFlags(uint cookie) => 0;
+        public void GetDocumentFlagsEx(uint docCookie, out uint upperFlags, out uint lowerFlags) => upperFlags = lowerFlags = 0;
+        public uint GetDocumentReadLockCount(uint cookie) => 0;
+        public uint GetDocumentEditLockCount(uint cookie) => 1;
+        public string GetDocumentMoniker(uint cookie) => Editor(cookie)?.FilePath;
+        public System.Guid GetDocumentProjectGuid(uint cookie) => System.Guid.Empty;
+        public object GetDocumentData(uint cookie) => Editor(cookie)?.Frame.View.Com;
+
+        public void GetDocumentHierarchyItem(uint cookie, out IVsHierarchy hierarchy, out uint itemID)
+        {
+            hierarchy = null;
+            itemID = 0;
         }
 
         public int GetHiddenTextSession(object pOwningObject, out IVsHiddenTextSession ppSession)
@@ -136,7 +173,7 @@ namespace SsmsHost
     {
         private readonly QueryEditor _editor;
 
-        public TextView(QueryEditor editor) : base(typeof(IVsTextView), typeof(IVsTextLines), typeof(IVsHiddenTextSession))
+        public TextView(QueryEditor editor) : base(typeof(IVsTextView), typeof(IVsTextLines), typeof(IVsHiddenTextSession), typeof(IVsPersistDocData))
         {
             _editor = editor;
         }
@@ -150,6 +187,29 @@ namespace SsmsHost
         public int GetBuffer(out IVsTextLines ppBuffer)
         {
             ppBuffer = As<IVsTextLines>();
+            return VSConstants.S_OK;
+        }
+
+        public int GetSize(out int piLength)
+        {
+            piLength = _editor.Buffer.Text.Length;
+            return VSConstants.S_OK;
+        }
+
+        public int GetLastLineIndex(out int piLine, out int piIndex)
+        {
+            var text = _editor.Buffer.Text;
+            piLine = text.Count(c => c == '\n');
+            piIndex = text.Length - _editor.Buffer.LineStart(text.Length);
+            return VSConstants.S_OK;
+        }
+
+        /// <summary>Lines and indexes from 0, as IVsTextLines counts them.</summary>
+        public int GetLineText(int iStartLine, int iStartIndex, int iEndLine, int iEndIndex, out string pbstrBuf)
+        {
+            var b = _editor.Buffer;
+            int Offset(int line, int index) => b.Clamp(b.Text.Split('\n').Take(line).Sum(l => l.Length + 1) + index);
+            pbstrBuf = b.Text.Substring(Offset(iStartLine, iStartIndex), Offset(iEndLine, iEndIndex) - Offset(iStartLine, iStartIndex));
             return VSConstants.S_OK;
         }
 
