@@ -2,7 +2,7 @@ using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Connections;
 using SolroFen.Ssms.ObjectExplorer;
-using SolroFen.Utils.Threading;
+using SolroFen.Threading;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,7 @@ using System.Linq;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Connections;
 using SolroFen.Services.DatabaseObjects;
-using SolroFen.Utils.Threading;
+using SolroFen.Threading;
 
 namespace SolroFen.Data
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Connections;
 using SolroFen.Ssms.ObjectExplorer;
-using SolroFen.Utils.Threading;
+using SolroFen.Threading;
 using Microsoft.SqlServer.Management.Common;
 using ServerSMO = Microsoft.SqlServer.Management.Smo.Server;
 
