@@ -258,19 +258,6 @@ namespace SsmsHost
         }
     }
 
-    /// <summary>ItemOperations: opening a file opens (or activates) its query editor.</summary>
-    public sealed class ItemOps : ComObject
-    {
-        private readonly Host _host;
-
-        public ItemOps(Host host) : base(typeof(ItemOperations))
-        {
-            _host = host;
-        }
-
-        public Win OpenFile(string fileName, string viewKind) => _host.OpenDocument(fileName).Window;
-    }
-
     public sealed class Evts : ComObject
     {
         private readonly List<CmdEvts> _commandEvents = new List<CmdEvts>();

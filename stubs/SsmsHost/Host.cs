@@ -32,12 +32,9 @@ namespace SsmsHost
         private readonly StatusBarOwner StatusBarOwnerField = new StatusBarOwner();
         private UIConnectionInfo _connectionInfo;
 
-        private static uint s_lastCookie;
-
         internal QueryEditor(Host host, string path, string text)
         {
             _host = host;
-            Cookie = ++s_lastCookie;
             FilePath = path;
             CrLf = text.Contains("\r\n");
             Buffer = new TextBuffer(text);
@@ -63,8 +60,6 @@ namespace SsmsHost
         public Frame Frame { get; }
         public StatusStrip StatusBar => StatusBarOwnerField.StatusStrip;
         public bool Saved { get; set; } = true;
-        /// <summary>The document's cookie in the running document table.</summary>
-        public uint Cookie { get; }
         public ScriptControl Control { get; } = new ScriptControl();
         internal bool CrLf { get; }
         public UIConnectionInfo ConnectionInfo

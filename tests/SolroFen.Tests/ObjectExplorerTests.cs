@@ -102,8 +102,9 @@ namespace SolroFen.Tests
 
             var tree = All(window).OfType<TreeView>().Single();
             tree.Nodes[0].Expand();
-            Assert.True(Until(() => tree.Nodes[0].Nodes.Count == 2));
-            Assert.Equal(new[] { "srv1 (sa)", "srv2 (WINDOWS)" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(it => it.Text).OrderBy(it => it));
+            // The preferred connections that other tests saved are listed too.
+            Assert.True(Until(() => tree.Nodes[0].Nodes.Count >= 2));
+            Assert.Subset(new HashSet<string>(tree.Nodes[0].Nodes.Cast<TreeNode>().Select(it => it.Text)), new HashSet<string> { "srv1 (sa)", "srv2 (WINDOWS)" });
 
             var s1 = new ServerInfo(Conn("srv1", null));
             var db1 = new DatabaseInfo(s1, "db1");
