@@ -174,6 +174,22 @@ namespace SolroFen.Tests
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ListenGuard() => ExecutionGuardService.Instance.Listen();
 
+        [Fact]
+        public void ClosingAWindowThatLeftATransactionOpenWarns()
+        {
+            ListenTransactionsGuard();
+            var open = _h.Open("tran.sql", "BEGIN TRAN; UPDATE t SET a = 1 WHERE b = 2");
+            _h.Host.Execute(open);
+            var committed = _h.Open("commit.sql", "BEGIN TRANSACTION\nUPDATE t SET a = 1 WHERE b = 2\nCOMMIT -- BEGIN TRAN");
+            _h.Host.Execute(committed);
+            _h.Host.Close(committed, null);
+            Assert.DoesNotContain(Application.OpenForms.OfType<UI.Tips.TipWindow>(), it => it.Tip.Text.StartsWith("commit.sql"));
+            _h.Host.Close(open, null);
+            Assert.Contains(Application.OpenForms.OfType<UI.Tips.TipWindow>(), it => it.Tip.Text.StartsWith("tran.sql was closed with 1 open"));
+        }
+
+        private static void ListenTransactionsGuard() => Features.TransactionsGuard.TransactionsGuardSevice.Instance.Listen();
+
         // Runs an action that opens message boxes, closing each one; returns how many opened.
         private static int ClosingMessageBoxes(Action action)
         {
