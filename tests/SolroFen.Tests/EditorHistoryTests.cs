@@ -5,8 +5,12 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
+using Timer = System.Windows.Forms.Timer;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using SolroFen.Commands.Specialized;
+using SolroFen.Features.RecentSessions;
 using SolroFen.Features.RecentTabs;
+using SolroFen.Ssms.Sessions.UI;
 using SolroFen.Ssms.Editor.History;
 using SolroFen.Utils;
 using SsmsHost;
@@ -63,6 +67,59 @@ namespace SolroFen.Tests
             var back = Assert.Single(host.Editors);
             Assert.Equal(new object[] { b.FilePath, "select 2", "srv5" }, new object[] { back.FilePath, back.Buffer.Text, back.ConnectionInfo?.ServerName });
             Assert.Empty(RecentTabsService.Instance.Items);
+        }
+
+        [Fact]
+        public void WorkspaceOfTwoWindowsIsSavedAndLoadedBack() => Run(Workspace);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void Workspace(Host host, string dir)
+        {
+            var a = host.OpenDocument(Script(dir, "w1.sql", "select 1"));
+            host.SetConnection(a, Conn("srv7"));
+            var b = host.OpenDocument(Script(dir, "w2.sql", "select 2"));
+            host.SetConnection(b, Conn("srv8"));
+            Answer<SaveSessionForm>();
+            new SaveSessionCommand().Execute();
+            host.Close(a, EnvDTE.vsSaveChanges.vsSaveChangesNo);
+            host.Close(b, EnvDTE.vsSaveChanges.vsSaveChangesNo);
+
+            Answer<LoadSessionForm>();
+            new LoadSessionCommand().Execute();
+            Assert.Equal(new[] { a.FilePath + " srv7", b.FilePath + " srv8" },
+                host.Editors.Select(e => e.FilePath + " " + e.ConnectionInfo?.ServerName).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void PreviousSessionIsSwitchedTo() => Run(PreviousSession);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void PreviousSession(Host host, string dir)
+        {
+            var a = host.OpenDocument(Script(dir, "s1.sql", "select 1"));
+            host.SetConnection(a, Conn("srv9"));
+            RecentSessionsService.Instance.CreateSession();
+            host.Close(a, EnvDTE.vsSaveChanges.vsSaveChangesNo);
+            host.OpenDocument(Script(dir, "s2.sql", "select 2"));
+
+            SessionsService.Instance.SwitchToNextSession();
+            var back = Assert.Single(host.Editors);
+            Assert.Equal(a.FilePath + " srv9", back.FilePath + " " + back.ConnectionInfo?.ServerName);
+        }
+
+        /// <summary>The dialog of type T, once shown, is closed with OK.</summary>
+        private static void Answer<T>() where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Dispose();
+                form.DialogResult = DialogResult.OK;
+            };
+            timer.Start();
         }
 
         private static string Script(string dir, string name, string text)

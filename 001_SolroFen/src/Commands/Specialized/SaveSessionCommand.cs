@@ -1,7 +1,5 @@
 using System.Linq;
 using System.Windows.Forms;
-using SolroFen.Helpers.CodeExtension;
-using SolroFen.Ssms.Commands;
 using SolroFen.Ssms.Sessions.UI;
 
 namespace SolroFen.Commands.Specialized

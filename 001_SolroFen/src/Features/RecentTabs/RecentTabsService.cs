@@ -52,9 +52,16 @@ namespace SolroFen.Features.RecentTabs
         public void ReanimateTop()
         {
             var item = _items.FirstOrDefault();
-            if (item == null)
-                return;
+            if (item != null)
+                Reanimate(item);
+        }
 
+        /// <summary>
+        /// Reopens the closed tab: its file when it still exists, otherwise a new query holding
+        /// the kept text; either way on the tab's connection.
+        /// </summary>
+        public void Reanimate(RecentTabEx item)
+        {
             _items.Remove(item);
             var connection = item.ConnectionGroup != null ? item.ConnectionGroup.FirstOrDefault() : null;
             if (!string.IsNullOrEmpty(item.Path) && File.Exists(item.Path))
