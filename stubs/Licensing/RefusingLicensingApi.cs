@@ -12,7 +12,7 @@ using SolroFen.Common.Services.Licensing.Communication;
 
 namespace SolroFen.Stubs.Licensing
 {
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, UseSynchronizationContext = false)]
     public sealed class RefusingLicensingApi : ILicensingApi
     {
         public const string Refusal = "The licensing service can't be reached from here: no activation can be verified.";
