@@ -22,7 +22,7 @@ namespace SolroFen.Tests
     public class EditorHistoryTests
     {
         [Fact]
-        public void SnapshotOfAWindowIsWrittenAndFoundByTheHistorySearch() => Run(History);
+        public void SnapshotOfAWindowIsWrittenAndFoundByTheHistorySearchAndItsForm() => Run(History);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void History(Host host, string dir)
@@ -45,7 +45,21 @@ namespace SolroFen.Tests
             var hit = Assert.Single(found);
             Assert.Contains("File: " + a.FilePath, hit.Content);
             Assert.EndsWith("select 'snapshot-mark' from t", hit.Content);
+
+            // The same search from the Script History form lists the hit on a results tab.
+            ScriptHistorySearchForm.EnsureDisplayed();
+            var form = Application.OpenForms.OfType<ScriptHistorySearchForm>().Single();
+            var all = All(form).ToList();
+            all.OfType<TextBox>().First().Text = SolroFenSettings.Instance.EditorHistoryPath;
+            all.OfType<ComboBox>().First().Text = "snapshot-mark";
+            all.OfType<Button>().First(b => b.Text == "Find").PerformClick();
+            var tabs = all.OfType<TabControl>().Single();
+            Assert.True(Until(() => tabs.TabCount == 2 && !ScriptHistorySearchWorker.InProgress));
+            Assert.Contains("1 matches", tabs.TabPages[1].Text);
+            form.Dispose();
         }
+
+        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         [Fact]
         public void ClosedTabIsReopenedWithItsTextAndConnection() => Run(RecentTab);

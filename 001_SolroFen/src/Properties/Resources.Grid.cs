@@ -30,6 +30,9 @@ namespace SolroFen.Properties
 		internal static Bitmap Navigate => new Bitmap(16, 16);
 		internal static Bitmap SelectMatches => new Bitmap(16, 16);
 		internal static Bitmap SelectRows => new Bitmap(16, 16);
+		internal static Bitmap ShowCaptures => new Bitmap(16, 16);
+		internal static Bitmap OpenScript => new Bitmap(16, 16);
+		internal static Icon Book => SystemIcons.Application;
 
 		internal static string EmptyString
 		{

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using SolroFen.Auxiliary;
 using SolroFen.Data;
 using SolroFen.Utils;
 
@@ -34,7 +33,7 @@ namespace SolroFen.Ssms.Editor.History
             // unchecked limit is passed as null, which leaves that bound open.
             ScriptHistorySearchWorker.Do(QBIHaqs8r4.Text, DUPHbCKjlo.Text, MAdH1vOhqc.Checked, GetSearchMethod(), GetTargetFiles(),
                 GpIHtXWnKv.Text, GetReplaceMethod(), aFrom, aUntil, tR8HFZe8pD.Checked ? (long?)(long)(1024 * IM7HyRHkHm.Value) : null,
-                g4IHq7ipK0.Checked ? (long?)(long)(1024 * tiNH3F6YJm.Value) : null, KtT0pVsrig.OnMatch, callbacks.akn);
+                g4IHq7ipK0.Checked ? (long?)(long)(1024 * tiNH3F6YJm.Value) : null, KtT0pVsrig.OnMatch, callbacks.OnSearchCompleted);
             // Moves the current text to the front of the dropdown history and drops any earlier
             // copy of it, so the list has no duplicates and holds at most 30 entries. This assumes
             // DataSource is already a string array; any other type makes the cast throw.
@@ -200,16 +199,16 @@ namespace SolroFen.Ssms.Editor.History
         [MethodImpl(MethodImplOptions.NoInlining)]
         private ContextMenuStrip CreateTabContextMenu(int e)
         {
-            var menuState = new gl();
-            menuState.ako = this;
+            var menuState = new TabCloseHandler();
+            menuState.form = this;
             // The tab index is captured per menu, so each menu's handlers act on the tab it was
             // built for.
             menuState.tabIndex = e;
             var menu = new ContextMenuStrip();
-            menu.Items.Add(YxqdLRlqXnbpqhdQeN.yrT0VWt3snMpUSqhDZ.v8bbhEQUtn5(63978), null, new EventHandler(menuState.akp));
+            menu.Items.Add(YxqdLRlqXnbpqhdQeN.yrT0VWt3snMpUSqhDZ.v8bbhEQUtn5(63978), null, new EventHandler(menuState.RemoveTab));
             // The Opening handler runs before each display, which lets the item state follow the
             // tab's current state.
-            menu.Opening += new CancelEventHandler(menuState.akq);
+            menu.Opening += new CancelEventHandler(menuState.ContextMenuOpening);
             return menu;
         }
 

@@ -17,14 +17,14 @@ namespace SolroFen.Ssms.Editor.History
             {
                 // Completion order: the recipient is finished and cleared first, so a tab context
                 // menu opened afterwards finds no running search and enables closing every tab.
-                akm.searchRecipient.OnComplete();
-                akm.searchRecipient = null;
+                akm.searchResults.OnComplete();
+                akm.searchResults = null;
                 akm.Text = StringUtils.RemoveSubTitle(akm.Text, "");
-                akm.findButton.Text = findButtonOriginalText;
+                akm.btSearch.Text = findButtonOriginalText;
                 // The timer is disposed here, so each search must create a new one before it
                 // starts.
-                akm.searchTimer.Dispose();
-                akm.UpdateControls();
+                akm._resultsExpander.Dispose();
+                akm.UpdateControlsState();
                 // A null exception means the search ended without error; otherwise the form stays
                 // usable and the message is shown over it.
                 if (exception != null)
@@ -41,15 +41,15 @@ namespace SolroFen.Ssms.Editor.History
 
             public void RemoveTab(object sender, EventArgs e)
             {
-                TabPage tabPage = form.resultsTabControl.TabPages[tabIndex];
-                form.resultsTabControl.TabPages.Remove(tabPage);
+                TabPage tabPage = form.tabControl.TabPages[tabIndex];
+                form.tabControl.TabPages.Remove(tabPage);
                 tabPage.Dispose();
             }
 
             public void ContextMenuOpening(object sender, CancelEventArgs e)
             {
                 bool enabled = true;
-                ScriptHistorySearchRecipient recipient = form.searchRecipient;
+                ScriptHistorySearchRecipient recipient = form.searchResults;
                 // The running search's tab keeps its context menu disabled, so it cannot be
                 // removed while results are still written to it.
                 if (recipient != null && recipient.Tab.TabIndex == tabIndex)

@@ -26,40 +26,40 @@ namespace SolroFen.Ssms.Editor.History
             // here, which creates the native window inside the constructor.
             NativeMethods.SetWindowLong(Handle, -8, Dte.Instance.MainWindow.HWnd);
             KeyPreview = true;
-            KeyDown += OnFormKeyDown;
-            Closing += OnClosing;
+            KeyDown += ScriptHistorySearchForm_KeyDown;
+            Closing += ScriptHticorySearchForm_FormClosing;
 
             _resultsExpander = new Timer { Interval = 100 };
-            _resultsExpander.Tick += ResultsExpander_Tick;
+            _resultsExpander.Tick += updateTimer_Tick;
 
-            btReset.Click += BtReset_Click;
-            btCancel.Click += BtCancel_Click;
-            btSearch.Click += BtSearch_Click;
+            btReset.Click += button3_Click;
+            btCancel.Click += (sender, e) => Close();
+            btSearch.Click += button6_Click;
 
-            tabControl.Selected += TabControl_Selected;
-            tabControl.MouseDown += TabCtrlArea_MouseDown;
-            Load += OnFormLoad;
+            tabControl.Selected += tabControl1_Selected;
+            tabControl.MouseDown += tabControl1_MouseClick;
+            VisibleChanged += ScriptHistorySearchForm_VisibleChanged;
 
             // Settings are applied before the CheckedChanged handlers below are attached, so
             // restoring the saved radio and check states does not trigger those handlers. Default
             // is used when nothing has been saved yet.
-            ApplySettings(AppSettings.Instance.Take<ScriptHictorySearchSettings>(ScriptHictorySearchSettings.Name) ?? ScriptHictorySearchSettings.Default);
+            ApplySettings(AppSettings.Instance.Take<ScriptHictorySearchSettings>(GetType().Name) ?? ScriptHictorySearchSettings.Default);
             // SaveSettings is registered so the current choices are stored whenever the
             // application saves its settings, not only when this form closes.
-            AppSettings.Instance.OnSaveSettings(SaveSettings);
+            AppSettings.Instance.OnSaveSettings(ApplySettings);
 
-            rbSearchFiltered.CheckedChanged += RbSearchFiltered_CheckedChanged;
-            rbDate1.CheckedChanged += RbDate1_CheckedChanged;
-            rbDate2.CheckedChanged += RbDate2_CheckedChanged;
-            rbDate3.CheckedChanged += RbDate3_CheckedChanged;
-            rbDate4.CheckedChanged += RbDate4_CheckedChanged;
-            rbDate5.CheckedChanged += RbDate5_CheckedChanged;
-            rbDateCustom.CheckedChanged += RbDateCustom_CheckedChanged;
+            rbSearchFiltered.CheckedChanged += radioButton1_CheckedChanged;
+            rbDate1.CheckedChanged += radioButton1_CheckedChanged;
+            rbDate2.CheckedChanged += radioButton1_CheckedChanged;
+            rbDate3.CheckedChanged += radioButton1_CheckedChanged;
+            rbDate4.CheckedChanged += radioButton1_CheckedChanged;
+            rbDate5.CheckedChanged += radioButton1_CheckedChanged;
+            rbDateCustom.CheckedChanged += radioButton1_CheckedChanged;
 
-            cbDateFrom.CheckedChanged += CbDateFrom_CheckedChanged;
-            cbDateTo.CheckedChanged += CbDateTo_CheckedChanged;
-            CbTimeInterval.CheckedChanged += CbTimeInterval_CheckedChanged;
-            cbLimit.CheckedChanged += CbLimit_CheckedChanged;
+            cbDateFrom.CheckedChanged += checkBoxChanged;
+            cbDateTo.CheckedChanged += checkBoxChanged;
+            CbTimeInterval.CheckedChanged += checkBoxChanged;
+            cbLimit.CheckedChanged += checkBoxChanged;
 
             // Called once here because the handlers were not attached while settings were applied,
             // so the enabled states would otherwise not match the restored choices.
@@ -127,7 +127,8 @@ namespace SolroFen.Ssms.Editor.History
                     .Cast<Form>()
                     .FirstOrDefault(f => f is ScriptHistorySearchForm)
                 ?? new ScriptHistorySearchForm();
-            form.EnsureActivated();
+            form.Show();
+            form.Activate();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -151,25 +152,25 @@ namespace SolroFen.Ssms.Editor.History
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ApplySettings(ScriptHictorySearchSettings settings)
         {
-            QBInput.Text = settings.TextFilter;
-            serverCombo.DataSource = settings.Servers;
-            CbSqlText.Checked = settings.EnableTextFilter;
-            SetSearchMode(settings.SearchMode);
-            SetScope(settings.Scope);
-            databaseCombo.DataSource = settings.Databases;
-            SetViewMode(settings.ViewMode);
+            QBInput.Text = settings.SearchFolder;
+            serverCombo.DataSource = settings.RecentPatterns;
+            CbSqlText.Checked = settings.MatchCase;
+            SetSearchMethod(settings.SearchMethod);
+            SetTargetFiles(settings.TargetFiles);
+            databaseCombo.DataSource = settings.RecentFilePathPatterns;
+            SetReplaceMethod(settings.FilePathSearchMethod);
             // The stored value is an integer and is cast to the DateRange enum. A value with no
             // matching option is passed through unchanged.
             SetDateRange((DateRange)settings.DateRange);
-            CbTimeInterval.Checked = settings.EnableTimeIntervalFilter;
+            CbTimeInterval.Checked = settings.MinSizeSpecified;
             // NumericUpDown.Value throws when the stored number is outside the control's
-            // Minimum–Maximum range. That failure is handed to OnIntervalApplyFailed, so one bad
+            // Minimum–Maximum range. That failure is handed to RestoreFirstNumericValue, so one bad
             // value does not stop the rest of the settings from loading.
-            SafeExecutor.DoAction(() => IntervalMinutesTb.Value = settings.IntervalMinutes, OnIntervalApplyFailed);
-            cbLimit.Checked = settings.EnableLimit;
+            SafeExecutor.DoAction(() => IntervalMinutesTb.Value = settings.MinSize, RestoreFirstNumericValue);
+            cbLimit.Checked = settings.MaxSizeSpecified;
             // This follows the same rule as the interval: an out-of-range stored limit goes to
-            // OnLimitApplyFailed instead of being thrown.
-            SafeExecutor.DoAction(() => limitInput.Value = settings.Limit, OnLimitApplyFailed);
+            // RestoreSecondNumericValue instead of being thrown.
+            SafeExecutor.DoAction(() => limitInput.Value = settings.MaxSize, RestoreSecondNumericValue);
         }
 
 
@@ -177,22 +178,22 @@ namespace SolroFen.Ssms.Editor.History
         public ScriptHictorySearchSettings BuildSettings()
         {
             var settings = new ScriptHictorySearchSettings();
-            settings.TextFilter = QBInput.Text;
+            settings.SearchFolder = QBInput.Text;
             // The cast assumes the combo's DataSource is still the string array set in
             // ApplySettings. A list of any other type would throw here.
-            settings.Servers = (string[])serverCombo.DataSource;
-            settings.EnableTextFilter = CbSqlText.Checked;
-            settings.SearchMode = GetSearchMode();
-            settings.Databases = (string[])databaseCombo.DataSource;
-            settings.Scope = GetScope();
-            settings.ViewMode = GetViewMode();
-            settings.DateRange = GetDateRange();
-            settings.EnableTimeIntervalFilter = CbTimeInterval.Checked;
+            settings.RecentPatterns = (string[])serverCombo.DataSource;
+            settings.MatchCase = CbSqlText.Checked;
+            settings.SearchMethod = GetSearchMethod();
+            settings.RecentFilePathPatterns = (string[])databaseCombo.DataSource;
+            settings.TargetFiles = GetTargetFiles();
+            settings.FilePathSearchMethod = GetReplaceMethod();
+            settings.DateRange = CombineDateRange();
+            settings.MinSizeSpecified = CbTimeInterval.Checked;
             // Convert.ToInt32 rounds a decimal to the nearest integer and sends halves to the even
             // number, so 2.5 becomes 2.
-            settings.IntervalMinutes = Convert.ToInt32(IntervalMinutesTb.Value);
-            settings.EnableLimit = cbLimit.Checked;
-            settings.Limit = Convert.ToInt32(limitInput.Value);
+            settings.MinSize = Convert.ToInt32(IntervalMinutesTb.Value);
+            settings.MaxSizeSpecified = cbLimit.Checked;
+            settings.MaxSize = Convert.ToInt32(limitInput.Value);
             return settings;
         }
     }
