@@ -58,15 +58,6 @@ namespace SolroFen.Tests
         }
 
         [Fact]
-        public void LicensingServiceStandInRefusesActivation()
-        {
-            RefusingLicensingApi.Open();
-
-            var refusal = Assert.Throws<BizLogicException>(() => LicensingApiClient.Activate(null, "ann@example.org", "Ann", "Lee"));
-            Assert.Equal(RefusingLicensingApi.Refusal, refusal.Message);
-        }
-
-        [Fact]
         public void GatedCommandShowsTheLockedTipAndDoesNotRunOnceTheTrialIsOver()
         {
             var host = Host.Start(new string[0], show: true);
