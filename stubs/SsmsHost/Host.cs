@@ -116,6 +116,8 @@ namespace SsmsHost
         public const string ProgID = "SolroFen.Connect";
         /// <summary>SSMS's command that runs the active editor's selection, or its whole text.</summary>
         public const string QueryExecute = "Query.Execute";
+        /// <summary>SSMS's command that closes the main window, and with it the host.</summary>
+        public const string FileExit = "File.Exit";
         private Array _custom = new object[0];
         private bool _shutDown;
 
@@ -127,6 +129,7 @@ namespace SsmsHost
             var execute = new Cmd(Dte.Commands, null, QueryExecute, 1) { ButtonText = "Execute" };
             Dte.Commands.All.Add(execute);
             execute.AddControl(Dte.CommandBars["Query"], 1);
+            Dte.Commands.All.Add(new Cmd(Dte.Commands, null, FileExit, 2) { ButtonText = "Exit" });
             ObjectExplorer = new ObjectExplorer(this);
             Changed += ObjectExplorer.Sync;
         }
@@ -321,9 +324,19 @@ namespace SsmsHost
         {
             if (Dte.Events.RaiseBeforeExecute(command.Guid, command.ID, variantIn, null))
                 return null;
-            var variantOut = command.AddIn == null ? Run(ActiveEditor) : Target(command, command.Name, variantIn);
+            var variantOut = command.AddIn != null ? Target(command, command.Name, variantIn) : command.Name == FileExit ? Exit() : Run(ActiveEditor);
             Dte.Events.RaiseAfterExecute(command.Guid, command.ID, variantIn, variantOut);
             return variantOut;
+        }
+
+        /// <summary>The main window closes once its message loop runs (closing it shuts the host down); without one, the host shuts down now.</summary>
+        private string Exit()
+        {
+            if (Form == null)
+                Shutdown();
+            else
+                Form.BeginInvoke(new Action(Form.Close));
+            return null;
         }
 
         private string Run(QueryEditor editor)

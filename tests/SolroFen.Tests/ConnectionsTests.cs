@@ -150,7 +150,7 @@ namespace SolroFen.Tests
         {
             var files = new[] { "conn-a.sql", "conn-b.sql" }.Select(it => Path.Combine(Path.GetTempPath(), it)).ToArray();
             Array.ForEach(files, it => File.WriteAllText(it, string.Empty));
-            var host = Host.Start(files, show: true);
+            var host = SharedHost.Open(files);
             var saved = SolroFenSettings.Instance.PreferredConnections;
             try
             {
@@ -164,7 +164,7 @@ namespace SolroFen.Tests
             finally
             {
                 SolroFenSettings.Instance.PreferredConnections = saved;
-                host.Shutdown();
+                SharedHost.CloseAll();
             }
         }
 

@@ -147,14 +147,14 @@ namespace SolroFen.Tests
         {
             var dir = Path.Combine(Path.GetTempPath(), "hist-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            var host = Host.Start(new string[0], show: true);
+            var host = SharedHost.Open();
             try
             {
                 job(host, dir);
             }
             finally
             {
-                host.Shutdown();
+                SharedHost.CloseAll();
             }
         }
 

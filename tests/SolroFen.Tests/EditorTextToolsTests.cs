@@ -16,7 +16,7 @@ namespace SolroFen.Tests
     /// <summary>One host for the editor tests: the add-in's services listen to the events of the host they first meet.</summary>
     public sealed class EditorHost : IDisposable
     {
-        public Host Host { get; } = Host.Start(new string[0], show: true);
+        public Host Host { get; } = SharedHost.Open();
 
         /// <summary>Opens the script with the caret (or selection) where the text has '|' (two for a selection).</summary>
         public QueryEditor Open(string name, string marked)
@@ -31,7 +31,7 @@ namespace SolroFen.Tests
             return editor;
         }
 
-        public void Dispose() => Host.Shutdown();
+        public void Dispose() => SharedHost.CloseAll();
     }
 
     public class EditorTextToolsTests : IClassFixture<EditorHost>

@@ -103,7 +103,7 @@ namespace SolroFen.Tests
             var good = Path.Combine(Path.GetTempPath(), "format-good.sql");
             File.WriteAllText(bad, "select * frm t where");
             File.WriteAllText(good, "select a from t;select b\nfrom u");
-            var host = Host.Start(new[] { bad, good }, show: true);
+            var host = SharedHost.Open(new[] { bad, good });
             try
             {
                 Service.Format();
@@ -116,7 +116,7 @@ namespace SolroFen.Tests
             }
             finally
             {
-                host.Shutdown();
+                SharedHost.CloseAll();
             }
         }
 

@@ -18,7 +18,7 @@ namespace SolroFen.Tests
         {
             var path = Path.Combine(Path.GetTempPath(), "organizer.sql");
             File.WriteAllText(path, "SELECT 1\nGO\nSELECT a ,  b.c AS x\nFROM t JOIN u b ON 1 = 1");
-            var host = Host.Start(new[] { path }, show: true);
+            var host = SharedHost.Open(new[] { path });
             try
             {
                 var editor = host.OpenDocument(path);
@@ -30,7 +30,7 @@ namespace SolroFen.Tests
             }
             finally
             {
-                host.Shutdown();
+                SharedHost.CloseAll();
             }
         }
 

@@ -60,7 +60,7 @@ namespace SolroFen.Tests
         [Fact]
         public void GatedCommandShowsTheLockedTipAndDoesNotRunOnceTheTrialIsOver()
         {
-            var host = Host.Start(new string[0], show: true);
+            var host = SharedHost.Open();
             // The build's version dates the trial long past.
             Assert.Equal(0, LicenseController.Instance.DaysRemains);
 
@@ -71,7 +71,7 @@ namespace SolroFen.Tests
 
             Assert.False(ran);
             Assert.Contains(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text == "#8554" && it.Tip.Kind == TipKind.Error);
-            host.Shutdown();
+            SharedHost.CloseAll();
         }
 
         // A controller of its own whose trial began the given days ago; the add-in's own controller keeps what its

@@ -187,7 +187,7 @@ namespace SolroFen.Tests
             var files = new[] { "dbo.Orders.sql", "oe-b.sql" }.Select(it => Path.Combine(Path.GetTempPath(), it)).ToArray();
             File.WriteAllText(files[0], "SELECT * FROM dbo.Orders WHERE id = 1");
             File.WriteAllText(files[1], string.Empty);
-            var host = Host.Start(files, show: true);
+            var host = SharedHost.Open(files);
             try
             {
                 var b = host.Editors[1];
@@ -199,7 +199,7 @@ namespace SolroFen.Tests
             }
             finally
             {
-                host.Shutdown();
+                SharedHost.CloseAll();
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -6,6 +7,7 @@ using System.Windows.Forms;
 using EnvDTE;
 using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
+using SolroFen.Settings;
 using SolroFen.UI.Tips;
 using SsmsHost;
 using Xunit;
@@ -21,7 +23,7 @@ namespace SolroFen.Tests
             var script = Path.Combine(Path.GetTempPath(), "start-test.sql");
             File.WriteAllText(script, "SELECT 1;");
 
-            var host = Host.Start(new[] { script }, show: true);
+            var host = SharedHost.Open(script);
 
             var connect = Assert.IsType<Connect>(host.Connect);
             Assert.True(PluginApplication.Instance.IsInitialized);
@@ -32,9 +34,30 @@ namespace SolroFen.Tests
 
             PlaceTip("Started");
             Assert.Contains(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text == "Started");
+            Assert.Equal("start-test.sql", host.ActiveEditor.Name);
+        }
 
-            host.Shutdown();
-            Assert.Null(Ssms.Dte.Instance);
+        [Fact]
+        public void HostStartedWithAScriptShutsTheAddInDownWhenItExits()
+        {
+            var script = Path.Combine(Path.GetTempPath(), "exit-test.sql");
+            File.WriteAllText(script, "SELECT 1;");
+            var settings = Path.Combine(LocalApplicationDataDirectory.Instance.Path, "AppSettings.xml");
+            File.Delete(settings);
+            var info = new ProcessStartInfo("mono", "\"" + typeof(Host).Assembly.Location + "\" -command File.Exit \"" + script + "\"")
+            {
+                UseShellExecute = false, RedirectStandardError = true
+            };
+
+            using (var process = System.Diagnostics.Process.Start(info))
+            {
+                var errors = process.StandardError.ReadToEnd();
+                Assert.True(process.WaitForExit(60000));
+                Assert.True(process.ExitCode == 0, errors);
+                Assert.DoesNotContain("threw", errors);
+            }
+            // OnBeginShutdown flushed the application settings.
+            Assert.True(File.Exists(settings));
         }
 
         // Kept apart so that the tips controller, which reads the host's main window once, is

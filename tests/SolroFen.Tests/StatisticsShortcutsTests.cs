@@ -22,7 +22,7 @@ namespace SolroFen.Tests
         [Fact]
         public void StatisticsWindowShowsHowOftenEachFeatureWasUsed()
         {
-            var host = Host.Start(new string[0], show: true);
+            var host = SharedHost.Open();
             try
             {
                 var before = UsedTimes("Quick Connection Switch");
@@ -33,14 +33,14 @@ namespace SolroFen.Tests
             finally
             {
                 Application.OpenForms.OfType<FeaturesAssistantForm>().ToList().ForEach(f => f.Close());
-                host.Shutdown();
+                SharedHost.CloseAll();
             }
         }
 
         [Fact]
         public void ShortcutsTraceListsBoundCommandsAndMacroSlotShowsItsKeys()
         {
-            var host = Host.Start(new string[0], show: true);
+            var host = SharedHost.Open();
             try
             {
                 // Commands the host keeps from earlier sessions: a macro slot bound to a key and
@@ -66,7 +66,7 @@ namespace SolroFen.Tests
             finally
             {
                 Application.OpenForms.OfType<Form>().Where(f => f.Text == "Shortcuts").ToList().ForEach(f => f.Close());
-                host.Shutdown();
+                SharedHost.CloseAll();
             }
         }
 
