@@ -3,9 +3,14 @@ using EnvDTE;
 using EnvDTE80;
 using Extensibility;
 using SolroFen.Commands;
+using SolroFen.Controllers.Data;
 using SolroFen.Controllers.Tips;
+using SolroFen.Data;
+using SolroFen.Features.ExecutionHistory;
 using SolroFen.Security;
-using SolroFen.Settings;
+using SolroFen.Services;
+using SolroFen.Ssms;
+using SolroFen.Ssms.RegisteredServers.ContextMenu;
 
 namespace SolroFen
 {
@@ -45,6 +50,12 @@ namespace SolroFen
 			// run behind it.
 			SolroFenSettings.Instance.ToString();
 			LicenseController.Instance.ToString();
+			ServicesManager.Instance.LaunchServices();
+			ConnectionColorService.Instance.EnsureAlive();
+			RegisteredServersContextMenuController.Instance.EnsureAlive();
+			DataModel.Instance.EnsureAlive();
+			DataModelReloader.EnsureAlive();
+			ScriptExecutionHistoryService.Startup();
 			PluginApplication.Instance.IsInitialized = true;
 			_commandsFactory = CommandsFactory.Create();
 		}
@@ -74,7 +85,7 @@ namespace SolroFen
 
 		public void OnBeginShutdown(ref Array custom)
 		{
-			AppSettings.Instance.Flush();
+			ServicesManager.Instance.ShutdownServices();
 			TipsController.Instance.Release();
 		}
 

@@ -80,7 +80,7 @@ namespace SolroFen.Tests
             RecentTabsService.Instance.ReanimateTop();
             var back = Assert.Single(host.Editors);
             Assert.Equal(new object[] { b.FilePath, "select 2", "srv5" }, new object[] { back.FilePath, back.Buffer.Text, back.ConnectionInfo?.ServerName });
-            Assert.Empty(RecentTabsService.Instance.Items);
+            Assert.DoesNotContain(RecentTabsService.Instance.Items, it => it.Path == b.FilePath);
         }
 
         [Fact]

@@ -1,8 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using SolroFen.Commands.Adapters;
 using SolroFen.Common.Exceptions;
 using SolroFen.Common.Features;
 using SolroFen.Common.Services.Licensing;
@@ -60,16 +60,15 @@ namespace SolroFen.Tests
         [Fact]
         public void GatedCommandShowsTheLockedTipAndDoesNotRunOnceTheTrialIsOver()
         {
-            var host = SharedHost.Open();
+            var script = Path.Combine(Path.GetTempPath(), "locked.sql");
+            File.WriteAllText(script, "select a from t");
+            var host = SharedHost.Open(script);
             // The build's version dates the trial long past.
             Assert.Equal(0, LicenseController.Instance.DaysRemains);
 
-            var ran = false;
-            var adapter = new ButtonCommandAdapter(Host.ProgID, "Format") { Feature = Feature.SqlFormatting, Execute = () => ran = true };
-            object none = null;
-            adapter.Exec(adapter.FullName, ref none, ref none);
+            host.ExecuteCommand("SQLFormatting", null);
 
-            Assert.False(ran);
+            Assert.Equal("select a from t", host.ActiveEditor.Buffer.Text);
             Assert.Contains(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text == "#8554" && it.Tip.Kind == TipKind.Error);
             SharedHost.CloseAll();
         }

@@ -8,6 +8,7 @@ using EnvDTE;
 using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
 using SolroFen.Settings;
+using SolroFen.Statistics.UI;
 using SolroFen.UI.Tips;
 using SsmsHost;
 using Xunit;
@@ -35,6 +36,24 @@ namespace SolroFen.Tests
             PlaceTip("Started");
             Assert.Contains(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text == "Started");
             Assert.Equal("start-test.sql", host.ActiveEditor.Name);
+        }
+
+        [Fact]
+        public void FactoryPutsItsCommandsInTheHostsBarsAndExecReachesTheirService()
+        {
+            var script = Path.Combine(Path.GetTempPath(), "factory-test.sql");
+            File.WriteAllText(script, "SELECT 2;");
+            var host = SharedHost.Open(script);
+
+            var commands = host.Dte.Commands.All.Where(it => it.AddIn != null).ToList();
+            Assert.Equal(new[] { "ScriptObject", "About" }, new[] { commands.First(), commands.Last() }.Select(it => it.Name.Substring(Host.ProgID.Length + 1)));
+            Assert.Contains(host.Dte.CommandBars["Script"].Controls.All, it => it.Command == host.FindCommand("ToggleComment"));
+            Assert.Contains(host.Dte.CommandBars["Results"].Controls.All, it => it.Command == host.FindCommand("GridSearch"));
+
+            // Statistics (no licensed feature) opens the features assistant through StatisticsService.
+            host.ExecuteCommand("Statistics", null);
+            var form = Assert.Single(Application.OpenForms.OfType<FeaturesAssistantForm>());
+            form.Close();
         }
 
         [Fact]
