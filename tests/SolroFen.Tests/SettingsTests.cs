@@ -22,6 +22,8 @@ namespace SolroFen.Tests
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ChangeRegionsPage(SsmsHost.Host host)
         {
+            var regions = SolroFenSettings.Instance.RegionsSettings;
+            var marker = regions.StartMarker;
             var auto = !RegionsService.Instance.AutoRegionsOnDocumentOpened;
             var timer = new Timer { Interval = 200 };
             timer.Tick += (sender, e) =>
@@ -47,6 +49,11 @@ namespace SolroFen.Tests
             // ServicesManager updates the services on SettingsChanged.
             Assert.Equal(auto, RegionsService.Instance.AutoRegionsOnDocumentOpened);
             Assert.Equal("--#region", SolroFenSettings.Fabricate(SolroFenSettings.DefaultSettingsPath).RegionsSettings.StartMarker);
+
+            regions.StartMarker = marker;
+            regions.AutoRegionsOnDocumentOpened = !auto;
+            SolroFenSettings.Instance.Save();
+            RegionsService.Instance.Update();
         }
 
         [Fact]
