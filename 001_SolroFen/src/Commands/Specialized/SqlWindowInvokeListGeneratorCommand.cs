@@ -7,7 +7,6 @@ namespace SolroFen.Commands.Specialized
     using SolroFen.Settings;
     using SolroFen.Ssms;
     using EnvDTE;
-    using ListGenerator = Features.InvokeList.InvokeInListGeneratorService;
 
     /// <summary>
     /// Execute is empty, so invoking this command does nothing; the attribute makes the compiler
