@@ -15,7 +15,7 @@ namespace SolroFen.Properties
 		}
 
 		/// <summary>
-		/// Toolbar images of the list pages: copy an item, to and from the clipboard.
+		/// Toolbar images of the list pages: copy an item, to and from the clipboard, move it up and down.
 		/// </summary>
 		internal static Bitmap Duplicate
 		{
@@ -28,6 +28,16 @@ namespace SolroFen.Properties
 		}
 
 		internal static Bitmap FromClipboard
+		{
+			get { return new Bitmap(16, 16); }
+		}
+
+		internal static Bitmap Up
+		{
+			get { return new Bitmap(16, 16); }
+		}
+
+		internal static Bitmap Down
 		{
 			get { return new Bitmap(16, 16); }
 		}
