@@ -1,5 +1,4 @@
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
-using SolroFen.Helpers.CodeExtension;
 using SolroFen.Ssms.Editor;
 using SolroFen.Statistics;
 

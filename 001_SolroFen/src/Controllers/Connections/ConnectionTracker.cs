@@ -7,7 +7,6 @@ using Microsoft.SqlServer.Management.UI.VSIntegration;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Microsoft.VisualStudio.Shell.Interop;
 using SolroFen.Connections;
-using SolroFen.Helpers.CodeExtension;
 using SolroFen.Ssms;
 
 namespace SolroFen.Controllers.Connections

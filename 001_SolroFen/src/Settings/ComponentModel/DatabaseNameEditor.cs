@@ -36,7 +36,7 @@ namespace SolroFen.Settings.ComponentModel
             {
                 var info = setting.ConnectionInfo.ObtainCoreConnection() as SqlConnectionInfo;
                 if (info != null)
-                    ret = (new string[] { string.Empty }).Concat(new ServerInfo(setting.ConnectionInfo, info).GetDatabases().Select(t => t.Name)).ToArray();
+                    ret = (new string[] { string.Empty }).Concat(new ServerInfo(setting.ConnectionInfo).GetDatabases().Select(t => t.Name)).ToArray();
             }
 
             return new TypeConverter.StandardValuesCollection(ret);
