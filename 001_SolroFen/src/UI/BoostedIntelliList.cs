@@ -16,10 +16,13 @@ using SolroFen.Data;
 using SolroFen.UI.Grid;
 using SolroFen.UI.Grid.Lists;
 using Application = System.Windows.Forms.Application;
+using Thread = System.Threading.Thread;
 using Window = EnvDTE.Window;
 
 namespace SolroFen.UI
 {
+    using Resources = SolroFen.Properties.Resources;
+
     /// <summary>
     /// Intellisense-like list form that filters its contents by the token typed in the editor.
     /// </summary>
