@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using SolroFen.Reflection;
 using SolroFen.Services.Parser.Dom;
+using SolroFen.Services.Parser.Dom.Navigation;
 
 namespace SolroFen.Services.Parser
 {
@@ -25,6 +26,9 @@ namespace SolroFen.Services.Parser
             var tokens = ((IEnumerable)script.GetProperty("Tokens")).Cast<object>()
                 .Select(it => new Token((string)it.GetProperty("Text"), (bool)it.GetProperty("IsSignificant"), ToLocation(it.GetProperty("StartLocation")), ToLocation(it.GetProperty("EndLocation"))))
                 .ToArray();
+            var navigator = new TokensNavigator(tokens);
+            foreach (var token in tokens)
+                token.TokensNavigator = navigator;
             var errors = ((IEnumerable)script.GetProperty("Errors")).Cast<object>().Select(it => ToLocation(it.GetProperty("Start"))).ToArray();
             return new CodeObject(script, tokens, errors);
         }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using SolroFen.Reflection;
+using SolroFen.Services.Parser.Dom.Navigation;
 
 namespace SolroFen.Services.Parser.Dom
 {
@@ -10,7 +11,7 @@ namespace SolroFen.Services.Parser.Dom
     /// A node of the parse tree (or a value one of its properties holds), read by name from the
     /// SqlParser's code object. It knows its parent and the whole script's tokens and errors.
     /// </summary>
-    public class CodeObject : ILocatable
+    public class CodeObject : ILocatable, ITokensNavigatorProvider
     {
         private readonly CodeObject _root;
         private readonly Token[] _tokens;
@@ -54,6 +55,8 @@ namespace SolroFen.Services.Parser.Dom
                 return _tokens.Where(it => it.StartLocation.CompareTo(start) >= 0 && it.EndLocation.CompareTo(end) <= 0);
             }
         }
+
+        public TokensNavigator TokensNavigator => _tokens.FirstOrDefault()?.TokensNavigator;
 
         public string Sql => string.Concat(Tokens.Select(it => it.Text));
 
@@ -130,6 +133,17 @@ namespace SolroFen.Services.Parser.Dom
             if (location.CompareTo(StartLocation) < 0 || location.CompareTo(EndLocation) > 0)
                 return null;
             return Children.Select(it => it.FindTerminal(location)).FirstOrDefault(it => it != null) ?? this;
+        }
+
+        /// <summary>
+        /// The innermost object, this one or one inside it, that covers the location and satisfies the predicate;
+        /// null when none does.
+        /// </summary>
+        public CodeObject FindRecursive(Location location, Func<CodeObject, bool> predicate)
+        {
+            if (!location.Within(this))
+                return null;
+            return Children.Select(it => it.FindRecursive(location, predicate)).FirstOrDefault(it => it != null) ?? (predicate(this) ? this : null);
         }
 
         /// <summary>

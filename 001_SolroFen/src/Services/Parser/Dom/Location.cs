@@ -17,6 +17,14 @@ namespace SolroFen.Services.Parser.Dom
 
         public int Column { get; }
 
+        /// <summary>
+        /// True when the location lies between the item's start and end, both included.
+        /// </summary>
+        public bool Within(ILocatable item)
+        {
+            return CompareTo(item.StartLocation) >= 0 && CompareTo(item.EndLocation) <= 0;
+        }
+
         public int CompareTo(Location other)
         {
             return Line != other.Line ? Line.CompareTo(other.Line) : Column.CompareTo(other.Column);

@@ -1,9 +1,11 @@
+using SolroFen.Services.Parser.Dom.Navigation;
+
 namespace SolroFen.Services.Parser.Dom
 {
     /// <summary>
     /// One token of the parsed text, white space and comments included.
     /// </summary>
-    public class Token : ILocatable
+    public class Token : ILocatable, ITokensNavigatorProvider
     {
         public Token(string text, bool isSignificant, Location startLocation, Location endLocation)
         {
@@ -22,5 +24,8 @@ namespace SolroFen.Services.Parser.Dom
 
         /// <summary>Where the next token starts.</summary>
         public Location EndLocation { get; }
+
+        /// <summary>The navigator over the whole script's tokens.</summary>
+        public TokensNavigator TokensNavigator { get; internal set; }
     }
 }
