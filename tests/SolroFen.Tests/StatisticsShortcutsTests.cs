@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -7,6 +8,7 @@ using SolroFen.Commands;
 using SolroFen.Commands.Specialized;
 using SolroFen.Features.Commands;
 using SolroFen.Services.Statistics;
+using SolroFen.Settings;
 using SolroFen.Settings.Shortcuts;
 using SolroFen.Statistics;
 using SolroFen.Statistics.UI;
@@ -68,6 +70,18 @@ namespace SolroFen.Tests
                 Application.OpenForms.OfType<Form>().Where(f => f.Text == "Shortcuts").ToList().ForEach(f => f.Close());
                 SharedHost.CloseAll();
             }
+        }
+
+        [Fact]
+        public void AssemblyDumpListsEachLoadedAssemblyWithItsFile()
+        {
+            File.Delete(Path.Combine(LocalApplicationDataDirectory.Instance.Path, "dump"));
+            // No program opens files on this machine: the dump is written before opening it fails.
+            Record.Exception(() => new DumpAssembliesInfoCommand().Execute());
+
+            var dump = File.ReadAllText(Path.Combine(LocalApplicationDataDirectory.Instance.Path, "dump"));
+            var assembly = typeof(DumpAssembliesInfoCommand).Assembly;
+            Assert.Contains(assembly.GetName().FullName + "\n" + assembly.Location + "\n", dump);
         }
 
         private static Cmd AddCommand(Host host, string name, string binding)
