@@ -19,6 +19,7 @@ using SolroFen.UI.Tips;
 using SolroFen.Utils;
 using SsmsHost;
 using Xunit;
+using static SolroFen.Tests.SharedHost;
 
 namespace SolroFen.Tests
 {
@@ -168,29 +169,9 @@ namespace SolroFen.Tests
             }
         }
 
-        private static UIConnectionInfo Conn(string server, string database, bool windows = false)
-        {
-            var connection = new UIConnectionInfo
-            {
-                ServerName = server, ServerType = new Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907"), AuthenticationType = windows ? 0 : 1, UserName = windows ? "" : "sa"
-            };
-            connection.SetDatabaseName(database);
-            return connection;
-        }
-
         private static void Preferred(params ConnectionSetting[] settings)
         {
             SolroFenSettings.Instance.PreferredConnections = settings.ToList();
-        }
-
-        private static bool Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(25);
-            }
-            return condition();
         }
 
         private static string WindowTitle(IntPtr window)

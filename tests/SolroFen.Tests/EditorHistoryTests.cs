@@ -15,6 +15,7 @@ using SolroFen.Ssms.Editor.History;
 using SolroFen.Utils;
 using SsmsHost;
 using Xunit;
+using static SolroFen.Tests.SharedHost;
 
 namespace SolroFen.Tests
 {
@@ -62,8 +63,6 @@ namespace SolroFen.Tests
             Assert.Contains("1 matches", tabs.TabPages[1].Text);
             form.Dispose();
         }
-
-        private static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         [Fact]
         public void ClosedTabIsReopenedWithItsTextAndConnection() => Run(RecentTab);
@@ -156,21 +155,6 @@ namespace SolroFen.Tests
             {
                 SharedHost.CloseAll();
             }
-        }
-
-        private static UIConnectionInfo Conn(string server)
-        {
-            return new UIConnectionInfo { ServerName = server, ServerType = new Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907"), AuthenticationType = 1, UserName = "sa" };
-        }
-
-        private static bool Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(25);
-            }
-            return condition();
         }
     }
 }

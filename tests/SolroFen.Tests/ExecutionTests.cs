@@ -14,6 +14,7 @@ using SolroFen.Features.ExecutionPostHandling;
 using SolroFen.Settings.Connections;
 using SsmsHost;
 using Xunit;
+using static SolroFen.Tests.SharedHost;
 
 namespace SolroFen.Tests
 {
@@ -149,9 +150,6 @@ namespace SolroFen.Tests
             }
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> All(Control control) =>
-            control.Controls.Cast<Control>().SelectMany(it => new[] { it }.Concat(All(it)));
-
         private static void Write(string path, string script)
         {
             SolroFenSettings.Instance.ExecutionHistoryPath = path;
@@ -189,19 +187,5 @@ namespace SolroFen.Tests
         }
 
         private static void ListenTransactionsGuard() => Features.TransactionsGuard.TransactionsGuardSevice.Instance.Listen();
-
-        // Runs an action that opens message boxes, closing each one; returns how many opened.
-        private static int ClosingMessageBoxes(Action action)
-        {
-            var count = 0;
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(it => it.GetType().Name == "MessageBoxForm")
-                    .ToList().ForEach(it => { count++; it.Close(); });
-                timer.Start();
-                action();
-            }
-            return count;
-        }
     }
 }

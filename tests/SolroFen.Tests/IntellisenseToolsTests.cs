@@ -7,6 +7,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Features.Intellisense;
 using SsmsHost;
 using Xunit;
+using static SolroFen.Tests.SharedHost;
 
 namespace SolroFen.Tests
 {
@@ -46,7 +47,7 @@ namespace SolroFen.Tests
                 if (form == null)
                     return;
                 timer.Stop();
-                var grid = Descendants(form).OfType<DataGridView>().First(it => ((BindingSource)it.DataSource).DataSource is System.Collections.Generic.List<TableModel>);
+                var grid = All(form).OfType<DataGridView>().First(it => ((BindingSource)it.DataSource).DataSource is System.Collections.Generic.List<TableModel>);
                 seen = ((BindingSource)grid.DataSource).List.Cast<TableModel>().Select(it => it.Text).ToArray();
                 form.DialogResult = DialogResult.OK;
             };
@@ -63,7 +64,5 @@ namespace SolroFen.Tests
             timer.Dispose();
             tables = seen;
         }
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control c) => new[] { c }.Concat(c.Controls.OfType<Control>().SelectMany(Descendants));
     }
 }

@@ -15,6 +15,7 @@ using SolroFen.UI;
 using SolroFen.UI.Tips;
 using SsmsHost;
 using Xunit;
+using static SolroFen.Tests.SharedHost;
 
 namespace SolroFen.Tests
 {
@@ -84,19 +85,5 @@ namespace SolroFen.Tests
         }
 
         private static T Find<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
-
-        // Runs an action that opens message boxes, closing each one; returns how many opened.
-        private static int ClosingMessageBoxes(Action action)
-        {
-            var count = 0;
-            using (var timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += (sender, e) => Application.OpenForms.OfType<Form>().Where(it => it.GetType().Name == "MessageBoxForm")
-                    .ToList().ForEach(it => { count++; it.Close(); });
-                timer.Start();
-                action();
-            }
-            return count;
-        }
     }
 }

@@ -21,6 +21,7 @@ using SolroFen.Ssms.Parsing;
 using SolroFen.UI.Tips;
 using SsmsHost;
 using Xunit;
+using static SolroFen.Tests.SharedHost;
 
 namespace SolroFen.Tests
 {
@@ -201,28 +202,6 @@ namespace SolroFen.Tests
             {
                 SharedHost.CloseAll();
             }
-        }
-
-        private static UIConnectionInfo Conn(string server, string database, bool windows = false)
-        {
-            var connection = new UIConnectionInfo
-            {
-                ServerName = server, ServerType = new Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907"), AuthenticationType = windows ? 0 : 1, UserName = windows ? "" : "sa"
-            };
-            connection.SetDatabaseName(database);
-            return connection;
-        }
-
-        private static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(it => new[] { it }.Concat(All(it)));
-
-        private static bool Until(Func<bool> condition)
-        {
-            for (var i = 0; i < 200 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(25);
-            }
-            return condition();
         }
 
         private static string Tip(Func<string, bool> match)

@@ -7,6 +7,7 @@ using SolroFen.Features.Regions;
 using SolroFen.Settings;
 using SolroFen.Ssms.Editor.Regions;
 using Xunit;
+using static SolroFen.Tests.SharedHost;
 
 namespace SolroFen.Tests
 {
@@ -73,11 +74,6 @@ namespace SolroFen.Tests
         private static System.Collections.Generic.IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().SelectMany(it => new[] { it }.Concat(Nodes(it.Nodes)));
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> All(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(it => new[] { it }.Concat(All(it)));
         }
     }
 }
