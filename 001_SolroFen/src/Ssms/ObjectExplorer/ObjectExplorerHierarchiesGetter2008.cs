@@ -11,13 +11,22 @@ namespace SolroFen.Ssms.ObjectExplorer
     /// </summary>
     public class ObjectExplorerHierarchiesGetter2008
     {
-        private const string GetHierarchyMethodName = "<get hierarchy method 2008>";
+        private readonly string _getHierarchyMethodName;
+
+        public ObjectExplorerHierarchiesGetter2008() : this("<get hierarchy method 2008>")
+        {
+        }
+
+        protected ObjectExplorerHierarchiesGetter2008(string getHierarchyMethodName)
+        {
+            _getHierarchyMethodName = getHierarchyMethodName;
+        }
 
         public IExplorerHierarchy EnsureHierarchyAdded(IObjectExplorerService objectExplorerService, UIConnectionInfo connection)
         {
             try
             {
-                return ReflectionUtils.InvokeNonPublicMethod<IExplorerHierarchy>(objectExplorerService, GetHierarchyMethodName, new object[] { connection });
+                return ReflectionUtils.InvokeNonPublicMethod<IExplorerHierarchy>(objectExplorerService, _getHierarchyMethodName, new object[] { connection });
             }
             catch (Exception)
             {

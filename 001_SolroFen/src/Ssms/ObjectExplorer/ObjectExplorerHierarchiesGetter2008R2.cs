@@ -1,28 +1,13 @@
-using System;
-using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
-using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
-using SolroFen.Reflection;
-
 namespace SolroFen.Ssms.ObjectExplorer
 {
     /// <summary>
     /// Finds, or adds, the Object Explorer hierarchy of a connection through the service's
     /// non-public members (SSMS 2008 R2 and later). Null when those members are not there.
     /// </summary>
-    public class ObjectExplorerHierarchiesGetter2008R2
+    public class ObjectExplorerHierarchiesGetter2008R2 : ObjectExplorerHierarchiesGetter2008
     {
-        private const string GetHierarchyMethodName = "<get hierarchy method 2008 R2>";
-
-        public IExplorerHierarchy EnsureHierarchyAdded(IObjectExplorerService objectExplorerService, UIConnectionInfo connection)
+        public ObjectExplorerHierarchiesGetter2008R2() : base("<get hierarchy method 2008 R2>")
         {
-            try
-            {
-                return ReflectionUtils.InvokeNonPublicMethod<IExplorerHierarchy>(objectExplorerService, GetHierarchyMethodName, new object[] { connection });
-            }
-            catch (Exception)
-            {
-                return null;
-            }
         }
     }
 }
