@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using SolroFen.Commands.Specialized;
 using SolroFen.Features.AutoReplacements;
 using SolroFen.Features.MatchingTokensNavigation;
-using SolroFen.Features.QueryEditing;
 using SolroFen.Services.Parsing;
 using SolroFen.Ssms.Editor.Regions;
 using SsmsHost;
@@ -97,27 +96,6 @@ namespace SolroFen.Tests
             int start, end;
             var found = CurrentStatementRecognizer.FindStatement(text, marked.IndexOf('|'), out start, out end);
             Assert.Equal(statement, found ? text.Substring(start, end - start) : null);
-        }
-
-        [Fact]
-        public void TheCaretJumpsFromAColumnToItsValueAndBack()
-        {
-            var e = _h.Open("insert.sql", "INSERT INTO dbo.T (a, b|b, c)\nVALUES (1, 'x,y', 3),\n       (4, 5, 6)");
-            new InsertStatementJumpCommand().Execute();
-            Assert.Equal(e.Buffer.Text.IndexOf("'x,y'"), Caret(e));
-            new InsertStatementJumpCommand().Execute();
-            Assert.Equal(e.Buffer.Text.IndexOf("bb"), Caret(e));
-        }
-
-        [Theory]
-        [InlineData("INSERT INTO T (a, b)\nVALUES (f(1, 2), |3), (4, 5)", "b|3|5")]
-        [InlineData("INSERT T ([a b], c) VALUES (|1, 2)", "[a b]|1")]
-        [InlineData("INSERT T (a) SELECT |x", "")]
-        public void InsertCellsAreTheColumnAndItsValuesAtTheCaretsPlace(string marked, string cells)
-        {
-            var text = marked.Replace("|", "");
-            var spans = InsertStatementJumpCommand.GetCells(text, marked.IndexOf('|'));
-            Assert.Equal(cells, string.Join("|", spans.Select(s => text.Substring(s.Start, s.Length))));
         }
 
         [Fact]

@@ -112,7 +112,7 @@ namespace SolroFen.Tests
                 host.Activate(host.Editors[0]);
                 Service.Format();
                 Assert.Equal("select * frm t where", host.ActiveEditor.Buffer.Text);
-                Assert.Contains(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text.Contains("frm"));
+                Assert.Contains(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text.Contains("Parsing error"));
             }
             finally
             {

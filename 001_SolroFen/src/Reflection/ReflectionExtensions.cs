@@ -17,14 +17,8 @@ namespace SolroFen.Reflection
         public static object GetNonPublicProperty(this object component, string name, params object[] index) =>
             ReflectionUtils.GetNonPublicProperty(component, name, index);
 
-        public static T GetNonPublicProperty<T>(this object component, string name, params object[] index) =>
-            ReflectionUtils.GetNonPublicProperty<T>(component, name, index);
-
         public static void SetNonPublicProperty(this object component, string name, object value) =>
             ReflectionUtils.SetNonPublicProperty(component, name, value);
-
-        public static object InvokeMethod(this object component, string name, params object[] args) =>
-            ReflectionUtils.InvokeMethod(component, name, args);
 
         public static T InvokeMethod<T>(this object component, string name, params object[] args) =>
             ReflectionUtils.InvokeMethod<T>(component, name, args);

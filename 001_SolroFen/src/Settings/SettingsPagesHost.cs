@@ -39,11 +39,6 @@ namespace SolroFen.Settings
             pagesTree.AfterSelect += (sender, e) => ShowPage((Type)e.Node.Tag);
         }
 
-        public IEnumerable<Control> Pages
-        {
-            get { return pages.Values; }
-        }
-
         public void Select(Type editorType)
         {
             var node = Find(pagesTree.Nodes, editorType);

@@ -78,31 +78,11 @@ namespace SolroFen.Features.Formatting
         public bool FormatAvailable() => ActiveTextDocument() != null;
 
         /// <summary>
-        /// Replaces the active editor's SQL with its formatted text. SQL that does not parse is left as it is, and
-        /// the parser's message is shown.
+        /// Replaces the active editor's SQL with its formatted text (FormatCommand, with the current profile).
         /// </summary>
         public void Format()
         {
-            FeatureCounters.Instance.Invoked(SolroFen.Common.Features.Feature.SqlFormatting);
-            var document = ActiveTextDocument();
-            if (document == null)
-                return;
-
-            var selection = document.Selection;
-            var start = selection.IsEmpty ? document.StartPoint.CreateEditPoint() : selection.TopPoint.CreateEditPoint();
-            var end = selection.IsEmpty ? document.EndPoint : selection.BottomPoint;
-            // The caret line is kept when the whole text is formatted.
-            var line = selection.IsEmpty ? selection.CurrentLine : -1;
-            try
-            {
-                start.ReplaceText(end, Format(start.GetText(end), Ssms.Dte.Instance.ActiveDocument.TabSize), 0);
-                if (line != -1)
-                    document.Selection.MoveToLineAndOffset(Math.Min(line, document.EndPoint.Line), 1);
-            }
-            catch (Exception exception)
-            {
-                TipsController.Instance.PlaceTip(exception.Message, TipKind.Error, Tip.ShowForFiveSeconds);
-            }
+            new FormatCommand().Execute();
         }
 
         /// <summary>

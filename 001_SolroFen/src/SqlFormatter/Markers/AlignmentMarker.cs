@@ -5,11 +5,6 @@ namespace SolroFen.SqlFormatter.Markers
     /// </summary>
     public class AlignmentMarker
     {
-        public AlignmentMarker(AlignmentKind kind)
-        {
-            Kind = kind;
-        }
-
         public AlignmentKind Kind { get; }
 
         /// <summary>
