@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using SolroFen.Commands.Specialized;
 using SolroFen.Connections;
 using SolroFen.Features.AlertTips;
 using SolroFen.Features.DatabaseQuery;
@@ -14,6 +15,7 @@ using SolroFen.Features.RecentConnections;
 using SolroFen.Services.RecentConnections;
 using SolroFen.Settings.Connections;
 using SolroFen.Ssms;
+using SolroFen.Ssms.Editor;
 using SolroFen.Ssms.Title;
 using SolroFen.UI.Tips;
 using SolroFen.Utils;
@@ -46,6 +48,9 @@ namespace SolroFen.Tests
 
         [Fact]
         public void DatabaseQueryFileHoldsTheWindowsServerAndDatabase() => Run(DatabaseQuery);
+
+        [Fact]
+        public void ScriptedObjectOpensOnTheObjectsConnection() => Run(Script);
 
         [Fact]
         public void PreferredConnectionReadsBackWithItsOptions()
@@ -145,6 +150,12 @@ namespace SolroFen.Tests
             new DatabaseQueryService().CreateDatabaseQuery();
             var lines = File.ReadAllLines(Path.Combine(Path.GetTempPath(), "conn-a.dqy"));
             Assert.Equal(new[] { "XLODBC", "1", "DRIVER=SQL Server;SERVER=srv1;UID=sa;DATABASE=db1", "SELECT name FROM sys.tables" }, lines.Take(4));
+        }
+
+        private static void Script(Host host, QueryEditor a, QueryEditor b)
+        {
+            EditorService.CreateDocumentEx("Script", "CREATE TABLE dbo.Orders (id int)", "dbo.Orders", new UIConnectionGroupInfo(Conn("srv2", "db2", windows: true)));
+            Assert.Equal("dbo.Orders.sql srv2.db2", host.ActiveEditor.Name + " " + host.ActiveEditor.ConnectionInfo?.ServerName + "." + host.ActiveEditor.ConnectionInfo?.GetDatabaseName());
         }
 
         private static void Run(Action<Host, QueryEditor, QueryEditor> job)

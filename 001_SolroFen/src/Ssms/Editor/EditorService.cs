@@ -57,8 +57,8 @@ namespace SolroFen.Ssms.Editor
 
         /// <summary>
         /// Opens a new query window named after title (kind names it when title is empty), holding
-        /// the content: a scripted object opens as "dbo.Orders.sql". The host's automation objects
-        /// open a named file with no way to choose its connection, so the group is not applied.
+        /// the content: a scripted object opens as "dbo.Orders.sql", connected to the first
+        /// connection of the group when one is given.
         /// </summary>
         public static void CreateDocumentEx(string kind, string content, string title, UIConnectionGroupInfo connectionGroup)
         {
@@ -67,6 +67,9 @@ namespace SolroFen.Ssms.Editor
                 name += SqlFileExtension;
 
             CreateDocument(name, content);
+            var connection = connectionGroup != null ? connectionGroup.FirstOrDefault() : null;
+            if (connection != null)
+                SetActiveDocumentConnection(connection);
         }
 
         /// <summary>
