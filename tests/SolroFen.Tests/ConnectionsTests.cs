@@ -53,6 +53,9 @@ namespace SolroFen.Tests
         public void ScriptedObjectOpensOnTheObjectsConnection() => Run(Script);
 
         [Fact]
+        public void AutoLocateSwitchedOnAgainLocatesNoClosedWindow() => Run(AutoLocate);
+
+        [Fact]
         public void PreferredConnectionReadsBackWithItsOptions()
         {
             var setting = new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), Alias = "Prod", Description = "live", IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.Tab };
@@ -156,6 +159,24 @@ namespace SolroFen.Tests
         {
             EditorService.CreateDocumentEx("Script", "CREATE TABLE dbo.Orders (id int)", "dbo.Orders", new UIConnectionGroupInfo(Conn("srv2", "db2", windows: true)));
             Assert.Equal("dbo.Orders.sql srv2.db2", host.ActiveEditor.Name + " " + host.ActiveEditor.ConnectionInfo?.ServerName + "." + host.ActiveEditor.ConnectionInfo?.GetDatabaseName());
+        }
+
+        private static void AutoLocate(Host host, QueryEditor a, QueryEditor b)
+        {
+            var mode = SolroFenSettings.Instance.AlertTipsMode;
+            SolroFenSettings.Instance.AlertTipsMode = AlertTipsMode.None;
+            AlertTipsService.Instance.Update();
+            host.Activate(b);
+            SqlWindowAutoLocateConnectionCommand.Execute(true);
+            Assert.True(Until(() => DocumentsConnectionTracker.Instance.ActiveConnectionGroup?.First().ServerName == "srv2"));
+            SqlWindowAutoLocateConnectionCommand.Execute(false);
+            SharedHost.CloseAll();
+            Application.OpenForms.OfType<TipWindow>().ToList().ForEach(it => it.Close());
+            SqlWindowAutoLocateConnectionCommand.Execute(true);
+            SqlWindowAutoLocateConnectionCommand.Execute(false);
+            Assert.DoesNotContain(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text.Contains("srv2"));
+            SolroFenSettings.Instance.AlertTipsMode = mode;
+            AlertTipsService.Instance.Update();
         }
 
         private static void Run(Action<Host, QueryEditor, QueryEditor> job)

@@ -24,7 +24,7 @@ namespace SolroFen.Connections
 
         /// <summary>
         /// Listeners are held once each; the first registration starts the timer and removing the
-        /// last disposes it.
+        /// last disposes it and forgets the group last seen.
         /// </summary>
         private readonly List<Action> _doSomething;
         private Timer _timer;
@@ -74,6 +74,7 @@ namespace SolroFen.Connections
                 if (!_doSomething.Any())
                 {
                     _timer.Dispose();
+                    ActiveConnectionGroup = null;
                 }
             }
         }
