@@ -69,8 +69,11 @@ namespace SsmsHost
             {
                 _connectionInfo = value;
                 StatusBar.Items[0].Text = value == null ? "Disconnected" : value.ServerName + " (" + (string.IsNullOrEmpty(value.UserName) ? "Windows" : value.UserName) + ")";
+                EditorCaption = value == null ? "" : " - " + value.ServerName;
             }
         }
+        /// <summary>What the tab shows after the file name: set on connecting, as SSMS does, and by the frame's EditorCaption.</summary>
+        public string EditorCaption { get; internal set; } = "";
         public UIConnectionInfo Connection => ConnectionInfo;
         object ISqlToolsWindowWithConnectionState.Connection => ConnectionInfo;
         public object ConnectionInfoList => ConnectionInfo == null ? null : new UIConnectionGroupInfo(ConnectionInfo);
@@ -252,6 +255,8 @@ namespace SsmsHost
             Changed?.Invoke();
             return editor;
         }
+
+        internal void OnChanged() => Changed?.Invoke();
 
         public void Activate(QueryEditor editor)
         {

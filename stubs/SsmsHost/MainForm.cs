@@ -191,7 +191,7 @@ namespace SsmsHost
             foreach (var editor in _host.Editors.Where(e => _tabs.TabPages.OfType<EditorPage>().All(p => p.Editor != e)))
                 _tabs.TabPages.Add(new EditorPage(editor));
             foreach (var page in _tabs.TabPages.OfType<EditorPage>())
-                page.Text = page.Editor.Name + (page.Editor.ConnectionInfo != null ? " - " + page.Editor.ConnectionInfo.ServerName : "");
+                page.Text = page.Editor.Name + page.Editor.EditorCaption;
             var active = _tabs.TabPages.OfType<EditorPage>().FirstOrDefault(p => p.Editor == _host.ActiveEditor);
             if (active != null && _tabs.SelectedTab != active)
                 _tabs.SelectedTab = active;

@@ -133,7 +133,7 @@ namespace SsmsHost
         }
     }
 
-    /// <summary>A query editor's window frame: its DocView is the editor (the SQL script window), its ExtWindowObject the DTE Window.</summary>
+    /// <summary>A query editor's window frame: its DocView is the editor (the SQL script window), its ExtWindowObject the DTE Window, its EditorCaption what the tab shows after the file name.</summary>
     public sealed class Frame : ComObject
     {
         private readonly Host _host;
@@ -156,8 +156,18 @@ namespace SsmsHost
                 case __VSFPROPID.VSFPROPID_ExtWindowObject: pvar = _editor.Window.Com; break;
                 case __VSFPROPID.VSFPROPID_pszMkDocument: pvar = _editor.FilePath; break;
                 case __VSFPROPID.VSFPROPID_DocCookie: pvar = _editor.Cookie; break;
+                case __VSFPROPID.VSFPROPID_EditorCaption: pvar = _editor.EditorCaption; break;
                 default: pvar = null; return VSConstants.E_NOTIMPL;
             }
+            return VSConstants.S_OK;
+        }
+
+        public int SetProperty(int propid, object var)
+        {
+            if ((__VSFPROPID)propid != __VSFPROPID.VSFPROPID_EditorCaption)
+                return VSConstants.E_NOTIMPL;
+            _editor.EditorCaption = var as string ?? "";
+            _host.OnChanged();
             return VSConstants.S_OK;
         }
 

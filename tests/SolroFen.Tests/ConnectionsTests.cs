@@ -56,6 +56,9 @@ namespace SolroFen.Tests
         public void AutoLocateSwitchedOnAgainLocatesNoClosedWindow() => Run(AutoLocate);
 
         [Fact]
+        public void ImportantConnectionHighlightsTheChosenPartForItsMinutes() => Run(Important);
+
+        [Fact]
         public void PreferredConnectionReadsBackWithItsOptions()
         {
             var setting = new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), Alias = "Prod", Description = "live", IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.Tab };
@@ -177,6 +180,20 @@ namespace SolroFen.Tests
             Assert.DoesNotContain(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text.Contains("srv2"));
             SolroFenSettings.Instance.AlertTipsMode = mode;
             AlertTipsService.Instance.Update();
+        }
+
+        private static void Important(Host host, QueryEditor a, QueryEditor b)
+        {
+            var database = new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.StatusBar, ImportantHighlightMinutes = 1 };
+            var server = new ConnectionSetting { ConnectionInfo = Conn("srv2", windows: true), IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.Tab, ImportantHighlightMinutes = 1 };
+            Preferred(database, server);
+            ConnectionColorService.Instance.Update();
+            Assert.Equal(new object[] { System.Drawing.SystemColors.Highlight.ToArgb(), " - srv1", System.Drawing.Color.Khaki.ToArgb(), " - srv2 (!)" },
+                new object[] { a.StatusBar.BackColor.ToArgb(), a.EditorCaption, b.StatusBar.BackColor.ToArgb(), b.EditorCaption });
+
+            database.ImportantHighlightMinutes = server.ImportantHighlightMinutes = 0;
+            ConnectionColorService.Instance.Update();
+            Assert.Equal(new object[] { System.Drawing.Color.Khaki.ToArgb(), " - srv2" }, new object[] { a.StatusBar.BackColor.ToArgb(), b.EditorCaption });
         }
 
         private static void Run(Action<Host, QueryEditor, QueryEditor> job)

@@ -134,13 +134,51 @@ namespace SolroFen.Ssms
             // current status bar color.
             if (editor.SingleConnection)
             {
+                object view = ShellUtilities.GetView(editor.WindowFrame);
                 StatusStrip statusStrip = ReflectionUtils.GetNonPublicField<StatusStrip>(
-                    ReflectionUtils.GetNonPublicField(ShellUtilities.GetView(editor.WindowFrame), "StatusBarOwnerField"),
+                    ReflectionUtils.GetNonPublicField(view, "StatusBarOwnerField"),
                     "StatusStripField");
+                ImportantConnectionHighlight highlight = ImportantHighlight(view, editor.Connection);
                 // This runs on every timer tick, so a color changed in either list shows up within
                 // about a quarter second.
-                statusStrip.BackColor = DetectColor(editor.Connection, PredefinedConnectionsGroups());
+                statusStrip.BackColor = highlight == ImportantConnectionHighlight.StatusBar
+                    ? SystemColors.Highlight
+                    : DetectColor(editor.Connection, PredefinedConnectionsGroups());
+                MarkTab(editor.WindowFrame, highlight == ImportantConnectionHighlight.Tab);
             }
+        }
+
+        /// <summary>
+        ///   What of the window is highlighted: the highlight of the important preferred connection it is connected to
+        ///   (the database's entry, else its server's), for the entry's minutes from when the window connected.
+        /// </summary>
+        private static ImportantConnectionHighlight ImportantHighlight(object view, UIConnectionInfo connection)
+        {
+            Tuple<UIConnectionInfo, DateTime> since;
+            if (!connectedSince.TryGetValue(view, out since) || !ConnectionEqualityComparer.Full.Equals(since.Item1, connection))
+            {
+                connectedSince.Remove(view);
+                connectedSince.Add(view, since = Tuple.Create(connection, DateTime.Now));
+            }
+
+            List<ConnectionSetting> entries = SolroFenSettings.Instance.PreferredConnections.Where(it => it.IsImportant && it.ConnectionInfo != null).ToList();
+            ConnectionSetting entry = entries.FirstOrDefault(it => !it.ConnectionInfo.IsServerOnlyConnection() && ConnectionEqualityComparer.Full.Equals(it.ConnectionInfo, connection))
+                ?? entries.FirstOrDefault(it => it.ConnectionInfo.IsServerOnlyConnection() && ConnectionEqualityComparer.ServerUser.Equals(it.ConnectionInfo, connection));
+            return entry != null && DateTime.Now < since.Item2.AddMinutes(entry.ImportantHighlightMinutes)
+                ? entry.ImportantHighlight
+                : ImportantConnectionHighlight.None;
+        }
+
+        /// <summary>
+        ///   Adds the mark to the end of the tab's caption (the frame's editor caption), or takes it away.
+        /// </summary>
+        private static void MarkTab(IVsWindowFrame frame, bool marked)
+        {
+            object value;
+            frame.GetProperty((int)__VSFPROPID.VSFPROPID_EditorCaption, out value);
+            string caption = value as string ?? string.Empty;
+            if (caption.EndsWith(TabMark) != marked)
+                frame.SetProperty((int)__VSFPROPID.VSFPROPID_EditorCaption, marked ? caption + TabMark : caption.Substring(0, caption.Length - TabMark.Length));
         }
 
         /// <summary>
@@ -277,6 +315,17 @@ namespace SolroFen.Ssms
         #endregion
 
         #region Static Fields
+
+        /// <summary>
+        ///   The mark a highlighted tab's caption ends with.
+        /// </summary>
+        private const string TabMark = " (!)";
+
+        /// <summary>
+        ///   Each window's connection and when the window was first seen with it.
+        /// </summary>
+        private static readonly ConditionalWeakTable<object, Tuple<UIConnectionInfo, DateTime>> connectedSince =
+            new ConditionalWeakTable<object, Tuple<UIConnectionInfo, DateTime>>();
 
         /// <summary>
         ///   The instance.

@@ -71,7 +71,7 @@ namespace SolroFen.Settings.Connections
 
         /// <summary>
         /// An important connection's windows are highlighted (ImportantHighlight) for
-        /// ImportantHighlightMinutes.
+        /// ImportantHighlightMinutes from when they connect (ConnectionColorService).
         /// </summary>
         [DisplayName("Important")]
         public bool IsImportant { get; set; }
