@@ -6,6 +6,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using SolroFen.Commands.Specialized;
 using SolroFen.Connections;
 using SolroFen.Features.AlertTips;
 using SolroFen.Features.DatabaseQuery;
@@ -14,6 +15,7 @@ using SolroFen.Features.RecentConnections;
 using SolroFen.Services.RecentConnections;
 using SolroFen.Settings.Connections;
 using SolroFen.Ssms;
+using SolroFen.Ssms.Editor;
 using SolroFen.Ssms.Title;
 using SolroFen.UI.Tips;
 using SolroFen.Utils;
@@ -46,6 +48,15 @@ namespace SolroFen.Tests
 
         [Fact]
         public void DatabaseQueryFileHoldsTheWindowsServerAndDatabase() => Run(DatabaseQuery);
+
+        [Fact]
+        public void ScriptedObjectOpensOnTheObjectsConnection() => Run(Script);
+
+        [Fact]
+        public void AutoLocateSwitchedOnAgainLocatesNoClosedWindow() => Run(AutoLocate);
+
+        [Fact]
+        public void ImportantConnectionHighlightsTheChosenPartForItsMinutes() => Run(Important);
 
         [Fact]
         public void PreferredConnectionReadsBackWithItsOptions()
@@ -145,6 +156,44 @@ namespace SolroFen.Tests
             new DatabaseQueryService().CreateDatabaseQuery();
             var lines = File.ReadAllLines(Path.Combine(Path.GetTempPath(), "conn-a.dqy"));
             Assert.Equal(new[] { "XLODBC", "1", "DRIVER=SQL Server;SERVER=srv1;UID=sa;DATABASE=db1", "SELECT name FROM sys.tables" }, lines.Take(4));
+        }
+
+        private static void Script(Host host, QueryEditor a, QueryEditor b)
+        {
+            EditorService.CreateDocumentEx("Script", "CREATE TABLE dbo.Orders (id int)", "dbo.Orders", new UIConnectionGroupInfo(Conn("srv2", "db2", windows: true)));
+            Assert.Equal("dbo.Orders.sql srv2.db2", host.ActiveEditor.Name + " " + host.ActiveEditor.ConnectionInfo?.ServerName + "." + host.ActiveEditor.ConnectionInfo?.GetDatabaseName());
+        }
+
+        private static void AutoLocate(Host host, QueryEditor a, QueryEditor b)
+        {
+            var mode = SolroFenSettings.Instance.AlertTipsMode;
+            SolroFenSettings.Instance.AlertTipsMode = AlertTipsMode.None;
+            AlertTipsService.Instance.Update();
+            host.Activate(b);
+            SqlWindowAutoLocateConnectionCommand.Execute(true);
+            Assert.True(Until(() => DocumentsConnectionTracker.Instance.ActiveConnectionGroup?.First().ServerName == "srv2"));
+            SqlWindowAutoLocateConnectionCommand.Execute(false);
+            SharedHost.CloseAll();
+            Application.OpenForms.OfType<TipWindow>().ToList().ForEach(it => it.Close());
+            SqlWindowAutoLocateConnectionCommand.Execute(true);
+            SqlWindowAutoLocateConnectionCommand.Execute(false);
+            Assert.DoesNotContain(Application.OpenForms.OfType<TipWindow>(), it => it.Tip.Text.Contains("srv2"));
+            SolroFenSettings.Instance.AlertTipsMode = mode;
+            AlertTipsService.Instance.Update();
+        }
+
+        private static void Important(Host host, QueryEditor a, QueryEditor b)
+        {
+            var database = new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.StatusBar, ImportantHighlightMinutes = 1 };
+            var server = new ConnectionSetting { ConnectionInfo = Conn("srv2", windows: true), IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.Tab, ImportantHighlightMinutes = 1 };
+            Preferred(database, server);
+            ConnectionColorService.Instance.Update();
+            Assert.Equal(new object[] { System.Drawing.SystemColors.Highlight.ToArgb(), " - srv1", System.Drawing.Color.Khaki.ToArgb(), " - srv2 (!)" },
+                new object[] { a.StatusBar.BackColor.ToArgb(), a.EditorCaption, b.StatusBar.BackColor.ToArgb(), b.EditorCaption });
+
+            database.ImportantHighlightMinutes = server.ImportantHighlightMinutes = 0;
+            ConnectionColorService.Instance.Update();
+            Assert.Equal(new object[] { System.Drawing.Color.Khaki.ToArgb(), " - srv2" }, new object[] { a.StatusBar.BackColor.ToArgb(), b.EditorCaption });
         }
 
         private static void Run(Action<Host, QueryEditor, QueryEditor> job)
