@@ -133,13 +133,16 @@ namespace SsmsHost
         }
     }
 
-    /// <summary>A query editor's window frame: its DocView is the editor (the SQL script window), its ExtWindowObject the DTE Window.</summary>
+    /// <summary>
+    /// A query editor's window frame: its DocView is the editor (the SQL script window), its ExtWindowObject the DTE Window;
+    /// it is its own hierarchy, whose item is a new unsaved one while its file is not on disk (a new query).
+    /// </summary>
     public sealed class Frame : ComObject
     {
         private readonly Host _host;
         private readonly QueryEditor _editor;
 
-        public Frame(Host host, QueryEditor editor) : base(typeof(IVsWindowFrame))
+        public Frame(Host host, QueryEditor editor) : base(typeof(IVsWindowFrame), typeof(IVsHierarchy))
         {
             _host = host;
             _editor = editor;
@@ -156,9 +159,16 @@ namespace SsmsHost
                 case __VSFPROPID.VSFPROPID_ExtWindowObject: pvar = _editor.Window.Com; break;
                 case __VSFPROPID.VSFPROPID_pszMkDocument: pvar = _editor.FilePath; break;
                 case __VSFPROPID.VSFPROPID_DocCookie: pvar = _editor.Cookie; break;
+                case __VSFPROPID.VSFPROPID_Hierarchy: pvar = Com; break;
                 default: pvar = null; return VSConstants.E_NOTIMPL;
             }
             return VSConstants.S_OK;
+        }
+
+        public int GetProperty(uint itemid, int propid, out object pvar)
+        {
+            pvar = propid == (int)__VSHPROPID.VSHPROPID_IsNewUnsavedItem ? (object)!System.IO.File.Exists(_editor.FilePath) : null;
+            return pvar == null ? VSConstants.E_NOTIMPL : VSConstants.S_OK;
         }
 
         public int Show()

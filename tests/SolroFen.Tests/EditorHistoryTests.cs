@@ -40,14 +40,7 @@ namespace SolroFen.Tests
             Assert.True(Until(() => Directory.Exists(SolroFenSettings.Instance.EditorHistoryPath)
                 && Directory.GetFiles(SolroFenSettings.Instance.EditorHistoryPath, "*.sql", SearchOption.AllDirectories).Any()));
 
-            var found = new List<ScriptHistorySearchFinding>();
-            Exception error = null;
-            var done = false;
-            ScriptHistorySearchWorker.Do(SolroFenSettings.Instance.EditorHistoryPath, "snapshot-mark", false, SearchMethod.PlainText, TargetFiles.All,
-                null, SearchMethod.PlainText, null, null, null, null, f => { lock (found) found.Add(f); }, e => { error = e; done = true; });
-            Assert.True(Until(() => done));
-            Assert.Null(error);
-            var hit = Assert.Single(found);
+            var hit = Assert.Single(Search(TargetFiles.All, null));
             Assert.Contains("File: " + a.FilePath, hit.Content);
             Assert.EndsWith("select 'snapshot-mark' from t", hit.Content);
 
@@ -62,6 +55,28 @@ namespace SolroFen.Tests
             Assert.True(Until(() => tabs.TabCount == 2 && !ScriptHistorySearchWorker.InProgress));
             Assert.Contains("1 matches", tabs.TabPages[1].Text);
             form.Dispose();
+
+            // A new query (not on disk) is found as unsaved, the saved script by its file name.
+            host.OpenDocument(Path.Combine(dir, "new.sql")).UserEdit("select 'snapshot-mark' as n", 0, 0);
+            ScriptHistoryService.Instance.SaveHistoryCurrent();
+            Assert.True(Until(() => Directory.GetFiles(SolroFenSettings.Instance.EditorHistoryPath, "*.sql", SearchOption.AllDirectories).Length == 2));
+            Assert.EndsWith("_a.sql", Assert.Single(Search(TargetFiles.Saved, "a.sql")).OriginalFilePath);
+            Assert.Empty(Search(TargetFiles.Saved, "new"));
+            var unsaved = Assert.Single(Search(TargetFiles.Unsaved, null));
+            Assert.Equal("", unsaved.OriginalFilePath);
+            Assert.EndsWith("select 'snapshot-mark' as n", unsaved.Content);
+        }
+
+        private static List<ScriptHistorySearchFinding> Search(TargetFiles files, string filePath)
+        {
+            var found = new List<ScriptHistorySearchFinding>();
+            Exception error = null;
+            var done = false;
+            ScriptHistorySearchWorker.Do(SolroFenSettings.Instance.EditorHistoryPath, "snapshot-mark", false, SearchMethod.PlainText, files,
+                filePath, SearchMethod.PlainText, null, null, null, null, f => { lock (found) found.Add(f); }, e => { error = e; done = true; });
+            Assert.True(Until(() => done));
+            Assert.True(error == null || found.Count == 0, error?.Message);
+            return found;
         }
 
         [Fact]

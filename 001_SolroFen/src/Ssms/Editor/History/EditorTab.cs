@@ -127,7 +127,9 @@ namespace SolroFen.Ssms.Editor.History
 					}
 
 					historyContentBuilder.AppendFormat(Resources.HistoryResources.ContentHeaderEvent, eventName);
-					historyContentBuilder.AppendFormat(Resources.HistoryResources.ContentHeaderDateTime, DateTime.Now);
+					// The search counts a file with the time in its header as unsaved, and one without as saved under its own name.
+					if (filePath == string.Empty)
+						historyContentBuilder.AppendFormat(Resources.HistoryResources.ContentHeaderDateTime, DateTime.Now);
 					IEnumerable<IVsWindowFrame> docs = ShellUtilities.GetDocumentFrames();
 
 					IVsWindowFrame win = docs.FirstOrDefault(e => ShellUtilities.GetDocumentCookie(e) == DocumentCookie);
@@ -143,9 +145,9 @@ namespace SolroFen.Ssms.Editor.History
 					historyContentBuilder.Append(Resources.HistoryResources.ContentHeaderSeparator);
 					historyContentBuilder.Append(content);
 					// The file name format combines the current time, tab Guid, revision and the
-					// moniker's extension.
+					// moniker's file name.
 					string directory = Path.Combine(Environment.ExpandEnvironmentVariables(SolroFenSettings.Instance.EditorHistoryPath),
-													string.Format(Resources.HistoryResources.FileNameFormat, DateTime.Now, Guid, _revision, Path.GetExtension(newMoniker)));
+													string.Format(Resources.HistoryResources.FileNameFormat, DateTime.Now, Guid, _revision, Path.GetFileName(newMoniker)));
 					string dir = Path.GetDirectoryName(directory);
 					if (!string.IsNullOrEmpty(dir))
 					{
