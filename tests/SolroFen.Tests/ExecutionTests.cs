@@ -175,7 +175,16 @@ namespace SolroFen.Tests
         [Fact]
         public void ClosingAWindowThatLeftATransactionOpenWarns()
         {
+            ListenGuard();
             ListenTransactionsGuard();
+            // A run the fatal-actions guard cancelled opened no transaction.
+            var guarded = new UIConnectionInfo { ServerName = "guarded-tran" };
+            SolroFenSettings.Instance.PreferredConnections.Add(new ConnectionSetting { ConnectionInfo = guarded, ExecutionGuard = ExecutionGuardSwitch.On });
+            var cancelled = _h.Open("cancelled.sql", "BEGIN TRAN; DELETE FROM t");
+            _h.Host.SetConnection(cancelled, guarded);
+            Assert.Equal(1, ClosingMessageBoxes(() => Assert.Null(_h.Host.Execute(cancelled))));
+            _h.Host.Close(cancelled, null);
+            Assert.DoesNotContain(Application.OpenForms.OfType<UI.Tips.TipWindow>(), it => it.Tip.Text.StartsWith("cancelled.sql"));
             var open = _h.Open("tran.sql", "BEGIN TRAN; UPDATE t SET a = 1 WHERE b = 2");
             _h.Host.Execute(open);
             var committed = _h.Open("commit.sql", "BEGIN TRANSACTION\nUPDATE t SET a = 1 WHERE b = 2\nCOMMIT -- BEGIN TRAN");

@@ -83,7 +83,7 @@ namespace SolroFen.Features.TransactionsGuard
         private void OnBeforeExecute(string guid, int id, object customIn, object customOut, ref bool cancelDefault)
         {
             var editor = EditorObject.FromCurrentWindow();
-            if (editor == null)
+            if (editor == null || cancelDefault)
                 return;
 
             var document = ShellUtilities.GetWindow(editor.WindowFrame).Document;
