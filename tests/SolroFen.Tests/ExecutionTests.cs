@@ -83,6 +83,11 @@ namespace SolroFen.Tests
             Assert.Contains("<Text>SELECT 2</Text>", text);
             Assert.Contains("<Message>" + QueryExecutor.NoServerMessage + "</Message>", text);
             Assert.EndsWith("==Batch Code Start==" + Environment.NewLine + Environment.NewLine + "SELECT 1\nGO\nSELECT 2", text);
+
+            // Times are on the 24-hour clock, in the text and in the file name.
+            SolroFenSettings.Instance.ExecutionHistoryPath = Path.Combine(folder, "at {hh}.sql");
+            new ScriptExecutionInfo { Text = "SELECT 3", StartTime = DateTime.Today.AddHours(13.9) }.Flush();
+            Assert.Contains(" 13:54:00", File.ReadAllText(Path.Combine(folder, $"at {DateTime.Now:HH}.sql")));
         }
 
         [Fact]

@@ -66,9 +66,8 @@ namespace SolroFen.Features.ExecutionHistory
                 sb.AppendLine($"Cluster: {new ConnectionGroupPresenter(ConnectionGroup).Title}");
             }
 
-            // The "hh" format is a 12-hour clock with no AM/PM marker, so 09:00 and 21:00 are
-            // written the same.
-            sb.AppendLine($"Started On (dd.mm.yyyy): {StartTime.ToString("dd.MM.yyyy hh:mm:ss")}");
+            // "HH" is the 24-hour clock, so 09:00 and 21:00 are told apart.
+            sb.AppendLine($"Started On (dd.mm.yyyy): {StartTime.ToString("dd.MM.yyyy HH:mm:ss")}");
             // The default CompletionTime is DateTime.MaxValue, so if it is never set the duration
             // is a huge positive number. InvariantCulture keeps the decimal separator fixed, e.g.
             // 1.25 sec.
@@ -110,7 +109,7 @@ namespace SolroFen.Features.ExecutionHistory
             path = StringUtils.Replace(path, "{yyyy}", now.ToString("yyyy"));
             path = StringUtils.Replace(path, "{mm}", now.ToString("MM"));
             path = StringUtils.Replace(path, "{dd}", now.ToString("dd"));
-            path = StringUtils.Replace(path, "{hh}", now.ToString("hh"));
+            path = StringUtils.Replace(path, "{hh}", now.ToString("HH"));
             // The template uses {mi} for minutes because {mm} already means the month.
             path = StringUtils.Replace(path, "{mi}", now.ToString("mm"));
             path = StringUtils.Replace(path, "{ss}", now.ToString("ss"));
