@@ -73,6 +73,8 @@ namespace SsmsHost
         private object Dispatch(string name, object[] args)
         {
             var type = Target.GetType();
+            if (name == nameof(Equals) && args.Length == 1)
+                return Target.Equals(Unwrap(args[0])); // a proxy is equal to itself, as a COM object is
             for (var i = 0; i < args.Length; i++)
                 args[i] = args[i] is Missing ? null : args[i]; // an omitted optional COM argument
             var method = type.GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);

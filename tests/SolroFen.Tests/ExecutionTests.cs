@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,14 +9,17 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.VisualStudio.Shell.Interop;
 using SolroFen.Data;
+using SolroFen.Features.Common.DataFormatters;
 using SolroFen.Features.ExecutionGuard;
 using SolroFen.Commands.Specialized;
 using SolroFen.Features.ExecutionHistory;
 using SolroFen.Features.ExecutionPostHandling;
+using SolroFen.Features.GridScripting;
 using SolroFen.Settings.Connections;
 using SsmsHost;
 using Xunit;
 using static SolroFen.Tests.SharedHost;
+using Context = SolroFen.Features.GridScripting.ScriptingDocumentTemplateContext;
 
 namespace SolroFen.Tests
 {
@@ -122,36 +127,59 @@ namespace SolroFen.Tests
         [Fact]
         public void AChosenPostExecutionHandlerRunsAfterTheScriptAndIsListedOnItsOptionsPage()
         {
-            var stored = Path.Combine(Path.GetTempPath(), "post-" + Guid.NewGuid().ToString("N"), "executed.sql");
-            var handler = new ExecutionPostCommand { Name = "Keep the script", TriggeredByDefault = true, StoreExecutedScript = true, ExecutedScriptPath = stored };
+            var folder = Path.Combine(Path.GetTempPath(), "post-" + Guid.NewGuid().ToString("N"));
+            var handler = new ExecutionPostCommand { Name = "Keep the script", TriggeredByDefault = true, StoreExecutedScript = true, ExecutedScriptPath = Path.Combine(folder, "executed.sql") };
+            var gridHandler = new ExecutionPostCommand { Name = "Keep the grid", StoreGrid = true, GridScripter = "Post grid" };
+            var template = new PersistGridScripterTemplate
+            {
+                Name = "Post grid", SavePath = Path.Combine(folder, "grid.txt"), Document = Context.Placeholder(Context.BlockSeparator),
+                Selection = Context.Placeholder(Context.RowEntries), Row = Context.Placeholder(Context.ColumnEntries), RowsSeparator = ";", Value = Context.Placeholder(Context.Value),
+                IntegerFormatter = new DataFormatter { Pattern = Context.Placeholder(Context.Value) }
+            };
+            GridScriptingService.Instance.SaveTemplates(new[] { template }, new PersistGridScripterTemplate[0]);
             var repository = new ExecutionPostCommandsRepository();
-            repository.SaveItems(new[] { handler });
+            repository.SaveItems(new[] { handler, gridHandler });
             try
             {
                 var e = _h.Open("post.sql", "SELECT 1|\nGO\nSELECT 2");
+                var table = new DataTable();
+                table.Columns.Add("a", typeof(int));
+                table.Rows.Add(1);
+                table.Rows.Add(2);
+                _h.Host.ShowResults(table);
                 ListenPostHandling();
+                // The user picks the grid handler for this window in the selector.
+                ExecutionPostHandlingService.Instance.ShowCommandsSelector();
+                ((List<WeakReference>)typeof(ToolStripManager).GetField("toolstrips", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))
+                    .Select(it => it.Target).OfType<ContextMenuStrip>().Where(it => it.Visible).SelectMany(it => it.Items.OfType<ToolStripMenuItem>())
+                    .Single(it => it.Text == "Keep the grid").PerformClick();
                 _h.Host.Execute(e);
-                Assert.Equal("SELECT 1\nGO\nSELECT 2", File.ReadAllText(stored));
+                Assert.Equal("SELECT 1\nGO\nSELECT 2", File.ReadAllText(handler.ExecutedScriptPath));
+                Assert.True(Until(() => !GridScriptingWorker.InProgress && File.Exists(template.SavePath)));
+                Assert.Equal("1;2", File.ReadAllText(template.SavePath));
 
                 string listed = null;
                 var timer = new Timer { Interval = 200 };
                 timer.Tick += (sender, args) =>
                 {
                     var options = Application.OpenForms.OfType<SettingsEditor>().FirstOrDefault();
-                    var grid = options == null ? null : All(options).OfType<ExecutionPostCommandsEditor>().SelectMany(All).OfType<DataGridView>().FirstOrDefault();
+                    var page = options == null ? null : All(options).OfType<ExecutionPostCommandsEditor>().FirstOrDefault();
+                    var grid = page == null ? null : All(page).OfType<DataGridView>().FirstOrDefault();
                     if (grid == null)
                         return;
                     timer.Stop();
-                    listed = string.Join("|", grid.Rows.Cast<DataGridViewRow>().Select(it => it.Cells[0].Value));
+                    listed = string.Join("|", grid.Rows.Cast<DataGridViewRow>().Select(it => it.Cells[0].Value).OrderBy(it => it))
+                        + " " + string.Join("|", All(page).OfType<ComboBox>().Single().Items.Cast<string>());
                     options.Close();
                 };
                 timer.Start();
                 new InvokeSettingsCommand(typeof(ExecutionPostCommandsEditor)).Execute();
-                Assert.Equal("Keep the script", listed);
+                Assert.Equal("Keep the grid|Keep the script Post grid", listed);
             }
             finally
             {
-                repository.DeleteItems(new[] { handler });
+                repository.DeleteItems(new[] { handler, gridHandler });
+                GridScriptingService.Instance.SaveTemplates(new PersistGridScripterTemplate[0], new[] { template });
             }
         }
 

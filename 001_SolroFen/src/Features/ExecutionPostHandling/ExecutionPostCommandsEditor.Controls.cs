@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using SolroFen.Features.GridScripting;
 using SolroFen.Services.ListItems;
 using SolroFen.Settings;
 
@@ -83,6 +84,7 @@ namespace SolroFen.Features.ExecutionPostHandling
             Row("Messages file:", txtExecutionMessagesPath = new TextBox());
             Row(null, chkStoreGrid = new CheckBox { Text = "Store the results grid", AutoSize = true });
             Row("Grid scripter:", cmbGridScripter = new ComboBox());
+            cmbGridScripter.Items.AddRange(GridScriptingService.Instance.Items.Select(it => (object)it.Name).ToArray());
             lblHintGrid = Hint("The grid is written with the grid scripter's template.");
 
             panelFileInfo = new Panel { Dock = DockStyle.Bottom, Height = 24 };

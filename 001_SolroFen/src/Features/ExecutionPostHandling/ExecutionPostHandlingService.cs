@@ -10,9 +10,11 @@ using SolroFen.Commands.Specialized;
 using SolroFen.Common.Features;
 using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
+using SolroFen.Features.GridScripting;
 using SolroFen.Security;
 using SolroFen.Ssms;
 using SolroFen.Ssms.Editor;
+using SolroFen.Ssms.Editor.Scripting.Writers;
 
 namespace SolroFen.Features.ExecutionPostHandling
 {
@@ -21,8 +23,9 @@ namespace SolroFen.Features.ExecutionPostHandling
     /// It listens to the host's Query.Execute command while the feature is licensed: before the
     /// run it notes the script (the selection, else the whole text) and the time, after it runs
     /// the handlers. A run the host does not go on with (an add-in cancelled it) runs none. The
-    /// status, the messages and the results grid are given by the host only through its execution
-    /// objects and the grid, so the handlers here store the executed script and run their command.
+    /// status and the messages are given by the host only through its execution objects, so the
+    /// handlers here store the executed script and the results grid (through their grid scripter)
+    /// and run their command.
     /// </summary>
     public class ExecutionPostHandlingService
     {
@@ -152,6 +155,18 @@ namespace SolroFen.Features.ExecutionPostHandling
                 File.WriteAllText(path, command.ExecutedScriptMaxSize > 0 && script.Length > command.ExecutedScriptMaxSize
                     ? script.Substring(0, command.ExecutedScriptMaxSize)
                     : script);
+            }
+
+            if (command.StoreGrid)
+            {
+                var template = GridScriptingService.Instance.Items.First(it => string.Equals(it.Name, command.GridScripter, StringComparison.OrdinalIgnoreCase));
+                GridScriptingWorker.Do(template, new Parameter[0], GridDataScope.AllGrids, template.SaveGranularity,
+                    document => new GridScriptingFileWriter(GridScriptingService.Instance.BuildScriptingFilePath(template.SavePath, document)),
+                    (writer, exception) => { }, exception =>
+                    {
+                        if (exception != null)
+                            TipsController.Instance.PlaceTip("Post-execution handler '" + command.Name + "' failed: " + exception.Message, TipKind.Error, Tip.ShowForFiveSeconds);
+                    });
             }
 
             if (!string.IsNullOrEmpty(command.CommandPath))
