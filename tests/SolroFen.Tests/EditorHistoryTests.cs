@@ -95,6 +95,61 @@ namespace SolroFen.Tests
             var back = Assert.Single(host.Editors);
             Assert.Equal(new object[] { b.FilePath, "select 2", "srv5" }, new object[] { back.FilePath, back.Buffer.Text, back.ConnectionInfo?.ServerName });
             Assert.DoesNotContain(RecentTabsService.Instance.Items, it => it.Path == b.FilePath);
+
+            // Of the closed new unsaved tabs, the last MaxNewUnsavedRecent are kept.
+            SolroFenSettings.Instance.MaxNewUnsavedRecent = 1;
+            RecentTabsService.Instance.Update();
+            foreach (var name in new[] { "new1.sql", "new2.sql" })
+            {
+                var n = host.OpenDocument(Path.Combine(dir, name));
+                n.UserEdit("select 3", 0, 0);
+                host.Close(n, EnvDTE.vsSaveChanges.vsSaveChangesNo);
+            }
+            SolroFenSettings.Instance.MaxNewUnsavedRecent = 20;
+            Assert.Equal(new[] { Path.Combine(dir, "new2.sql") }, RecentTabsService.Instance.Items.Where(it => !File.Exists(it.Path)).Select(it => it.Path));
+        }
+
+        [Fact]
+        public void OpenTabsAreKeptAsRecentSessionsAsTheRecentTabsPageSaysAndReadAfterARestart() => Run(RecentSessions);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void RecentSessions(Host host, string dir)
+        {
+            var settings = SolroFenSettings.Instance;
+            settings.EnableTabsAutorecovery = settings.SaveTabsOnExecute = settings.SaveTabsOnDocumentOpen = true;
+            settings.SaveTabsOnDocumentSave = false;
+            settings.MaxRobotRecentSessions = 2;
+            var tops = new List<string>();
+            void Top() => tops.Add(string.Join(" ", RecentSessionsService.Instance.GetItems().First().Files.Select(it => Path.GetFileName(it.Path))));
+            try
+            {
+                RecentSessionsService.Instance.Update();
+                var a = host.OpenDocument(Script(dir, "r1.sql", "select 1"));
+                Top();
+                var b = host.OpenDocument(Script(dir, "r2.sql", "select 2"));
+                Top();
+                host.Close(a, EnvDTE.vsSaveChanges.vsSaveChangesNo);
+                host.Save(b, null);
+                Top();
+                host.Execute(b);
+                Top();
+                settings.EnableTabsAutorecovery = false;
+                host.OpenDocument(Script(dir, "r3.sql", "select 3"));
+                Top();
+                Assert.Equal(new[] { "r1.sql", "r1.sql r2.sql", "r1.sql r2.sql", "r2.sql", "r2.sql" }, tops);
+                Assert.Equal(2, RecentSessionsService.Instance.GetItems().Count());
+
+                var restarted = (RecentSessionsService)Activator.CreateInstance(typeof(RecentSessionsService), true);
+                Assert.Equal(new[] { "r2.sql", "r1.sql" }, restarted.GetItems().Select(it => Path.GetFileName(it.Files.First().Path)));
+            }
+            finally
+            {
+                settings.EnableTabsAutorecovery = true;
+                settings.SaveTabsOnDocumentOpen = false;
+                settings.SaveTabsOnDocumentSave = true;
+                settings.MaxRobotRecentSessions = 10;
+                RecentSessionsService.Instance.Update();
+            }
         }
 
         [Fact]

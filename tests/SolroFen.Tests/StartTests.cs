@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using EnvDTE;
 using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
+using SolroFen.Features.RecentSessions;
 using SolroFen.Settings;
 using SolroFen.Statistics.UI;
 using SolroFen.UI.Tips;
@@ -75,8 +76,10 @@ namespace SolroFen.Tests
                 Assert.True(process.ExitCode == 0, errors);
                 Assert.DoesNotContain("threw", errors);
             }
-            // OnBeginShutdown flushed the application settings.
+            // OnBeginShutdown flushed the application settings and kept the open script as a recent session.
             Assert.True(File.Exists(settings));
+            var restarted = (RecentSessionsService)Activator.CreateInstance(typeof(RecentSessionsService), true);
+            Assert.Equal(script, restarted.GetItems().First().Files.Single().Path);
         }
 
         // Kept apart so that the tips controller, which reads the host's main window once, is

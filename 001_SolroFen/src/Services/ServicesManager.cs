@@ -194,6 +194,7 @@ namespace SolroFen.Services
             // Uninstallers only flush stored state; services are not torn down.
             yield return AppSettings.Instance.Flush;
             yield return PerformanceMeasuringService.Flush;
+            yield return RecentSessionsService.Instance.Shutdown;
         }
 
         /// <summary>

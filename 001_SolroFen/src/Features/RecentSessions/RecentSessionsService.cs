@@ -2,22 +2,38 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using EnvDTE;
+using SolroFen.Settings;
 using SolroFen.Ssms;
 using SolroFen.Ssms.Editor;
 using SolroFen.Ssms.Sessions;
+using SolroFen.Utils;
 
 namespace SolroFen.Features.RecentSessions
 {
     /// <summary>
     /// Keeps the sets of open script files (each with its connection) the user worked with, newest
-    /// first, so a set can be opened again.
+    /// first, in a file of the local data folder, so a set can be opened again after a restart.
+    /// The Recent Tabs options keep the open files as a session on exit and, with autorecovery, on
+    /// a timer and when a document is opened or saved or a script executed.
     /// </summary>
     public class RecentSessionsService
     {
         public static readonly RecentSessionsService Instance = new RecentSessionsService();
 
-        private readonly List<Session> _items = new List<Session>();
+        private readonly List<Session> _items;
         private int _maxItems = 10;
+        // Kept here: the host stops raising the events of an events object nobody holds.
+        private DocumentEvents _documentEvents;
+        private CommandEvents _executeEvents;
+        private System.Windows.Forms.Timer _timer;
+
+        private RecentSessionsService()
+        {
+            _items = SafeExecutor.DoFunc(() => XmlUtils.Deserialize<List<Session>>(File.ReadAllText(FilePath)), e => new List<Session>());
+        }
+
+        private static string FilePath => Path.Combine(LocalApplicationDataDirectory.Instance.Path, "RecentSessions.xml");
 
         public IEnumerable<Session> GetItems()
         {
@@ -31,6 +47,34 @@ namespace SolroFen.Features.RecentSessions
         {
             _maxItems = SolroFenSettings.Instance.MaxRobotRecentSessions;
             Trim();
+            if (_documentEvents == null)
+            {
+                _documentEvents = Dte.Instance.Events.DocumentEvents;
+                _documentEvents.DocumentOpened += document => CreateSessionIf(SolroFenSettings.Instance.SaveTabsOnDocumentOpen);
+                _documentEvents.DocumentSaved += document => CreateSessionIf(SolroFenSettings.Instance.SaveTabsOnDocumentSave);
+                var command = Dte.Instance.Commands.Item("Query.Execute");
+                _executeEvents = Dte.Instance.Events.get_CommandEvents(command.Guid, command.ID);
+                _executeEvents.AfterExecute += (guid, id, customIn, customOut) => CreateSessionIf(SolroFenSettings.Instance.SaveTabsOnExecute);
+                _timer = new System.Windows.Forms.Timer();
+                _timer.Tick += (sender, e) => CreateSession();
+            }
+            _timer.Interval = Math.Max(1, SolroFenSettings.Instance.TabsAutorecoveryInterval) * 60000;
+            _timer.Enabled = SolroFenSettings.Instance.EnableTabsAutorecovery && SolroFenSettings.Instance.EnableTabsAutorecoveryTimer;
+        }
+
+        /// <summary>
+        /// On exit: keeps the open script files as a session when the options say so.
+        /// </summary>
+        public void Shutdown()
+        {
+            if (SolroFenSettings.Instance.SaveTabsOnExit)
+                CreateSession();
+        }
+
+        private void CreateSessionIf(bool trigger)
+        {
+            if (SolroFenSettings.Instance.EnableTabsAutorecovery && trigger)
+                CreateSession();
         }
 
         /// <summary>
@@ -46,6 +90,7 @@ namespace SolroFen.Features.RecentSessions
             if (!files.Any())
                 return;
 
+            _items.RemoveAll(it => it.Files.Select(f => f.Path).SequenceEqual(files.Select(f => f.Path), StringComparer.OrdinalIgnoreCase));
             _items.Insert(0, new Session { Name = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), Files = files });
             Trim();
         }
@@ -73,6 +118,8 @@ namespace SolroFen.Features.RecentSessions
         {
             if (_items.Count > _maxItems)
                 _items.RemoveRange(_maxItems, _items.Count - _maxItems);
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            File.WriteAllText(FilePath, XmlUtils.Serialize(_items));
         }
     }
 }

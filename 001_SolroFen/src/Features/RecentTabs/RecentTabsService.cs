@@ -10,7 +10,8 @@ namespace SolroFen.Features.RecentTabs
 {
     /// <summary>
     /// Keeps the query editors the user closed, newest first (path, text and connections), so the
-    /// last one can be brought back.
+    /// last one can be brought back: at most MaxSavedRecent with a file and MaxNewUnsavedRecent
+    /// without one.
     /// </summary>
     public class RecentTabsService
     {
@@ -20,6 +21,7 @@ namespace SolroFen.Features.RecentTabs
         private readonly DocumentEvents _documentEvents;
         private bool _enabled;
         private int _maxItems;
+        private int _maxUnsaved;
 
         /// <summary>
         /// The singleton listens to closing documents from its creation; the events object is kept
@@ -37,12 +39,13 @@ namespace SolroFen.Features.RecentTabs
         }
 
         /// <summary>
-        /// Takes the Recent Tabs options in force: whether closed tabs are kept and how many.
+        /// Takes the Recent Tabs options in force: whether closed tabs are kept and how many of each.
         /// </summary>
         public void Update()
         {
             _enabled = SolroFenSettings.Instance.RecentFilesEnabled;
             _maxItems = SolroFenSettings.Instance.MaxSavedRecent;
+            _maxUnsaved = SolroFenSettings.Instance.MaxNewUnsavedRecent;
         }
 
         /// <summary>
@@ -87,8 +90,8 @@ namespace SolroFen.Features.RecentTabs
                 Content = EditorService.GetDocumentContent(frame),
                 ConnectionGroup = EditorService.GetConnectionGroup(frame)
             });
-            if (_items.Count > _maxItems)
-                _items.RemoveRange(_maxItems, _items.Count - _maxItems);
+            foreach (var kept in _items.GroupBy(it => File.Exists(it.Path)).ToList())
+                kept.Skip(kept.Key ? _maxItems : _maxUnsaved).ToList().ForEach(it => _items.Remove(it));
         }
     }
 }
