@@ -1,6 +1,7 @@
 // SSMS host stand-in: one generic proxy that gives a plain C# object the face of a DTE COM interface. Each interface
 // call goes to the backing object's public member of the same name (method, property or event accessor); a member
-// the backing object lacks throws NotImplementedException naming it.
+// the backing object lacks throws NotImplementedException naming it. Equals compares backing objects, so a proxy equals
+// itself as a COM object does.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -74,7 +75,7 @@ namespace SsmsHost
         {
             var type = Target.GetType();
             if (name == nameof(Equals) && args.Length == 1)
-                return Target.Equals(Unwrap(args[0])); // a proxy is equal to itself, as a COM object is
+                return Target.Equals(Unwrap(args[0]));
             for (var i = 0; i < args.Length; i++)
                 args[i] = args[i] is Missing ? null : args[i]; // an omitted optional COM argument
             var method = type.GetMethods().FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
