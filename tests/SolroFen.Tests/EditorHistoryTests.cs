@@ -214,7 +214,8 @@ namespace SolroFen.Tests
 
         private static void Run(Action<Host, string> job)
         {
-            var dir = Path.Combine(Path.GetTempPath(), "hist-" + Guid.NewGuid().ToString("N"));
+            // No run of twelve digits in the path: the history search would take it for a snapshot's time header.
+            var dir = Path.Combine(Path.GetTempPath(), "hist-" + Path.GetRandomFileName().Replace(".", ""));
             Directory.CreateDirectory(dir);
             var host = SharedHost.Open();
             try
