@@ -40,14 +40,7 @@ namespace SolroFen.Tests
             Assert.True(Until(() => Directory.Exists(SolroFenSettings.Instance.EditorHistoryPath)
                 && Directory.GetFiles(SolroFenSettings.Instance.EditorHistoryPath, "*.sql", SearchOption.AllDirectories).Any()));
 
-            var found = new List<ScriptHistorySearchFinding>();
-            Exception error = null;
-            var done = false;
-            ScriptHistorySearchWorker.Do(SolroFenSettings.Instance.EditorHistoryPath, "snapshot-mark", false, SearchMethod.PlainText, TargetFiles.All,
-                null, SearchMethod.PlainText, null, null, null, null, f => { lock (found) found.Add(f); }, e => { error = e; done = true; });
-            Assert.True(Until(() => done));
-            Assert.Null(error);
-            var hit = Assert.Single(found);
+            var hit = Assert.Single(Search(TargetFiles.All, null));
             Assert.Contains("File: " + a.FilePath, hit.Content);
             Assert.EndsWith("select 'snapshot-mark' from t", hit.Content);
 
@@ -62,6 +55,28 @@ namespace SolroFen.Tests
             Assert.True(Until(() => tabs.TabCount == 2 && !ScriptHistorySearchWorker.InProgress));
             Assert.Contains("1 matches", tabs.TabPages[1].Text);
             form.Dispose();
+
+            // A new query (not on disk) is found as unsaved, the saved script by its file name.
+            host.OpenDocument(Path.Combine(dir, "new.sql")).UserEdit("select 'snapshot-mark' as n", 0, 0);
+            ScriptHistoryService.Instance.SaveHistoryCurrent();
+            Assert.True(Until(() => Directory.GetFiles(SolroFenSettings.Instance.EditorHistoryPath, "*.sql", SearchOption.AllDirectories).Length == 2));
+            Assert.EndsWith("_a.sql", Assert.Single(Search(TargetFiles.Saved, "a.sql")).OriginalFilePath);
+            Assert.Empty(Search(TargetFiles.Saved, "new"));
+            var unsaved = Assert.Single(Search(TargetFiles.Unsaved, null));
+            Assert.Equal("", unsaved.OriginalFilePath);
+            Assert.EndsWith("select 'snapshot-mark' as n", unsaved.Content);
+        }
+
+        private static List<ScriptHistorySearchFinding> Search(TargetFiles files, string filePath)
+        {
+            var found = new List<ScriptHistorySearchFinding>();
+            Exception error = null;
+            var done = false;
+            ScriptHistorySearchWorker.Do(SolroFenSettings.Instance.EditorHistoryPath, "snapshot-mark", false, SearchMethod.PlainText, files,
+                filePath, SearchMethod.PlainText, null, null, null, null, f => { lock (found) found.Add(f); }, e => { error = e; done = true; });
+            Assert.True(Until(() => done));
+            Assert.True(error == null || found.Count == 0, error?.Message);
+            return found;
         }
 
         [Fact]
@@ -80,6 +95,61 @@ namespace SolroFen.Tests
             var back = Assert.Single(host.Editors);
             Assert.Equal(new object[] { b.FilePath, "select 2", "srv5" }, new object[] { back.FilePath, back.Buffer.Text, back.ConnectionInfo?.ServerName });
             Assert.DoesNotContain(RecentTabsService.Instance.Items, it => it.Path == b.FilePath);
+
+            // Of the closed new unsaved tabs, the last MaxNewUnsavedRecent are kept.
+            SolroFenSettings.Instance.MaxNewUnsavedRecent = 1;
+            RecentTabsService.Instance.Update();
+            foreach (var name in new[] { "new1.sql", "new2.sql" })
+            {
+                var n = host.OpenDocument(Path.Combine(dir, name));
+                n.UserEdit("select 3", 0, 0);
+                host.Close(n, EnvDTE.vsSaveChanges.vsSaveChangesNo);
+            }
+            SolroFenSettings.Instance.MaxNewUnsavedRecent = 20;
+            Assert.Equal(new[] { Path.Combine(dir, "new2.sql") }, RecentTabsService.Instance.Items.Where(it => !File.Exists(it.Path)).Select(it => it.Path));
+        }
+
+        [Fact]
+        public void OpenTabsAreKeptAsRecentSessionsAsTheRecentTabsPageSaysAndReadAfterARestart() => Run(RecentSessions);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void RecentSessions(Host host, string dir)
+        {
+            var settings = SolroFenSettings.Instance;
+            settings.EnableTabsAutorecovery = settings.SaveTabsOnExecute = settings.SaveTabsOnDocumentOpen = true;
+            settings.SaveTabsOnDocumentSave = false;
+            settings.MaxRobotRecentSessions = 2;
+            var tops = new List<string>();
+            void Top() => tops.Add(string.Join(" ", RecentSessionsService.Instance.GetItems().First().Files.Select(it => Path.GetFileName(it.Path))));
+            try
+            {
+                RecentSessionsService.Instance.Update();
+                var a = host.OpenDocument(Script(dir, "r1.sql", "select 1"));
+                Top();
+                var b = host.OpenDocument(Script(dir, "r2.sql", "select 2"));
+                Top();
+                host.Close(a, EnvDTE.vsSaveChanges.vsSaveChangesNo);
+                host.Save(b, null);
+                Top();
+                host.Execute(b);
+                Top();
+                settings.EnableTabsAutorecovery = false;
+                host.OpenDocument(Script(dir, "r3.sql", "select 3"));
+                Top();
+                Assert.Equal(new[] { "r1.sql", "r1.sql r2.sql", "r1.sql r2.sql", "r2.sql", "r2.sql" }, tops);
+                Assert.Equal(2, RecentSessionsService.Instance.GetItems().Count());
+
+                var restarted = (RecentSessionsService)Activator.CreateInstance(typeof(RecentSessionsService), true);
+                Assert.Equal(new[] { "r2.sql", "r1.sql" }, restarted.GetItems().Select(it => Path.GetFileName(it.Files.First().Path)));
+            }
+            finally
+            {
+                settings.EnableTabsAutorecovery = true;
+                settings.SaveTabsOnDocumentOpen = false;
+                settings.SaveTabsOnDocumentSave = true;
+                settings.MaxRobotRecentSessions = 10;
+                RecentSessionsService.Instance.Update();
+            }
         }
 
         [Fact]
@@ -144,7 +214,8 @@ namespace SolroFen.Tests
 
         private static void Run(Action<Host, string> job)
         {
-            var dir = Path.Combine(Path.GetTempPath(), "hist-" + Guid.NewGuid().ToString("N"));
+            // No run of twelve digits in the path: the history search would take it for a snapshot's time header.
+            var dir = Path.Combine(Path.GetTempPath(), "hist-" + Path.GetRandomFileName().Replace(".", ""));
             Directory.CreateDirectory(dir);
             var host = SharedHost.Open();
             try
