@@ -88,6 +88,8 @@ namespace SsmsHost
         {
             ResultsGrids.Clear();
             ResultsGrids.AddRange(grids);
+            s.resultsControl.QueryResultSelection.grid = null;
+            ResultsGrids.ForEach(grid => grid.Enter += (o, e) => s.resultsControl.QueryResultSelection.grid = grid);
             ResultsChanged?.Invoke();
         }
 
@@ -101,6 +103,27 @@ namespace SsmsHost
             // One character typed at the caret is a key press (Enter comes as "\r", as in SSMS).
             if (selectionStart == selectionEnd && selectionStart > 0 && text.Length == before.Length + 1 && text.Remove(selectionStart - 1, 1) == before)
                 _host.Dte.Events.KeyPress.After(text[selectionStart - 1] == '\n' ? "\r" : text.Substring(selectionStart - 1, 1), TextDocument.Selection);
+        }
+
+        /// <summary>
+        /// The grid the user last worked in (entered), as SSMS's results control keeps it: s.resultsControl.QueryResultSelection.grid,
+        /// non-public; none before the user enters a grid of these results.
+        /// </summary>
+        private readonly ResultsOwner s = new ResultsOwner();
+
+        private sealed class ResultsOwner
+        {
+            internal readonly ResultsControl resultsControl = new ResultsControl();
+        }
+
+        private sealed class ResultsControl
+        {
+            internal ResultSelection QueryResultSelection { get; } = new ResultSelection();
+        }
+
+        private sealed class ResultSelection
+        {
+            internal System.Windows.Forms.DataGridView grid;
         }
 
         private sealed class StatusBarOwner

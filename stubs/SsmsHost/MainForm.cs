@@ -187,7 +187,12 @@ namespace SsmsHost
         private void Sync()
         {
             foreach (var page in _tabs.TabPages.OfType<EditorPage>().Where(p => !_host.Editors.Contains(p.Editor)).ToList())
+            {
+                // Mono's TabControl fails when the last page goes with the focus in it (a grid the user clicked).
+                if (page.Contains(((ContainerControl)_tabs.GetContainerControl()).ActiveControl))
+                    _tabs.Select();
                 _tabs.TabPages.Remove(page);
+            }
             foreach (var editor in _host.Editors.Where(e => _tabs.TabPages.OfType<EditorPage>().All(p => p.Editor != e)))
                 _tabs.TabPages.Add(new EditorPage(editor));
             foreach (var page in _tabs.TabPages.OfType<EditorPage>())

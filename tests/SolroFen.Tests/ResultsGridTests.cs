@@ -21,11 +21,14 @@ namespace SolroFen.Tests
     /// <summary>The jobs on the results grid, on a grid filled as if a query ran: id, name, unit price (one NULL).</summary>
     public class ResultsGridTests : IClassFixture<EditorHost>
     {
+        private readonly EditorHost _h;
+        private readonly DataTable _table = new DataTable();
         private readonly DataGridView _grid;
 
         public ResultsGridTests(EditorHost h)
         {
-            var table = new DataTable();
+            _h = h;
+            var table = _table;
             table.Columns.Add("id", typeof(int));
             table.Columns.Add("name", typeof(string));
             table.Columns.Add("unit price", typeof(decimal));
@@ -185,6 +188,29 @@ namespace SolroFen.Tests
             Assert.Empty(GridColumnSearchService.Instance.FindColumns("city"));
             GridColumnSearchService.Instance.Locate(found[0]);
             Assert.Equal(new[] { 2, 2 }, new[] { _grid.CurrentCell.RowIndex, _grid.CurrentCell.ColumnIndex });
+        }
+
+        [Fact]
+        public void TheCurrentGridIsTheOneLastWorkedInWhileAnotherWindowHasTheFocus()
+        {
+            var codes = new DataTable();
+            codes.Columns.Add("code", typeof(string));
+            codes.Rows.Add("x1");
+            codes.Rows.Add("x2");
+            _h.Host.ShowResults(_table, codes);
+            var second = _h.Host.ActiveEditor.ResultsGrids[1];
+            second.Focus();
+            second.SelectAll();
+            using (var other = new Form())
+            {
+                other.Show();
+                other.Focus();
+                GridDataCopyingService.CopySqlValues();
+                Wait(() => !GridScriptingWorker.InProgress);
+                Assert.Equal("(N'x1'),\r\n(N'x2')", Clipboard.GetText());
+                Assert.Equal("code", GridAggregatesService.Instance.Calculate().Single().ColumnName);
+                Assert.Equal("x1", new GridNavigator(EditorObject.Create(), GridDataScope.CurrentGrid, true, GridTraverseOrder.RowByRow, StartingPosition.First).CurrentCell.GetDisplayValue());
+            }
         }
 
         [Fact]

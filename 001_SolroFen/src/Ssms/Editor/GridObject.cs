@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using SolroFen.Reflection;
+using SolroFen.Utils;
 
 namespace SolroFen.Ssms.Editor
 {
@@ -160,12 +161,17 @@ namespace SolroFen.Ssms.Editor
         }
 
         /// <summary>
-        /// The grid the user works in: the one that has the focus, otherwise the first; null
-        /// without grids.
+        /// The grid the user last worked in, as the results control keeps it (its
+        /// QueryResultSelection, read as GridCellCopyingService reads it), otherwise the first;
+        /// null without grids.
         /// </summary>
         internal static GridObject GetCurrent(IEnumerable<GridObject> grids)
         {
-            return grids.FirstOrDefault(it => it._grid.ContainsFocus) ?? grids.FirstOrDefault();
+            var first = grids.FirstOrDefault();
+            var current = first == null ? null : SafeExecutor.DoFunc(() => ReflectionUtils.GetNonPublicField(ReflectionUtils.GetNonPublicProperty(
+                ReflectionUtils.GetNonPublicField(ReflectionUtils.GetNonPublicField(ShellUtilities.GetView(first.EditorObject.WindowFrame), "s"), "resultsControl"),
+                "QueryResultSelection", null), "grid"), exception => null);
+            return grids.FirstOrDefault(it => it._grid == current) ?? first;
         }
 
         internal bool IsSameGrid(GridObject other)
