@@ -1,6 +1,7 @@
 // SSMS host stand-in: a query editor's results pane, a grid per result set, filled by Host.ShowResults as if a query ran.
 // The cells hold the values as SSMS's grid storage has them (System.Data.SqlTypes, as SqlDataReader.GetSqlValue gives
-// them), each column's SQL type is in its Tag, and NULL shows as "NULL".
+// them), each column's SQL type is in its Tag, and they show as SSMS's grid shows them: NULL as "NULL", binary as 0x..., datetime
+// with milliseconds, bit as 1/0 and uniqueidentifier in upper case.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -45,9 +46,14 @@ namespace SsmsHost
                     .Select(c => row.IsNull(c) ? SqlTypes[c.DataType].Null : SqlTypes[c.DataType].Make(row[c])).ToArray<object>());
             grid.CellFormatting += (s, e) =>
             {
-                if (e.Value is INullable value && value.IsNull)
+                var shown = !(e.Value is INullable value) ? null : value.IsNull ? "NULL"
+                    : value is SqlBinary binary ? "0x" + BitConverter.ToString(binary.Value).Replace("-", "")
+                    : value is SqlDateTime date ? date.Value.ToString("yyyy-MM-dd HH:mm:ss.fff")
+                    : value is SqlBoolean bit ? (bit.Value ? "1" : "0")
+                    : value is SqlGuid guid ? guid.Value.ToString().ToUpperInvariant() : null;
+                if (shown != null)
                 {
-                    e.Value = "NULL";
+                    e.Value = shown;
                     e.FormattingApplied = true;
                 }
             };

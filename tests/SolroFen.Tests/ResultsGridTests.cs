@@ -214,6 +214,30 @@ namespace SolroFen.Tests
         }
 
         [Fact]
+        public void CellsAreCopiedAsSsmsShowsThem()
+        {
+            var table = new DataTable();
+            table.Columns.Add("data", typeof(byte[]));
+            table.Columns.Add("at", typeof(DateTime));
+            table.Columns.Add("on", typeof(bool));
+            table.Columns.Add("id", typeof(Guid));
+            table.Rows.Add(new byte[] { 1, 0xAB }, new DateTime(2024, 5, 6, 7, 8, 9, 123), true, new Guid("0f8fad5b-d9cb-469f-a165-70867728950e"));
+            _h.Host.ShowResults(table);
+            var grid = _h.Host.ActiveEditor.ResultsGrids[0];
+            grid.CurrentCell = grid[0, 0];
+            GridDataCopyingService.CopySqlValues();
+            Wait(() => !GridScriptingWorker.InProgress);
+            Assert.Equal("(0x01AB)", Clipboard.GetText());
+            var copied = Enumerable.Range(1, 3).Select(column =>
+            {
+                grid.CurrentCell = grid[column, 0];
+                GridDataCopyingService.CopyCurrentCell();
+                return Clipboard.GetText();
+            });
+            Assert.Equal(new[] { "2024-05-06 07:08:09.123", "1", "0F8FAD5B-D9CB-469F-A165-70867728950E" }, copied);
+        }
+
+        [Fact]
         public void AggregatesOfANumericSelection()
         {
             Select(0, 2, 3, 1);
