@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using SolroFen.Features.Common.DataFormatters;
 using SolroFen.Features.GridAggregates;
 using SolroFen.Features.GridColumnSearch;
@@ -97,15 +98,19 @@ namespace SolroFen.Tests
         }
 
         [Fact]
-        public void TheSelectionIsCopiedAsXmlSpreadsheet()
+        public void TheSelectionIsCopiedAsXmlSpreadsheetAsTheGridShowsIt()
         {
-            Select(0, 2, 2, 1);
+            _table.Columns[1].ColumnName = "R&D <name>";
+            _h.Host.ShowResults(_table);
+            var grid = _h.Host.ActiveEditor.ResultsGrids[0];
+            grid.CurrentCell = grid[1, 0];
+            grid[2, 0].Selected = grid[1, 1].Selected = grid[2, 1].Selected = true;
             GridScriptingService.Instance.SelectionAsXmlSpreadsheetToClipboard();
-            Wait(() => !GridScriptingWorker.InProgress);
             var xml = Clipboard.GetText();
-            Assert.StartsWith("<?xml", xml);
-            Assert.Contains("<Table><Row><Cell><Data ss:Type=\"String\">unit price</Data></Cell></Row>" +
-                "<Row><Cell><Data ss:Type=\"Number\">10.50</Data></Cell></Row><Row><Cell></Cell></Row></Table>", xml);
+            Assert.Equal("Workbook", XDocument.Parse(xml).Root.Name.LocalName);
+            Assert.Contains("<Table><Row><Cell><Data ss:Type=\"String\">R&amp;D &lt;name&gt;</Data></Cell><Cell><Data ss:Type=\"String\">unit price</Data></Cell></Row>" +
+                "<Row><Cell><Data ss:Type=\"String\">Anna</Data></Cell><Cell><Data ss:Type=\"Number\">10.50</Data></Cell></Row>" +
+                "<Row><Cell><Data ss:Type=\"String\">O&apos;Brien</Data></Cell><Cell></Cell></Row></Table>", xml);
         }
 
         [Fact]

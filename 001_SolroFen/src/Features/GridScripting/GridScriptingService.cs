@@ -1,19 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlTypes;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Xml.Serialization;
-using SolroFen.Controllers.Tips;
-using SolroFen.Data.Tips;
 using SolroFen.Features.Common;
-using SolroFen.Features.Common.DataFormatters;
 using SolroFen.Settings;
 using SolroFen.Ssms.Editor;
 using SolroFen.Ssms.Editor.Scripting.Writers;
 using SolroFen.Statistics;
 using SolroFen.Utils;
-using Context = SolroFen.Features.GridScripting.ScriptingDocumentTemplateContext;
 
 namespace SolroFen.Features.GridScripting
 {
@@ -28,39 +26,11 @@ namespace SolroFen.Features.GridScripting
 
         private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(PersistGridScripterTemplate));
 
-        private static readonly string Text = DataType("String"), Number = DataType("Number");
-
         /// <summary>
-        /// SpreadsheetML: a worksheet with a row of column names and a row per grid row for each
-        /// selection; a NULL is an empty cell.
+        /// The SQL types the spreadsheet holds as numbers; any other value is text.
         /// </summary>
-        private static readonly GridScripterTemplate XmlSpreadsheetTemplate = new GridScripterTemplate
-        {
-            Name = "XML Spreadsheet",
-            Document = "<?xml version=\"1.0\"?>\r\n<?mso-application progid=\"Excel.Sheet\"?>\r\n" +
-                       "<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\">" +
-                       "<Worksheet ss:Name=\"Sheet1\"><Table>" + Context.Placeholder(Context.BlockSeparator) + "</Table></Worksheet></Workbook>",
-            Selection = "<Row>" + Context.Placeholder(Context.RowHeader) + "</Row>" + Context.Placeholder(Context.RowEntries),
-            Header = "<Cell><Data ss:Type=\"String\">" + Context.Placeholder(Context.ColumnName) + "</Data></Cell>",
-            Row = "<Row>" + Context.Placeholder(Context.ColumnEntries) + "</Row>",
-            Value = "<Cell>" + Context.Placeholder(Context.Value) + "</Cell>",
-            StringFormatter = new DataFormatterBase { Pattern = Text },
-            NStringFormatter = new DataFormatterBase { Pattern = Text },
-            IntegerFormatter = new DataFormatter { Pattern = Number },
-            DoubleFormatter = new DataFormatter { Pattern = Number },
-            CurrencyFormatter = new DataFormatter { Pattern = Number },
-            DateTimeFormatter = new DataFormatter { Format = "yyyy-MM-dd'T'HH:mm:ss.fff", Pattern = DataType("DateTime") },
-            DateFormatter = new DataFormatter { Format = "yyyy-MM-dd'T'00:00:00.000", Pattern = DataType("DateTime") },
-            TimeFormatter = new DataFormatter { Format = "HH:mm:ss.fff", Pattern = Text },
-            BooleanFormatter = new BooleanFormatter { Pattern = DataType("Boolean") },
-            GuidFormatter = new DataFormatter { Pattern = Text },
-            BinaryFormatter = new DataFormatterBase { Pattern = Text },
-            XmlFormatter = new DataFormatterBase { Pattern = Text },
-            SpatialFormatter = new SpatialFormatter { Pattern = Text, AsText = true },
-            NullString = string.Empty,
-            ValuesEncodeMethod = EncodeMethod.XmlEncode,
-            UseInvariantCulture = true
-        };
+        private static readonly Type[] NumberTypes =
+            { typeof(SqlByte), typeof(SqlInt16), typeof(SqlInt32), typeof(SqlInt64), typeof(SqlDecimal), typeof(SqlDouble), typeof(SqlSingle), typeof(SqlMoney) };
 
         private IList<GridScripterTemplate> _items;
 
@@ -161,8 +131,10 @@ namespace SolroFen.Features.GridScripting
         }
 
         /// <summary>
-        /// Scripts the current grid's selection with the XML spreadsheet template to the
-        /// clipboard, in the background; a failure is shown as a tip.
+        /// Copies the current grid's selection to the clipboard as an Excel XML spreadsheet
+        /// (SpreadsheetML): a worksheet with a row of column names and a row per grid row for
+        /// each selection, each name and value as the grid shows it, escaped for XML; a NULL is
+        /// an empty cell.
         /// </summary>
         public void SelectionAsXmlSpreadsheetToClipboard()
         {
@@ -170,20 +142,30 @@ namespace SolroFen.Features.GridScripting
             if (grid == null)
                 return;
 
-            GridScriptingWorker.Do(XmlSpreadsheetTemplate, new Parameter[0], GridDataScope.CurrentGridSelection, ScriptingGranularity.Entire,
-                document => new GridScriptingClipboardWriter(grid.GridControl, ClipboardFormat.XmlSpreadsheet),
-                (writer, exception) => { },
-                exception =>
-                {
-                    if (exception != null)
-                        TipsController.Instance.PlaceTip(exception.Message, TipKind.Error, Tip.ShowForFiveSeconds);
-                });
+            var xml = new StringBuilder("<?xml version=\"1.0\"?>\r\n<?mso-application progid=\"Excel.Sheet\"?>\r\n" +
+                "<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\" xmlns:ss=\"urn:schemas-microsoft-com:office:spreadsheet\"><Worksheet ss:Name=\"Sheet1\"><Table>");
+            foreach (var block in GridBlock.GetBlocks(new[] { grid }, GridDataScope.CurrentGridSelection))
+            {
+                xml.Append("<Row>").Append(string.Concat(block.GetColumns().Select(column => Cell("String", grid.GetColumn(column).Name)))).Append("</Row>");
+                foreach (var row in block.GetRows())
+                    xml.Append("<Row>").Append(string.Concat(block.GetColumns().Select(column => Cell(grid, row, column)))).Append("</Row>");
+            }
+            var writer = new GridScriptingClipboardWriter(grid.GridControl, ClipboardFormat.XmlSpreadsheet);
+            writer.Write(xml.Append("</Table></Worksheet></Workbook>").ToString());
+            writer.Release();
             FeatureCounters.Instance.Invoked(SolroFen.Common.Features.Feature.CopyResultsGridDataAsXmlSpreadsheet);
         }
 
-        private static string DataType(string type)
+        private static string Cell(GridObject grid, long row, int column)
         {
-            return "<Data ss:Type=\"" + type + "\">" + Context.Placeholder(Context.Value) + "</Data>";
+            var value = grid.GetValue(row, column);
+            return value == null || value is INullable && ((INullable)value).IsNull ? "<Cell></Cell>"
+                : Cell(NumberTypes.Contains(grid.GetColumn(column).Type) ? "Number" : "String", grid.GetDisplayValue(row, column));
+        }
+
+        private static string Cell(string type, string text)
+        {
+            return "<Cell><Data ss:Type=\"" + type + "\">" + EncodeAlgorithms.Encode(EncodeMethod.XmlEncode, text) + "</Data></Cell>";
         }
     }
 }
