@@ -159,6 +159,29 @@ namespace SolroFen.Tests
         }
 
         [Fact]
+        public void TheLauncherEnablesTheOptionsOfTheChosenTarget()
+        {
+            var template = new PersistGridScripterTemplate { Name = "Test Launcher" };
+            GridScriptingService.Instance.SaveTemplates(new[] { template }, new PersistGridScripterTemplate[0]);
+            try
+            {
+                using (var launcher = new Launcher())
+                {
+                    launcher.Show();
+                    var controls = SharedHost.All(launcher).Where(it => it.Name != "").ToDictionary(it => it.Name);
+                    ((RadioButton)controls["SaveRadioButton"]).Checked = true;
+                    Assert.Equal(new[] { true, true, false }, new[] { controls["PathTextBox"].Enabled, controls["OpenClipboardCheckBox"].Enabled, controls["ClipboardOptionsPanel"].Enabled });
+                    ((RadioButton)controls["ClipboardRadioButton"]).Checked = true;
+                    Assert.Equal(new[] { false, true }, new[] { controls["PathTextBox"].Enabled, controls["ClipboardOptionsPanel"].Enabled });
+                }
+            }
+            finally
+            {
+                GridScriptingService.Instance.SaveTemplates(new PersistGridScripterTemplate[0], new[] { template });
+            }
+        }
+
+        [Fact]
         public void GridSearchFindsValuesAndWildcardsFromTheCursorButNotAMissingValue()
         {
             var editor = EditorObject.Create();

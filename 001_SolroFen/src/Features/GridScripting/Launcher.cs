@@ -87,7 +87,8 @@ namespace SolroFen.Features.GridScripting
 			this.SelectionRadioButton.DataBindings.Add("Checked", this.launchOptionsBindingSource, "Selection");
 			this.ClipboardRadioButton.DataBindings.Add("Checked", this.launchOptionsBindingSource, "Clipboard", false, DataSourceUpdateMode.OnPropertyChanged);
 			this.SaveRadioButton.DataBindings.Add("Checked", this.launchOptionsBindingSource, "Save", false, DataSourceUpdateMode.OnPropertyChanged);
-			this.SaveOptionsPanel.DataBindings.Add("Enabled", this.launchOptionsBindingSource, "Save", false, DataSourceUpdateMode.Never);
+			// The target panels follow the target buttons, which tell their changes (the profile tells none).
+			this.SaveOptionsPanel.DataBindings.Add("Enabled", this.SaveRadioButton, "Checked", false, DataSourceUpdateMode.Never);
 
 			this.PathTextBox.DataBindings.Add("Text", this.launchOptionsBindingSource, "ToDiskSavePath");
 			this.FileSaveButton.Click += this.SaveButtonClick;
@@ -95,7 +96,7 @@ namespace SolroFen.Features.GridScripting
 
 			this.OpenClipboardCheckBox.DataBindings.Add("Checked", this.launchOptionsBindingSource, "OpenClipboardText", false, DataSourceUpdateMode.OnPropertyChanged);
 			this.CopySaveFileCheckBox.DataBindings.Add("Checked", this.launchOptionsBindingSource, "CopyToClipboard", false, DataSourceUpdateMode.OnPropertyChanged);
-			this.ClipboardOptionsPanel.DataBindings.Add("Enabled", this.launchOptionsBindingSource, "Clipboard", false, DataSourceUpdateMode.Never);
+			this.ClipboardOptionsPanel.DataBindings.Add("Enabled", this.ClipboardRadioButton, "Checked", false, DataSourceUpdateMode.Never);
 			this.ReplaceClipboardCheckBox.DataBindings.Add("Checked", this.launchOptionsBindingSource, "ReplaceClipboard");
 			this.CloseOnCompleteCheckBox.DataBindings.Add("Checked", this.launchOptionsBindingSource, "CloseLauncherOnComplete");
 
