@@ -144,18 +144,21 @@ namespace SolroFen.Tests
         public void SavedTemplatesAreTheScriptersItemsWithALauncherProfileEach()
         {
             var service = GridScriptingService.Instance;
-            var template = new PersistGridScripterTemplate { Name = "Test CSV" };
+            var template = new PersistGridScripterTemplate { Name = "Test CSV", ValuesSeparator = " ", RowsSeparator = "\t" };
             service.SaveTemplates(new[] { template }, new PersistGridScripterTemplate[0]);
+            var profiles = new LaunchOptionsRepository();
             try
             {
-                Assert.Contains(service.Items, it => it.Name == "Test CSV");
-                Assert.Contains(new LaunchOptionsRepository().LoadItems(), it => it.Name == "Test CSV" && it.Scope == GridDataScope.CurrentGridSelection);
+                Assert.Contains(service.Items, it => it.Name == "Test CSV" && it.ValuesSeparator == " " && it.RowsSeparator == "\t");
+                Assert.Contains(profiles.LoadItems(), it => it.Name == "Test CSV" && it.Scope == GridDataScope.CurrentGridSelection);
+                profiles.SaveItems(profiles.LoadItems());
             }
             finally
             {
                 service.SaveTemplates(new PersistGridScripterTemplate[0], new[] { template });
             }
             Assert.DoesNotContain(service.Items, it => it.Name == "Test CSV");
+            Assert.DoesNotContain(profiles.LoadItems(), it => it.Name == "Test CSV");
         }
 
         [Fact]

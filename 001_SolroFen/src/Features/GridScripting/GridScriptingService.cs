@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Xml;
 using System.Xml.Serialization;
 using SolroFen.Features.Common;
 using SolroFen.Settings;
@@ -71,7 +72,7 @@ namespace SolroFen.Features.GridScripting
             return Directory.GetFiles(TemplatesPath, "*.xml")
                 .Select(path => SafeExecutor.DoFunc(() =>
                 {
-                    using (var reader = File.OpenText(path))
+                    using (var reader = XmlReader.Create(File.OpenText(path), new XmlReaderSettings { CloseInput = true }))
                     {
                         var template = (PersistGridScripterTemplate)Serializer.Deserialize(reader);
                         template.FileName = path;

@@ -7,8 +7,8 @@ using SolroFen.Settings;
 namespace SolroFen.Features.GridScripting
 {
     /// <summary>
-    /// The launcher's profiles: the stored ones, and one for each template that has none, which
-    /// scripts the selection to the clipboard.
+    /// The launcher's profiles: the stored ones of the templates there are, and one for each
+    /// template that has none, which scripts the selection to the clipboard.
     /// </summary>
     public class LaunchOptionsRepository : ListItemsRepository<LaunchOptions>
     {
@@ -19,8 +19,9 @@ namespace SolroFen.Features.GridScripting
 
         public new IEnumerable<LaunchOptions> LoadItems()
         {
-            var stored = base.LoadItems().ToList();
-            return stored.Concat(GetDefaults().Where(it => stored.All(s => s.Name != it.Name))).ToList();
+            var defaults = GetDefaults().ToList();
+            var stored = base.LoadItems().Where(it => defaults.Any(d => d.Name == it.Name)).ToList();
+            return stored.Concat(defaults.Where(it => stored.All(s => s.Name != it.Name))).ToList();
         }
 
         public override IEnumerable<LaunchOptions> GetDefaults()
