@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using SolroFen.Features.Common.DataFormatters;
 using SolroFen.Features.GridAggregates;
 using SolroFen.Features.GridColumnSearch;
@@ -21,11 +22,14 @@ namespace SolroFen.Tests
     /// <summary>The jobs on the results grid, on a grid filled as if a query ran: id, name, unit price (one NULL).</summary>
     public class ResultsGridTests : IClassFixture<EditorHost>
     {
+        private readonly EditorHost _h;
+        private readonly DataTable _table = new DataTable();
         private readonly DataGridView _grid;
 
         public ResultsGridTests(EditorHost h)
         {
-            var table = new DataTable();
+            _h = h;
+            var table = _table;
             table.Columns.Add("id", typeof(int));
             table.Columns.Add("name", typeof(string));
             table.Columns.Add("unit price", typeof(decimal));
@@ -94,15 +98,19 @@ namespace SolroFen.Tests
         }
 
         [Fact]
-        public void TheSelectionIsCopiedAsXmlSpreadsheet()
+        public void TheSelectionIsCopiedAsXmlSpreadsheetAsTheGridShowsIt()
         {
-            Select(0, 2, 2, 1);
+            _table.Columns[1].ColumnName = "R&D <name>";
+            _h.Host.ShowResults(_table);
+            var grid = _h.Host.ActiveEditor.ResultsGrids[0];
+            grid.CurrentCell = grid[1, 0];
+            grid[2, 0].Selected = grid[1, 1].Selected = grid[2, 1].Selected = true;
             GridScriptingService.Instance.SelectionAsXmlSpreadsheetToClipboard();
-            Wait(() => !GridScriptingWorker.InProgress);
             var xml = Clipboard.GetText();
-            Assert.StartsWith("<?xml", xml);
-            Assert.Contains("<Table><Row><Cell><Data ss:Type=\"String\">unit price</Data></Cell></Row>" +
-                "<Row><Cell><Data ss:Type=\"Number\">10.50</Data></Cell></Row><Row><Cell></Cell></Row></Table>", xml);
+            Assert.Equal("Workbook", XDocument.Parse(xml).Root.Name.LocalName);
+            Assert.Contains("<Table><Row><Cell><Data ss:Type=\"String\">R&amp;D &lt;name&gt;</Data></Cell><Cell><Data ss:Type=\"String\">unit price</Data></Cell></Row>" +
+                "<Row><Cell><Data ss:Type=\"String\">Anna</Data></Cell><Cell><Data ss:Type=\"Number\">10.50</Data></Cell></Row>" +
+                "<Row><Cell><Data ss:Type=\"String\">O&apos;Brien</Data></Cell><Cell></Cell></Row></Table>", xml);
         }
 
         [Fact]
@@ -136,18 +144,44 @@ namespace SolroFen.Tests
         public void SavedTemplatesAreTheScriptersItemsWithALauncherProfileEach()
         {
             var service = GridScriptingService.Instance;
-            var template = new PersistGridScripterTemplate { Name = "Test CSV" };
+            var template = new PersistGridScripterTemplate { Name = "Test CSV", ValuesSeparator = " ", RowsSeparator = "\t" };
             service.SaveTemplates(new[] { template }, new PersistGridScripterTemplate[0]);
+            var profiles = new LaunchOptionsRepository();
             try
             {
-                Assert.Contains(service.Items, it => it.Name == "Test CSV");
-                Assert.Contains(new LaunchOptionsRepository().LoadItems(), it => it.Name == "Test CSV" && it.Scope == GridDataScope.CurrentGridSelection);
+                Assert.Contains(service.Items, it => it.Name == "Test CSV" && it.ValuesSeparator == " " && it.RowsSeparator == "\t");
+                Assert.Contains(profiles.LoadItems(), it => it.Name == "Test CSV" && it.Scope == GridDataScope.CurrentGridSelection);
+                profiles.SaveItems(profiles.LoadItems());
             }
             finally
             {
                 service.SaveTemplates(new PersistGridScripterTemplate[0], new[] { template });
             }
             Assert.DoesNotContain(service.Items, it => it.Name == "Test CSV");
+            Assert.DoesNotContain(profiles.LoadItems(), it => it.Name == "Test CSV");
+        }
+
+        [Fact]
+        public void TheLauncherEnablesTheOptionsOfTheChosenTarget()
+        {
+            var template = new PersistGridScripterTemplate { Name = "Test Launcher" };
+            GridScriptingService.Instance.SaveTemplates(new[] { template }, new PersistGridScripterTemplate[0]);
+            try
+            {
+                using (var launcher = new Launcher())
+                {
+                    launcher.Show();
+                    var controls = SharedHost.All(launcher).Where(it => it.Name != "").ToDictionary(it => it.Name);
+                    ((RadioButton)controls["SaveRadioButton"]).Checked = true;
+                    Assert.Equal(new[] { true, true, false }, new[] { controls["PathTextBox"].Enabled, controls["OpenClipboardCheckBox"].Enabled, controls["ClipboardOptionsPanel"].Enabled });
+                    ((RadioButton)controls["ClipboardRadioButton"]).Checked = true;
+                    Assert.Equal(new[] { false, true }, new[] { controls["PathTextBox"].Enabled, controls["ClipboardOptionsPanel"].Enabled });
+                }
+            }
+            finally
+            {
+                GridScriptingService.Instance.SaveTemplates(new PersistGridScripterTemplate[0], new[] { template });
+            }
         }
 
         [Fact]
@@ -185,6 +219,53 @@ namespace SolroFen.Tests
             Assert.Empty(GridColumnSearchService.Instance.FindColumns("city"));
             GridColumnSearchService.Instance.Locate(found[0]);
             Assert.Equal(new[] { 2, 2 }, new[] { _grid.CurrentCell.RowIndex, _grid.CurrentCell.ColumnIndex });
+        }
+
+        [Fact]
+        public void TheCurrentGridIsTheOneLastWorkedInWhileAnotherWindowHasTheFocus()
+        {
+            var codes = new DataTable();
+            codes.Columns.Add("code", typeof(string));
+            codes.Rows.Add("x1");
+            codes.Rows.Add("x2");
+            _h.Host.ShowResults(_table, codes);
+            var second = _h.Host.ActiveEditor.ResultsGrids[1];
+            second.Focus();
+            second.SelectAll();
+            using (var other = new Form())
+            {
+                other.Show();
+                other.Focus();
+                GridDataCopyingService.CopySqlValues();
+                Wait(() => !GridScriptingWorker.InProgress);
+                Assert.Equal("(N'x1'),\r\n(N'x2')", Clipboard.GetText());
+                Assert.Equal("code", GridAggregatesService.Instance.Calculate().Single().ColumnName);
+                Assert.Equal("x1", new GridNavigator(EditorObject.Create(), GridDataScope.CurrentGrid, true, GridTraverseOrder.RowByRow, StartingPosition.First).CurrentCell.GetDisplayValue());
+            }
+        }
+
+        [Fact]
+        public void CellsAreCopiedAsSsmsShowsThem()
+        {
+            var table = new DataTable();
+            table.Columns.Add("data", typeof(byte[]));
+            table.Columns.Add("at", typeof(DateTime));
+            table.Columns.Add("on", typeof(bool));
+            table.Columns.Add("id", typeof(Guid));
+            table.Rows.Add(new byte[] { 1, 0xAB }, new DateTime(2024, 5, 6, 7, 8, 9, 123), true, new Guid("0f8fad5b-d9cb-469f-a165-70867728950e"));
+            _h.Host.ShowResults(table);
+            var grid = _h.Host.ActiveEditor.ResultsGrids[0];
+            grid.CurrentCell = grid[0, 0];
+            GridDataCopyingService.CopySqlValues();
+            Wait(() => !GridScriptingWorker.InProgress);
+            Assert.Equal("(0x01AB)", Clipboard.GetText());
+            var copied = Enumerable.Range(1, 3).Select(column =>
+            {
+                grid.CurrentCell = grid[column, 0];
+                GridDataCopyingService.CopyCurrentCell();
+                return Clipboard.GetText();
+            });
+            Assert.Equal(new[] { "2024-05-06 07:08:09.123", "1", "0F8FAD5B-D9CB-469F-A165-70867728950E" }, copied);
         }
 
         [Fact]
