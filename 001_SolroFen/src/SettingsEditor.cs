@@ -38,7 +38,7 @@ namespace SolroFen
         /// editor work on the passed settings object. Only replacements go through a separate
         /// binding list, which OK, import, export and copy write back.
         /// </summary>
-        public SettingsEditor( SolroFenSettings settings, Type editorType = null )
+        public SettingsEditor( SolroFenSettings settings, Type editorType = null, object startupArgument = null )
         {
             this.settings = settings;
             InitializeComplexComponents();
@@ -63,7 +63,7 @@ namespace SolroFen
             buttonExportSettings.Click += ButtonExportSettings_Clicked;
 
             // The sessions editor fills its tab and gets settings.Sessions directly. It is not
-            // rebuilt after import, so an import does not change what it shows.
+            // rebuilt after import, so sessions an import adds show when the dialog opens again.
             sessionGrid.Controls.Add( new Ssms.Sessions.UI.SessionsEditor( settings.Sessions ) { Dock = DockStyle.Fill } );
 
             // The binding list gets a copy of the array, so adding or deleting rows in the grid
@@ -71,8 +71,9 @@ namespace SolroFen
             // back.
             replacementsDataGridEditor.DataSource = new System.ComponentModel.BindingList<AutoReplacementDef>( settings.AutoReplacements.ToList() );
 
-            // The settings pages have their own tab; a named page is shown first.
+            // The settings pages have their own tab; a named page is shown first, with its startup argument.
             tabPagePages.Controls.Add( pagesHost );
+            pagesHost.StartupArgument = startupArgument;
             if( editorType != null )
             {
                 tabControlSettings.SelectedTab = tabPagePages;
@@ -100,7 +101,7 @@ namespace SolroFen
                 importFilePath = ofd.FileName;
             }
 
-            var importedSettings = SolroFenSettings.Fabricate( importFilePath );
+            var importedSettings = SolroFenSettings.Fabricate( importFilePath, false );
             // Fabricate returns null when the file cannot be read as settings. Nothing has been
             // merged at that point, so returning here leaves the current settings unchanged.
             if( importedSettings == null )
@@ -201,6 +202,10 @@ namespace SolroFen
                 this.settings.PreferredConnections.Add( importedConnectionSetting );
             }
 
+            // Sessions are added when none of the same name is there.
+            foreach( var session in importedSettings.Sessions.Where( it => settings.Sessions.All( s => s.Name != it.Name ) ) )
+                settings.Sessions.Add( session );
+
             // Clearing SelectedObject and setting it again makes the property grid rebuild its
             // rows, so values changed by the merge are shown. Setting the same reference again
             // without clearing first may not refresh.
@@ -235,19 +240,23 @@ namespace SolroFen
             // would be missing from the exported file.
             this.settings.AutoReplacements = (replacementsDataGridEditor.DataSource as System.ComponentModel.BindingList<AutoReplacementDef>).ToArray();
 
-            string[] exportFilter = new string[2];
-            exportFilter[0] = "SolroFen Settings (*.solrofen)|*.solrofen";
-            exportFilter[1] = "Settings (*.json)|*.json";
+            string[] exportFilter = new string[4];
+            exportFilter[0] = nameof( SolroFenSettings.AutoReplacements );
+            exportFilter[1] = nameof( SolroFenSettings.Shortcuts );
+            exportFilter[2] = nameof( SolroFenSettings.PreferredConnections );
+            exportFilter[3] = nameof( SolroFenSettings.Sessions );
 
-            // exportSections starts with both filter strings. Answering Yes to the JSON prompt
-            // appends one more entry. How Save reads the sections is defined by SolroFenSettings.
+            // exportSections names the properties Save copies. JSON keeps the replacements only,
+            // once the user agrees to lose the rest.
             IEnumerable<string> exportSections = exportFilter;
 
-            if( MessageBox.Show( "Exporting settings in JSON loses shortcuts, connections, and sessions.\r\n\r\nDo you want to continue?",
-                                 "Export to JSON",
-                                 MessageBoxButtons.YesNo ) == DialogResult.Yes )
+            if( string.Equals( Path.GetExtension( exportFilePath ), ".json", StringComparison.OrdinalIgnoreCase ) )
             {
-                exportSections = exportSections.Concat( new[] { "" } );
+                if( MessageBox.Show( "Exporting settings in JSON loses shortcuts, connections, and sessions.\r\n\r\nDo you want to continue?",
+                                     "Export to JSON",
+                                     MessageBoxButtons.YesNo ) != DialogResult.Yes )
+                    return;
+                exportSections = exportSections.Take( 1 );
             }
 
             this.settings.Save( exportFilePath, exportSections );

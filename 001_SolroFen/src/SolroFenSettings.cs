@@ -271,12 +271,15 @@ namespace SolroFen
         [Browsable(false)]
         public bool SaveTabsOnExecute { get; set; }
 
-        public static SolroFenSettings Fabricate(string settingsPath)
+        /// <summary>
+        /// A file that can't be read as settings gives the defaults, or null when they are not wanted.
+        /// </summary>
+        public static SolroFenSettings Fabricate(string settingsPath, bool defaultsWhenUnreadable = true)
         {
             var settings = new SolroFenSettings();
-            settings.Load(settingsPath);
+            var read = settings.Load(settingsPath);
 
-            return settings;
+            return read || defaultsWhenUnreadable ? settings : null;
         }
 
         public void Load()
@@ -284,11 +287,15 @@ namespace SolroFen
             Load(DefaultSettingsPath);
         }
 
-        public void Load(string settingsPath)
+        /// <summary>
+        /// Returns whether the file was read as settings.
+        /// </summary>
+        public bool Load(string settingsPath)
         {
             // With no file, the constructor defaults for shortcuts and replacements stay in place
             // and the rest is filled in below.
-            if (File.Exists(settingsPath))
+            var read = File.Exists(settingsPath);
+            if (read)
             {
                 try
                 {
@@ -308,6 +315,7 @@ namespace SolroFen
                 catch
                 {
                     // Loading settings is a best-effort
+                    read = false;
                 }
             }
 
@@ -372,6 +380,8 @@ namespace SolroFen
 
                 ScripterOptions = so;
             }
+
+            return read;
         }
 
         public void Save()
@@ -415,9 +425,9 @@ namespace SolroFen
             copy.Save(settingsPath);
         }
 
-        public void Edit(Type editorType = null)
+        public void Edit(Type editorType = null, object startupArgument = null)
         {
-            SettingsEditor editor = new SettingsEditor(this, editorType);
+            SettingsEditor editor = new SettingsEditor(this, editorType, startupArgument);
             if (editor.ShowDialog() == DialogResult.OK)
             {
                 // Saves before notifying, so handlers that read the file see the new values.

@@ -174,7 +174,7 @@ namespace SolroFen.Tests
             SolroFenSettings.Instance.PreferredConnections = settings.ToList();
         }
 
-        private static string WindowTitle(IntPtr window)
+        internal static string WindowTitle(IntPtr window)
         {
             var display = XOpenDisplay(IntPtr.Zero);
             try

@@ -11,7 +11,7 @@ namespace SolroFen.Settings
     /// as a tree, each page below its ParentEditorType, and shows the chosen one. A page is made
     /// and activated when first shown; Save saves every page that was shown.
     /// </summary>
-    public class SettingsPagesHost : UserControl, IServiceProvider
+    public class SettingsPagesHost : UserControl, IServiceProvider, ISettingsEditorStartupArgument
     {
         private readonly TreeView pagesTree = new TreeView { Dock = DockStyle.Left, Width = 200, HideSelection = false };
         private readonly Panel pagePanel = new Panel { Dock = DockStyle.Fill, AutoScroll = true };
@@ -38,6 +38,11 @@ namespace SolroFen.Settings
             }
             pagesTree.AfterSelect += (sender, e) => ShowPage((Type)e.Node.Tag);
         }
+
+        /// <summary>
+        /// What the pages' caller hands the page it opens on; a page made with this host reads it.
+        /// </summary>
+        public object StartupArgument { get; set; }
 
         public IEnumerable<Control> Pages
         {

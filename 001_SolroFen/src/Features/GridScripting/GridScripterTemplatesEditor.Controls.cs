@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -11,7 +12,7 @@ namespace SolroFen.Features.GridScripting
     /// template list (tSZxm6Zwyh, bound to a table so it sorts by the name column x1ggIAvyac),
     /// a property grid for the clicked template (N04xi2SEm0), adding and removing templates,
     /// and Activate/Save through GridScriptingService. PersistState names the template the page
-    /// opens on.
+    /// opens on: the template of the startup options its host hands it.
     /// </summary>
     [SettingsEditor("Grid Scripter Templates", "grid", "script", "template", "results")]
     public partial class GridScripterTemplatesEditor
@@ -29,8 +30,9 @@ namespace SolroFen.Features.GridScripting
         };
         private readonly PropertyGrid propertyGrid = new PropertyGrid { Dock = DockStyle.Fill };
 
-        public GridScripterTemplatesEditor()
+        public GridScripterTemplatesEditor(IServiceProvider serviceProvider = null)
         {
+            PersistState = ((serviceProvider as ISettingsEditorStartupArgument)?.StartupArgument as GridScripterTemplatesEditorStartupOptions)?.TemplateName;
             templates.Columns.Add("Name", typeof(string));
             templates.Columns.Add("Template", typeof(PersistGridScripterTemplate));
             tSZxm6Zwyh.Columns.Add(x1ggIAvyac);

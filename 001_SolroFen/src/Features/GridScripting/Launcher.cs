@@ -313,7 +313,8 @@ namespace SolroFen.Features.GridScripting
 			// Closing first saves the profiles in the closed handler. The settings editor is then
 			// opened on a later message, after this dialog is gone.
 			this.Close();
-			UiSynchronizeInvoke.BeginInvoke(new Action(new InvokeSettingsCommand(typeof(GridScripterTemplatesEditor)).Execute));
+			var current = (LaunchOptionsEditModel)this.launchOptionsBindingSource.Current;
+			UiSynchronizeInvoke.BeginInvoke(new Action(new InvokeSettingsCommand(typeof(GridScripterTemplatesEditor), new GridScripterTemplatesEditorStartupOptions(current?.Name)).Execute));
 		}
 
 		private void OnCompleted(Exception exception, LaunchOptions launchOptions)

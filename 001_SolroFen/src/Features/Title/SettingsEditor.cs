@@ -92,9 +92,10 @@ namespace SolroFen.Features.Title
 		{
 			SolroFenSettings settings = SolroFenSettings.Instance;
 
-			// A new settings object replaces the old one whole, so any SsmsTitleSettings member
-			// not copied below falls back to its default instead of keeping its earlier value.
+			// A new settings object replaces the old one whole; the disconnected-document pattern,
+			// which only the property grid edits, is carried over.
 			SsmsTitleSettings sqlEvaluatorSettings = new SsmsTitleSettings();
+			sqlEvaluatorSettings.NoConnectionTitlePattern = settings.SsmsTitleSettings.NoConnectionTitlePattern;
 			sqlEvaluatorSettings.UseCustomTitle = this.useCustomTitleCheckBox.Checked;
 			sqlEvaluatorSettings.SSMSWindowTitleCustomPattern    = this.windowTitlePatternTextBox.Text;
 			sqlEvaluatorSettings.SSMSWindowTitleCustomNoDocumentsPattern = this.noDocumentsPatternTextBox.Text;

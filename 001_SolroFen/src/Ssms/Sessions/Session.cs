@@ -8,6 +8,12 @@ namespace SolroFen.Ssms.Sessions
         public List<SessionFile> Files { get; set; }
 
         /// <summary>
+        /// The name under the column name of the sessions editor's grid.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public string SessionName { get { return Name; } set { Name = value; } }
+
+        /// <summary>
         /// Defaults avoid nulls, so a new session has an empty name and no files.
         /// </summary>
         public Session()

@@ -14,6 +14,12 @@ namespace SolroFen.Ssms.Sessions
         public string Path { get; set; }
         public UIConnectionInfo Connection { get; set; }
 
+        /// <summary>
+        /// The path and connection under the column names of the sessions editor's grid.
+        /// </summary>
+        public string DisplayName { get { return Path; } set { Path = value; } }
+        public UIConnectionInfo ConnectionName { get { return Connection; } set { Connection = value; } }
+
         public SessionFile()
         {
             Path = string.Empty;

@@ -65,8 +65,13 @@ namespace SolroFen.Ssms.Title {
 
             if (_enabled) {
                 var documentFrame = ShellUtilities.GetCurrentDocumentFrame();
+                var noDocuments = SolroFenSettings.Instance.SsmsTitleSettings.SSMSWindowTitleCustomNoDocumentsPattern;
 
-                if (documentFrame != null) {
+                // With every document closed the page's no-documents pattern is used; empty keeps
+                // SSMS's own caption.
+                if (documentFrame == null && !string.IsNullOrEmpty(noDocuments)) {
+                    title = Regex.Replace(noDocuments, "\\@Ssms", _ssmsCaption, RegexOptions.IgnoreCase);
+                } else if (documentFrame != null) {
                     var window = ShellUtilities.GetWindow(documentFrame);
                     if (window?.Document?.ProjectItem != null) {
                         var name = window.Document.ProjectItem.Name;

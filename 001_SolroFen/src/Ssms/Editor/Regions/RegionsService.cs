@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using EnvDTE;
 using EnvDTE80;
 using Microsoft.SqlServer.Management.UI.VSIntegration;
@@ -154,6 +155,7 @@ namespace SolroFen.Ssms.Editor.Regions
                 return;
 
             string name = createParams.Name;
+            var markers = SolroFenSettings.Instance.RegionsSettings;
 
             bool needCloseUndoContext = false;
 
@@ -176,7 +178,7 @@ namespace SolroFen.Ssms.Editor.Regions
                 if (!regionStart.AtStartOfLine)
                     regionStart.Insert(Environment.NewLine);
                 // we can't insert text in this editPoint: it will expand itself for inserted text
-                regionStart.Insert("#region" + (!string.IsNullOrEmpty(name) ? " " + name : string.Empty));
+                regionStart.Insert(markers.StartMarker + (!string.IsNullOrEmpty(name) ? " " + name : string.Empty));
 
                 // This point is taken after the marker text, so the section starts at the end of
                 // the start-marker line.
@@ -186,7 +188,7 @@ namespace SolroFen.Ssms.Editor.Regions
                 var regionEnd = textSelection.BottomPoint.CreateEditPoint();
                 if (!regionEnd.AtStartOfLine)
                     regionEnd.Insert(Environment.NewLine);
-                regionEnd.Insert("#endregion" + (!string.IsNullOrEmpty(name) ? " " + name : string.Empty));
+                regionEnd.Insert(markers.EndMarker + (!string.IsNullOrEmpty(name) ? " " + name : string.Empty));
 
                 // This point is taken before any trailing line break, so the section ends just
                 // after the end-marker text.
@@ -252,6 +254,8 @@ namespace SolroFen.Ssms.Editor.Regions
 
             EditPoint end = null;
             TextRanges tags = null;
+            var markers = SolroFenSettings.Instance.RegionsSettings;
+            var pattern = @"^(?i:(?<endregion>" + Regex.Escape(markers.EndMarker) + ")|(?<region>" + Regex.Escape(markers.StartMarker) + @"))(?:\z|\s.*$)";
 
             while (true)
             {
@@ -259,14 +263,14 @@ namespace SolroFen.Ssms.Editor.Regions
                 // case-insensitively and followed by nothing or by whitespace and a name. On
                 // success "from" moves to the match and "end" marks where it stops. When no match
                 // is left, the loop ends.
-                if (!from.FindPattern(@"^\#(?i:(?<endregion>endregion)|(?<region>region))(?:\z|\s.*$)", (int)vsFindOptions.vsFindOptionsRegularExpression, ref end, ref tags))
+                if (!from.FindPattern(pattern, (int)vsFindOptions.vsFindOptionsRegularExpression, ref end, ref tags))
                     break;
 
                 var lineStart = (string)end.GetText(from);
 
                 from.EndOfLine();
 
-                if (lineStart.StartsWith("#region", StringComparison.OrdinalIgnoreCase))
+                if (Regex.Match(lineStart, pattern).Groups["region"].Success)
                 {
                     // The saved point is at the end of the start marker's line, so the collapsed
                     // section keeps that line visible.

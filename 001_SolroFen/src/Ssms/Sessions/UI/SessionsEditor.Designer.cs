@@ -88,6 +88,7 @@ namespace SolroFen.Ssms.Sessions.UI
 			this.DocumentsViewButtonsColumn,
 			this.DocumentsViewDocumentConnection,
 			this.DocumentsViewConnectionButtonsColumn});
+			this.FilesBindings.DataSource = typeof(SolroFen.Ssms.Sessions.SessionFile);
 			this.DocumentsView.DataSource = this.FilesBindings;
 			this.DocumentsView.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.DocumentsView.Location = new System.Drawing.Point(5, 5);
@@ -176,6 +177,7 @@ namespace SolroFen.Ssms.Sessions.UI
 			this.SessionsView.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
 			this.SessionsView.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
 			this.SessionsViewName});
+			this.SessionsBindings.DataSource = typeof(SolroFen.Ssms.Sessions.Session);
 			this.SessionsView.DataSource = this.SessionsBindings;
 			this.SessionsView.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.SessionsView.Location = new System.Drawing.Point(5, 5);
