@@ -198,7 +198,8 @@ namespace SolroFen.Ssms.Sessions.UI
         {
             AddSessionButton.Enabled = true;
             RemoveSessionButtons.Enabled = SessionsBindings.Current != null;
-            AddFileButton.Enabled = FilesBindings.DataSource != null;
+            // Files are added to the current session.
+            AddFileButton.Enabled = SessionsBindings.Current != null;
             RemoveFileButton.Enabled = FilesBindings.Current != null;
             // Clear connection is enabled only for a file that actually has a connection.
             ClearConnectionButton.Enabled = FilesBindings.Current != null &&
