@@ -1,6 +1,6 @@
 // SSMS host stand-in: the plain backing objects of the DTE2 automation model the add-in calls (DTE2, AddIn, Window,
 // Documents/Document, Windows, ItemOperations, Events with DocumentEvents/CommandEvents/WindowEvents, StatusBar, UndoContext,
-// Properties). Each is handed out through ComProxy, typed as its EnvDTE interface.
+// Properties, Solution, the Miscellaneous Files project). Each is handed out through ComProxy, typed as its EnvDTE interface.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -42,6 +42,7 @@ namespace SsmsHost
         public StatusB StatusBar { get; } = new StatusB();
         public Undo UndoContext { get; } = new Undo();
         public ItemOps ItemOperations { get; }
+        public Sln Solution { get; } = new Sln();
 
         public void ExecuteCommand(string commandName, string commandArgs) =>
             _host.ExecuteCommand(commandName, string.IsNullOrEmpty(commandArgs) ? null : commandArgs);
@@ -209,6 +210,27 @@ namespace SsmsHost
         }
 
         public string Name { get; set; }
+        public Proj ContainingProject { get; } = new Proj();
+    }
+
+    /// <summary>SSMS's Miscellaneous Files project, which holds the files opened on their own.</summary>
+    public sealed class Proj : ComObject
+    {
+        public Proj() : base(typeof(Project))
+        {
+        }
+
+        public string Name => "Miscellaneous Files";
+    }
+
+    /// <summary>The solution: FullName is the path of the solution file SSMS opened, empty while none is open.</summary>
+    public sealed class Sln : ComObject
+    {
+        public Sln() : base(typeof(Solution))
+        {
+        }
+
+        public string FullName { get; set; } = "";
     }
 
     public sealed class Docs : ComObject, IEnumerable

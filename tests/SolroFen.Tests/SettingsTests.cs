@@ -151,7 +151,7 @@ namespace SolroFen.Tests
         }
 
         [Fact]
-        public void CaptionPageNoDocumentsPatternTitlesTheEmptyHostAndKeepsTheDisconnectedPattern()
+        public void CaptionPagePatternsTitleTheEmptyHostAndTheCaptionsPartsAndKeepTheDisconnectedPattern()
         {
             ChangeCaptionPage(SharedHost.Open());
         }
@@ -168,12 +168,23 @@ namespace SolroFen.Tests
                     var page = Page<Features.Title.SettingsEditor>(editor);
                     All(page).OfType<CheckBox>().Single().Checked = true;
                     GetField<TextBox>(page, "noDocumentsPatternTextBox").Text = "Idle - @Ssms";
+                    GetField<TextBox>(page, "windowTitlePatternTextBox").Text = "@FileName [@Connection] @Project @Solution";
+                    GetField<TextBox>(page, "connectionPatternTextBox").Text = "@Server/@Database";
+                    GetField<TextBox>(page, "projectPatternTextBox").Text = "(@Name)";
+                    GetField<TextBox>(page, "solutionPatternTextBox").Text = "<@Name>";
                 });
                 Assert.Equal("Idle - Microsoft SQL Server Management Studio", ConnectionsTests.WindowTitle(host.MainHandle));
                 Assert.Equal("@FileName offline", SolroFenSettings.Instance.SsmsTitleSettings.NoConnectionTitlePattern);
+
+                host.Dte.Solution.FullName = "/tmp/Reports.ssmssln";
+                var path = Path.Combine(Path.GetTempPath(), "caption.sql");
+                File.WriteAllText(path, "SELECT 1");
+                host.SetConnection(host.OpenDocument(path), Conn("srv1", "db1"));
+                Assert.True(Until(() => ConnectionsTests.WindowTitle(host.MainHandle) == "caption.sql [srv1/db1] (Miscellaneous Files) <Reports>"));
             }
             finally
             {
+                host.Dte.Solution.FullName = "";
                 SolroFenSettings.Instance.SsmsTitleSettings = new SsmsTitleSettings();
                 SolroFenSettings.Instance.Save();
                 SsmsTitleService.Instance.Update();

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using EnvDTE;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
@@ -82,6 +84,8 @@ namespace SolroFen.Ssms.Title {
                         } else {
                             title = ResolveOfflineDocument(name);
                         }
+
+                        title = ResolveParts(title, window.Document.ProjectItem, view?.Connection);
                     }
                 }
             }
@@ -101,10 +105,33 @@ namespace SolroFen.Ssms.Title {
             result = Regex.Replace(result, "\\@FileName", name, RegexOptions.IgnoreCase);
             result = Regex.Replace(result, "\\@Ssms", _ssmsCaption, RegexOptions.IgnoreCase);
 
+            return ResolveConnection(result, c);
+        }
+
+        private static string ResolveConnection(string result, UIConnectionInfo c) {
             var connection = new ConnectionPresenter(c);
             result = Regex.Replace(result, "\\@Server", connection.Server, RegexOptions.IgnoreCase);
             result = Regex.Replace(result, "\\@Database", connection.Database, RegexOptions.IgnoreCase);
             result = Regex.Replace(result, "\\@User", connection.UserName, RegexOptions.IgnoreCase);
+
+            return result;
+        }
+
+        /// <summary>
+        /// The parts of the caption: @Solution, @Project and @Connection give the open solution, the document's
+        /// project and its connection, each written by its pattern of the page (@Name the solution's or project's
+        /// name; the connection's tokens as above), and nothing where there is none.
+        /// </summary>
+        private static string ResolveParts(string result, ProjectItem item, UIConnectionInfo c) {
+            var settings = SolroFenSettings.Instance.SsmsTitleSettings;
+            var solution = Dte.Instance.Solution?.FullName;
+            var project = item.ContainingProject?.Name;
+
+            result = Regex.Replace(result, "\\@Solution", string.IsNullOrEmpty(solution) ? string.Empty
+                : Regex.Replace(settings.SolutionPattern, "\\@Name", Path.GetFileNameWithoutExtension(solution), RegexOptions.IgnoreCase), RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, "\\@Project", string.IsNullOrEmpty(project) ? string.Empty
+                : Regex.Replace(settings.ProjectPattern, "\\@Name", project, RegexOptions.IgnoreCase), RegexOptions.IgnoreCase);
+            result = Regex.Replace(result, "\\@Connection", c == null ? string.Empty : ResolveConnection(settings.ConnectionPattern, c), RegexOptions.IgnoreCase);
 
             return result;
         }
