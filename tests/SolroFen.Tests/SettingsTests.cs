@@ -79,7 +79,7 @@ namespace SolroFen.Tests
         }
 
         [Fact]
-        public void SessionsTabShowsTheSessionsFilesAndConnectionsAndSavesAnEditedName()
+        public void SessionsTabShowsTheSessionsFilesAndConnectionsAndSavesAnEditedAndANewName()
         {
             var host = SharedHost.Open();
             var sessions = SolroFenSettings.Instance.Sessions;
@@ -95,12 +95,15 @@ namespace SolroFen.Tests
                 Until(() => files.Rows.Count > 0);
                 shown = new[] { view[0, 0].Value, files[0, 0].Value, files[2, 0].FormattedValue };
                 view[0, 0].Value = "Evening";
+                All(tab).OfType<Button>().Single(it => it.Name == "AddSessionButton").PerformClick();
+                view.EndEdit();
             });
             try
             {
                 Assert.Equal(new object[] { "Morning", "/tmp/a.sql", "srv1.db1 (sa)" }, shown);
                 var saved = SolroFenSettings.Fabricate(SolroFenSettings.DefaultSettingsPath).Sessions;
-                Assert.Equal(new[] { "Evening", "/tmp/a.sql" }, new[] { saved.Single().Name, saved[0].Files.Single().Path });
+                Assert.Equal(new[] { "Evening", "/tmp/a.sql" }, new[] { saved[0].Name, saved[0].Files.Single().Path });
+                Assert.Matches("^[0-9]{8}_[0-9]{6}$", saved[1].Name);
             }
             finally
             {

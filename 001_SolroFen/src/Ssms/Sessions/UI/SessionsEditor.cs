@@ -50,10 +50,11 @@ namespace SolroFen.Ssms.Sessions.UI
             //
             AddSessionButton.Click += (e, m) =>
             {
-                // AddNew makes the new session current, so CurrentRow is expected to be its row.
+                // The new session is made current (Mono's AddNew leaves the position where it was), so
+                // CurrentRow is its row.
                 // The timestamp name, e.g. 20240101_093000, is a default that the user can edit at
                 // once.
-                SessionsBindings.AddNew();
+                SessionsBindings.Position = SessionsBindings.IndexOf(SessionsBindings.AddNew());
 
                 if (SessionsView.CurrentRow != null)
                     SessionsView.CurrentRow.Cells[SessionsViewName.Index].Value =
@@ -118,7 +119,7 @@ namespace SolroFen.Ssms.Sessions.UI
                 // leaves an empty entry.
                 if (!PromptFileName(ref fileName)) return;
 
-                FilesBindings.AddNew();
+                FilesBindings.Position = FilesBindings.IndexOf(FilesBindings.AddNew());
 
                 if (DocumentsView.CurrentRow == null) return;
 
