@@ -118,7 +118,6 @@ namespace SolroFen.Tests
 
         private static void Recent(Host host, QueryEditor a, QueryEditor b)
         {
-            RecentConnectionsService.Instance.Update();
             host.SetConnection(b, Conn("srv9", "db9"));
             Assert.Equal("srv9.db9 (sa)", RecentConnectionsService.Instance.LoadItems(loadReal: true).First().Title);
 

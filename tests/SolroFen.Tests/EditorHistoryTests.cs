@@ -120,6 +120,29 @@ namespace SolroFen.Tests
             Assert.Equal(a.FilePath + " srv9", back.FilePath + " " + back.ConnectionInfo?.ServerName);
         }
 
+        [Fact]
+        public void SavingAWindowWritesASnapshotOnlyPastTheLicenceCheck() => Run(SnapshotOnSave);
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void SnapshotOnSave(Host host, string dir)
+        {
+            var path = SolroFenSettings.Instance.EditorHistoryPath = Path.Combine(dir, "history");
+            SolroFenSettings.Instance.SaveEditorHistoryOnSaved = true;
+            var a = host.OpenDocument(Script(dir, "saved.sql", "select 1"));
+            // The trigger as Update sets it with a licence; saved options run the start's updaters, which turn it off.
+            ScriptHistoryService.Instance.SaveOnEditorSaved = true;
+            SettingsChanged();
+            a.UserEdit("select 'locked-mark'", 0, 0);
+            host.Save(a, null);
+            ScriptHistoryService.Instance.SaveOnEditorSaved = true;
+            a.UserEdit("select 'saved-mark'", 0, 0);
+            host.Save(a, null);
+
+            Func<string[]> snapshots = () => Directory.Exists(path) ? Directory.GetFiles(path, "*.sql", SearchOption.AllDirectories).Select(File.ReadAllText).ToArray() : new string[0];
+            Assert.True(Until(() => snapshots().Any(it => it.EndsWith("select 'saved-mark'"))));
+            Assert.DoesNotContain(snapshots(), it => it.Contains("locked-mark"));
+        }
+
         /// <summary>The dialog of type T, once shown, is closed with OK.</summary>
         private static void Answer<T>() where T : Form
         {

@@ -10,6 +10,7 @@ using SolroFen.Services.Parsing;
 using SolroFen.Ssms.Editor.Regions;
 using SsmsHost;
 using Xunit;
+using static SolroFen.Tests.SharedHost;
 
 namespace SolroFen.Tests
 {
@@ -123,8 +124,12 @@ namespace SolroFen.Tests
         [Fact]
         public void ATypedTokenFollowedBySpaceBecomesItsSnippet()
         {
-            var e = _h.Open("replace.sql", "SELECT * FROM |");
-            StartAutoReplacements();
+            // The list the Options "Auto Replacements" tab edits: the defaults and a rule of the user's.
+            SolroFenSettings.Instance.AutoReplacements = AutoReplacementDef.GetDefaults().Append(new AutoReplacementDef { Token = "sf", Replacement = "SELECT * FROM #" }).ToArray();
+            var e = _h.Open("replace.sql", "sf|");
+            ListenAutoReplacements();
+            e.UserEdit("sf ", 3, 3);
+            Assert.Equal("SELECT * FROM ", e.Buffer.Text);
             e.UserEdit("SELECT * FROM ..", 16, 16);
             Assert.Equal("SELECT * FROM ..", e.Buffer.Text);
             e.UserEdit("SELECT * FROM .. ", 17, 17);
@@ -133,6 +138,13 @@ namespace SolroFen.Tests
             e.UserEdit("SELECT * FROM dbo.\nalter", 24, 24);
             e.UserEdit("SELECT * FROM dbo.\nalter\n", 25, 25);
             Assert.Equal("SELECT * FROM dbo.\nCREATE\n", e.Buffer.Text);
+
+            // Saved options run the services the start launched: with the trial over, nothing is replaced.
+            SettingsChanged();
+            e.UserEdit("SELECT * FROM dbo.\nCREATE\n..", 28, 28);
+            e.UserEdit("SELECT * FROM dbo.\nCREATE\n.. ", 29, 29);
+            Assert.Equal("SELECT * FROM dbo.\nCREATE\n.. ", e.Buffer.Text);
+            SolroFenSettings.Instance.AutoReplacements = AutoReplacementDef.GetDefaults().ToArray();
         }
 
         [Fact]
@@ -147,7 +159,8 @@ namespace SolroFen.Tests
         }
 
         // Kept apart so that the service, which listens to the host's key presses, is first touched after the host started.
+        // Listen is the work past the licence check that Update makes.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void StartAutoReplacements() => AutoReplacementsService.Instance.Update();
+        private static void ListenAutoReplacements() => AutoReplacementsService.Instance.Listen();
     }
 }

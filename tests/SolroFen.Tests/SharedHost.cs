@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using EnvDTE;
@@ -38,6 +39,10 @@ namespace SolroFen.Tests
 
         /// <summary>Closes the open editors unsaved.</summary>
         public static void CloseAll() => _host?.Editors.ToList().ForEach(it => _host.Close(it, vsSaveChanges.vsSaveChangesNo));
+
+        /// <summary>What the Options dialog raises once its changes are saved; the start updates its services on it.</summary>
+        public static void SettingsChanged() =>
+            ((Action)typeof(SolroFenSettings).GetField("SettingsChanged", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(SolroFenSettings.Instance))();
 
         /// <summary>A SQL Server connection: SQL login "sa", or Windows authentication.</summary>
         public static UIConnectionInfo Conn(string server, string database = null, bool windows = false)

@@ -8,6 +8,7 @@ using SolroFen.Commands;
 using SolroFen.Diagnostics;
 using SolroFen.Features;
 using SolroFen.Features.AlertTips;
+using SolroFen.Features.AutoReplacements;
 using SolroFen.Ssms;
 using SolroFen.Ssms.Editor.History;
 using SolroFen.Ssms.Editor.Regions;
@@ -25,6 +26,7 @@ using SolroFen.Features.Regions;
 using SolroFen.Features.Title;
 using SolroFen.Features.TransactionsGuard;
 using SolroFen.Logging;
+using SolroFen.Services.RecentConnections;
 using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
 using SolroFen.Settings;
@@ -203,6 +205,7 @@ namespace SolroFen.Services
         {
             yield return SsmsTitleService.Instance.Update;
             yield return PreferredConnectionsService.Instance.Update;
+            yield return RecentConnectionsService.Instance.Update;
             yield return ConnectionColorService.Instance.Update;
             yield return AlertTipsService.Instance.Update;
             yield return ScriptExecutionHistoryService.Update;
@@ -210,6 +213,7 @@ namespace SolroFen.Services
             yield return RecentSessionsService.Instance.Update;
             yield return RecentTabsService.Instance.Update;
             yield return RegionsService.Instance.Update;
+            yield return AutoReplacementsService.Instance.Update;
             yield return ExecutionGuardService.Instance.Update;
             yield return ExecutionPostHandlingService.Instance.Update;
             yield return TransactionsGuardSevice.Instance.Update;

@@ -48,7 +48,16 @@ namespace SolroFen.Features.AutoReplacements
         public static IEnumerable<AutoReplacement> GetDefaults()
         {
 #pragma warning disable 618
-            return AutoReplacementDef.GetDefaults().Select(it => new AutoReplacement
+            return From(AutoReplacementDef.GetDefaults());
+        }
+
+        /// <summary>
+        /// The rules of the older form's list (the one the Options tab edits), on every trigger
+        /// character.
+        /// </summary>
+        public static IEnumerable<AutoReplacement> From(IEnumerable<AutoReplacementDef> rules)
+        {
+            return rules.Select(it => new AutoReplacement
             {
                 Name = it.Name,
                 Token = it.Token,

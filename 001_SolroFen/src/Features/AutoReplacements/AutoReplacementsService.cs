@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using EnvDTE;
 using EnvDTE80;
+using SolroFen.Security;
 using SolroFen.Ssms;
 using SolroFen.Statistics;
 
@@ -11,32 +12,50 @@ namespace SolroFen.Features.AutoReplacements
     /// <summary>
     /// Replaces a token typed in a text editor by its rule's replacement when the key typed after
     /// it (Space, Tab or Enter) is the rule's trigger. The token must stand alone: at the start
-    /// of the text or after white space. The rules are those of AutoReplacementsRepository.
+    /// of the text or after white space. The rules are those the Options "Auto Replacements" tab
+    /// edits (SolroFenSettings.AutoReplacements).
     /// </summary>
     public class AutoReplacementsService
     {
         public static readonly AutoReplacementsService Instance = new AutoReplacementsService();
 
-        private readonly AutoReplacementsRepository _repository = new AutoReplacementsRepository();
         private readonly TextDocumentKeyPressEvents _keyPressEvents;
+        private IEnumerable<AutoReplacement> _rules;
 
         /// <summary>
-        /// The singleton listens to the key presses of every text document; the events object is
-        /// kept in a field so the subscription stays alive.
+        /// The events object of every text document's key presses is kept in a field so the
+        /// subscription stays alive.
         /// </summary>
         private AutoReplacementsService()
         {
             _keyPressEvents = ((Events2)Dte.Instance.Events).get_TextDocumentKeyPressEvents(null);
-            _keyPressEvents.AfterKeyPress += KeyPressEvents_AfterKeyPress;
-            Update();
         }
 
         /// <summary>
-        /// Reads the rules again.
+        /// Runs at launch and after every settings change: listens while the feature is licensed.
         /// </summary>
         public void Update()
         {
-            _repository.Load();
+            if (LicenseController.Instance.IsAuthorized(SolroFen.Common.Features.Feature.AutoReplacements))
+                Listen();
+            else
+                StopListening();
+        }
+
+        /// <summary>
+        /// Reads the rules and listens to the key presses; listening again replaces the earlier
+        /// subscription.
+        /// </summary>
+        public void Listen()
+        {
+            StopListening();
+            _rules = AutoReplacement.From(SolroFenSettings.Instance.AutoReplacements);
+            _keyPressEvents.AfterKeyPress += KeyPressEvents_AfterKeyPress;
+        }
+
+        public void StopListening()
+        {
+            _keyPressEvents.AfterKeyPress -= KeyPressEvents_AfterKeyPress;
         }
 
         /// <summary>
@@ -105,7 +124,7 @@ namespace SolroFen.Features.AutoReplacements
         private void KeyPressEvents_AfterKeyPress(string keypress, TextSelection selection, bool inStatementCompletion)
         {
             if (!inStatementCompletion)
-                Replace(selection, keypress, _repository.Items);
+                Replace(selection, keypress, _rules);
         }
     }
 }

@@ -10,7 +10,9 @@ using Microsoft.VisualStudio.Shell.Interop;
 using NLog;
 using SolroFen.Controllers.Tips;
 using SolroFen.Data.Tips;
+using SolroFen.Security;
 using SolroFen.Settings;
+using Feature = SolroFen.Common.Features.Feature;
 
 namespace SolroFen.Ssms.Editor.History
 {
@@ -68,17 +70,19 @@ namespace SolroFen.Ssms.Editor.History
         }
 
         /// <summary>
-        /// Takes the Editor Content History options in force: the save triggers and the timer.
+        /// Takes the Editor Content History options in force: the save triggers and the timer, all
+        /// off while the feature is not licensed.
         /// </summary>
         public void Update()
         {
             var settings = SolroFenSettings.Instance;
-            SaveOnEditorOpened = settings.SaveEditorHistoryOnOpened;
-            SaveOnEditorClosing = settings.SaveEditorHistoryOnClosing;
-            SaveOnEditorSaved = settings.SaveEditorHistoryOnSaved;
-            SaveOnEditorExecute = settings.SaveEditorHistoryOnExecute;
+            var authorized = LicenseController.Instance.IsAuthorized(Feature.History);
+            SaveOnEditorOpened = authorized && settings.SaveEditorHistoryOnOpened;
+            SaveOnEditorClosing = authorized && settings.SaveEditorHistoryOnClosing;
+            SaveOnEditorSaved = authorized && settings.SaveEditorHistoryOnSaved;
+            SaveOnEditorExecute = authorized && settings.SaveEditorHistoryOnExecute;
             AutosaveInterval = settings.EditorHistoryTimerInterval;
-            AutosaveEnabled = settings.SaveEditorHistoryByTimer;
+            AutosaveEnabled = authorized && settings.SaveEditorHistoryByTimer;
         }
 
         #endregion
