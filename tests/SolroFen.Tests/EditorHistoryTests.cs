@@ -70,6 +70,8 @@ namespace SolroFen.Tests
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void RecentTab(Host host, string dir)
         {
+            SolroFenSettings.Instance.RecentFilesEnabled = true;
+            SolroFenSettings.Instance.MaxSavedRecent = 20;
             RecentTabsService.Instance.Update();
             var b = host.OpenDocument(Script(dir, "b.sql", "select 2"));
             host.SetConnection(b, Conn("srv5"));

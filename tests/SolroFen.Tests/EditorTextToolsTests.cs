@@ -60,6 +60,7 @@ namespace SolroFen.Tests
         [Fact]
         public void RegionsAreOutlinedOnOpenCreatedAroundTheSelectionAndFoundAgainByReparse()
         {
+            SolroFenSettings.Instance.RegionsSettings = new Features.Regions.RegionsSettings();
             RegionsService.Instance.Update();
             var e = _h.Open("regions.sql", "#region Setup\nDECLARE @a int\n#endregion\n|SELECT 1\nSELECT 2|\n");
             Assert.Equal(new[] { "\nDECLARE @a int\n#endregion" }, e.Buffer.Outlines.Select(o => o.Text));
