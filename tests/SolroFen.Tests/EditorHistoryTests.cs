@@ -37,8 +37,9 @@ namespace SolroFen.Tests
             var a = host.OpenDocument(Script(dir, "a.sql", "select 'snapshot-mark' from t"));
 
             ScriptHistoryService.Instance.SaveHistoryCurrent();
+            // The snapshot is written in the background: waited for until it is whole.
             Assert.True(Until(() => Directory.Exists(SolroFenSettings.Instance.EditorHistoryPath)
-                && Directory.GetFiles(SolroFenSettings.Instance.EditorHistoryPath, "*.sql", SearchOption.AllDirectories).Any()));
+                && Directory.GetFiles(SolroFenSettings.Instance.EditorHistoryPath, "*.sql", SearchOption.AllDirectories).Any(it => File.ReadAllText(it).EndsWith("from t"))));
 
             var hit = Assert.Single(Search(TargetFiles.All, null));
             Assert.Contains("File: " + a.FilePath, hit.Content);
@@ -59,7 +60,7 @@ namespace SolroFen.Tests
             // A new query (not on disk) is found as unsaved, the saved script by its file name.
             host.OpenDocument(Path.Combine(dir, "new.sql")).UserEdit("select 'snapshot-mark' as n", 0, 0);
             ScriptHistoryService.Instance.SaveHistoryCurrent();
-            Assert.True(Until(() => Directory.GetFiles(SolroFenSettings.Instance.EditorHistoryPath, "*.sql", SearchOption.AllDirectories).Length == 2));
+            Assert.True(Until(() => Directory.GetFiles(SolroFenSettings.Instance.EditorHistoryPath, "*.sql", SearchOption.AllDirectories).Count(it => File.ReadAllText(it).EndsWith("snapshot-mark' as n")) == 1));
             Assert.EndsWith("_a.sql", Assert.Single(Search(TargetFiles.Saved, "a.sql")).OriginalFilePath);
             Assert.Empty(Search(TargetFiles.Saved, "new"));
             var unsaved = Assert.Single(Search(TargetFiles.Unsaved, null));
