@@ -101,7 +101,13 @@ namespace SolroFen.Tests
             Preferred(new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), ShowAlert = true, AlertText = "PRODUCTION" });
             SolroFenSettings.Instance.AlertTipsMode = AlertTipsMode.ActiveWindow;
             AlertTipsService.Instance.Update();
-            Assert.Equal("PRODUCTION", a.Controls.OfType<AlertTipControl>().Single().AlertTip.Text);
+            var tip = a.Controls.OfType<AlertTipControl>().Single();
+            Assert.Equal("PRODUCTION", tip.AlertTip.Text);
+            // A position saved on the options page moves the alert already shown.
+            SolroFenSettings.Instance.AlertTipsAlign = System.Drawing.ContentAlignment.TopLeft;
+            AlertTipsService.Instance.Update();
+            Assert.Equal(AnchorStyles.Top | AnchorStyles.Left, tip.Anchor);
+            SolroFenSettings.Instance.AlertTipsAlign = System.Drawing.ContentAlignment.BottomRight;
 
             host.Activate(b);
             Assert.True(Until(() => !a.Controls.OfType<AlertTipControl>().Any()));

@@ -98,7 +98,12 @@ namespace SolroFen.Features.AlertTips
             AlertTipControl current;
             _tips.TryGetValue(view, out current);
             if (new AlertTipEqualityComparer().Equals(current != null ? current.AlertTip : null, alertTip))
+            {
+                // The same alert stays, moved to where the options now place it.
+                if (current != null)
+                    Align(current, view.ClientSize, align);
                 return;
+            }
 
             if (current != null)
             {
