@@ -62,7 +62,7 @@ namespace SolroFen
             ExecutionHistoryPath = Path.Combine(LocalApplicationDataDirectory.Instance.Path, "ExecutionHistory",
                 "{yyyy}-{mm}-{dd}", "{hh}{mi}{ss} {servers} {databases}.sql");
             ExecutionHistoryDetailedLogging = false;
-            // The size cuts the stored script even when no limit is specified, so it is never 0.
+            // The size cuts the stored script only while a limit is specified.
             ExecutionHistoryFileMaxSize = 1024 * 1024;
             // Kept false: XmlSerializer writes ExecutionHistoryFileMaxSize only while this is true
             // and sets it true when reading that size back, so a default of true could not be

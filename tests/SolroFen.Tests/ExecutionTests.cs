@@ -93,6 +93,23 @@ namespace SolroFen.Tests
             SolroFenSettings.Instance.ExecutionHistoryPath = Path.Combine(folder, "at {hh}.sql");
             new ScriptExecutionInfo { Text = "SELECT 3", StartTime = DateTime.Today.AddHours(13.9) }.Flush();
             Assert.Contains(" 13:54:00", File.ReadAllText(Path.Combine(folder, $"at {DateTime.Now:HH}.sql")));
+
+            // The script is cut at the page's size only while its size limit is ticked.
+            SolroFenSettings.Instance.ExecutionHistoryPath = Path.Combine(folder, "limit.sql");
+            SolroFenSettings.Instance.ExecutionHistoryFileMaxSize = 4;
+            try
+            {
+                new ScriptExecutionInfo { Text = "SELECT 4" }.Flush();
+                Assert.EndsWith("\nSELECT 4", File.ReadAllText(Path.Combine(folder, "limit.sql")));
+                SolroFenSettings.Instance.ExecutionHistoryFileMaxSizeSpecified = true;
+                new ScriptExecutionInfo { Text = "SELECT 4" }.Flush();
+                Assert.EndsWith("\nSELE", File.ReadAllText(Path.Combine(folder, "limit.sql")));
+            }
+            finally
+            {
+                SolroFenSettings.Instance.ExecutionHistoryFileMaxSize = 1024 * 1024;
+                SolroFenSettings.Instance.ExecutionHistoryFileMaxSizeSpecified = false;
+            }
         }
 
         [Fact]

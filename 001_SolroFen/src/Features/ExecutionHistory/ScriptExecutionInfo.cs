@@ -86,10 +86,9 @@ namespace SolroFen.Features.ExecutionHistory
             sb.AppendLine("==Batch Code Start==");
             sb.AppendLine();
 
-            // Text is cut to the first ExecutionHistoryFileMaxSize characters, unlike the check
-            // above, which applies the limit only when it is marked as specified. A negative limit
-            // would make Substring throw.
-            sb.Append(Text.Length <= SolroFenSettings.Instance.ExecutionHistoryFileMaxSize ? Text : Text.Substring(0, SolroFenSettings.Instance.ExecutionHistoryFileMaxSize));
+            // Text is cut to the first ExecutionHistoryFileMaxSize characters when the limit is
+            // marked as specified, as in the check above. A negative limit would make Substring throw.
+            sb.Append(!SolroFenSettings.Instance.ExecutionHistoryFileMaxSizeSpecified || Text.Length <= SolroFenSettings.Instance.ExecutionHistoryFileMaxSize ? Text : Text.Substring(0, SolroFenSettings.Instance.ExecutionHistoryFileMaxSize));
 
             //write to file
             string path = ResolveFilePath(SolroFenSettings.Instance.ExecutionHistoryPath);
