@@ -113,6 +113,21 @@ namespace SolroFen.Tests
         }
 
         [Fact]
+        public void UntickingTheHistoryLetsGoOfTheOpenWindowsListeners()
+        {
+            var e = _h.Open("off.sql", "SELECT 1|");
+            // The state Update leaves past the licence check: started, with a listener on the open window.
+            var service = typeof(ScriptExecutionHistoryService);
+            var listeners = (IList<ScriptExecutionListener>)service.GetField("listeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            service.GetField("isStarted", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+            listeners.Add(new ScriptExecutionListener(e.Frame.As<IVsWindowFrame>()));
+
+            SolroFenSettings.Instance.EnableExecutionHistory = false;
+            ScriptExecutionHistoryService.Update();
+            Assert.Empty(listeners);
+        }
+
+        [Fact]
         public void TheSearchFindsAnExecutionByTextAndDateRangeAndNotOutsideIt()
         {
             var folder = Path.Combine(Path.GetTempPath(), "search-" + Guid.NewGuid().ToString("N"));

@@ -97,6 +97,12 @@ namespace SolroFen.Features.ExecutionHistory
 				else
 				{
 					documentEvents.Stop();
+
+					// The open windows' listeners are let go too, so no run is written while the
+					// history is off.
+					foreach (var listener in listeners)
+						listener.StopListen();
+					listeners.Clear();
 				}
 			}
 		}
