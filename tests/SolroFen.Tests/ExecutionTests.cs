@@ -168,8 +168,10 @@ namespace SolroFen.Tests
                 Selection = Context.Placeholder(Context.RowEntries), Row = Context.Placeholder(Context.ColumnEntries), RowsSeparator = ";", Value = Context.Placeholder(Context.Value),
                 IntegerFormatter = new DataFormatter { Pattern = Context.Placeholder(Context.Value) }
             };
-            GridScriptingService.Instance.SaveTemplates(new[] { template }, new PersistGridScripterTemplate[0]);
+            // Only this test's handlers and template, whatever an earlier run saved.
+            GridScriptingService.Instance.SaveTemplates(new[] { template }, GridScriptingService.Instance.LoadTemplates());
             var repository = new ExecutionPostCommandsRepository();
+            repository.DeleteItems(repository.LoadItems());
             repository.SaveItems(new[] { handler, gridHandler });
             try
             {
