@@ -269,6 +269,24 @@ namespace SolroFen.Tests
         }
 
         [Fact]
+        public void AggregatesWindowFollowsTheSelectionOnlyPastTheLicenceCheck()
+        {
+            var settings = SolroFenSettings.Instance.GridAggregates;
+            settings.Enabled = settings.AutoShow = true;
+            // Saved options run the start's updaters: with the trial over, a selection of several cells opens nothing.
+            SharedHost.SettingsChanged();
+            Select(0, 2, 3, 1);
+            SharedHost.Until(() => false);
+            Assert.DoesNotContain(Application.OpenForms.OfType<GridAggregatesForm>(), it => it.Visible);
+
+            // Past the command's gate the window shows the selection's aggregates.
+            GridAggregatesService.Instance.ShowToolWindow();
+            Assert.Contains(Application.OpenForms.OfType<GridAggregatesForm>(), it => it.Visible);
+            settings.Enabled = false;
+            GridAggregatesService.Instance.Update();
+        }
+
+        [Fact]
         public void AggregatesOfANumericSelection()
         {
             Select(0, 2, 3, 1);

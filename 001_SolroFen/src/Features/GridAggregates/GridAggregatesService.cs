@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using SolroFen.Security;
 using SolroFen.Ssms.Editor;
 using SolroFen.Statistics;
 
@@ -50,11 +51,11 @@ namespace SolroFen.Features.GridAggregates
         }
 
         /// <summary>
-        /// Applies the settings: the selection is watched only while the feature is on.
+        /// Applies the settings: the selection is watched only while the feature is on and licensed.
         /// </summary>
         public void Update()
         {
-            _timer.Enabled = Settings.Enabled;
+            _timer.Enabled = Settings.Enabled && LicenseController.Instance.IsAuthorized(SolroFen.Common.Features.Feature.GridAggregates);
             if (!Settings.Enabled && _window != null)
                 _window.Hide();
         }
