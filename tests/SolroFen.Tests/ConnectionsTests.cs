@@ -100,7 +100,11 @@ namespace SolroFen.Tests
         {
             Preferred(new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), ShowAlert = true, AlertText = "PRODUCTION" });
             SolroFenSettings.Instance.AlertTipsMode = AlertTipsMode.ActiveWindow;
-            AlertTipsService.Instance.Update();
+            // Saved options run the start's updaters: with the trial over, no alert shows.
+            SettingsChanged();
+            Assert.Empty(a.Controls.OfType<AlertTipControl>());
+            // Listening is the work past the licence check that Update makes.
+            AlertTipsService.Instance.Listen(true);
             Assert.Equal("PRODUCTION", a.Controls.OfType<AlertTipControl>().Single().AlertTip.Text);
 
             host.Activate(b);
@@ -115,7 +119,11 @@ namespace SolroFen.Tests
             SolroFenSettings.Instance.SsmsTitleSettings = new SsmsTitleSettings { UseCustomTitle = true, TitlePattern = "@FileName|@Server|@Database|@User|@Ssms" };
             try
             {
-                SsmsTitleService.Instance.Update();
+                // Saved options run the start's updaters: with the trial over, SSMS keeps its caption.
+                SettingsChanged();
+                Assert.StartsWith("Microsoft SQL Server Management Studio", WindowTitle(host.MainHandle));
+                // Past the licence check that Update makes.
+                SsmsTitleService.Instance.SetEnabled(true);
                 Assert.Equal("conn-a.sql|srv1|db1|sa|Microsoft SQL Server Management Studio", WindowTitle(host.MainHandle));
                 host.Activate(b);
                 Assert.True(Until(() => WindowTitle(host.MainHandle) == "conn-b.sql|srv2|db2|WINDOWS|Microsoft SQL Server Management Studio"));

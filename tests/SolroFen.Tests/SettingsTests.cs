@@ -176,6 +176,8 @@ namespace SolroFen.Tests
                     GetField<TextBox>(page, "projectPatternTextBox").Text = "(@Name)";
                     GetField<TextBox>(page, "solutionPatternTextBox").Text = "<@Name>";
                 });
+                // Past the licence check the start's Update makes.
+                SsmsTitleService.Instance.SetEnabled(true);
                 Assert.Equal("Idle - Microsoft SQL Server Management Studio", ConnectionsTests.WindowTitle(host.MainHandle));
                 Assert.Equal("@FileName offline", SolroFenSettings.Instance.SsmsTitleSettings.NoConnectionTitlePattern);
 

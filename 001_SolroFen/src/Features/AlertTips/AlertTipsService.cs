@@ -7,6 +7,7 @@ using SolroFen.Connections;
 using SolroFen.Data.Tips;
 using SolroFen.Diagnostics;
 using SolroFen.Logging;
+using SolroFen.Security;
 using SolroFen.Ssms;
 using SolroFen.Ssms.Editor;
 using SolroFen.Statistics;
@@ -36,13 +37,20 @@ namespace SolroFen.Features.AlertTips
         }
 
         /// <summary>
-        /// Runs at launch and after every settings change: while alerts are on, the alerts follow
-        /// every change of the active window or its connection; when they are off, every alert is
-        /// removed.
+        /// Runs at launch and after every settings change: the alerts are listened for while they
+        /// are on and licensed.
         /// </summary>
         public void Update()
         {
-            var enabled = SolroFenSettings.Instance.AlertTipsMode != AlertTipsMode.None;
+            Listen(SolroFenSettings.Instance.AlertTipsMode != AlertTipsMode.None && LicenseController.Instance.IsAuthorized(Feature.ImportantConnectionAlerter));
+        }
+
+        /// <summary>
+        /// Enabled, the alerts follow every change of the active window or its connection;
+        /// disabled, every alert is removed.
+        /// </summary>
+        public void Listen(bool enabled)
+        {
             if (enabled && !_listening)
                 DocumentsConnectionTracker.Instance.RegisterListener(Refresh);
             else if (!enabled && _listening)
@@ -67,8 +75,8 @@ namespace SolroFen.Features.AlertTips
                         continue;
 
                     views.Add(view);
-                    var shown = settings.AlertTipsMode == AlertTipsMode.AllWindows
-                                || settings.AlertTipsMode == AlertTipsMode.ActiveWindow && frame == activeFrame;
+                    var shown = _listening && (settings.AlertTipsMode == AlertTipsMode.AllWindows
+                                || settings.AlertTipsMode == AlertTipsMode.ActiveWindow && frame == activeFrame);
                     Place(view, shown && editor.SingleConnection ? FindAlert(editor.Connection) : null, settings.AlertTipsAlign);
                 }
 

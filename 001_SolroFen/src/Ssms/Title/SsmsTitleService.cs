@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using SolroFen.Connections;
+using SolroFen.Security;
 using SolroFen.Win32;
 
 namespace SolroFen.Ssms.Title {
@@ -37,10 +38,10 @@ namespace SolroFen.Ssms.Title {
 
         /// <summary>
         /// Runs at launch and after every settings change: the title is rewritten while the
-        /// custom caption is switched on.
+        /// custom caption is switched on and licensed.
         /// </summary>
         public void Update() {
-            SetEnabled(SolroFenSettings.Instance.SsmsTitleSettings.UseCustomTitle);
+            SetEnabled(SolroFenSettings.Instance.SsmsTitleSettings.UseCustomTitle && LicenseController.Instance.IsAuthorized(SolroFen.Common.Features.Feature.CustomTitle));
         }
 
         public void SetEnabled(bool value) {
