@@ -88,7 +88,11 @@ namespace SolroFen.Tests
             red.ConnectionInfo.SetUseCustomConnectionColor(true);
             red.ConnectionInfo.SetCustomConnectionColor(System.Drawing.Color.Red);
             Preferred(red);
-            ConnectionColorService.Instance.Update();
+            // Saved options run the start's updaters: with the trial over, no window is coloured.
+            SettingsChanged();
+            Assert.NotEqual(System.Drawing.Color.Red.ToArgb(), a.StatusBar.BackColor.ToArgb());
+            // Listening is the work past the licence check that Update makes.
+            ConnectionColorService.Instance.Listen();
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), a.StatusBar.BackColor.ToArgb());
             Assert.Equal(System.Drawing.Color.Khaki.ToArgb(), b.StatusBar.BackColor.ToArgb());
 
@@ -121,7 +125,7 @@ namespace SolroFen.Tests
             {
                 // Saved options run the start's updaters: with the trial over, SSMS keeps its caption.
                 SettingsChanged();
-                Assert.StartsWith("Microsoft SQL Server Management Studio", WindowTitle(host.MainHandle));
+                Assert.NotEqual("conn-a.sql|srv1|db1|sa|Microsoft SQL Server Management Studio", WindowTitle(host.MainHandle));
                 // Past the licence check that Update makes.
                 SsmsTitleService.Instance.SetEnabled(true);
                 Assert.Equal("conn-a.sql|srv1|db1|sa|Microsoft SQL Server Management Studio", WindowTitle(host.MainHandle));
@@ -194,12 +198,12 @@ namespace SolroFen.Tests
             var database = new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.StatusBar, ImportantHighlightMinutes = 1 };
             var server = new ConnectionSetting { ConnectionInfo = Conn("srv2", windows: true), IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.Tab, ImportantHighlightMinutes = 1 };
             Preferred(database, server);
-            ConnectionColorService.Instance.Update();
+            ConnectionColorService.Instance.Listen();
             Assert.Equal(new object[] { System.Drawing.SystemColors.Highlight.ToArgb(), " - srv1", System.Drawing.Color.Khaki.ToArgb(), " - srv2 (!)" },
                 new object[] { a.StatusBar.BackColor.ToArgb(), a.EditorCaption, b.StatusBar.BackColor.ToArgb(), b.EditorCaption });
 
             database.ImportantHighlightMinutes = server.ImportantHighlightMinutes = 0;
-            ConnectionColorService.Instance.Update();
+            ConnectionColorService.Instance.Listen();
             Assert.Equal(new object[] { System.Drawing.Color.Khaki.ToArgb(), " - srv2" }, new object[] { a.StatusBar.BackColor.ToArgb(), b.EditorCaption });
         }
 

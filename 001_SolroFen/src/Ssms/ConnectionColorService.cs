@@ -22,12 +22,16 @@ namespace SolroFen.Ssms
 
     using Reflection;
 
+    using Security;
+
     using Settings;
     using Settings.Connections;
 
     using SolroFen.Connections;
 
     using Utils;
+
+    using Feature = SolroFen.Common.Features.Feature;
 
     #endregion
 
@@ -53,10 +57,7 @@ namespace SolroFen.Ssms
         {
             // A Windows Forms timer raises Tick on the UI thread, so the status bars can be
             // changed directly from the handler.
-            Timer timer = new Timer { Interval = 250 };
-
             timer.Tick += (o, args) => { DocumentColoring(); };
-            timer.Start();
 
             // The delegate is kept in a static field, so the same delegate instance is subscribed
             // to the event.
@@ -83,11 +84,22 @@ namespace SolroFen.Ssms
         }
 
         /// <summary>
-        ///   Colours the windows at once with the current settings (run at launch and after every settings change),
-        ///   instead of at the next tick; creating the instance starts the timer.
+        ///   Run at launch and after every settings change: the windows are coloured while the feature is licensed.
         /// </summary>
         public void Update()
         {
+            if (LicenseController.Instance.IsAuthorized(Feature.ConnectionColoring))
+                Listen();
+            else
+                timer.Stop();
+        }
+
+        /// <summary>
+        ///   Colours the windows at once with the current settings, instead of at the next tick, and on every tick.
+        /// </summary>
+        public void Listen()
+        {
+            timer.Start();
             DocumentColoring();
         }
 
@@ -196,7 +208,7 @@ namespace SolroFen.Ssms
             try
             {
                 IVsWindowFrame documentFrame = (IVsWindowFrame)ShellUtilities.GetCurrentDocumentFrame();
-                if (documentFrame != null &&
+                if (documentFrame != null && LicenseController.Instance.IsAuthorized(Feature.ConnectionColoring) &&
                     EditorObject.Examine(documentFrame, it => it != null))
                 {
                     List<UIConnectionInfo> connectionGroup = ReflectionUtils.
@@ -311,6 +323,15 @@ namespace SolroFen.Ssms
                 new LazyLoader<UIConnectionInfo[]>(() => RegisteredConnectionsService.Instance.LocalConnections.ToArray())
             };
         }
+
+        #endregion
+
+        #region Fields
+
+        /// <summary>
+        ///   Colours the windows every 250 ms while listening.
+        /// </summary>
+        private readonly Timer timer = new Timer { Interval = 250 };
 
         #endregion
 
