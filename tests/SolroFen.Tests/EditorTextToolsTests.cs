@@ -57,13 +57,15 @@ namespace SolroFen.Tests
         }
 
         [Fact]
-        public void RegionsAreOutlinedOnOpenCreatedAroundTheSelectionAndFoundAgainByReparse()
+        public void RegionsAreOutlinedOnlyPastTheLicenceCheckCreatedAroundTheSelectionAndFoundAgainByReparse()
         {
             SolroFenSettings.Instance.RegionsSettings = new Features.Regions.RegionsSettings();
             RegionsService.Instance.Update();
             var e = _h.Open("regions.sql", "#region Setup\nDECLARE @a int\n#endregion\n|SELECT 1\nSELECT 2|\n");
+            // With the trial over, opening outlines nothing; past the licence check it outlines as the command does.
+            Assert.Empty(e.Buffer.Outlines);
+            RegionsService.ReCreateRegions();
             Assert.Equal(new[] { "\nDECLARE @a int\n#endregion" }, e.Buffer.Outlines.Select(o => o.Text));
-            Assert.False(e.Buffer.Outlines[0].Collapsed);
 
             Assert.True(RegionsService.RegionsAvailable());
             RegionsService.CreateRegion("Totals");

@@ -11,6 +11,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using NLog;
 using SolroFen.Logging;
 using SolroFen.Properties;
+using SolroFen.Security;
 using SolroFen.Statistics;
 
 namespace SolroFen.Ssms.Editor.Regions
@@ -339,7 +340,7 @@ namespace SolroFen.Ssms.Editor.Regions
         /// </summary>
         private static void DocumentEvents_DocumentOpened(Document document)
         {
-            if (!Instance.AutoRegionsOnDocumentOpened)
+            if (!Instance.AutoRegionsOnDocumentOpened || !LicenseController.Instance.IsAuthorized(Common.Features.Feature.Regions))
                 return;
 
             var frame = ShellUtilities.GetDocumentFrames()
