@@ -185,8 +185,11 @@ namespace SolroFen.Tests
             host.SetConnection(a, Conn("srv9"));
             RecentSessionsService.Instance.CreateSession();
             host.Close(a, EnvDTE.vsSaveChanges.vsSaveChangesNo);
-            host.OpenDocument(Script(dir, "s2.sql", "select 2"));
+            var b = host.OpenDocument(Script(dir, "s2.sql", "select 2"));
 
+            // The command runs behind the licence check: with the trial over nothing is switched.
+            host.ExecuteCommand("PreviousSession", null);
+            Assert.Same(b, Assert.Single(host.Editors));
             SessionsService.Instance.SwitchToNextSession();
             var back = Assert.Single(host.Editors);
             Assert.Equal(a.FilePath + " srv9", back.FilePath + " " + back.ConnectionInfo?.ServerName);

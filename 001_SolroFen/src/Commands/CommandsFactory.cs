@@ -803,10 +803,11 @@ namespace SolroFen.Commands
 					},
 				});
 
-				// No Feature is set for this and the following entries. The lambda reads
-				// SessionsService.Instance on every call.
+				// It reopens a recent session, so it runs behind that feature's check; no Feature is
+				// set for the following entries. The lambda reads SessionsService.Instance on every call.
 				commandAdapters.Add(button = new ButtonCommandAdapter(_addInInstance.ProgID, "Previous Session")
 				{
+					Feature = Common.Features.Feature.RecentSessions,
 					Description = "Switch to previous connection session",
 					Tooltip = "Previous Session",
 					Picture = 139,
