@@ -336,7 +336,7 @@ namespace SolroFen.Ssms.Editor.Regions
         /// <summary>
         /// DTE gives only a Document, so open frames are searched for the one whose window shows
         /// it. If none matches, nothing happens. Runs only with the Regions option to outline on
-        /// open, and leaves the outlined regions expanded when that option says so.
+        /// open and the feature licensed, and leaves the outlined regions expanded when that option says so.
         /// </summary>
         private static void DocumentEvents_DocumentOpened(Document document)
         {
