@@ -88,7 +88,11 @@ namespace SolroFen.Tests
             red.ConnectionInfo.SetUseCustomConnectionColor(true);
             red.ConnectionInfo.SetCustomConnectionColor(System.Drawing.Color.Red);
             Preferred(red);
-            ConnectionColorService.Instance.Update();
+            // Saved options run the start's updaters: with the trial over, no window is coloured.
+            SettingsChanged();
+            Assert.NotEqual(System.Drawing.Color.Red.ToArgb(), a.StatusBar.BackColor.ToArgb());
+            // Listening is the work past the licence check that Update makes.
+            ConnectionColorService.Instance.Listen();
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), a.StatusBar.BackColor.ToArgb());
             Assert.Equal(System.Drawing.Color.Khaki.ToArgb(), b.StatusBar.BackColor.ToArgb());
 
@@ -100,12 +104,16 @@ namespace SolroFen.Tests
         {
             Preferred(new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), ShowAlert = true, AlertText = "PRODUCTION" });
             SolroFenSettings.Instance.AlertTipsMode = AlertTipsMode.ActiveWindow;
-            AlertTipsService.Instance.Update();
+            // Saved options run the start's updaters: with the trial over, no alert shows.
+            SettingsChanged();
+            Assert.Empty(a.Controls.OfType<AlertTipControl>());
+            // Listening is the work past the licence check that Update makes.
+            AlertTipsService.Instance.Listen(true);
             var tip = a.Controls.OfType<AlertTipControl>().Single();
             Assert.Equal("PRODUCTION", tip.AlertTip.Text);
             // A position saved on the options page moves the alert already shown.
             SolroFenSettings.Instance.AlertTipsAlign = System.Drawing.ContentAlignment.TopLeft;
-            AlertTipsService.Instance.Update();
+            AlertTipsService.Instance.Listen(true);
             Assert.Equal(AnchorStyles.Top | AnchorStyles.Left, tip.Anchor);
             SolroFenSettings.Instance.AlertTipsAlign = System.Drawing.ContentAlignment.BottomRight;
 
@@ -121,7 +129,11 @@ namespace SolroFen.Tests
             SolroFenSettings.Instance.SsmsTitleSettings = new SsmsTitleSettings { UseCustomTitle = true, TitlePattern = "@FileName|@Server|@Database|@User|@Ssms" };
             try
             {
-                SsmsTitleService.Instance.Update();
+                // Saved options run the start's updaters: with the trial over, SSMS keeps its caption.
+                SettingsChanged();
+                Assert.NotEqual("conn-a.sql|srv1|db1|sa|Microsoft SQL Server Management Studio", WindowTitle(host.MainHandle));
+                // Past the licence check that Update makes.
+                SsmsTitleService.Instance.SetEnabled(true);
                 Assert.Equal("conn-a.sql|srv1|db1|sa|Microsoft SQL Server Management Studio", WindowTitle(host.MainHandle));
                 host.Activate(b);
                 Assert.True(Until(() => WindowTitle(host.MainHandle) == "conn-b.sql|srv2|db2|WINDOWS|Microsoft SQL Server Management Studio"));
@@ -192,12 +204,12 @@ namespace SolroFen.Tests
             var database = new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1"), IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.StatusBar, ImportantHighlightMinutes = 1 };
             var server = new ConnectionSetting { ConnectionInfo = Conn("srv2", windows: true), IsImportant = true, ImportantHighlight = ImportantConnectionHighlight.Tab, ImportantHighlightMinutes = 1 };
             Preferred(database, server);
-            ConnectionColorService.Instance.Update();
+            ConnectionColorService.Instance.Listen();
             Assert.Equal(new object[] { System.Drawing.SystemColors.Highlight.ToArgb(), " - srv1", System.Drawing.Color.Khaki.ToArgb(), " - srv2 (!)" },
                 new object[] { a.StatusBar.BackColor.ToArgb(), a.EditorCaption, b.StatusBar.BackColor.ToArgb(), b.EditorCaption });
 
             database.ImportantHighlightMinutes = server.ImportantHighlightMinutes = 0;
-            ConnectionColorService.Instance.Update();
+            ConnectionColorService.Instance.Listen();
             Assert.Equal(new object[] { System.Drawing.Color.Khaki.ToArgb(), " - srv2" }, new object[] { a.StatusBar.BackColor.ToArgb(), b.EditorCaption });
         }
 

@@ -11,6 +11,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using NLog;
 using SolroFen.Logging;
 using SolroFen.Properties;
+using SolroFen.Security;
 using SolroFen.Statistics;
 
 namespace SolroFen.Ssms.Editor.Regions
@@ -335,11 +336,11 @@ namespace SolroFen.Ssms.Editor.Regions
         /// <summary>
         /// DTE gives only a Document, so open frames are searched for the one whose window shows
         /// it. If none matches, nothing happens. Runs only with the Regions option to outline on
-        /// open, and leaves the outlined regions expanded when that option says so.
+        /// open and the feature licensed, and leaves the outlined regions expanded when that option says so.
         /// </summary>
         private static void DocumentEvents_DocumentOpened(Document document)
         {
-            if (!Instance.AutoRegionsOnDocumentOpened)
+            if (!Instance.AutoRegionsOnDocumentOpened || !LicenseController.Instance.IsAuthorized(Common.Features.Feature.Regions))
                 return;
 
             var frame = ShellUtilities.GetDocumentFrames()
