@@ -147,7 +147,12 @@ namespace SolroFen.Tests
 
         private static void Recent(Host host, QueryEditor a, QueryEditor b)
         {
+            // With the trial over the start records nothing; recording is tried past the check.
+            host.SetConnection(b, Conn("srv7", "db7"));
+            Assert.NotEqual("srv7.db7 (sa)", RecentConnectionsService.Instance.LoadItems(loadReal: true).FirstOrDefault()?.Title);
+            RecentConnectionsService.Instance.Listen(true);
             host.SetConnection(b, Conn("srv9", "db9"));
+            RecentConnectionsService.Instance.Update();
             Assert.Equal("srv9.db9 (sa)", RecentConnectionsService.Instance.LoadItems(loadReal: true).First().Title);
 
             string[] offered = null;

@@ -88,7 +88,11 @@ namespace SolroFen.Tests
         {
             SolroFenSettings.Instance.RecentFilesEnabled = true;
             SolroFenSettings.Instance.MaxSavedRecent = 20;
+            // With the trial over the start keeps no closed tab; keeping them is tried past the check.
             RecentTabsService.Instance.Update();
+            host.Close(host.OpenDocument(Script(dir, "locked.sql", "select 1")), EnvDTE.vsSaveChanges.vsSaveChangesNo);
+            Assert.DoesNotContain(RecentTabsService.Instance.Items, it => it.Path == Path.Combine(dir, "locked.sql"));
+            RecentTabsService.Instance.Listen(true);
             var b = host.OpenDocument(Script(dir, "b.sql", "select 2"));
             host.SetConnection(b, Conn("srv5"));
             host.Close(b, EnvDTE.vsSaveChanges.vsSaveChangesNo);
@@ -101,7 +105,7 @@ namespace SolroFen.Tests
 
             // Of the closed new unsaved tabs, the last MaxNewUnsavedRecent are kept.
             SolroFenSettings.Instance.MaxNewUnsavedRecent = 1;
-            RecentTabsService.Instance.Update();
+            RecentTabsService.Instance.Listen(true);
             foreach (var name in new[] { "new1.sql", "new2.sql" })
             {
                 var n = host.OpenDocument(Path.Combine(dir, name));
@@ -110,6 +114,7 @@ namespace SolroFen.Tests
             }
             SolroFenSettings.Instance.MaxNewUnsavedRecent = 20;
             Assert.Equal(new[] { Path.Combine(dir, "new2.sql") }, RecentTabsService.Instance.Items.Where(it => !File.Exists(it.Path)).Select(it => it.Path));
+            RecentTabsService.Instance.Update();
         }
 
         [Fact]
@@ -119,15 +124,20 @@ namespace SolroFen.Tests
         private static void RecentSessions(Host host, string dir)
         {
             var settings = SolroFenSettings.Instance;
-            settings.EnableTabsAutorecovery = settings.SaveTabsOnExecute = settings.SaveTabsOnDocumentOpen = true;
+            settings.EnableTabsAutorecovery = settings.SaveTabsOnExecute = settings.SaveTabsOnDocumentOpen = settings.SaveTabsOnExit = true;
             settings.SaveTabsOnDocumentSave = false;
             settings.MaxRobotRecentSessions = 2;
             var tops = new List<string>();
             void Top() => tops.Add(string.Join(" ", RecentSessionsService.Instance.GetItems().First().Files.Select(it => Path.GetFileName(it.Path))));
             try
             {
+                // With the trial over the start keeps no session; keeping them is tried past the check.
                 RecentSessionsService.Instance.Update();
                 var a = host.OpenDocument(Script(dir, "r1.sql", "select 1"));
+                Assert.DoesNotContain(RecentSessionsService.Instance.GetItems(), it => it.Files.Any(f => f.Path == a.FilePath));
+                RecentSessionsService.Instance.Listen(true);
+                host.Close(a, EnvDTE.vsSaveChanges.vsSaveChangesNo);
+                a = host.OpenDocument(a.FilePath);
                 Top();
                 var b = host.OpenDocument(Script(dir, "r2.sql", "select 2"));
                 Top();
@@ -139,11 +149,13 @@ namespace SolroFen.Tests
                 settings.EnableTabsAutorecovery = false;
                 host.OpenDocument(Script(dir, "r3.sql", "select 3"));
                 Top();
-                Assert.Equal(new[] { "r1.sql", "r1.sql r2.sql", "r1.sql r2.sql", "r2.sql", "r2.sql" }, tops);
+                RecentSessionsService.Instance.Shutdown();
+                Top();
+                Assert.Equal(new[] { "r1.sql", "r1.sql r2.sql", "r1.sql r2.sql", "r2.sql", "r2.sql", "r2.sql r3.sql" }, tops);
                 Assert.Equal(2, RecentSessionsService.Instance.GetItems().Count());
 
                 var restarted = (RecentSessionsService)Activator.CreateInstance(typeof(RecentSessionsService), true);
-                Assert.Equal(new[] { "r2.sql", "r1.sql" }, restarted.GetItems().Select(it => Path.GetFileName(it.Files.First().Path)));
+                Assert.Equal(new[] { "r2.sql r3.sql", "r2.sql" }, restarted.GetItems().Select(it => string.Join(" ", it.Files.Select(f => Path.GetFileName(f.Path)))));
             }
             finally
             {

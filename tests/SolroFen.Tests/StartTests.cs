@@ -64,6 +64,7 @@ namespace SolroFen.Tests
             File.WriteAllText(script, "SELECT 1;");
             var settings = Path.Combine(LocalApplicationDataDirectory.Instance.Path, "AppSettings.xml");
             File.Delete(settings);
+            File.Delete(Path.Combine(LocalApplicationDataDirectory.Instance.Path, "RecentSessions.xml"));
             var info = new ProcessStartInfo("mono", "\"" + typeof(Host).Assembly.Location + "\" -command File.Exit \"" + script + "\"")
             {
                 UseShellExecute = false, RedirectStandardError = true
@@ -76,10 +77,10 @@ namespace SolroFen.Tests
                 Assert.True(process.ExitCode == 0, errors);
                 Assert.DoesNotContain("threw", errors);
             }
-            // OnBeginShutdown flushed the application settings and kept the open script as a recent session.
+            // OnBeginShutdown flushed the application settings; with the trial over it kept no recent session.
             Assert.True(File.Exists(settings));
             var restarted = (RecentSessionsService)Activator.CreateInstance(typeof(RecentSessionsService), true);
-            Assert.Equal(script, restarted.GetItems().First().Files.Single().Path);
+            Assert.DoesNotContain(restarted.GetItems(), it => it.Files.Any(f => f.Path == script));
         }
 
         // Kept apart so that the tips controller, which reads the host's main window once, is

@@ -3,11 +3,13 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using EnvDTE;
+using SolroFen.Security;
 using SolroFen.Settings;
 using SolroFen.Ssms;
 using SolroFen.Ssms.Editor;
 using SolroFen.Ssms.Sessions;
 using SolroFen.Utils;
+using Feature = SolroFen.Common.Features.Feature;
 
 namespace SolroFen.Features.RecentSessions
 {
@@ -23,6 +25,7 @@ namespace SolroFen.Features.RecentSessions
 
         private readonly List<Session> _items;
         private int _maxItems = 10;
+        private bool _listening;
         // Kept here: the host stops raising the events of an events object nobody holds.
         private DocumentEvents _documentEvents;
         private CommandEvents _executeEvents;
@@ -41,10 +44,21 @@ namespace SolroFen.Features.RecentSessions
         }
 
         /// <summary>
-        /// Takes the number of recent sessions kept from the options in force.
+        /// Runs at launch and after every settings change: the open tabs are kept as sessions
+        /// while the feature is licensed.
         /// </summary>
         public void Update()
         {
+            Listen(LicenseController.Instance.IsAuthorized(Feature.RecentSessions));
+        }
+
+        /// <summary>
+        /// Takes the number of recent sessions kept and their triggers from the options in force;
+        /// disabled, no trigger keeps a session.
+        /// </summary>
+        public void Listen(bool enabled)
+        {
+            _listening = enabled;
             _maxItems = SolroFenSettings.Instance.MaxRobotRecentSessions;
             Trim();
             if (_documentEvents == null)
@@ -59,7 +73,7 @@ namespace SolroFen.Features.RecentSessions
                 _timer.Tick += (sender, e) => CreateSession();
             }
             _timer.Interval = Math.Max(1, SolroFenSettings.Instance.TabsAutorecoveryInterval) * 60000;
-            _timer.Enabled = SolroFenSettings.Instance.EnableTabsAutorecovery && SolroFenSettings.Instance.EnableTabsAutorecoveryTimer;
+            _timer.Enabled = enabled && SolroFenSettings.Instance.EnableTabsAutorecovery && SolroFenSettings.Instance.EnableTabsAutorecoveryTimer;
         }
 
         /// <summary>
@@ -67,13 +81,13 @@ namespace SolroFen.Features.RecentSessions
         /// </summary>
         public void Shutdown()
         {
-            if (SolroFenSettings.Instance.SaveTabsOnExit)
+            if (_listening && SolroFenSettings.Instance.SaveTabsOnExit)
                 CreateSession();
         }
 
         private void CreateSessionIf(bool trigger)
         {
-            if (SolroFenSettings.Instance.EnableTabsAutorecovery && trigger)
+            if (_listening && SolroFenSettings.Instance.EnableTabsAutorecovery && trigger)
                 CreateSession();
         }
 

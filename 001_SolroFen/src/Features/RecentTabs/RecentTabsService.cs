@@ -2,9 +2,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using EnvDTE;
+using SolroFen.Security;
 using SolroFen.Ssms;
 using SolroFen.Ssms.Editor;
 using SolroFen.Ssms.Editor.RecentTabs;
+using Feature = SolroFen.Common.Features.Feature;
 
 namespace SolroFen.Features.RecentTabs
 {
@@ -39,11 +41,20 @@ namespace SolroFen.Features.RecentTabs
         }
 
         /// <summary>
-        /// Takes the Recent Tabs options in force: whether closed tabs are kept and how many of each.
+        /// Runs at launch and after every settings change: closed tabs are kept while the options
+        /// say so and the feature is licensed.
         /// </summary>
         public void Update()
         {
-            _enabled = SolroFenSettings.Instance.RecentFilesEnabled;
+            Listen(SolroFenSettings.Instance.RecentFilesEnabled && LicenseController.Instance.IsAuthorized(Feature.RecentTabs));
+        }
+
+        /// <summary>
+        /// Takes the Recent Tabs options in force: whether closed tabs are kept and how many of each.
+        /// </summary>
+        public void Listen(bool enabled)
+        {
+            _enabled = enabled;
             _maxItems = SolroFenSettings.Instance.MaxSavedRecent;
             _maxUnsaved = SolroFenSettings.Instance.MaxNewUnsavedRecent;
         }

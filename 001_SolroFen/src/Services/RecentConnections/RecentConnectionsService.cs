@@ -5,8 +5,10 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using SolroFen.Connections;
+using SolroFen.Security;
 using SolroFen.Settings;
 using SolroFen.Ssms.Editor;
+using Feature = SolroFen.Common.Features.Feature;
 
 namespace SolroFen.Services.RecentConnections
 {
@@ -31,15 +33,26 @@ namespace SolroFen.Services.RecentConnections
         }
 
         /// <summary>
-        /// Runs at launch and after every settings change; the first run starts recording.
+        /// Runs at launch and after every settings change: records while the feature is licensed.
         /// </summary>
         public void Update()
         {
-            if (_recording)
+            Listen(LicenseController.Instance.IsAuthorized(Feature.RecentConnections));
+        }
+
+        /// <summary>
+        /// Starts or stops recording the connections query windows make.
+        /// </summary>
+        public void Listen(bool enabled)
+        {
+            if (_recording == enabled)
                 return;
 
-            _recording = true;
-            UIConnectionInfoUtil.NewConnectionFromQE += OnNewConnectionFromQE;
+            _recording = enabled;
+            if (enabled)
+                UIConnectionInfoUtil.NewConnectionFromQE += OnNewConnectionFromQE;
+            else
+                UIConnectionInfoUtil.NewConnectionFromQE -= OnNewConnectionFromQE;
         }
 
         /// <summary>
