@@ -193,7 +193,7 @@ namespace SolroFen.Features.EditorContentHistory
 			this.label3.Name = "label3";
 			this.label3.Size = new System.Drawing.Size(98, 13);
 			this.label3.TabIndex = 9;
-			this.label3.Text = "Timer interval in ms";
+			this.label3.Text = "Max history file size in KB";
 			// 
 			// label4
 			// 
@@ -202,7 +202,7 @@ namespace SolroFen.Features.EditorContentHistory
 			this.label4.Name = "label4";
 			this.label4.Size = new System.Drawing.Size(130, 13);
 			this.label4.TabIndex = 7;
-			this.label4.Text = "Max history file size in MB";
+			this.label4.Text = "Timer interval in ms";
 			// 
 			// linkLabel1
 			// 
