@@ -235,6 +235,10 @@ namespace SolroFen.Tests
         /// <summary>Clicks the dialog's button and answers the file dialog it opens with the path.</summary>
         private static void FileDialog(string path, SettingsEditor editor, string button)
         {
+            // Mono's file dialog opens in the folder it last showed, kept in the user's Mono settings across runs;
+            // one since deleted (an earlier checkout) leaves the dialog hanging, so the dialog is pointed at the file's.
+            typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue")
+                .Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetDirectoryName(path) });
             var timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
