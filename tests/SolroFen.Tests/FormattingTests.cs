@@ -102,12 +102,15 @@ namespace SolroFen.Tests
             var bad = Path.Combine(Path.GetTempPath(), "format-bad.sql");
             var good = Path.Combine(Path.GetTempPath(), "format-good.sql");
             File.WriteAllText(bad, "select * frm t where");
-            File.WriteAllText(good, "select a from t;select b\nfrom u");
+            File.WriteAllText(good, "select a from t;select b\nfrom u\n--noformat\n-- note  \nselect   2\n--format");
             var host = SharedHost.Open(new[] { bad, good });
+            var settings = SolroFenSettings.Instance.FormattingSettings;
+            settings.NoFormattingBegins = new[] { "--noformat" };
+            settings.NoFormattingEnds = new[] { "--format" };
             try
             {
                 Service.Format();
-                Assert.Equal("SELECT a FROM t;\nSELECT b\n\tFROM u", host.ActiveEditor.Buffer.Text);
+                Assert.Equal("SELECT a FROM t;\nSELECT b\n\tFROM u\n--noformat\n-- note\nselect   2\n--format", host.ActiveEditor.Buffer.Text);
 
                 host.Activate(host.Editors[0]);
                 Service.Format();
@@ -116,6 +119,7 @@ namespace SolroFen.Tests
             }
             finally
             {
+                settings.NoFormattingBegins = settings.NoFormattingEnds = new string[0];
                 SharedHost.CloseAll();
             }
         }

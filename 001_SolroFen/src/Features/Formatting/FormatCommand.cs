@@ -65,7 +65,7 @@ namespace SolroFen.Features.Formatting
                 text = this.options == null
                     ? SqlFormattingService.Instance.Format(text, document.TabSize)
                     : SqlFormattingService.Instance.Format(this.options, text, document.TabSize);
-                text = Regex.Replace(text, @"[\t 	]+\n", string.Empty);
+                text = Regex.Replace(text, @"[\t 	]+\n", "\n");
                 startPoint.ReplaceText(endPoint, text, 0);
 
                 if (oldLine != -1)
