@@ -91,6 +91,7 @@ namespace SolroFen.Tests
 
         [Theory]
         [InlineData("SELECT 1\n\nSEL|ECT 2\nGO\nSELECT 3", "SELECT 2")]
+        [InlineData("SELECT 1\nGO -- next\nSEL|ECT 2", "SELECT 2")]
         [InlineData("SELECT '\n\n|x'\nSELECT 2", "SELECT '\n\nx'\nSELECT 2")]
         [InlineData("SELECT 1;|  \n", "SELECT 1;")]
         [InlineData("SELECT 1\n  |  \nSELECT 2", null)]

@@ -14,7 +14,7 @@ namespace SolroFen.Services.Parsing
     /// </summary>
     public static class CurrentStatementRecognizer
     {
-        private static readonly Regex GoLine = new Regex(@"^GO(\s+\d+)?$", RegexOptions.IgnoreCase);
+        private static readonly Regex GoLine = new Regex(@"^GO(\s+\d+)?(\s*--.*)?$", RegexOptions.IgnoreCase);
 
         public static bool IsEnabled()
         {
