@@ -105,7 +105,7 @@ namespace SolroFen.Features.Regions
 			this.lblStartMarker.Name = "lblEndMarker";
 			this.lblStartMarker.Size = new System.Drawing.Size(65, 13);
 			this.lblStartMarker.TabIndex = 1;
-			this.lblStartMarker.Text = "End marker:";
+			this.lblStartMarker.Text = "Start marker:";
 			//
 			// txtStartMarker
 			//
@@ -121,7 +121,7 @@ namespace SolroFen.Features.Regions
 			this.lblEndMarker.Name = "lblSyntaxColouringSample";
 			this.lblEndMarker.Size = new System.Drawing.Size(62, 13);
 			this.lblEndMarker.TabIndex = 1;
-			this.lblEndMarker.Text = "Auto regions start and end markers";
+			this.lblEndMarker.Text = "End marker:";
 			//
 			// txtEndMarker
 			//
