@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using SolroFen.Common.Features;
 using SolroFen.Settings;
+using SolroFen.Utils;
 
 namespace SolroFen.Statistics
 {
@@ -60,15 +62,20 @@ namespace SolroFen.Statistics
 
 		/// <summary>
 		/// Counts one use of a feature of the earlier feature list. A feature that is also on the
-		/// current list shares its counter and its saving; any other one is counted with no saving.
+		/// current list (by its name, or by its description as the current one's title or
+		/// description) shares its counter and its saving; any other one is counted with no saving.
 		/// </summary>
 		public void FeatureInvoked(Feature feature)
 		{
 			var name = feature.ToString();
+			var description = EnumUtils<Feature>.GetAttribute<DescriptionAttribute>(feature)?.Description.Trim();
 			Common.Features.Feature current;
-			var counter = Enum.TryParse(name, out current) ? GetCounterAttribute(current) : null;
+			if (!Enum.TryParse(name, out current))
+				current = EnumUtils<Common.Features.Feature>.GetValues().FirstOrDefault(it => description == EnumUtils<Common.Features.Feature>.GetAttribute<DescriptionAttribute>(it)?.Description
+					|| description == EnumUtils<Common.Features.Feature>.GetAttribute<TitleAttribute>(it)?.Value);
+			var counter = GetCounterAttribute(current);
 
-			Count(name, counter != null ? counter.SavingSeconds : 0);
+			Count(counter != null ? current.ToString() : name, counter != null ? counter.SavingSeconds : 0);
 		}
 
 		/// <summary>
