@@ -199,6 +199,8 @@ namespace SolroFen.Tests
             RecentSessionsService.Instance.CreateSession();
             host.Close(a, EnvDTE.vsSaveChanges.vsSaveChangesNo);
             var b = host.OpenDocument(Script(dir, "s2.sql", "select 2"));
+            // Saving or running b keeps the open tabs as the newest recent session; the previous one is the one before.
+            RecentSessionsService.Instance.CreateSession();
 
             // The command runs behind the licence check: with the trial over nothing is switched.
             host.ExecuteCommand("PreviousSession", null);

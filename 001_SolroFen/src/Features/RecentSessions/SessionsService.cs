@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using EnvDTE;
 using SolroFen.Ssms;
@@ -13,13 +14,15 @@ namespace SolroFen.Features.RecentSessions
         public static readonly SessionsService Instance = new SessionsService();
 
         /// <summary>
-        /// Switches to the previous session: the open script files are kept as the newest recent
-        /// session and closed (the host asks to save changed ones), then the previous session's
-        /// files open again on their connections. Called again, it switches back.
+        /// Switches to the previous session (the newest recent one other than the open script
+        /// files): the open script files are kept as the newest recent session and closed (the
+        /// host asks to save changed ones), then the previous session's files open again on their
+        /// connections. Called again, it switches back.
         /// </summary>
         public void SwitchToNextSession()
         {
-            var previous = RecentSessionsService.Instance.GetItems().FirstOrDefault();
+            var open = ShellUtilities.GetDocumentFrames().Select(ShellUtilities.GetDocumentFilePath).Where(File.Exists).ToList();
+            var previous = RecentSessionsService.Instance.GetItems().FirstOrDefault(it => !it.Files.Select(f => f.Path).SequenceEqual(open, StringComparer.OrdinalIgnoreCase));
             if (previous == null)
                 return;
 
