@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -28,8 +29,11 @@ namespace SolroFen.Tests
             try
             {
                 var before = UsedTimes("Quick Connection Switch");
+                var searches = UsedTimes("Find in Results Grid");
                 CountTwoUses();
                 Assert.Equal(before + 2, UsedTimes("Quick Connection Switch"));
+                // A use counted under the earlier feature list's name shows under the current feature it describes.
+                Assert.Equal(searches + 1, UsedTimes("Find in Results Grid"));
                 Assert.Single(Application.OpenForms.OfType<FeaturesAssistantForm>());
             }
             finally
@@ -82,6 +86,8 @@ namespace SolroFen.Tests
             var dump = File.ReadAllText(Path.Combine(LocalApplicationDataDirectory.Instance.Path, "dump"));
             var assembly = typeof(DumpAssembliesInfoCommand).Assembly;
             Assert.Contains(assembly.GetName().FullName + "\n" + assembly.Location + "\n", dump);
+            // A blank line follows each assembly, the first one too.
+            Assert.All(dump.Split(new[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries), it => Assert.Single(it.Split('\n'), line => line.Contains(", Version=")));
         }
 
         private static Cmd AddCommand(Host host, string name, string binding)
@@ -98,7 +104,8 @@ namespace SolroFen.Tests
         private static void CountTwoUses()
         {
             FeatureCounters.Instance.Invoked(Feature.QuickConnectionSwitch);
-            FeatureCounters.Instance.Invoked(Feature.QuickConnectionSwitch);
+            FeatureCounters.Instance.FeatureInvoked(Statistics.Feature.QuickConnectionSwitch);
+            FeatureCounters.Instance.FeatureInvoked(Statistics.Feature.FindInResultsGrid);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -23,7 +23,7 @@ namespace SolroFen.Commands.Specialized
 								.GetAssemblies()
 								.OrderBy(it => it.GetName().Name)
 								.Select(GetAssemblyInfo)
-								.Aggregate((result, it) => result + it + "\n"));
+								.Aggregate(string.Empty, (result, it) => result + it + "\n"));
 			FileUtils.OpenFile(directory);
 		}
 
