@@ -71,7 +71,9 @@ namespace SolroFen.Tests
 
         private static void Switch(Host host, QueryEditor a, QueryEditor b)
         {
-            Preferred(new ConnectionSetting { ConnectionInfo = Conn("srv3", "db3"), Alias = "Prod" }, new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1") });
+            Preferred(new ConnectionSetting { ConnectionInfo = Conn("srv3", "db3"), Alias = "Prod" }, new ConnectionSetting { ConnectionInfo = Conn("srv1", "db1") },
+                new ConnectionSetting { ConnectionInfo = Conn("srv2", "db2") });
+            // Without the licence of unlimited preferred connections only the first two are offered.
             var items = ConnectionSwitchController.BuildItems().ToList();
             Assert.Equal(new[] { "Prod", "srv1.db1 (sa)" }, items.Select(it => it.Name));
             Assert.Equal("srv1.db1 (sa)", ConnectionSwitchController.GetTitle());

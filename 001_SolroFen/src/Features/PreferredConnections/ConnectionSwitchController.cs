@@ -3,6 +3,7 @@ using System.Linq;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Commands.Specialized;
 using SolroFen.Connections;
+using SolroFen.Security;
 using SolroFen.Settings.Connections;
 using SolroFen.Ssms.Editor;
 using SolroFen.Utils.Actions;
@@ -16,13 +17,15 @@ namespace SolroFen.Features.PreferredConnections
     public static class ConnectionSwitchController
     {
         /// <summary>
-        /// The preferred connections in the list's order. Choosing one connects the active query
-        /// window to it, or opens a new query window on it when no query window is active.
+        /// The preferred connections in the list's order, the first two only unless unlimited
+        /// preferred connections are licensed. Choosing one connects the active query window to
+        /// it, or opens a new query window on it when no query window is active.
         /// </summary>
         public static IEnumerable<NamedAction> BuildItems()
         {
             return SolroFenSettings.Instance.PreferredConnections
                 .Where(it => it.ConnectionInfo != null)
+                .Take(LicenseController.Instance.IsAuthorized(SolroFen.Common.Features.Feature.QuickConnectionSwitchTwoMaxOvercome) ? int.MaxValue : 2)
                 .Select(it =>
                 {
                     var connection = it.ConnectionInfo;
