@@ -124,6 +124,17 @@ namespace SolroFen.Tests
 
             window.ApplyMask(string.Empty, "Order?*");
             Assert.Equal(new[] { "srv1 (sa) db1 Orders Table", "srv1 (sa) db1 OrderLines Table", "srv1 (sa) db1 usp_Orders StoredProcedure", "srv2 (WINDOWS) db1 Orders View" }, Rows(grid));
+
+            // A name holding a closing bracket is inserted delimited, the bracket doubled. (Mono's grid lacks the internals
+            // that let fewer rows keep the filter cell's edit, so the edit ends first.)
+            grid.EndEdit();
+            changed(new[] { new[] { Object(db1, "dbo", "Or]ders", "Table") } }, db1);
+            window.ApplyMask(string.Empty, string.Empty);
+            grid.CurrentCell = grid.Rows[1].Cells["Schema"];
+            var insert = All(window).OfType<Button>().Single(it => it.Name == "btnInsertNames");
+            Assert.True(Until(() => insert.Enabled));
+            insert.PerformClick();
+            Assert.Contains("dbo.[Or]]ders]", a.Buffer.Text);
         }
 
         private static ObjectInfo Object(DatabaseInfo database, string schema, string name, string type) =>

@@ -43,7 +43,7 @@ namespace SolroFen.SqlEditor
 			if(CheckIsRegularIdentifier(sIdent, bInclVars))
 				return sIdent;
 
-			return string.Concat("[", sIdent, "]");
+			return string.Concat("[", sIdent.Replace("]", "]]"), "]");
 		}
 
 		public static StringCollection ScanForLocals(string sText)
