@@ -186,6 +186,9 @@ namespace SolroFen.Tests
             new LoadSessionCommand().Execute();
             Assert.Equal(new[] { a.FilePath + " srv7", b.FilePath + " srv8" },
                 host.Editors.Select(e => e.FilePath + " " + e.ConnectionInfo?.ServerName).OrderBy(x => x));
+            // The saved workspace is dropped again, so later runs' Sessions tab starts without it.
+            SolroFenSettings.Instance.Sessions.RemoveAll(it => it.Files.Any(f => f.Path == a.FilePath));
+            SolroFenSettings.Instance.Save();
         }
 
         [Fact]
