@@ -186,6 +186,9 @@ namespace SolroFen.Tests
             new LoadSessionCommand().Execute();
             Assert.Equal(new[] { a.FilePath + " srv7", b.FilePath + " srv8" },
                 host.Editors.Select(e => e.FilePath + " " + e.ConnectionInfo?.ServerName).OrderBy(x => x));
+            // The saved workspace is dropped again, so later runs' Sessions tab starts without it.
+            SolroFenSettings.Instance.Sessions.RemoveAll(it => it.Files.Any(f => f.Path == a.FilePath));
+            SolroFenSettings.Instance.Save();
         }
 
         [Fact]
@@ -199,6 +202,8 @@ namespace SolroFen.Tests
             RecentSessionsService.Instance.CreateSession();
             host.Close(a, EnvDTE.vsSaveChanges.vsSaveChangesNo);
             var b = host.OpenDocument(Script(dir, "s2.sql", "select 2"));
+            // Saving or running b keeps the open tabs as the newest recent session; the previous one is the one before.
+            RecentSessionsService.Instance.CreateSession();
 
             // The command runs behind the licence check: with the trial over nothing is switched.
             host.ExecuteCommand("PreviousSession", null);
