@@ -69,11 +69,12 @@ namespace SolroFen.Statistics
 		{
 			var name = feature.ToString();
 			var description = EnumUtils<Feature>.GetAttribute<DescriptionAttribute>(feature)?.Description.Trim();
-			Common.Features.Feature current;
-			if (!Enum.TryParse(name, out current))
-				current = EnumUtils<Common.Features.Feature>.GetValues().FirstOrDefault(it => description == EnumUtils<Common.Features.Feature>.GetAttribute<DescriptionAttribute>(it)?.Description
-					|| description == EnumUtils<Common.Features.Feature>.GetAttribute<TitleAttribute>(it)?.Value);
-			var counter = GetCounterAttribute(current);
+			Common.Features.Feature parsed;
+			var current = Enum.TryParse(name, out parsed) ? parsed
+				: EnumUtils<Common.Features.Feature>.GetValues().Cast<Common.Features.Feature?>().FirstOrDefault(it => description != null
+					&& (description == EnumUtils<Common.Features.Feature>.GetAttribute<DescriptionAttribute>(it.Value)?.Description
+						|| description == EnumUtils<Common.Features.Feature>.GetAttribute<TitleAttribute>(it.Value)?.Value));
+			var counter = current != null ? GetCounterAttribute(current.Value) : null;
 
 			Count(counter != null ? current.ToString() : name, counter != null ? counter.SavingSeconds : 0);
 		}
