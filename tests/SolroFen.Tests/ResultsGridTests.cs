@@ -122,6 +122,7 @@ namespace SolroFen.Tests
                 Selection = Context.Placeholder(Context.RowEntries),
                 Row = Context.Placeholder(Context.RowNumber) + ": " + Context.Placeholder(Context.ColumnEntries),
                 RowsSeparator = "\\n",
+                HeadersSeparator = "<separator, sysname, ;>", // written as it is: not asked for
                 Value = Context.Placeholder(Context.ColumnName) + "=" + Context.Placeholder(Context.Value),
                 ValuesSeparator = "; ",
                 NStringFormatter = new DataFormatterBase { Pattern = "\"" + Context.Placeholder(Context.Value) + "\"" },
@@ -219,6 +220,14 @@ namespace SolroFen.Tests
             Assert.Empty(GridColumnSearchService.Instance.FindColumns("city"));
             GridColumnSearchService.Instance.Locate(found[0]);
             Assert.Equal(new[] { 2, 2 }, new[] { _grid.CurrentCell.RowIndex, _grid.CurrentCell.ColumnIndex });
+
+            // A column of an empty result set is found; there is no row to take the cursor to.
+            var empty = new DataTable();
+            empty.Columns.Add("city", typeof(string));
+            _h.Host.ShowResults(_table, empty);
+            var city = GridColumnSearchService.Instance.FindColumns("city").Single();
+            Assert.Equal(1, city.Grid.Index);
+            GridColumnSearchService.Instance.Locate(city);
         }
 
         [Fact]

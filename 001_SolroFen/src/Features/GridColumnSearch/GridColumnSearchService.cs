@@ -52,9 +52,13 @@ namespace SolroFen.Features.GridColumnSearch
                 .ToList();
         }
 
+        /// <summary>
+        /// Takes the cursor to the cell; a column of a result set without rows has no cell to go to.
+        /// </summary>
         public void Locate(GridCell cell)
         {
-            GridCellLocator.NavigateCell(cell);
+            if (cell.Row < cell.Grid.RowCount)
+                GridCellLocator.NavigateCell(cell);
         }
     }
 }

@@ -26,12 +26,12 @@ namespace SolroFen.Features.GridScripting
         public DataFormatterBase NStringFormatter { get; set; }
 
         /// <summary>
-        /// The SSMS template parameters (&lt;name, type, value&gt;) of the template's texts, each
-        /// name once, in the order they first appear.
+        /// The SSMS template parameters (&lt;name, type, value&gt;) of the texts the scripter fills
+        /// them in (not the separators), each name once, in the order they first appear.
         /// </summary>
         public IEnumerable<Parameter> GetParameters()
         {
-            return new[] { Document, Selection, SelectionsSeparator, Header, HeadersSeparator, Row, RowsSeparator, ColumnName, ColumnNamesSeparator, Value, ValuesSeparator }
+            return new[] { Document, Selection, Header, Row, ColumnName, Value }
                 .SelectMany(Parameter.Find)
                 .GroupBy(it => it.Name)
                 .Select(it => it.First())
