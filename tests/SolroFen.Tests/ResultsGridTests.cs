@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using SolroFen.Features.Common.DataFormatters;
@@ -10,6 +13,7 @@ using SolroFen.Features.GridAggregates;
 using SolroFen.Features.GridColumnSearch;
 using SolroFen.Features.GridDataCopying;
 using SolroFen.Features.GridScripting;
+using SolroFen.Features.GridSearch;
 using SolroFen.Settings;
 using SolroFen.Ssms.Editor;
 using SolroFen.Ssms.Editor.Scripting.Writers;
@@ -209,6 +213,37 @@ namespace SolroFen.Tests
             Assert.Equal(new[] { "0:Anna" }, Search("ann", true, StartingPosition.NextToCurrent, out none));
             Assert.Empty(Search("Smith", false, StartingPosition.First, out none));
             Assert.Equal("Nothing was found", none.Message);
+        }
+
+        [Fact]
+        public void AFindAllTabStillBeingFilledCannotBeClosedAfterAnEarlierTabWasClosed()
+        {
+            GridSearchService.Instance.ShowToolWindow();
+            var form = Application.OpenForms.OfType<GridSearchForm>().Single();
+            var tabs = SharedHost.All(form).OfType<TabControl>().Single();
+            var earlier = new[] { new TabPage(), new TabPage() };
+            tabs.TabPages.AddRange(earlier);
+            tabs.TabPages.Remove(earlier[0]);
+            var running = new GridSearchFindAllRecipient("Finding all", new Button(), tabs, 10);
+            running.OnMatch(new GridSearchFinding(new GridCell(GridObject.Current, 0, 1), "Anna", Regex.Match("Anna", "Ann")));
+            SharedHost.Until(() => running.Tab != null);
+            var active = typeof(GridSearchForm).GetField("activeRecipient", BindingFlags.Instance | BindingFlags.NonPublic);
+            active.SetValue(form, running);
+            try
+            {
+                var menu = (ContextMenuStrip)typeof(GridSearchForm).GetMethod("CreateResultsTabMenu", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { tabs.TabPages.IndexOf(running.Tab) });
+                typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { new CancelEventArgs() });
+                Assert.False(menu.Enabled);
+            }
+            finally
+            {
+                active.SetValue(form, null);
+                running.OnComplete();
+                tabs.TabPages.Remove(running.Tab);
+                tabs.TabPages.Remove(earlier[1]);
+                form.Hide();
+            }
         }
 
         [Fact]

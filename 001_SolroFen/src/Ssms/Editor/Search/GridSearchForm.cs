@@ -279,7 +279,7 @@ namespace SolroFen.Ssms.Editor.Search
                                 var recipient = activeRecipient as GridSearchFindAllRecipient;
                                 // The recipient's tab is compared with the clicked tab, so a tab
                                 // still being filled cannot be removed.
-                                if ((null != recipient) && (recipient.Tab.TabIndex == tabIndex))
+                                if ((null != recipient) && (tabControl.TabPages.IndexOf(recipient.Tab) == tabIndex))
                                 {
                                     canClose = false;
                                 }
