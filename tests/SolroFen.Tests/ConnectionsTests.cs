@@ -158,17 +158,11 @@ namespace SolroFen.Tests
             Assert.Equal("srv9.db9 (sa)", RecentConnectionsService.Instance.LoadItems(loadReal: true).First().Title);
 
             string[] offered = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            WhenOpen(() => Application.OpenForms.OfType<RecentConnectionsLauncher>().FirstOrDefault(), launcher =>
             {
-                var launcher = Application.OpenForms.OfType<RecentConnectionsLauncher>().FirstOrDefault();
-                if (launcher == null)
-                    return;
-                timer.Stop();
                 offered = launcher.Items.Select(it => it.Title).ToArray();
                 launcher.Close();
-            };
-            timer.Start();
+            });
             new RecentConnectionsLauncherCommand().Execute();
             Assert.Equal("srv9.db9 (sa)", offered.First());
         }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
-using Timer = System.Windows.Forms.Timer;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SolroFen.Commands.Specialized;
 using SolroFen.Features.RecentSessions;
@@ -239,16 +238,7 @@ namespace SolroFen.Tests
         /// <summary>The dialog of type T, once shown, is closed with OK.</summary>
         private static void Answer<T>() where T : Form
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                var form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (form == null)
-                    return;
-                timer.Dispose();
-                form.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
+            WhenOpen(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible), form => form.DialogResult = DialogResult.OK);
         }
 
         private static string Script(string dir, string name, string text)

@@ -193,20 +193,13 @@ namespace SolroFen.Tests
                 Assert.Equal("1;2", File.ReadAllText(template.SavePath));
 
                 string listed = null;
-                var timer = new Timer { Interval = 200 };
-                timer.Tick += (sender, args) =>
+                WhenOpen(() => Application.OpenForms.OfType<SettingsEditor>().SelectMany(All).OfType<ExecutionPostCommandsEditor>().FirstOrDefault(), page =>
                 {
-                    var options = Application.OpenForms.OfType<SettingsEditor>().FirstOrDefault();
-                    var page = options == null ? null : All(options).OfType<ExecutionPostCommandsEditor>().FirstOrDefault();
-                    var grid = page == null ? null : All(page).OfType<DataGridView>().FirstOrDefault();
-                    if (grid == null)
-                        return;
-                    timer.Stop();
+                    var grid = All(page).OfType<DataGridView>().First();
                     listed = string.Join("|", grid.Rows.Cast<DataGridViewRow>().Select(it => it.Cells[0].Value).OrderBy(it => it))
                         + " " + string.Join("|", All(page).OfType<ComboBox>().Single().Items.Cast<string>());
-                    options.Close();
-                };
-                timer.Start();
+                    page.FindForm().Close();
+                });
                 new InvokeSettingsCommand(typeof(ExecutionPostCommandsEditor)).Execute();
                 Assert.Equal("Keep the grid|Keep the script Post grid", listed);
             }

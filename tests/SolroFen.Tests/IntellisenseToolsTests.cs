@@ -40,28 +40,17 @@ namespace SolroFen.Tests
         private static void Organize(out string[] tables)
         {
             string[] seen = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            WhenOpen(() => Application.OpenForms.OfType<ColumnsOrganizerForm>().FirstOrDefault(), form =>
             {
-                var form = Application.OpenForms.OfType<ColumnsOrganizerForm>().FirstOrDefault();
-                if (form == null)
-                    return;
-                timer.Stop();
                 var grid = All(form).OfType<DataGridView>().First(it => ((BindingSource)it.DataSource).DataSource is System.Collections.Generic.List<TableModel>);
                 seen = ((BindingSource)grid.DataSource).List.Cast<TableModel>().Select(it => it.Text).ToArray();
                 form.DialogResult = DialogResult.OK;
-            };
-            timer.Start();
+            });
             Assert.True(IntellisenseService.ColumnsOrganizerAvailable());
             IntellisenseService.InvokeColumnsOrganizer();
-            for (var i = 0; i < 200 && seen == null; i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
+            Until(() => seen != null);
             for (var i = 0; i < 10; i++)
                 Application.DoEvents();
-            timer.Dispose();
             tables = seen;
         }
     }

@@ -210,18 +210,11 @@ namespace SolroFen.Tests
                 launcher.Show();
                 var profiles = GetField<DataGridView>(launcher, "ProfilesDataGridView");
                 profiles.CurrentCell = profiles.Rows.Cast<DataGridViewRow>().Single(it => (string)it.Cells[0].Value == "Zulu").Cells[0];
-                var timer = new Timer { Interval = 200 };
-                timer.Tick += (sender, e) =>
+                WhenOpen(() => Application.OpenForms.OfType<SettingsEditor>().SelectMany(All).OfType<GridScripterTemplatesEditor>().FirstOrDefault(), page =>
                 {
-                    var editor = Application.OpenForms.OfType<SettingsEditor>().FirstOrDefault();
-                    var page = editor == null ? null : All(editor).OfType<GridScripterTemplatesEditor>().SingleOrDefault();
-                    if (page == null)
-                        return;
-                    timer.Stop();
                     opened = (string)All(page).OfType<DataGridView>().Single().CurrentRow.Cells[0].Value;
-                    editor.Close();
-                };
-                timer.Start();
+                    page.FindForm().Close();
+                });
                 GetField<Button>(launcher, "EditTemplatesButton").PerformClick();
                 Assert.True(Until(() => opened != null));
                 Assert.Equal("Zulu", opened);
@@ -239,18 +232,12 @@ namespace SolroFen.Tests
             // one since deleted (an earlier checkout) leaves the dialog hanging, so the dialog is pointed at the file's.
             typeof(Form).Assembly.GetType("System.Windows.Forms.MWFConfig").GetMethod("SetValue")
                 .Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetDirectoryName(path) });
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            WhenOpen(() => Application.OpenForms.OfType<Form>().FirstOrDefault(it => it.GetType().Name == "DialogForm"), form =>
             {
-                var form = Application.OpenForms.OfType<Form>().FirstOrDefault(it => it.GetType().Name == "DialogForm");
-                if (form == null)
-                    return;
-                timer.Stop();
                 var dialog = GetField<FileDialog>(form, "owner");
                 GetField<ComboBox>(dialog, "fileNameComboBox").Text = path;
                 GetField<Button>(dialog, "openSaveButton").PerformClick();
-            };
-            timer.Start();
+            });
             GetField<Button>(editor, button).PerformClick();
         }
 
@@ -267,17 +254,11 @@ namespace SolroFen.Tests
         /// <summary>Opens Tools > Options, acts in the dialog and presses OK.</summary>
         private static void Options(SsmsHost.Host host, Action<SettingsEditor> act)
         {
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (sender, e) =>
+            WhenOpen(() => Application.OpenForms.OfType<SettingsEditor>().FirstOrDefault(), editor =>
             {
-                var editor = Application.OpenForms.OfType<SettingsEditor>().FirstOrDefault();
-                if (editor == null)
-                    return;
-                timer.Stop();
                 act(editor);
-                ((Button)typeof(SettingsEditor).GetField("buttonOk", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor)).PerformClick();
-            };
-            timer.Start();
+                GetField<Button>(editor, "buttonOk").PerformClick();
+            });
             host.ExecuteCommand("Options", null);
         }
 

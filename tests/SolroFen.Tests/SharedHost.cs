@@ -69,6 +69,21 @@ namespace SolroFen.Tests
 
         public static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(it => new[] { it }.Concat(All(it)));
 
+        /// <summary>Acts on what the finder gives once it is there, as a user answers a window the next step opens.</summary>
+        public static void WhenOpen<T>(Func<T> find, Action<T> act) where T : class
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                var found = find();
+                if (found == null)
+                    return;
+                timer.Stop();
+                act(found);
+            };
+            timer.Start();
+        }
+
         /// <summary>Runs an action that opens message boxes, closing each one; returns how many opened.</summary>
         public static int ClosingMessageBoxes(Action action)
         {
