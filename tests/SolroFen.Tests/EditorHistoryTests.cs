@@ -44,15 +44,21 @@ namespace SolroFen.Tests
             Assert.Contains("File: " + a.FilePath, hit.Content);
             Assert.EndsWith("select 'snapshot-mark' from t", hit.Content);
 
-            // The same search from the Script History form lists the hit on a results tab.
+            // The same search from the Script History form lists the hit on a results tab; a file path left in its box
+            // filters nothing once "Any file" is chosen.
             ScriptHistorySearchForm.EnsureDisplayed();
             var form = Application.OpenForms.OfType<ScriptHistorySearchForm>().Single();
             var all = All(form).ToList();
             all.OfType<TextBox>().First().Text = SolroFenSettings.Instance.EditorHistoryPath;
             all.OfType<ComboBox>().First().Text = "snapshot-mark";
-            all.OfType<Button>().First(b => b.Text == "Find").PerformClick();
+            all.OfType<ComboBox>().ElementAt(1).Text = "new";
+            all.OfType<RadioButton>().Single(r => r.Text == "Saved").Checked = all.OfType<RadioButton>().Single(r => r.Text == "Any file").Checked = true;
             var tabs = all.OfType<TabControl>().Single();
-            Assert.True(Until(() => tabs.TabCount == 2 && !ScriptHistorySearchWorker.InProgress));
+            ClosingMessageBoxes(() =>
+            {
+                all.OfType<Button>().First(b => b.Text == "Find").PerformClick();
+                Assert.True(Until(() => tabs.TabCount == 2 && !ScriptHistorySearchWorker.InProgress));
+            });
             Assert.Contains("1 matches", tabs.TabPages[1].Text);
             form.Dispose();
 

@@ -30,9 +30,10 @@ namespace SolroFen.Ssms.Editor.History
             // may come back null.
             CombineDateRange().CalcRealRange(out aFrom, out aUntil);
             // Size limits are entered in kilobytes and passed in bytes, so 5 becomes 5120. An
-            // unchecked limit is passed as null, which leaves that bound open.
+            // unchecked limit is passed as null, which leaves that bound open. The file path
+            // filters only while "File path:" is chosen.
             ScriptHistorySearchWorker.Do(QBIHaqs8r4.Text, DUPHbCKjlo.Text, MAdH1vOhqc.Checked, GetSearchMethod(), GetTargetFiles(),
-                GpIHtXWnKv.Text, GetReplaceMethod(), aFrom, aUntil, tR8HFZe8pD.Checked ? (long?)(long)(1024 * IM7HyRHkHm.Value) : null,
+                rbSearchFiltered.Checked ? GpIHtXWnKv.Text : null, GetReplaceMethod(), aFrom, aUntil, tR8HFZe8pD.Checked ? (long?)(long)(1024 * IM7HyRHkHm.Value) : null,
                 g4IHq7ipK0.Checked ? (long?)(long)(1024 * tiNH3F6YJm.Value) : null, KtT0pVsrig.OnMatch, callbacks.OnSearchCompleted);
             // Moves the current text to the front of the dropdown history and drops any earlier
             // copy of it, so the list has no duplicates and holds at most 30 entries. This assumes
