@@ -83,6 +83,22 @@ namespace SolroFen.Tests
         {
             var host = SharedHost.Open();
             var sessions = SolroFenSettings.Instance.Sessions;
+            // On an empty list the first new session gets its name too, and a file added to it its path.
+            sessions.Clear();
+            File.WriteAllText("/tmp/first.sql", "");
+            Options(host, editor =>
+            {
+                var tab = All(editor).OfType<SessionsEditor>().Single();
+                All(editor).OfType<TabControl>().First().SelectedTab = (TabPage)tab.Parent;
+                All(tab).OfType<Button>().Single(it => it.Name == "AddSessionButton").PerformClick();
+                All(tab).OfType<DataGridView>().Single(it => it.Name == "SessionsView").EndEdit();
+                Until(() => GetField<Button>(tab, "AddFileButton").Enabled);
+                FileDialog("/tmp/first.sql", tab, "AddFileButton");
+            });
+            var first = sessions.Single();
+            Assert.Matches("^[0-9]{8}_[0-9]{6}$", first.Name);
+            Assert.Equal("/tmp/first.sql", first.Files.Single().Path);
+            sessions.Clear();
             sessions.Add(new Session { Name = "Morning", Files = { new SessionFile { Path = "/tmp/a.sql", Connection = Conn("srv1", "db1") } } });
             object[] shown = null;
             Options(host, editor =>
@@ -226,7 +242,7 @@ namespace SolroFen.Tests
         }
 
         /// <summary>Clicks the dialog's button and answers the file dialog it opens with the path.</summary>
-        private static void FileDialog(string path, SettingsEditor editor, string button)
+        private static void FileDialog(string path, Control editor, string button)
         {
             // Mono's file dialog opens in the folder it last showed, kept in the user's Mono settings across runs;
             // one since deleted (an earlier checkout) leaves the dialog hanging, so the dialog is pointed at the file's.

@@ -30,7 +30,7 @@ namespace SolroFen.Ssms.Sessions.UI
             // session, Add file and the file buttons disabled.
             InitializeComponent();
 
-            SessionsBindings.CurrentChanged += (e, m) =>
+            EventHandler sessionChanged = (e, m) =>
             {
                 var model = (Session) SessionsBindings.Current;
                 var files = model?.Files;
@@ -45,16 +45,21 @@ namespace SolroFen.Ssms.Sessions.UI
                 // have finished moving their current item and rebinding the grid.
                 BeginInvoke(new Action(SetButtonsReadOnly));
             };
+            SessionsBindings.CurrentChanged += sessionChanged;
             FilesBindings.CurrentChanged += (e, m) => { BeginInvoke(new Action(SetButtonsReadOnly)); };
 
             //
             AddSessionButton.Click += (e, m) =>
             {
-                // The new session is made current (Mono's AddNew leaves the position where it was), so
-                // CurrentRow is its row.
+                // The new session is made current (Mono's AddNew leaves the position where it was),
+                // and the grid's cursor is put on its row, which Mono leaves without one on an empty
+                // list, so CurrentRow is its row.
                 // The timestamp name, e.g. 20240101_093000, is a default that the user can edit at
                 // once.
                 SessionsBindings.Position = SessionsBindings.IndexOf(SessionsBindings.AddNew());
+                SessionsView.CurrentCell = SessionsView[SessionsViewName.Index, SessionsBindings.Position];
+                // Mono raises no CurrentChanged when the first item of an empty list becomes current.
+                sessionChanged(this, EventArgs.Empty);
 
                 if (SessionsView.CurrentRow != null)
                     SessionsView.CurrentRow.Cells[SessionsViewName.Index].Value =
@@ -120,6 +125,7 @@ namespace SolroFen.Ssms.Sessions.UI
                 if (!PromptFileName(ref fileName)) return;
 
                 FilesBindings.Position = FilesBindings.IndexOf(FilesBindings.AddNew());
+                DocumentsView.CurrentCell = DocumentsView[DocumentsViewDocumentColumn.Index, FilesBindings.Position];
 
                 if (DocumentsView.CurrentRow == null) return;
 
