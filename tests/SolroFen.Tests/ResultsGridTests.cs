@@ -213,6 +213,23 @@ namespace SolroFen.Tests
             Assert.Equal(new[] { "0:Anna" }, Search("ann", true, StartingPosition.NextToCurrent, out none));
             Assert.Empty(Search("Smith", false, StartingPosition.First, out none));
             Assert.Equal("Nothing was found", none.Message);
+
+            // Find Next over all the grids goes on from the match it went to, in whichever grid.
+            var codes = new DataTable();
+            codes.Columns.Add("code", typeof(string));
+            codes.Rows.Add("annex");
+            _h.Host.ShowResults(_table, codes);
+            var next = new List<string>();
+            for (var i = 0; i < 4; i++)
+            {
+                var done = false;
+                GridSearchWorker.Do("ann", false, false, new GridNavigator(EditorObject.Create(), GridDataScope.AllGrids, true, GridTraverseOrder.RowByRow, StartingPosition.NextToCurrent),
+                    true, new GridSearchFindNextRecipient("Finding", new Button()).OnMatch, exception => done = true);
+                Wait(() => done);
+                var current = GridObject.Current.CurrentCell;
+                next.Add(current.Grid.Index + ":" + current.Row + "," + current.Column);
+            }
+            Assert.Equal(new[] { "0:0,1", "0:2,1", "1:0,0", "0:0,1" }, next);
         }
 
         [Fact]

@@ -59,6 +59,15 @@ namespace SolroFen.Reflection
         }
 
         /// <summary>
+        /// Sets a non-public instance field, declared by the object's class or a base class.
+        /// </summary>
+        public static void SetNonPublicField(object component, string name, object value)
+        {
+            var field = FindMember(component, type => type.GetField(name, NonPublicInstance | BindingFlags.DeclaredOnly), "field", name);
+            field.SetValue(component, value);
+        }
+
+        /// <summary>
         /// Casts the value, so a mismatched T throws InvalidCastException.
         /// </summary>
         public static T GetNonPublicField<T>(object component, string name) =>

@@ -117,11 +117,13 @@ namespace SolroFen.Ssms.Editor
 
         /// <summary>
         /// Puts the grid's cursor on the cell, which the grid scrolls into view, and selects the
-        /// cells (their whole rows with entireRows), nothing else. The focus stays where it is,
-        /// in the search window that asked.
+        /// cells (their whole rows with entireRows), nothing else. The grid becomes the results
+        /// control's current one, as when the user enters it, so a next search goes on from the
+        /// cell; the focus stays where it is, in the search window that asked.
         /// </summary>
         internal void Select(GridCell current, IEnumerable<GridCell> cells, bool entireRows)
         {
+            SafeExecutor.DoAction(() => ReflectionUtils.SetNonPublicField(ResultSelection(EditorObject), "grid", _grid), exception => { });
             if (current != null)
                 _grid.CurrentCell = _grid[current.Column, (int)current.Row];
             _grid.ClearSelection();
@@ -168,10 +170,14 @@ namespace SolroFen.Ssms.Editor
         internal static GridObject GetCurrent(IEnumerable<GridObject> grids)
         {
             var first = grids.FirstOrDefault();
-            var current = first == null ? null : SafeExecutor.DoFunc(() => ReflectionUtils.GetNonPublicField(ReflectionUtils.GetNonPublicProperty(
-                ReflectionUtils.GetNonPublicField(ReflectionUtils.GetNonPublicField(ShellUtilities.GetView(first.EditorObject.WindowFrame), "s"), "resultsControl"),
-                "QueryResultSelection", null), "grid"), exception => null);
+            var current = first == null ? null : SafeExecutor.DoFunc(() => ReflectionUtils.GetNonPublicField(ResultSelection(first.EditorObject), "grid"), exception => null);
             return grids.FirstOrDefault(it => it._grid == current) ?? first;
+        }
+
+        private static object ResultSelection(EditorObject editor)
+        {
+            return ReflectionUtils.GetNonPublicProperty(ReflectionUtils.GetNonPublicField(ReflectionUtils.GetNonPublicField(
+                ShellUtilities.GetView(editor.WindowFrame), "s"), "resultsControl"), "QueryResultSelection", null);
         }
 
         internal bool IsSameGrid(GridObject other)
