@@ -212,6 +212,19 @@ namespace SolroFen.Tests
             database.ImportantHighlightMinutes = server.ImportantHighlightMinutes = 0;
             ConnectionColorService.Instance.Listen();
             Assert.Equal(new object[] { System.Drawing.Color.Khaki.ToArgb(), " - srv2" }, new object[] { a.StatusBar.BackColor.ToArgb(), b.EditorCaption });
+
+            // The minute over, the mark goes; connecting the window again, to the same connection, brings it back.
+            database.ImportantHighlightMinutes = server.ImportantHighlightMinutes = 1;
+            var since = (ConditionalWeakTable<object, Tuple<UIConnectionInfo, DateTime>>)typeof(ConnectionColorService)
+                .GetField("connectedSince", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            since.Remove(b);
+            since.Add(b, Tuple.Create(b.ConnectionInfo, DateTime.Now.AddMinutes(-2)));
+            ConnectionColorService.Instance.Listen();
+            Assert.Equal(" - srv2", b.EditorCaption);
+            host.Activate(b);
+            host.SetConnection(b, b.ConnectionInfo);
+            ConnectionColorService.Instance.Listen();
+            Assert.Equal(" - srv2 (!)", b.EditorCaption);
         }
 
         private static void Run(Action<Host, QueryEditor, QueryEditor> job)

@@ -208,6 +208,10 @@ namespace SolroFen.Ssms
             try
             {
                 IVsWindowFrame documentFrame = (IVsWindowFrame)ShellUtilities.GetCurrentDocumentFrame();
+                // The window connected again: an important connection's highlight runs anew.
+                if (documentFrame != null)
+                    connectedSince.Remove(ShellUtilities.GetView(documentFrame));
+
                 if (documentFrame != null && LicenseController.Instance.IsAuthorized(Feature.ConnectionColoring) &&
                     EditorObject.Examine(documentFrame, it => it != null))
                 {
@@ -343,7 +347,7 @@ namespace SolroFen.Ssms
         private const string TabMark = " (!)";
 
         /// <summary>
-        ///   Each window's connection and when the window was first seen with it.
+        ///   Each window's connection and when the window was first seen with it since it last connected.
         /// </summary>
         private static readonly ConditionalWeakTable<object, Tuple<UIConnectionInfo, DateTime>> connectedSince =
             new ConditionalWeakTable<object, Tuple<UIConnectionInfo, DateTime>>();
