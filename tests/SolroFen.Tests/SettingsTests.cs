@@ -65,6 +65,19 @@ namespace SolroFen.Tests
         }
 
         [Fact]
+        public void EditorContentHistoryPageLabelsCoverNoNumberBox()
+        {
+            string[] covering = null;
+            Options(SharedHost.Open(), editor =>
+            {
+                var page = Page<Features.EditorContentHistory.SettingsEditor>(editor);
+                var boxes = All(page).OfType<NumericUpDown>().ToList();
+                covering = All(page).OfType<Label>().Where(label => boxes.Any(box => box.Bounds.IntersectsWith(label.Bounds))).Select(label => label.Text).ToArray();
+            });
+            Assert.Empty(covering);
+        }
+
+        [Fact]
         public void UnreadableFileFallsBackToDefaultsAndSavedFileReadsBack()
         {
             var path = Path.Combine(Path.GetTempPath(), "settings-test.xml");

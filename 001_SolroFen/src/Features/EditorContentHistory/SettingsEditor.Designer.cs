@@ -144,7 +144,7 @@ namespace SolroFen.Features.EditorContentHistory
             0,
             0,
             0});
-			this.maxByteSize.Location = new System.Drawing.Point(111, 201);
+			this.maxByteSize.Location = new System.Drawing.Point(156, 201);
 			this.maxByteSize.Maximum = new decimal(new int[] {
             100000,
             0,
@@ -189,9 +189,9 @@ namespace SolroFen.Features.EditorContentHistory
 			// label3
 			// 
 			this.label3.AutoSize = true;
-			this.label3.Location = new System.Drawing.Point(3, 203);
+			this.label3.Location = new System.Drawing.Point(20, 203);
 			this.label3.Name = "label3";
-			this.label3.Size = new System.Drawing.Size(98, 13);
+			this.label3.Size = new System.Drawing.Size(130, 13);
 			this.label3.TabIndex = 9;
 			this.label3.Text = "Max history file size in KB";
 			// 
@@ -207,7 +207,7 @@ namespace SolroFen.Features.EditorContentHistory
 			// linkLabel1
 			// 
 			this.linkLabel1.AutoSize = true;
-			this.linkLabel1.Location = new System.Drawing.Point(217, 203);
+			this.linkLabel1.Location = new System.Drawing.Point(262, 203);
 			this.linkLabel1.Name = "linkLabel1";
 			this.linkLabel1.Size = new System.Drawing.Size(21, 13);
 			this.linkLabel1.TabIndex = 15;
