@@ -174,6 +174,9 @@ namespace SolroFen.Ssms.Editor
             return grids.FirstOrDefault(it => it._grid == current) ?? first;
         }
 
+        /// <summary>
+        /// The editor's results control's QueryResultSelection, whose grid is the current one.
+        /// </summary>
         private static object ResultSelection(EditorObject editor)
         {
             return ReflectionUtils.GetNonPublicProperty(ReflectionUtils.GetNonPublicField(ReflectionUtils.GetNonPublicField(
