@@ -51,8 +51,6 @@ namespace SolroFen.Commands.Specialized
                     AppSettings.Instance.Take(KeyNames.FormattingHandlerType, KeyNames.FormattingHandlerType_MessageHandler),
                     doc.TabSize);
 
-                sql = System.Text.RegularExpressions.Regex.Replace(sql, Environment.NewLine, string.Empty);
-
                 textSelection.Insert(sql, (int)EnvDTE.vsInsertFlags.vsInsertFlagsContainNewText);
 
                 if (curLine >= 0)
@@ -69,8 +67,6 @@ namespace SolroFen.Commands.Specialized
                 TipsController.Instance.PlaceTip(
                     new Tip(SR.FormatCommand_InvalidSQL, TipKind.Error),
                     4000);
-
-                Dte.Instance.ExecuteCommand(KeyNames.Dte.Commands.DebugStop, string.Empty);
             }
             catch (Exception ex)
             {
