@@ -91,7 +91,7 @@ namespace SolroFen.Commands.Specialized
 				}
 				// The edit point now sits at the word start, so this reads the text from that
 				// point to the word's end.
-				return sel.GetText(iEnd - iStart);
+				return sel.GetText(iEnd - iStart).TrimEnd();
 			}
 			catch (Exception)
 			{
