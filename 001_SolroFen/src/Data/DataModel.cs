@@ -156,9 +156,12 @@ namespace SolroFen.Data
 
 		private void EnsureAlive(UIConnectionInfo e)
 		{
-			if (!registeredServers.Any(it => ConnectionEqualityComparer.ServerUser.Equals(it, e)))
+			lock (syncRoot)
 			{
-				registeredServers.Add(e);
+				if (!registeredServers.Any(it => ConnectionEqualityComparer.ServerUser.Equals(it, e)))
+				{
+					registeredServers.Add(e);
+				}
 			}
 		}
 	}
