@@ -66,7 +66,7 @@ namespace SolroFen.Features.EditorContentHistory
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void cbSearchFolder_TextChanged(object sender, EventArgs e)
         {
-            b6aHLcvNYM0.Text = SolroFenSettings.Instance.ScriptHictorySearch.SearchFolder;
+            UpdateUi();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
