@@ -67,8 +67,8 @@ namespace SolroFen.Features.ExecutionGuard
         private static bool IsTruncate(object e)
         {
             var exp = ((CodeObject)e).GetObjectProperty("blank");
-            // StartsWith is case-sensitive here, so only lowercase "truncate" matches.
-            return exp != null && exp.Sql.StartsWith("truncate");
+            // StartsWith ignores case here, so "truncate" matches in any letter case.
+            return exp != null && exp.Sql.StartsWith("truncate", StringComparison.OrdinalIgnoreCase);
         }
 
         private static bool IsUpdateAll(object e)
@@ -81,7 +81,7 @@ namespace SolroFen.Features.ExecutionGuard
                        ?.FindForwardSignificant(code.EndLocation)
                        ?.As("token")
                        ?.FindForwardSignificant(null)
-                       .IsOfType("update") == true;
+                       ?.IsOfType("update") == true;
         }
 
         private bool IsSingleUpdate(CodeObject e, IEnumerable<string> phrases)
