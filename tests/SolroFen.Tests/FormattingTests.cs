@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SolroFen.Features.Formatting;
 using SolroFen.SqlFormatter;
@@ -63,17 +64,27 @@ namespace SolroFen.Tests
         {
             var style = new PersistFormatStyle { Name = "Saved lower" };
             style.Formatting.TextCase.KeywordsCase = TextCase.LowerCase;
+            var added = new PersistFormatStyle { Name = "Added" };
             new FormatStylesRepository().SaveItems(new[] { style });
             try
             {
-                new ItemsEditor(new Settings.SettingsPagesHost()).Save();
+                var editor = new ItemsEditor(new Settings.SettingsPagesHost());
+                editor.Save();
                 Assert.Contains("Saved lower", Service.GetProfileNames());
                 Service.SelectProfile("Saved lower");
                 Assert.Equal("select 1", Service.Format("Select 1", 4));
+
+                // A style added and saved, then removed and saved again on the same page, leaves the folder.
+                var styles = (BindingSource)typeof(ItemsEditor).GetField("_bindingSource", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(editor);
+                styles.Add(added);
+                editor.Save();
+                styles.Remove(added);
+                editor.Save();
+                Assert.DoesNotContain("Added", new FormatStylesRepository().LoadItems().Select(it => it.Name));
             }
             finally
             {
-                new FormatStylesRepository().DeleteItems(new[] { style });
+                new FormatStylesRepository().DeleteItems(new[] { style, added });
                 Service.Items = null;
                 Service.SelectProfile(null);
             }

@@ -380,8 +380,8 @@ namespace SolroFen.Features.Formatting
             // shows the right panel and enables the buttons.
             _bindingSource.CurrentChanged += EhBindingSourceCurrentChanged;
 
-            // _items stays the snapshot taken at load time, so Save can tell removed styles from
-            // kept ones by comparing it with the binding list.
+            // _items is the snapshot taken at load time and refreshed on each Save, so Save can
+            // tell removed styles from kept ones by comparing it with the binding list.
             _items = _repository.LoadItems().ToArray();
             _bindingList = new SortableBindingList<PersistFormatStyle>(_items);
             _bindingSource.DataSource = _bindingList;
@@ -417,13 +417,14 @@ namespace SolroFen.Features.Formatting
 
         public void Save()
         {
-            // Styles that were loaded but are no longer in the list are deleted from the folder
-            // first, then every remaining style is saved.
+            // Styles that were loaded or last saved but are no longer in the list are deleted from
+            // the folder first, then every remaining style is saved.
             _repository.DeleteItems(_items.Except(_bindingList).ToArray());
             _repository.SaveItems(_bindingList);
             // Only after the folder is written does the service get the new set; a failing delete
             // or save leaves the service's styles as they were.
             _formattingService.Items = _bindingList.ToArray();
+            _items = _bindingList.ToArray();
 
             this.UpdateLinkButtonsState();
         }
