@@ -451,6 +451,7 @@ namespace SolroFen.Features.GridScripting
 		{
 			// Persists every profile, including the Default flag moved by selection and any bound
 			// edits.
+			this.timer.Stop();
 			this.SaveProfiles();
 		}
 
@@ -459,6 +460,10 @@ namespace SolroFen.Features.GridScripting
 			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
+			}
+			if (disposing)
+			{
+				this.timer.Dispose();
 			}
 			base.Dispose(disposing);
 		}
