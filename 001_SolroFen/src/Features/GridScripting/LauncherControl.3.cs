@@ -47,6 +47,11 @@ namespace SolroFen.Features.GridScripting
             // The row is read lazily so only the clicked column's branch resolves it; it yields
             // null when the row is not bound to an OutputFile, and the called methods receive that
             // null.
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
+
             Func<OutputFile> getOutputFile = () => ((DataGridView)sender).Rows[e.RowIndex].DataBoundItem as OutputFile;
 
             // Column indexes are compared against the designer columns, so reordering columns by
