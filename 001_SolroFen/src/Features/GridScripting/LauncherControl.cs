@@ -152,8 +152,12 @@ namespace SolroFen.Features.GridScripting
                                 if (dlg.ShowDialog() == DialogResult.OK)
                                 {
                                     // Values are used only when the dialog returns OK. Otherwise
-                                    // the run proceeds with the empty array.
+                                    // the run is aborted and no job starts.
                                     parameters = evaluated;
+                                }
+                                else
+                                {
+                                    throw new OperationCanceledException();
                                 }
                             }
                         }
