@@ -105,8 +105,9 @@ namespace SolroFen.Features.Intellisense
         {
             // Rows with no bound item are skipped.
             foreach (var table in this.MCLnohEBln.Rows.Cast<DataGridViewRow>()
-                .Select(t => (ParseTable)t.DataBoundItem)
-                .Where(t => t != null))
+                .Select(t => (TableModel)t.DataBoundItem)
+                .Where(t => t != null)
+                .Select(t => (ParseTable)qWa3JRnwmGZ9FZduscmK(t)))
                 {
                     y5cSEOnw9uk72oMLwTk1(table);
                 }
