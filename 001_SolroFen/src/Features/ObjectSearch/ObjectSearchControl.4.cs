@@ -97,6 +97,7 @@ namespace SolroFen.Features.ObjectSearch
 			this._grid.Margin = new System.Windows.Forms.Padding(0);
 			this._grid.Name = "_grid";
 			this._grid.RowHeadersVisible = false;
+			this._grid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this._grid.Size = new System.Drawing.Size(412, 80);
 			this._grid.TabIndex = 8;
 			this._grid.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this._grid_OnCellDoubleClick);
