@@ -30,7 +30,11 @@ namespace SolroFen.Services.DatabaseObjects
             string name,
             string schema)
         {
-            return FindAll(new ServerConnection((SqlConnection)connection.CreateDbConnection()), name, schema);
+            using (var sqlConnection = (SqlConnection)connection.CreateDbConnection())
+            {
+                foreach (var databaseObject in FindAll(new ServerConnection(sqlConnection), name, schema))
+                    yield return databaseObject;
+            }
         }
 
         /// <summary>
