@@ -31,14 +31,14 @@ namespace SolroFen.Services.DatabaseObjects.Queries
 
       // A default constraint belongs to a column of a table. For that reason this entry also fills
       // the table fields and the parent fields. sys_parentName comes from COL.[NAME] and
-      // sys_parentSchema from COL.[TYPE]. The constraint itself comes from DF.
+      // sys_parentSchema from S.[NAME]. The constraint itself comes from DF.
       yield return new DatabaseObjectQuery(DatabaseObjectType.DefaultConstraint, ServerVersions.SqlServer2005AndAbove,
                                            SqlTemplates.Constraints.DefaultConstraints,
                                            new ColumnExpressionLookup(SystemFields.sys_tableName, "TBL.[NAME]"),
                                            new ColumnExpressionLookup(SystemFields.sys_tableSchema, "S.[NAME]"),
                                            new ColumnExpressionLookup(SystemFields.sys_tableObjectType, "[type]"),
                                            new ColumnExpressionLookup(SystemFields.sys_parentName, "COL.[NAME]"),
-                                           new ColumnExpressionLookup(SystemFields.sys_parentSchema, "COL.[TYPE]"),
+                                           new ColumnExpressionLookup(SystemFields.sys_parentSchema, "S.[NAME]"),
                                            new ColumnExpressionLookup(SystemFields.sys_schema, "DF.[NAME]"),
                                            new ColumnExpressionLookup(SystemFields.sys_schemaObjectType, "[TYPE]"));
 
