@@ -327,15 +327,17 @@ namespace SolroFen.SqlEditor
 
 			sSearchingText = ptCursor.GetLines(ptSearchStart.Line, ptSearchEnd.Line + 1).Replace("\t", " ");
 
+			List<int> offsetMap = Enumerable.Range(0, sSearchingText.Length + 1).ToList();
+
 			// A bare DELETE is rewritten to DELETE FROM so the keyword pattern sees one form for
 			// both spellings.
 			Regex oRxDel = new Regex(@"\b(delete)\b(?!\s+(?:from|\())", RegexOptions.IgnoreCase);
-			sSearchingText = oRxDel.Replace(sSearchingText, "delete from");
+			sSearchingText = ReplaceWithOffsetMap(oRxDel, sSearchingText, "delete from", offsetMap);
 
 			// A space is put before a semicolon that follows a word, so the word and the semicolon
 			// can match as separate tokens.
 			Regex oAddSpacesBeforeSemicol = new Regex(@"(?<cmloc>\w);", RegexOptions.IgnoreCase);
-			sSearchingText = oAddSpacesBeforeSemicol.Replace(sSearchingText, "$1 ;");
+			sSearchingText = ReplaceWithOffsetMap(oAddSpacesBeforeSemicol, sSearchingText, "$1 ;", offsetMap);
 
 			Regex oRxNormalize3 = new Regex(NormalizePattern3, RegexOptions.IgnoreCase);
 			sSearchingText = oRxNormalize3.Replace(sSearchingText, NormalizeReplacement3);
@@ -357,17 +359,21 @@ namespace SolroFen.SqlEditor
 			//ищем токен под курсором
 			while(iCurrent < iUpper)
 			{
-				if(iCursorOffset - 1 >= matches[iCurrent].Index + iStartOffset && iCursorOffset - 1 <= matches[iCurrent].Index + matches[iCurrent].Length + iStartOffset)
+				if(iCursorOffset - 1 >= offsetMap[matches[iCurrent].Index] + iStartOffset && iCursorOffset - 1 <= offsetMap[matches[iCurrent].Index + matches[iCurrent].Length] + iStartOffset)
 					break;
 
 				int iPrevious = iCurrent;
-				if(matches[iCurrent].Index + iStartOffset >= iCursorOffset - 1)
+				if(offsetMap[matches[iCurrent].Index] + iStartOffset >= iCursorOffset - 1)
 				{
+					if(iCurrent == 0)
+						break;
 					// Moving back sets the upper bound to the old position. The extra step of one
 					// keeps the search going when halving gives no change.
 					iCurrent -= (int)Math.Floor((iUpper - iCurrent) / 2d);
 					iUpper = iPrevious;
 					iCurrent -= iPrevious == iCurrent ? 1 : 0;
+					if(iCurrent < 0)
+						iCurrent = 0;
 				}
 				else
 				{
@@ -423,10 +429,30 @@ namespace SolroFen.SqlEditor
 
 			// The first move places the caret at the start of the keyword. The second extends the
 			// selection over the whole keyword.
-			oSel.MoveToAbsoluteOffset(ptSearchStart.AbsoluteCharOffset + matches[iCurrent].Index, false);
-			oSel.MoveToAbsoluteOffset(ptSearchStart.AbsoluteCharOffset + matches[iCurrent].Index + matches[iCurrent].Length, true);
+			oSel.MoveToAbsoluteOffset(ptSearchStart.AbsoluteCharOffset + offsetMap[matches[iCurrent].Index], false);
+			oSel.MoveToAbsoluteOffset(ptSearchStart.AbsoluteCharOffset + offsetMap[matches[iCurrent].Index + matches[iCurrent].Length], true);
 
 			return true;
+		}
+
+		// Replaces every match and keeps, for each character of the result, its offset in the
+		// original text, so positions found in the result can be mapped back.
+		private static string ReplaceWithOffsetMap(Regex rx, string sText, string sReplacement, List<int> offsetMap)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			List<int> newMap = new List<int>();
+			int iLast = 0;
+			foreach(Match m in rx.Matches(sText))
+			{
+				for(int i = iLast; i < m.Index; i++) { sb.Append(sText[i]); newMap.Add(offsetMap[i]); }
+				string sPart = m.Result(sReplacement);
+				for(int i = 0; i < sPart.Length; i++) { sb.Append(sPart[i]); newMap.Add(offsetMap[m.Index + Math.Min(i, m.Length - 1)]); }
+				iLast = m.Index + m.Length;
+			}
+			for(int i = iLast; i <= sText.Length; i++) { if(i < sText.Length) sb.Append(sText[i]); newMap.Add(offsetMap[i]); }
+			offsetMap.Clear();
+			offsetMap.AddRange(newMap);
+			return sb.ToString();
 		}
 	}
 }
