@@ -6,6 +6,10 @@ namespace SolroFen.SqlFormatter.Options
 {
 	public class SpaceStyleConverter : EnumConverter
 	{
+		public SpaceStyleConverter() : base(typeof(SpaceStyle))
+		{
+		}
+
 		public override TypeConverter.StandardValuesCollection GetStandardValues(System.ComponentModel.ITypeDescriptorContext context)
 		{
 			// The settings grid offers every SpaceStyle value except NoSpace, so NoSpace cannot be
