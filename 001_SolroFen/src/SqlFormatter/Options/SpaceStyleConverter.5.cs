@@ -9,6 +9,11 @@ namespace SolroFen.SqlFormatter.Options
     /// </summary>
     public class SpaceStyleConverter : EnumConverter
     {
+        public SpaceStyleConverter()
+            : base(typeof(SpaceStyle))
+        {
+        }
+
         public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
             return new StandardValuesCollection(Enum.GetValues(typeof(SpaceStyle)).Cast<SpaceStyle>().Where(it => it != SpaceStyle.NoSpace).ToArray());
