@@ -8,5 +8,8 @@ namespace SolroFen.SqlFormatter.Options
 	/// </summary>
 	public class SpaceStyleWithNoSpaceEditor : EnumConverter
 	{
+		public SpaceStyleWithNoSpaceEditor(System.Type type) : base(type)
+		{
+		}
 	}
 }
