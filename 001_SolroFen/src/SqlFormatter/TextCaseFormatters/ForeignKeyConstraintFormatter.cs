@@ -35,8 +35,8 @@ namespace SolroFen.SqlFormatter.TextCaseFormatters
                 var list = ExamineForwardSignificants(token.EndLocation, new Func<Token, bool>[]
                 {
                     t => t.IsOfType("KEY") || t.IsOfType("TOKEN_PLACEHOLDER"),
-                    t => t.IsOfType("null") && t.Text.ToLower() == "FOREIGN",
-                    t => t.IsOfType("null") && t.Text.ToLower() == "REFERENCES"
+                    t => t.IsOfType("null") && t.Text.ToLower() == "foreign",
+                    t => t.IsOfType("null") && t.Text.ToLower() == "references"
                 });
 
                 if (list != null)
