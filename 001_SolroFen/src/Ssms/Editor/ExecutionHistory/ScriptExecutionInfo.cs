@@ -81,7 +81,7 @@ namespace SolroFen.Ssms.Editor.ExecutionHistory
       string logPath = SolroFenSettings.Instance.ExecutionHistoryPath;
       logPath = Environment.ExpandEnvironmentVariables(logPath);
       logPath = StringUtils.Replace(logPath, @"[[StartDate]]", endTime.ToString(@"yyyy.MM.dd"));
-      logPath = StringUtils.Replace(logPath, @"[[StartTime]]", endTime.ToString(@"HH:mm:ss.fffffff"));
+      logPath = StringUtils.Replace(logPath, @"[[StartTime]]", endTime.ToString(@"HH.mm.ss.fffffff"));
       logPath = StringUtils.Replace(logPath, @"[[Year]]", endTime.ToString(@"yyyy"));
       logPath = StringUtils.Replace(logPath, @"[[Month]]", endTime.ToString(@"MM"));
       logPath = StringUtils.Replace(logPath, @"[[Day]]", endTime.ToString(@"dd"));
