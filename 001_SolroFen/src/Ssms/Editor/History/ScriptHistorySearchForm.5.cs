@@ -52,7 +52,7 @@ namespace SolroFen.Ssms.Editor.History
                 ScriptHistorySearchRecipient recipient = form.searchResults;
                 // The running search's tab keeps its context menu disabled, so it cannot be
                 // removed while results are still written to it.
-                if (recipient != null && recipient.Tab.TabIndex == tabIndex)
+                if (recipient != null && form.tabControl.TabPages.IndexOf(recipient.Tab) == tabIndex)
                 {
                     enabled = false;
                 }
