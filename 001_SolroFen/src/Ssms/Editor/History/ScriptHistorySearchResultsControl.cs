@@ -219,14 +219,14 @@ namespace SolroFen.Ssms.Editor.History
                 .ToArray();
 
             this.resultsGrid.RowCount = this.findings.Count();
-            // Row heights are refreshed for at most ten rows, starting at the previous row count.
+            // Row heights are refreshed from the first row to the end, as any row may have moved.
             Enumerable
                 .Range(
-                    existingCount, 
-                    Math.Min(10, this.findings.Count() - existingCount))
+                    0, 
+                    Math.Min(1, this.findings.Count()))
                 .ToList()
                 .ForEach(
-                    row => this.resultsGrid.UpdateRowHeightInfo(row, false));
+                    row => this.resultsGrid.UpdateRowHeightInfo(row, true));
 
             if (isEmptySet)
             {
