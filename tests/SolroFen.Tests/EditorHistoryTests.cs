@@ -33,7 +33,7 @@ namespace SolroFen.Tests
         {
             SolroFenSettings.Instance.EditorHistoryPath = Path.Combine(dir, "history");
             ScriptHistoryService.Instance.Update();
-            var a = host.OpenDocument(Script(dir, "a.sql", "select 'snapshot-mark' from t"));
+            var a = host.OpenDocument(Script(dir, "a.sql", "select 'snapshot-mark', 123456789012 from t"));
 
             ScriptHistoryService.Instance.SaveHistoryCurrent();
             // The snapshot is written in the background: waited for until it is whole.
@@ -42,7 +42,8 @@ namespace SolroFen.Tests
 
             var hit = Assert.Single(Search(TargetFiles.All, null));
             Assert.Contains("File: " + a.FilePath, hit.Content);
-            Assert.EndsWith("select 'snapshot-mark' from t", hit.Content);
+            // A twelve-digit number in the script is no history header: it stays in the content, and the file stays saved.
+            Assert.EndsWith("select 'snapshot-mark', 123456789012 from t", hit.Content);
 
             // The same search from the Script History form lists the hit on a results tab; a file path left in its box
             // filters nothing once "Any file" is chosen.

@@ -62,7 +62,7 @@ namespace SolroFen.Ssms.Editor.History
                             int nMatches = 0;
                             if (Directory.Exists(inputFolder))
                             {
-                                var reDateTime = new Regex(@"(?<dt>[0-9][-=_0-9]{10}[0-9])",
+                                var reDateTime = new Regex(@"\A/\*(?:(?!\*/).)*?(?<dt>[0-9][-=_0-9]{10}[0-9])[^\r\n]*",
                                     RegexOptions.Compiled | RegexOptions.Singleline);
 
                                 Regex reFilePath = null;
@@ -102,8 +102,8 @@ namespace SolroFen.Ssms.Editor.History
                                     string annotation = e;
                                     string fileContent = File.ReadAllText(e);
 
-                                    // The header is found by the first run of twelve digits and
-                                    // separators. If no such run exists the file is treated as
+                                    // The header is the leading comment up to its run of twelve digits
+                                    // and separators. If the comment holds none the file is treated as
                                     // saved, with its path as the annotation.
                                     Match header = reDateTime.Match(fileContent);
                                     if (header.Success)
