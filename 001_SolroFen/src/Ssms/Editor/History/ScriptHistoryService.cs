@@ -274,8 +274,8 @@ namespace SolroFen.Ssms.Editor.History
                 DoHistory(mTabs, "AutosaveTimerTick");
             }
 
-            // The timer runs only while autosave is enabled and not suspended. Nothing shown
-            // clears mSuspendedDueToError, so once set, the timer stays off.
+            // The timer runs only while autosave is enabled and not suspended. The tip action
+            // clears mSuspendedDueToError, which lets the timer run again.
             mAutosaveTimer.Enabled = mAutosaveEnabled && !mSuspendedDueToError;
             // Windows Forms Timer requires an interval greater than zero; setting zero or less
             // throws.
@@ -470,12 +470,11 @@ namespace SolroFen.Ssms.Editor.History
         #endregion
 
         /// <summary>
-        /// Clicking the tip action also sets the suspended flag, so autosave stays paused rather
-        /// than resuming.
+        /// Clicking the tip action clears the suspended flag, so autosave resumes.
         /// </summary>
         private void SuspendWhenTipClicked()
         {
-            mSuspendedDueToError = true;
+            mSuspendedDueToError = false;
             SetAutosaveTimerAccordingToSettings();
         }
         #endregion
