@@ -697,7 +697,7 @@ namespace SolroFen.Ssms.Editor.Scripting
                 {
                     // Date and date-time values share CLR types, so the native SQL type name picks
                     // the date-only formatter.
-                    if (nativeColumnType.Equals("d", StringComparison.OrdinalIgnoreCase))
+                    if (nativeColumnType.Equals("date", StringComparison.OrdinalIgnoreCase))
                         result = formatValue(value, _dateValueFormatter,
                             it => ((SqlDateTime)it).Value.ToString(_template.DateFormatter.Format, _currentCulture),
                             buildFailure("a date", _template.DateFormatter.Format));
@@ -708,7 +708,7 @@ namespace SolroFen.Ssms.Editor.Scripting
                 }
                 else if (value is DateTime)
                 {
-                    if (nativeColumnType.Equals("d", StringComparison.OrdinalIgnoreCase))
+                    if (nativeColumnType.Equals("date", StringComparison.OrdinalIgnoreCase))
                         result = formatValue(value, _dateValueFormatter,
                             it => ((DateTime)it).ToString(_template.DateFormatter.Format, _currentCulture),
                             buildFailure("a date", _template.DateFormatter.Format));
