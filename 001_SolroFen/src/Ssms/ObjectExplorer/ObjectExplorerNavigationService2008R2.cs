@@ -32,7 +32,7 @@ namespace SolroFen.Ssms.ObjectExplorer
                 Type objectExplorerType = AppDomain.CurrentDomain.GetAssemblies().First(
                     assembly => assembly.GetName().Name == "Microsoft.SqlServer.Management.UI.VSIntegration")
                     .GetType(
-                        "Microsoft.SqlServer.Management.UI.VSIntegrationUI.ObjectExplorer.IObjectExplorerService");
+                        "Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.IObjectExplorerService");
                 object service = ((IServiceProvider)objectExplorerService).GetService(objectExplorerType);
                 object naviService = service.GetType().GetProperty("Navigation").GetValue(service, null);
 
