@@ -498,7 +498,7 @@ namespace SolroFen.Ssms.Parsing
                 case SqlEntityDiscoverer.ScalarFunction3:
                 case SqlEntityDiscoverer.ScalarFunction4: return nameof(UserDefinedFunction);
                 case SqlEntityDiscoverer.UserDataType: return nameof(UserDefinedDataType);
-                case SqlEntityDiscoverer.SequenceObject: return nameof(Microsoft.SqlServer.Management.Smo.Agent.Job);
+                case SqlEntityDiscoverer.SequenceObject: return nameof(Sequence);
                 case SqlEntityDiscoverer.Synonym: return nameof(Synonym);
                 case SqlEntityDiscoverer.Trigger0:
                 case SqlEntityDiscoverer.Trigger1: return "Trigger";
