@@ -441,6 +441,7 @@ namespace SolroFen.UI
         {
             if (disposing)
             {
+                Application.Idle -= Application_Idle;
                 if (components != null)
                     components.Dispose();
             }
