@@ -131,9 +131,9 @@ namespace SolroFen.UI
 
             var activeContext = ServiceCache.ScriptFactory.CurrentlyActiveWndConnectionInfo.UIConnectionInfo;
 
-            // This returns true only when CompareTo reports a nonzero difference from the stored
+            // This returns true only when CompareTo reports no difference from the stored
             // connection.
-            return activeContext.CompareTo(_uiConnectionInfo) != 0;
+            return activeContext.CompareTo(_uiConnectionInfo) == 0;
         }
 
         private void ResizeControlsAppropriately(bool fullMode, bool applyCurrentMode)
@@ -271,7 +271,7 @@ namespace SolroFen.UI
             _hookId = SetWindowsHookEx(WH_KEYBOARD,
                 _keyboardHookHandleDelegateResolver,
                 (IntPtr) 0,
-                Thread.CurrentThread.ManagedThreadId);
+                AppDomain.GetCurrentThreadId());
 
             if (_hookId == 0)
                 MessageBox.Show(Resources.hookKeyboard_Error);
