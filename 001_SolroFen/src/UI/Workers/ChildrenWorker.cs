@@ -94,16 +94,18 @@ namespace SolroFen.UI.Workers
 
 				InProgress = false;
 
+				Action[] pending = waitingWorkers.ToArray();
+				waitingWorkers.Clear();
+
 				if (postGetChildren != null)
 					postGetChildren(children);
 
-				// Actions queued by a handler during this loop would be modified mid-ForEach, so
-				// List.ForEach throws InvalidOperationException.
-				waitingWorkers.ForEach((action) =>
+				// Actions queued by a handler during this loop stay in the list and wait for the
+				// load that the handler started.
+				Array.ForEach(pending, (action) =>
 				{
 					action();
 				});
-				waitingWorkers.Clear();
 			});
 		}
 	}
