@@ -202,8 +202,8 @@ namespace SolroFen.Features.GridScripting
 						throw new InvalidOperationException();
 					}
 
-					// Stays empty when the user cancels the parameter dialog or the template has
-					// no parameters. The run then goes ahead without any replacement.
+					// Stays empty when the template has no parameters. The run then goes ahead
+					// without any replacement; cancelling the parameter dialog starts no run.
 					Parameter[] parameters = new Parameter[0];
 					if (template.InvokeParametersReplacement)
 					{
@@ -215,6 +215,10 @@ namespace SolroFen.Features.GridScripting
 								if (form.ShowDialog() == DialogResult.OK)
 								{
 									parameters = foundParameters;
+								}
+								else
+								{
+									throw new OperationCanceledException();
 								}
 							}
 						}
@@ -425,7 +429,12 @@ namespace SolroFen.Features.GridScripting
 		private void OnFileCellContentClick(object sender, DataGridViewCellEventArgs args)
 		{
 			// Resolved only when a handled column is clicked, so clicks in other cells never look
-			// up a bound row.
+			// up a bound row. A header click has no row and does nothing.
+			if (args.RowIndex < 0)
+			{
+				return;
+			}
+
 			Func<OutputFile> itemResolver = () => (OutputFile)this.OutputFilesDataGridView.Rows[args.RowIndex].DataBoundItem;
 			if (this.OutputFilesLinkDataGridViewColumn.Index == args.ColumnIndex)
 			{
