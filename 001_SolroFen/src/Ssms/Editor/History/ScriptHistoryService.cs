@@ -465,14 +465,14 @@ namespace SolroFen.Ssms.Editor.History
         private Commands.Executor ProvideAction(string id)
         // ReSharper restore UnusedParameter.Local
         {
-            return new Commands.Executor("Proceed to auto save", SuspendWhenTipClicked, null);
+            return new Commands.Executor("Proceed to auto save", ResumeWhenTipClicked, null);
         }
         #endregion
 
         /// <summary>
         /// Clicking the tip action clears the suspended flag, so autosave resumes.
         /// </summary>
-        private void SuspendWhenTipClicked()
+        private void ResumeWhenTipClicked()
         {
             mSuspendedDueToError = false;
             SetAutosaveTimerAccordingToSettings();
