@@ -19,17 +19,17 @@ namespace SolroFen.QuickInput
         {
             // The value is read from the editing control's text, not from the cell, because the
             // cell may not be updated yet while the edit is still open.
-            DataGridViewColumn column = zMY0637s52.CurrentCell.OwningColumn;
-            if (column != TZk0DixCEG && column != H4S07pVyLp)
+            DataGridViewColumn column = dgvColumnSettings.CurrentCell.OwningColumn;
+            if (column != colPrefix && column != colSuffix)
                 return;
 
             // The bound item is treated as a GenerationList, so this grid must be bound to
             // GenerationList rows.
-            var list = (GenerationList)zMY0637s52.CurrentRow.DataBoundItem;
-            if (column == TZk0DixCEG)
-                list.Prefix = zMY0637s52.EditingControl.Text;
+            var list = (GenerationList)dgvColumnSettings.CurrentRow.DataBoundItem;
+            if (column == colPrefix)
+                list.Prefix = dgvColumnSettings.EditingControl.Text;
             else
-                list.Suffix = zMY0637s52.EditingControl.Text;
+                list.Suffix = dgvColumnSettings.EditingControl.Text;
             B2Yhru6PVq();
         }
 
@@ -37,7 +37,7 @@ namespace SolroFen.QuickInput
         {
             // Entering edit mode on the first click saves a second click before the cell accepts
             // input.
-            zMY0637s52.BeginEdit(true);
+            dgvColumnSettings.BeginEdit(true);
         }
 
         /// <summary>
@@ -52,29 +52,29 @@ namespace SolroFen.QuickInput
             col.DataPropertyName = "SettingFor_" + def.Name;
             col.HeaderText = def.Name;
             col.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-            oBo0op87oP.Columns.Add(col);
+            dgvColumns.Columns.Add(col);
         }
 
         #region Event Listeners
 
         void dgvRows_CellValueChanged(object sender, EventArgs e)
         {
-            if (svg0VryAT8.CurrentCell.OwningColumn != ai70w5swW8)
+            if (dgvRows.CurrentCell.OwningColumn != colFilter)
                 return;
 
-            ((nJt3LuvUUlk71w9HWr)svg0VryAT8.CurrentRow.DataBoundItem).Filter = svg0VryAT8.EditingControl.Text;
+            ((nJt3LuvUUlk71w9HWr)dgvRows.CurrentRow.DataBoundItem).Filter = dgvRows.EditingControl.Text;
             B2Yhru6PVq();
         }
 
         void dgvRows_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            svg0VryAT8.BeginEdit(true);
+            dgvRows.BeginEdit(true);
         }
 
         void chkEnable_Click(object sender, EventArgs e)
         {
             SYX0J2fphi.Visible = !SYX0J2fphi.Visible;
-            zMY0637s52.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+            dgvColumnSettings.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
         }
 
         void dgvColumns_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
@@ -90,20 +90,20 @@ namespace SolroFen.QuickInput
             // Checkbox cells only report their new value after the edit is committed, so the
             // "SettingFor_" columns are committed as soon as they turn dirty, which makes each
             // click take effect at once.
-            if (oBo0op87oP.CurrentCell != null
-                && oBo0op87oP.CurrentCell.OwningColumn.DataPropertyName.StartsWith("SettingFor_", StringComparison.Ordinal)
-                && oBo0op87oP.IsCurrentCellDirty)
-                this.oBo0op87oP.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            if (dgvColumns.CurrentCell != null
+                && dgvColumns.CurrentCell.OwningColumn.DataPropertyName.StartsWith("SettingFor_", StringComparison.Ordinal)
+                && dgvColumns.IsCurrentCellDirty)
+                this.dgvColumns.CommitEdit(DataGridViewDataErrorContexts.Commit);
             B2Yhru6PVq();
         }
 
         void btn_Click(object sender, EventArgs e)
         {
-            string[] fields = VCk0adncSb.SelectMany(list => list.Fields).Distinct().ToArray();
+            string[] fields = generationLists.SelectMany(list => list.Fields).Distinct().ToArray();
             using (var fnd = new ObjectFinderForm(ConnectionManager.UIConnectionCurrent, string.Empty, fields))
             {
                 if (fnd.ShowDialog() == DialogResult.OK && fnd.Selected != null)
-                    XQl0gxdHLu.Add(new nJt3LuvUUlk71w9HWr((ObjectInfo) fnd.Selected, () => VCk0adncSb));
+                    bindingSource.Add(new nJt3LuvUUlk71w9HWr((ObjectInfo) fnd.Selected, () => generationLists));
             }
         }
 
@@ -114,10 +114,10 @@ namespace SolroFen.QuickInput
         /// <param name="e"></param>
         void bindingSource_ListChanged(object sender, EventArgs e)
         {
-            if (XQl0gxdHLu.Current != null)
+            if (bindingSource.Current != null)
             {
                 // EndEdit is called only when a current item exists.
-                XQl0gxdHLu.EndEdit();
+                bindingSource.EndEdit();
             }
         }
 
@@ -131,7 +131,7 @@ namespace SolroFen.QuickInput
             if (e.ColumnIndex != Ux705ZnNS5.Index)
                 return;
 
-            object value = V3j0hne7W4.Rows[e.RowIndex].Cells[Ux705ZnNS5.Index].Value;
+            object value = dgvRowSettings.Rows[e.RowIndex].Cells[Ux705ZnNS5.Index].Value;
             string s = value == null ? String.Empty : value.ToString();
             // A null value gives an empty string, and an empty value shows no tip.
             if (String.IsNullOrEmpty(s))
@@ -147,7 +147,7 @@ namespace SolroFen.QuickInput
 
         IEnumerable<GenerationList> genLists()
         {
-            return VCk0adncSb;
+            return generationLists;
         }
 
 		w<string, string> getListEntry(GenerationList e)
@@ -166,7 +166,7 @@ namespace SolroFen.QuickInput
 			// "table.column", for example "Orders.Id"; unchecked, ColumnName is appended straight
 			// after the table name.
 			return (!string.IsNullOrEmpty(e.TableName) ? e.TableName : "") +
-			       (CZG0uW5Jwr.Checked ? (!string.IsNullOrEmpty(e.TableName) && !string.IsNullOrEmpty(e.Column) ? "." : "") + e.Column : e.ColumnName);
+			       (chkQualifiedNames.Checked ? (!string.IsNullOrEmpty(e.TableName) && !string.IsNullOrEmpty(e.Column) ? "." : "") + e.Column : e.ColumnName);
 		}
 	}
 #pragma warning restore 612
