@@ -7,7 +7,7 @@ namespace SolroFen.Features.Intellisense
 {
     public partial class ColumnsOrganizerForm : Form
     {
-        private void E18SzAnAgR(object sender, DataGridViewCellFormattingEventArgs args)
+        private void dataGridView_Left_CellFormatting(object sender, DataGridViewCellFormattingEventArgs args)
         {
             // Formatting also fires for the header row, which has index -1 and no bound item to
             // cast.
@@ -16,17 +16,17 @@ namespace SolroFen.Features.Intellisense
                 return;
             }
 
-            var model = (TableModel)this.MCLnohEBln.Rows[args.RowIndex].DataBoundItem;
+            var model = (TableModel)this.dataGridView_Left.Rows[args.RowIndex].DataBoundItem;
             if (!S3Y9jwnwnjhUWbeWXS3E(qWa3JRnwmGZ9FZduscmK(model)))
             {
                 // Setting the selection colour to the same value keeps the marking visible while
                 // the row is selected.
-                args.CellStyle.SelectionBackColor = args.CellStyle.BackColor = D7mn1bl3Ov;
+                args.CellStyle.SelectionBackColor = args.CellStyle.BackColor = markedRowBackColor;
             }
 
             // Only the cells of this one column carry the error tip; the others get the colour
             // alone.
-            if (args.ColumnIndex != SOjnrsPPoT.Index)
+            if (args.ColumnIndex != column_LeftName.Index)
             {
                 return;
             }
@@ -34,37 +34,37 @@ namespace SolroFen.Features.Intellisense
             var error = (Exception)XqHx5HnwYMVhvL7W1Cdx(qWa3JRnwmGZ9FZduscmK(model));
             // An empty tip is assigned when there is no error, so a tip left on the cell by an
             // earlier error is cleared. The inner exception's message goes on a second line.
-            this.MCLnohEBln[args.ColumnIndex, args.RowIndex].ToolTipText = error != null
+            this.dataGridView_Left[args.ColumnIndex, args.RowIndex].ToolTipText = error != null
                 ? error.Message + (error.InnerException != null ? "\nError number: " + error.InnerException.Message : string.Empty)
                 : string.Empty;
         }
         
         /// <summary>Deselect all rows.</summary>
-        private void k0jnAofIar(object sender, EventArgs args) {
-            this.MCLnohEBln.ClearSelection();
+        private void DeselectLeftGridRows(object sender, EventArgs args) {
+            this.dataGridView_Left.ClearSelection();
         }
 
         /// <summary>Checkbox monitor.</summary>
-        private void uxInHo00Nw(object sender, DataGridViewCellEventArgs args)
+        private void dataGridView_Left_CellValueChanged(object sender, DataGridViewCellEventArgs args)
         {
-            if (args.ColumnIndex == pYenn2A7O1.Index)
+            if (args.ColumnIndex == column_LeftCheck.Index)
             {
                 VcpSKpG7HX();
             }
-            else if (args.ColumnIndex == aDnnVC2Fg3.Index)
+            else if (args.ColumnIndex == column_LeftOption.Index)
             {
                 // Repainting both grids makes their CellFormatting handlers run again with the new
                 // check state.
-                this.DX6nYYO3vC.Invalidate();
-                this.Gejnp8e2CY.Invalidate();
+                this.dataGridView_Right.Invalidate();
+                this.dataGridView_Middle.Invalidate();
             }
         }
 
-        private void oZJnUdSLqF(object sender, DataGridViewCellFormattingEventArgs args){
+        private void dataGridView_Middle_CellFormatting(object sender, DataGridViewCellFormattingEventArgs args){
             if (args.RowIndex >= 0)
             {
-                var column = (IColumn)this.Gejnp8e2CY.Rows[args.RowIndex].DataBoundItem;
-                xE9VUrnw2NyGWUmNmx7m(this.Gejnp8e2CY[args.ColumnIndex, args.RowIndex], Jo721nnwQUQwgnpRT2yC(anOCaKnwHg2K0beJp8Cc(column)));
+                var column = (IColumn)this.dataGridView_Middle.Rows[args.RowIndex].DataBoundItem;
+                xE9VUrnw2NyGWUmNmx7m(this.dataGridView_Middle[args.ColumnIndex, args.RowIndex], Jo721nnwQUQwgnpRT2yC(anOCaKnwHg2K0beJp8Cc(column)));
             }
         }
         
@@ -92,19 +92,19 @@ namespace SolroFen.Features.Intellisense
             this.VcpSKpG7HX();
         }
 
-        private void IFVn8PqBFl(object sender, EventArgs args) {
-            J21fGqnsmk2UTGMADF6J(osWnDHaUid, string.Empty);
+        private void ClearFilter_Click(object sender, EventArgs args) {
+            J21fGqnsmk2UTGMADF6J(textBox_Filter, string.Empty);
         }
 
-        private bool r8rnijGd31(Column column) {
+        private bool MatchesFilter(Column column) {
             // An empty filter matches every column.
-            return string.IsNullOrEmpty(this.osWnDHaUid.Text) || ff0EyNnwbSv6yrMI0OWp(onscdYnwinRDYwBdPMSf(column), this.osWnDHaUid.Text);
+            return string.IsNullOrEmpty(this.textBox_Filter.Text) || ff0EyNnwbSv6yrMI0OWp(onscdYnwinRDYwBdPMSf(column), this.textBox_Filter.Text);
         }
 
         private void QFXnyL86ky()
         {
             // Rows with no bound item are skipped.
-            foreach (var table in this.MCLnohEBln.Rows.Cast<DataGridViewRow>()
+            foreach (var table in this.dataGridView_Left.Rows.Cast<DataGridViewRow>()
                 .Select(t => (TableModel)t.DataBoundItem)
                 .Where(t => t != null)
                 .Select(t => (ParseTable)qWa3JRnwmGZ9FZduscmK(t)))
@@ -117,9 +117,9 @@ namespace SolroFen.Features.Intellisense
         {
             this.XUSnsgn64a = false;
             this.id3nxQ8gRy.Visible = false;
-            this.MCLnohEBln.Invalidate();
+            this.dataGridView_Left.Invalidate();
             VcpSKpG7HX();
-            this.Gejnp8e2CY.Invalidate();
+            this.dataGridView_Middle.Invalidate();
         }
     }
 }
