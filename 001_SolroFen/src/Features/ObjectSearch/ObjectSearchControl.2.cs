@@ -15,39 +15,39 @@ namespace SolroFen.Features.ObjectSearch {
         /// </summary>
         private void ClearResultsView()
         {
-            this.ABDpCKymZv = null;
-            this.uirpKcH0k9.SaveSelectedData();
+            this.focusedObject = null;
+            this.resultsGridController.SaveSelectedData();
         }
 
         private void gridObjects_SelectionChanged()
         {
-            if ( this.VMypqPy3ZZ.CurrentRow == null || this.VMypqPy3ZZ.CurrentRow.Index <= 0 )
+            if ( this.resultsGrid.CurrentRow == null || this.resultsGrid.CurrentRow.Index <= 0 )
                 return;
 
-            var selectedObject = (ObjectInfo) this.uirpKcH0k9.GetBoundDataItemFrom( this.VMypqPy3ZZ.CurrentRow.Index );
+            var selectedObject = (ObjectInfo) this.resultsGridController.GetBoundDataItemFrom( this.resultsGrid.CurrentRow.Index );
             if ( selectedObject == null )
                 return;
 
-            this.ABDpCKymZv = selectedObject;
-            this.uirpKcH0k9.SaveSelectedData();
+            this.focusedObject = selectedObject;
+            this.resultsGridController.SaveSelectedData();
         }
 
         private void gridObjects_CellMouseDown( DataGridViewCellMouseEventArgs e )
         {
-            if ( (e.RowIndex <= 0) || (e.ColumnIndex != this.W6l7omAeeN.Index) )
+            if ( (e.RowIndex <= 0) || (e.ColumnIndex != this.nameColumn.Index) )
                 return;
 
-            var clickedObject = (ObjectInfo) this.uirpKcH0k9.GetBoundDataItemFrom( e.RowIndex );
+            var clickedObject = (ObjectInfo) this.resultsGridController.GetBoundDataItemFrom( e.RowIndex );
             if ( clickedObject == null )
                 return;
 
-            this.ABDpCKymZv = clickedObject;
-            this.uirpKcH0k9.SaveSelectedData();
+            this.focusedObject = clickedObject;
+            this.resultsGridController.SaveSelectedData();
         }
 
         private string GenerateSqlExpression( DataGridViewCell cell )
         {
-            var cellObject = (ObjectInfo) this.uirpKcH0k9.GetBoundDataItemFrom( cell.RowIndex );
+            var cellObject = (ObjectInfo) this.resultsGridController.GetBoundDataItemFrom( cell.RowIndex );
 
             if ( cellObject == null || string.IsNullOrEmpty( cellObject.Name ) )
                 return string.Empty;
@@ -59,10 +59,10 @@ namespace SolroFen.Features.ObjectSearch {
 
             // Schema is added for either of these two columns. Database, below, is added only for
             // the first column, and it is inserted after Schema so that it ends up in front.
-            if ( (cell.OwningColumn == s6M7YHIrEo || cell.OwningColumn == dES7RWHpaW) && !string.IsNullOrEmpty( cellObject.Schema ) )
+            if ( (cell.OwningColumn == databaseColumn || cell.OwningColumn == schemaColumn) && !string.IsNullOrEmpty( cellObject.Schema ) )
                 nameParts.Insert( 0, cellObject.Schema );
 
-            if ( cell.OwningColumn == s6M7YHIrEo )
+            if ( cell.OwningColumn == databaseColumn )
             {
                 var databaseName = cellObject.Database;
                 if ( !string.IsNullOrEmpty( databaseName ) )
@@ -138,14 +138,14 @@ namespace SolroFen.Features.ObjectSearch {
             if ( errorInfo?.InnerException != null )
                 errorText = errorText + Environment.NewLine + errorInfo.GetBaseException().Message;
 
-            this.xko7s0g0jG.Text = errorText;
+            this.errorLabel.Text = errorText;
             // A null error hides the panel and clears the text.
-            this.hyj7m3DUbJ.Visible = errorInfo != null;
+            this.errorPanel.Visible = errorInfo != null;
         }
 
         private void CopyErrorTextToClipboard()
         {
-            Clipboard.SetText( this.xko7s0g0jG.Text );
+            Clipboard.SetText( this.errorLabel.Text );
         }
 
         protected override void Dispose( bool disposing )

@@ -31,20 +31,20 @@ public partial class ObjectSearchControl : UserControl {
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void LoadConnection(UIConnectionInfo connectionInfo)
 	{
-		RSypQHAqiN.SelectConnection(connectionInfo);
+		connectionSelector.SelectConnection(connectionInfo);
 		if (connectionInfo != null)
 		{
-			jX3p4g4Vgd = connectionInfo.IsServerType() ? new DatabaseWorker((ServerInfo)U0TpMuaIRA.GetServerInfo(connectionInfo)) : new DatabaseWorker((DatabaseInfo)U0TpMuaIRA.GetDatabaseInfo(connectionInfo));
-			jX3p4g4Vgd.Completed = OnWorkerCompleted;
-			jX3p4g4Vgd.Start();
+			currentWorker = connectionInfo.IsServerType() ? new DatabaseWorker((ServerInfo)connectionInfoProvider.GetServerInfo(connectionInfo)) : new DatabaseWorker((DatabaseInfo)connectionInfoProvider.GetDatabaseInfo(connectionInfo));
+			currentWorker.Completed = OnWorkerCompleted;
+			currentWorker.Start();
 		}
 		else
 		{
-			jX3p4g4Vgd = null;
+			currentWorker = null;
 		}
 		// A worker whose DataArray is still null is left out, so the grid gets an empty list
 		// rather than a null array.
-		UpdateGridDataSource(jX3p4g4Vgd?.DataArray != null ? new[] { jX3p4g4Vgd } : new DatabaseWorker[0]);
+		UpdateGridDataSource(currentWorker?.DataArray != null ? new[] { currentWorker } : new DatabaseWorker[0]);
 		UpdateControlsState();
 	}
 
@@ -53,7 +53,7 @@ public partial class ObjectSearchControl : UserControl {
 	{
 		// Both Checked and Indeterminate stop the panel from following the editor; only Unchecked
 		// lets it load the editor's connection.
-		if (oML7d2Xk3x.CheckState != CheckState.Unchecked)
+		if (connectionsTreeModeButton.CheckState != CheckState.Unchecked)
 		{
 			UpdateControlsState();
 			return;
@@ -65,7 +65,7 @@ public partial class ObjectSearchControl : UserControl {
 			LoadConnection(connectionInfo);
 			// The editor object's name goes into the filter cell only when filterByObject is set;
 			// otherwise null is passed.
-			uirpKcH0k9.BeginEditAutoFilterCell(W6l7omAeeN, filterByObject ? editorObject.Name : null);
+			resultsGridController.BeginEditAutoFilterCell(nameColumn, filterByObject ? editorObject.Name : null);
 		}
 		else if (!quiet)
 		{
@@ -77,13 +77,13 @@ public partial class ObjectSearchControl : UserControl {
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void RefreshCurrentData()
 	{
-		if (oML7d2Xk3x.CheckState == CheckState.Checked)
+		if (connectionsTreeModeButton.CheckState == CheckState.Checked)
 		{
-			O3Ip3CQwSm.RefreshDeepCheckCurrentTreeState();
+			connectionsTreeController.RefreshDeepCheckCurrentTreeState();
 		}
 		else
 		{
-			jX3p4g4Vgd?.InvokeRefreshChildren(null);
+			currentWorker?.InvokeRefreshChildren(null);
 		}
 		UpdateControlsState();
 	}
@@ -91,21 +91,21 @@ public partial class ObjectSearchControl : UserControl {
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ReloadData()
 	{
-		jX3p4g4Vgd?.Refresh();
-		O3Ip3CQwSm.Refresh();
+		currentWorker?.Refresh();
+		connectionsTreeController.Refresh();
 		UpdateControlsState();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ApplyGroupingMode()
 	{
-		if (oML7d2Xk3x.CheckState == CheckState.Checked)
+		if (connectionsTreeModeButton.CheckState == CheckState.Checked)
 		{
-			O3Ip3CQwSm.SetConnectionsAndRefresh();
+			connectionsTreeController.SetConnectionsAndRefresh();
 		}
 		else
 		{
-			UpdateGridDataSource(jX3p4g4Vgd?.DataArray != null ? new[] { jX3p4g4Vgd } : new DatabaseWorker[0]);
+			UpdateGridDataSource(currentWorker?.DataArray != null ? new[] { currentWorker } : new DatabaseWorker[0]);
 			// Quiet, so an editor without a connection shows no error while regrouping.
 			SyncWithActiveEditor(true, false);
 		}
@@ -119,50 +119,50 @@ public partial class ObjectSearchControl : UserControl {
 			select worker.DataArray).ToArray();
 		// SequenceEqual compares the arrays by reference and in order, so the grid is rebound only
 		// when a different set of arrays is given.
-		if (Enumerable.SequenceEqual((IEnumerable<ObjectInfo[]>)nvxpTo2Qhm.DataArrays, (IEnumerable<ObjectInfo[]>)dataArrays))
+		if (Enumerable.SequenceEqual((IEnumerable<ObjectInfo[]>)objectList.DataArrays, (IEnumerable<ObjectInfo[]>)dataArrays))
 		{
 			return;
 		}
 		// Events stay off while the list is cleared and refilled, so bound views get one reset
 		// instead of a change per item.
-		nvxpTo2Qhm.DataArrays.RaiseListChangedEvents = false;
-		nvxpTo2Qhm.DataArrays.Clear();
+		objectList.DataArrays.RaiseListChangedEvents = false;
+		objectList.DataArrays.Clear();
 		foreach (ObjectInfo[] item in dataArrays)
 		{
-			nvxpTo2Qhm.DataArrays.Add(item);
+			objectList.DataArrays.Add(item);
 		}
-		nvxpTo2Qhm.DataArrays.RaiseListChangedEvents = true;
-		nvxpTo2Qhm.DataArrays.ResetBindings();
+		objectList.DataArrays.RaiseListChangedEvents = true;
+		objectList.DataArrays.ResetBindings();
 		// Shown only when the workers span more than one distinct server and user pair; null
 		// connections are ignored.
-		IFK7DoM30y.Visible = (from worker in workers
+		serverColumn.Visible = (from worker in workers
 			select worker.ConnectionInfo into connection
 			where connection != null
 			select connection).Distinct(ConnectionEqualityComparer.ServerUser).Count() > 1;
 		// Shown as soon as there are two or more workers, even on the same server.
-		s6M7YHIrEo.Visible = workers.Count > 1;
+		databaseColumn.Visible = workers.Count > 1;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private bool IsObjectVisible(ObjectInfo objectInfo)
 	{
-		if (H7C7L1moIR.CheckState != CheckState.Checked && !objectInfo.ObjectType.IsDependable())
+		if (showAllTypesButton.CheckState != CheckState.Checked && !objectInfo.ObjectType.IsDependable())
 		{
 			return false;
 		}
 		// Indeterminate counts as set here, so then only types whose settings are marked Basic
 		// pass.
-		if (V6T7leJ9Nu.CheckState != CheckState.Unchecked && !(YxLpEKHKVU.GetSqlObjectTypeSettings(objectInfo.ObjectType.ToString()) is SqlObjectTypeSettings { Basic: true }))
+		if (basicTypesOnlyButton.CheckState != CheckState.Unchecked && !(objectSearchSettings.GetSqlObjectTypeSettings(objectInfo.ObjectType.ToString()) is SqlObjectTypeSettings { Basic: true }))
 		{
 			return false;
 		}
 		// With no object to match, every object that passed the type checks is shown; otherwise
 		// URNs are compared as strings.
-		if (ABDpCKymZv == null)
+		if (focusedObject == null)
 		{
 			return true;
 		}
-		return string.Equals(objectInfo.URN.ToString(), ABDpCKymZv.URN.ToString());
+		return string.Equals(objectInfo.URN.ToString(), focusedObject.URN.ToString());
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -170,13 +170,13 @@ public partial class ObjectSearchControl : UserControl {
 	{
 		// Header cells have negative row indexes and are dropped; Distinct scripts a row once
 		// however many of its cells are selected.
-		int[] rowIndexes = (from cell in VMypqPy3ZZ.SelectedCells.Cast<DataGridViewCell>()
+		int[] rowIndexes = (from cell in resultsGrid.SelectedCells.Cast<DataGridViewCell>()
 			select cell.RowIndex into rowIndex
 			where rowIndex >= 0
 			select rowIndex).Distinct().ToArray();
 		foreach (int rowIndex in rowIndexes)
 		{
-			ObjectInfo objectInfo = (ObjectInfo)uirpKcH0k9.GetRowObject(rowIndex);
+			ObjectInfo objectInfo = (ObjectInfo)resultsGridController.GetRowObject(rowIndex);
 			bool canScript = alter ? objectInfo.CanBeAltered : objectInfo.CanBeScripted;
 			if (canScript)
 			{
@@ -188,19 +188,19 @@ public partial class ObjectSearchControl : UserControl {
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void LocateCurrentObject()
 	{
-		if (VMypqPy3ZZ.CurrentCell == null || VMypqPy3ZZ.CurrentCell.RowIndex <= 0)
+		if (resultsGrid.CurrentCell == null || resultsGrid.CurrentCell.RowIndex <= 0)
 		{
 			return;
 		}
-		int rowIndex = VMypqPy3ZZ.CurrentCell.RowIndex;
-		ObjectInfo objectInfo = (ObjectInfo)uirpKcH0k9.GetRowObject(rowIndex);
+		int rowIndex = resultsGrid.CurrentCell.RowIndex;
+		ObjectInfo objectInfo = (ObjectInfo)resultsGridController.GetRowObject(rowIndex);
 		ObjectExplorerLocator.Locate(objectInfo.ConnectionInfo, objectInfo.URN.ToString());
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void InsertSelectedRowsIntoEditor()
 	{
-		IGrouping<int, DataGridViewCell>[] rows = (from cell in VMypqPy3ZZ.SelectedCells.Cast<DataGridViewCell>()
+		IGrouping<int, DataGridViewCell>[] rows = (from cell in resultsGrid.SelectedCells.Cast<DataGridViewCell>()
 			where cell.RowIndex >= 0
 			group cell by cell.RowIndex into row
 			select row).ToArray();
@@ -221,7 +221,7 @@ public partial class ObjectSearchControl : UserControl {
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void CopySelectedRowsAsList(bool alternateSeparator)
 	{
-		IGrouping<int, DataGridViewCell>[] rows = (from cell in VMypqPy3ZZ.SelectedCells.Cast<DataGridViewCell>()
+		IGrouping<int, DataGridViewCell>[] rows = (from cell in resultsGrid.SelectedCells.Cast<DataGridViewCell>()
 			where cell.RowIndex >= 0
 			group cell by cell.RowIndex into row
 			select row).ToArray();
@@ -249,6 +249,6 @@ public partial class ObjectSearchControl : UserControl {
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void CopyGridAsXmlSpreadsheet()
 	{
-		SolroFen.Features.GridScripting.GridScriptingService.Instance.GridAsXmlSpreadsheetToClipboard(VMypqPy3ZZ, true);
+		SolroFen.Features.GridScripting.GridScriptingService.Instance.GridAsXmlSpreadsheetToClipboard(resultsGrid, true);
 	}
 }
