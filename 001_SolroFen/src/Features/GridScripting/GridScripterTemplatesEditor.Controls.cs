@@ -9,8 +9,8 @@ namespace SolroFen.Features.GridScripting
 {
     /// <summary>
     /// The part of the templates page that GridScripterTemplatesEditor.cs does not hold: the
-    /// template list (tSZxm6Zwyh, bound to a table so it sorts by the name column x1ggIAvyac),
-    /// a property grid for the clicked template (N04xi2SEm0), adding and removing templates,
+    /// template list (templatesGrid, bound to a table so it sorts by the name column nameColumn),
+    /// a property grid for the clicked template (ShowCurrentTemplate), adding and removing templates,
     /// and Activate/Save through GridScriptingService. PersistState names the template the page
     /// opens on: the template of the startup options its host hands it.
     /// </summary>
@@ -19,12 +19,12 @@ namespace SolroFen.Features.GridScripting
     {
         private readonly DataTable templates = new DataTable();
         private readonly List<PersistGridScripterTemplate> removed = new List<PersistGridScripterTemplate>();
-        private readonly DataGridView tSZxm6Zwyh = new DataGridView
+        private readonly DataGridView templatesGrid = new DataGridView
         {
             Dock = DockStyle.Left, Width = 220, AutoGenerateColumns = false, ReadOnly = true, AllowUserToAddRows = false,
             RowHeadersVisible = false, MultiSelect = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect
         };
-        private readonly DataGridViewTextBoxColumn x1ggIAvyac = new DataGridViewTextBoxColumn
+        private readonly DataGridViewTextBoxColumn nameColumn = new DataGridViewTextBoxColumn
         {
             HeaderText = "Template", DataPropertyName = "Name", AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill
         };
@@ -35,10 +35,10 @@ namespace SolroFen.Features.GridScripting
             PersistState = ((serviceProvider as ISettingsEditorStartupArgument)?.StartupArgument as GridScripterTemplatesEditorStartupOptions)?.TemplateName;
             templates.Columns.Add("Name", typeof(string));
             templates.Columns.Add("Template", typeof(PersistGridScripterTemplate));
-            tSZxm6Zwyh.Columns.Add(x1ggIAvyac);
-            tSZxm6Zwyh.Click += DataGridView_Click;
-            tSZxm6Zwyh.SelectionChanged += DataGridView_Click;
-            tSZxm6Zwyh.DataBindingComplete += DataGridView_DataBindingComplete;
+            templatesGrid.Columns.Add(nameColumn);
+            templatesGrid.Click += DataGridView_Click;
+            templatesGrid.SelectionChanged += DataGridView_Click;
+            templatesGrid.DataBindingComplete += DataGridView_DataBindingComplete;
             propertyGrid.PropertyValueChanged += (sender, e) => RefreshName();
             var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
             buttons.Controls.Add(new Button { Text = "Add", AutoSize = true });
@@ -46,7 +46,7 @@ namespace SolroFen.Features.GridScripting
             buttons.Controls[0].Click += (sender, e) => Add(new PersistGridScripterTemplate { Name = "New Template" });
             buttons.Controls[1].Click += (sender, e) => Remove();
             Controls.Add(propertyGrid);
-            Controls.Add(tSZxm6Zwyh);
+            Controls.Add(templatesGrid);
             Controls.Add(buttons);
         }
 
@@ -56,11 +56,11 @@ namespace SolroFen.Features.GridScripting
         {
             foreach (var template in GridScriptingService.Instance.LoadTemplates())
                 templates.Rows.Add(template.Name, template);
-            tSZxm6Zwyh.DataSource = templates;
-            var start = tSZxm6Zwyh.Rows.Cast<DataGridViewRow>().FirstOrDefault(it => (string)it.Cells[0].Value == PersistState);
+            templatesGrid.DataSource = templates;
+            var start = templatesGrid.Rows.Cast<DataGridViewRow>().FirstOrDefault(it => (string)it.Cells[0].Value == PersistState);
             if (start != null)
-                tSZxm6Zwyh.CurrentCell = start.Cells[0];
-            N04xi2SEm0();
+                templatesGrid.CurrentCell = start.Cells[0];
+            ShowCurrentTemplate();
         }
 
         public void Save()
@@ -72,7 +72,7 @@ namespace SolroFen.Features.GridScripting
         {
             get
             {
-                var row = tSZxm6Zwyh.CurrentRow != null ? tSZxm6Zwyh.CurrentRow.DataBoundItem as DataRowView : null;
+                var row = templatesGrid.CurrentRow != null ? templatesGrid.CurrentRow.DataBoundItem as DataRowView : null;
                 return row != null ? (PersistGridScripterTemplate)row["Template"] : null;
             }
         }
@@ -80,7 +80,7 @@ namespace SolroFen.Features.GridScripting
         /// <summary>
         /// Shows the current template in the property grid.
         /// </summary>
-        private void N04xi2SEm0()
+        private void ShowCurrentTemplate()
         {
             propertyGrid.SelectedObject = Current;
         }
@@ -88,8 +88,8 @@ namespace SolroFen.Features.GridScripting
         private void Add(PersistGridScripterTemplate template)
         {
             templates.Rows.Add(template.Name, template);
-            tSZxm6Zwyh.CurrentCell = tSZxm6Zwyh.Rows.Cast<DataGridViewRow>().Last(it => ((DataRowView)it.DataBoundItem)["Template"] == template).Cells[0];
-            N04xi2SEm0();
+            templatesGrid.CurrentCell = templatesGrid.Rows.Cast<DataGridViewRow>().Last(it => ((DataRowView)it.DataBoundItem)["Template"] == template).Cells[0];
+            ShowCurrentTemplate();
         }
 
         private void Remove()
@@ -100,12 +100,12 @@ namespace SolroFen.Features.GridScripting
             removed.Add(current);
             templates.Rows.Cast<DataRow>().First(it => it["Template"] == current).Delete();
             templates.AcceptChanges();
-            N04xi2SEm0();
+            ShowCurrentTemplate();
         }
 
         private void RefreshName()
         {
-            var row = tSZxm6Zwyh.CurrentRow != null ? tSZxm6Zwyh.CurrentRow.DataBoundItem as DataRowView : null;
+            var row = templatesGrid.CurrentRow != null ? templatesGrid.CurrentRow.DataBoundItem as DataRowView : null;
             if (row != null)
                 row["Name"] = ((PersistGridScripterTemplate)row["Template"]).Name;
         }

@@ -10,14 +10,14 @@ namespace SolroFen.Features.GridScripting
     {
         private void DataGridView_Click(object sender, EventArgs e)
         {
-            this.N04xi2SEm0();
+            this.ShowCurrentTemplate();
         }
 
         private void DataGridView_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
         {
             // Binding completes again after each rebind, so ascending order is reapplied whenever
             // the bound data is reset.
-            tSZxm6Zwyh.Sort(x1ggIAvyac, ListSortDirection.Ascending);
+            templatesGrid.Sort(nameColumn, ListSortDirection.Ascending);
         }
     }
 }
