@@ -33,50 +33,50 @@ namespace SolroFen.Features.PreferredConnections
             get { return (ConnectionEditModel)bindingSource.Current; }
         }
 
-        private void OC1FkJF3mS(object sender, EventArgs e)
+        private void OnBindingSourceCurrentChanged(object sender, EventArgs e)
         {
             UpdateButtons();
             if (Current != null)
                 InitQuickChooseButton();
         }
 
-        private void V4lFfS894w(object sender, EventArgs e)
+        private void OnAddButtonClick(object sender, EventArgs e)
         {
             AddConnection();
             UpdateButtons();
         }
 
-        private void dAqF3gZJHs(object sender, EventArgs e)
+        private void OnDuplicateButtonClick(object sender, EventArgs e)
         {
             CloneCurrent();
         }
 
-        private void wvqFV2ewOL(object sender, EventArgs e)
+        private void OnCopyButtonClick(object sender, EventArgs e)
         {
             CopyToClipboard();
         }
 
-        private void aDMFOVZjRC(object sender, EventArgs e)
+        private void OnPasteButtonClick(object sender, EventArgs e)
         {
             PasteFromClipboard();
         }
 
-        private void P1BFNrb2qX(object sender, EventArgs e)
+        private void OnMoveUpButtonClick(object sender, EventArgs e)
         {
             MoveUp();
         }
 
-        private void wm8F5dYiFF(object sender, EventArgs e)
+        private void OnMoveDownButtonClick(object sender, EventArgs e)
         {
             MoveCurrentDown();
         }
 
-        private void fuBFvlsWrJ(object sender, EventArgs e)
+        private void OnColorButtonClick(object sender, EventArgs e)
         {
             PickConnectionColor();
         }
 
-        private void LwBFp3MlAG(object sender, EventArgs e)
+        private void OnResetColorButtonClick(object sender, EventArgs e)
         {
             Current.ConnectionColor = Color.Empty;
         }
@@ -84,7 +84,7 @@ namespace SolroFen.Features.PreferredConnections
         /// <summary>
         /// A database picked from the list is written to the entry at once.
         /// </summary>
-        private void lkrFhQ7uZp(object sender, EventArgs e)
+        private void OnDatabaseSelectedIndexChanged(object sender, EventArgs e)
         {
             if (databaseComboBox.SelectedIndex >= 0)
                 databaseComboBox.DataBindings["Text"].WriteValue();
@@ -94,7 +94,7 @@ namespace SolroFen.Features.PreferredConnections
         /// Takes the connection of the active query window; without a connected window the
         /// connection dialog opens.
         /// </summary>
-        private void DjkFyCcHOB(object sender, EventArgs e)
+        private void OnChooseConnectionButtonClick(object sender, EventArgs e)
         {
             var editor = EditorObject.Create();
             if (editor != null && editor.SingleConnection)
@@ -103,7 +103,7 @@ namespace SolroFen.Features.PreferredConnections
                 PickConnection();
         }
 
-        private void jmwFQDZfcf(object sender, EventArgs e)
+        private void OnEditConnectionButtonClick(object sender, EventArgs e)
         {
             PickConnection();
         }
@@ -111,7 +111,7 @@ namespace SolroFen.Features.PreferredConnections
         /// <summary>
         /// Makes the entry server-level: it then matches every database of the server.
         /// </summary>
-        private void fh0F45h72g(object sender, EventArgs e)
+        private void OnResetConnectionButtonClick(object sender, EventArgs e)
         {
             Current.Database = string.Empty;
         }
@@ -151,7 +151,7 @@ namespace SolroFen.Features.PreferredConnections
             }
         }
 
-        private void UYxFTDDP07()
+        private void InitializeComponent()
         {
             components = new System.ComponentModel.Container();
             bindingSource = new BindingSource(components);

@@ -104,7 +104,7 @@ namespace SolroFen.Features.PreferredConnections
 
         public ItemsEditor(IServiceProvider serviceProvider)
         {
-            UYxFTDDP07();
+            InitializeComponent();
             BInit(serviceProvider);
         }
 
@@ -115,18 +115,18 @@ namespace SolroFen.Features.PreferredConnections
             settings = SolroFenSettings.Instance.PreferredConnections.Select(it => new ConnectionEditModel(it)).ToList();
             // The handler is attached before DataSource is set, so it also runs for the first
             // current item that the assignment produces.
-            bindingSource.CurrentChanged += OC1FkJF3mS;
+            bindingSource.CurrentChanged += OnBindingSourceCurrentChanged;
             bindingSource.DataSource = settings;
             freeEditionLabel.Text = Constants.FreeReloadedEditionText;
             freeEditionLabel.Visible = !LicenseController.Instance.Check(Feature.PreferredConnections);
-            addButton.Click += V4lFfS894w;
-            duplicateButton.Click += dAqF3gZJHs;
-            copyButton.Click += wvqFV2ewOL;
-            pasteButton.Click += aDMFOVZjRC;
-            moveUpButton.Click += P1BFNrb2qX;
-            moveDownButton.Click += wm8F5dYiFF;
-            colorButton.Click += fuBFvlsWrJ;
-            resetColorButton.Click += LwBFp3MlAG;
+            addButton.Click += OnAddButtonClick;
+            duplicateButton.Click += OnDuplicateButtonClick;
+            copyButton.Click += OnCopyButtonClick;
+            pasteButton.Click += OnPasteButtonClick;
+            moveUpButton.Click += OnMoveUpButtonClick;
+            moveDownButton.Click += OnMoveDownButtonClick;
+            colorButton.Click += OnColorButtonClick;
+            resetColorButton.Click += OnResetColorButtonClick;
             // Color and the visibility, ReadOnly and Enabled bindings use
             // DataSourceUpdateMode.Never, so they only show model state and never write back;
             // color changes go through the button handlers instead.
@@ -134,11 +134,11 @@ namespace SolroFen.Features.PreferredConnections
             aliasTextBox.DataBindings.Add("Text", bindingSource, "Alias");
             serverTextBox.DataBindings.Add("Text", bindingSource, "Server");
             databaseComboBox.DataBindings.Add("Text", bindingSource, "Database");
-            databaseComboBox.SelectedIndexChanged += lkrFhQ7uZp;
+            databaseComboBox.SelectedIndexChanged += OnDatabaseSelectedIndexChanged;
             descriptionTextBox.DataBindings.Add("Text", bindingSource, "Description");
             alertTextBox.DataBindings.Add("Text", bindingSource, "AlertText");
             warningPictureBox.DataBindings.Add("Visible", bindingSource, "ShowWarning", false, DataSourceUpdateMode.Never);
-            chooseConnectionButton.Click += DjkFyCcHOB;
+            chooseConnectionButton.Click += OnChooseConnectionButtonClick;
             showAlertCheckBox.DataBindings.Add("Checked", bindingSource, "ShowAlert");
             startupCheckBox.DataBindings.Add("Checked", bindingSource, "ConnectOnStartup");
             // OnPropertyChanged pushes the checkbox value at once, so the important group box
@@ -151,9 +151,9 @@ namespace SolroFen.Features.PreferredConnections
             nameTextBox.DataBindings.Add("Visible", bindingSource, "ShowName", false, DataSourceUpdateMode.Never);
             numImportantDuration.DataBindings.Add("Value", bindingSource, "ImportantHighlightMinutes");
             connectionPictureBox.DataBindings.Add("Visible", bindingSource, "HasConnection", false, DataSourceUpdateMode.Never);
-            editConnectionButton.Click += jmwFQDZfcf;
+            editConnectionButton.Click += OnEditConnectionButtonClick;
             serverPictureBox.DataBindings.Add("Visible", bindingSource, "ShowName", false, DataSourceUpdateMode.Never);
-            resetConnectionButton.Click += fh0F45h72g;
+            resetConnectionButton.Click += OnResetConnectionButtonClick;
             highlightNoneRadioButton.DataBindings.Add("Checked", bindingSource, "HighlightNone");
             highlightTabRadioButton.DataBindings.Add("Checked", bindingSource, "HighlightTab");
             highlightStatusBarRadioButton.DataBindings.Add("Checked", bindingSource, "HighlightStatusBar");
