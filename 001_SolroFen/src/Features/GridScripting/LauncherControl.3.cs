@@ -14,32 +14,32 @@ namespace SolroFen.Features.GridScripting
         /// </summary>
         private void OnCurrentOptionsChanged(object sender, EventArgs e)
         {
-            JMTME6wxP2();
+            UpdateUI();
         }
 
         private void OnOpenFilesClick(object sender, EventArgs e)
         {
-            rrFMQ7NcCv();
+            OpenFiles();
         }
 
         private void OnRefreshTimerTick(object sender, EventArgs e)
         {
-            JMTME6wxP2();
+            UpdateUI();
         }
 
         private void OnScopeOptionClick(object sender, EventArgs e)
         {
-            JMTME6wxP2();
+            UpdateUI();
         }
 
         private void OnSelectDefaultClick(object sender, EventArgs e)
         {
-            CaMM3kRd9B();
+            SetCurrentAsDefault();
         }
 
         private void OnBrowseClick(object sender, EventArgs e)
         {
-            FjaMK1DDeC();
+            BrowseOutputFile();
         }
 
         private void OnFileGridCellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -57,21 +57,21 @@ namespace SolroFen.Features.GridScripting
             // Column indexes are compared against the designer columns, so reordering columns by
             // index would not change which action runs; clicks on other cells, including header
             // row clicks, do nothing here.
-            if (fcLQ9tGk7s.Index == e.ColumnIndex)
+            if (filePathColumn.Index == e.ColumnIndex)
             {
-                cQlEit4WuG9xV3jrPeYP(getOutputFile());
+                OpenOutputFile(getOutputFile());
                 return;
             }
 
-            if (GArQN8CgIK.Index == e.ColumnIndex)
+            if (deleteColumn.Index == e.ColumnIndex)
             {
-                uvm5314WSAogglvgHkCw(getOutputFile());
+                DeleteOutputFile(getOutputFile());
             }
         }
 
         private void OnActionButtonClick(object sender, EventArgs e)
         {
-            QOZM4ZlKKc();
+            RunOrCancelScripting();
         }
 
         private void OnSecondaryActionButtonClick(object sender, EventArgs e)

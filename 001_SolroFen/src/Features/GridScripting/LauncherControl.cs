@@ -21,29 +21,29 @@ namespace SolroFen.Features.GridScripting
     {
         public void RefreshItems()
         {
-            mbWQjmVgrd = QTaQioIK39.GetAll()
+            allLaunchOptions = launchOptionsRepository.GetAll()
                 .OrderBy(options => options.Name)
                 .Select(options => new LaunchOptionsEditModel(options))
                 .ToArray();
             // If no entry is default, the first Editor entry in name order becomes one. With no
             // Editor entry, nothing is marked default.
-            if (!mbWQjmVgrd.Any(md => md.LaunchOptions.IsDefault))
+            if (!allLaunchOptions.Any(md => md.LaunchOptions.IsDefault))
             { // no default launch options yet, pick one
-                LaunchOptionsEditModel first = mbWQjmVgrd.FirstOrDefault(md => md.LaunchOptions.Method == OpenFilesMethod.Editor);
+                LaunchOptionsEditModel first = allLaunchOptions.FirstOrDefault(md => md.LaunchOptions.Method == OpenFilesMethod.Editor);
                 if (first != null)
                 {
                     first.LaunchOptions.IsDefault = true;
                 }
             }
-            FdtQXsMYjB.DataSource = mbWQjmVgrd;
-            if (mbWQjmVgrd.Any())
+            launchOptionsBindingSource.DataSource = allLaunchOptions;
+            if (allLaunchOptions.Any())
             {
-                LaunchOptionsEditModel defaultItem = mbWQjmVgrd.FirstOrDefault(md => md.LaunchOptions.IsDefault);
+                LaunchOptionsEditModel defaultItem = allLaunchOptions.FirstOrDefault(md => md.LaunchOptions.IsDefault);
                 if (defaultItem != null)
                 {
                     // The array itself is the data source, so its index is also the binding
                     // position.
-                    FdtQXsMYjB.Position = Array.IndexOf(mbWQjmVgrd, defaultItem);
+                    launchOptionsBindingSource.Position = Array.IndexOf(allLaunchOptions, defaultItem);
                 }
             }
         }
@@ -54,29 +54,29 @@ namespace SolroFen.Features.GridScripting
             HNPQPNJMZj.Visible = a3JQkf0Gjv.Checked;
             // The selection controls stay disabled for as long as a job object exists, including
             // after it completes and until OnScriptingCompleted clears it.
-            xZeQE7iFGj.Enabled = XsWQMMvFoQ.Enabled = nnJQY9xIrr.Enabled = SXKQZN7oRQ == null;
+            xZeQE7iFGj.Enabled = XsWQMMvFoQ.Enabled = nnJQY9xIrr.Enabled = scriptingJob == null;
             // Button states: no job shows Run, a running job shows Cancel with its progress, and a
             // completed job that is not yet cleared is disabled.
-            wfYQR5sgK2.Enabled = SXKQZN7oRQ == null || !SXKQZN7oRQ.IsCompleted;
-            wfYQR5sgK2.Text = SXKQZN7oRQ == null ? Strings.RunButtonText : (!SXKQZN7oRQ.IsCompleted ? string.Format(Strings.CancelButtonText, SXKQZN7oRQ.Progress) : Strings.CopyAgainButtonText);
-            XxNQ1IVoKB.Enabled = SXKQZN7oRQ != null;
+            actionButton.Enabled = scriptingJob == null || !scriptingJob.IsCompleted;
+            actionButton.Text = scriptingJob == null ? Strings.RunButtonText : (!scriptingJob.IsCompleted ? string.Format(Strings.CancelButtonText, scriptingJob.Progress) : Strings.CopyAgainButtonText);
+            XxNQ1IVoKB.Enabled = scriptingJob != null;
         }
 
         private void UpdateLaunchOptionsList()
         {
-            QTaQioIK39.Update(mbWQjmVgrd.Select(md => md.LaunchOptions).ToArray());
+            launchOptionsRepository.Update(allLaunchOptions.Select(md => md.LaunchOptions).ToArray());
         }
 
         private void SetCurrentAsDefault()
         {
-            LaunchOptionsEditModel current = (LaunchOptionsEditModel)FdtQXsMYjB.Current;
+            LaunchOptionsEditModel current = (LaunchOptionsEditModel)launchOptionsBindingSource.Current;
             if (current == null)
             {
                 return;
             }
             // Only one entry should be default, so the previous one is cleared first. If the
             // current entry was already default, it ends up set again.
-            LaunchOptionsEditModel previousDefault = mbWQjmVgrd.FirstOrDefault(md => md.LaunchOptions.IsDefault);
+            LaunchOptionsEditModel previousDefault = allLaunchOptions.FirstOrDefault(md => md.LaunchOptions.IsDefault);
             if (previousDefault != null)
             {
                 previousDefault.LaunchOptions.IsDefault = false;
@@ -88,7 +88,7 @@ namespace SolroFen.Features.GridScripting
         {
             using (SaveFileDialog dialog = new SaveFileDialog())
             {
-                LaunchOptionsEditModel model = (LaunchOptionsEditModel)FdtQXsMYjB.Current;
+                LaunchOptionsEditModel model = (LaunchOptionsEditModel)launchOptionsBindingSource.Current;
                 if (model != null && !string.IsNullOrEmpty(model.Path))
                 {
                     string extension = Path.GetExtension(model.Path);
@@ -101,24 +101,24 @@ namespace SolroFen.Features.GridScripting
                 }
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    lIeQhDyk6l.Focus();
-                    lIeQhDyk6l.Text = dialog.FileName;
+                    pathTextBox.Focus();
+                    pathTextBox.Text = dialog.FileName;
                 }
             }
         }
 
         private void ApplyTemplateDefaults()
         {
-            LaunchOptionsEditModel current = (LaunchOptionsEditModel)FdtQXsMYjB.Current;
+            LaunchOptionsEditModel current = (LaunchOptionsEditModel)launchOptionsBindingSource.Current;
             if (current == null)
             {
                 return;
             }
-            GridScripterTemplate template = FMgQ8Z436N.Templates.FirstOrDefault((tomp) => tomp.Name == current.TemplateName);
+            GridScripterTemplate template = scriptingService.Templates.FirstOrDefault((tomp) => tomp.Name == current.TemplateName);
             if (template != null)
             {
-                lIeQhDyk6l.Focus();
-                lIeQhDyk6l.Text = template.DefaultOutputPath;
+                pathTextBox.Focus();
+                pathTextBox.Text = template.DefaultOutputPath;
             }
         }
 
@@ -126,9 +126,9 @@ namespace SolroFen.Features.GridScripting
         {
             try
             {
-                if (SXKQZN7oRQ == null)
+                if (scriptingJob == null)
                 {
-                    LaunchOptionsEditModel model = (LaunchOptionsEditModel)FdtQXsMYjB.Current;
+                    LaunchOptionsEditModel model = (LaunchOptionsEditModel)launchOptionsBindingSource.Current;
                     if (model == null)
                     {
                         // Both exceptions land in the catch below, so the panel stays as it was
@@ -136,7 +136,7 @@ namespace SolroFen.Features.GridScripting
                         throw new InvalidOperationException();
                     }
                     LaunchOptions launchOptions = model.LaunchOptions;
-                    GridScripterTemplate template = FMgQ8Z436N.Templates.FirstOrDefault((tomp) => tomp.Name == launchOptions.TemplateName);
+                    GridScripterTemplate template = scriptingService.Templates.FirstOrDefault((tomp) => tomp.Name == launchOptions.TemplateName);
                     if (template == null)
                     {
                         throw new InvalidOperationException();
@@ -162,7 +162,7 @@ namespace SolroFen.Features.GridScripting
                             }
                         }
                     }
-                    Cs4QyVOgmi = EditorObject.Create();
+                    editor = EditorObject.Create();
                     // Chained runs use the template's granularity and write one file per grain.
                     // Other runs produce a single Entire output to the editor, the clipboard or
                     // one file.
@@ -170,10 +170,10 @@ namespace SolroFen.Features.GridScripting
                     {
                         // A chained run starts with no path generator and an empty file list, so
                         // numbering restarts and files from an earlier run are not opened again.
-                        H3XQFweQqi = null;
-                        JtWQsIH9V2.Clear();
-                        SXKQZN7oRQ = new GridScriptingJob(
-                            Cs4QyVOgmi,
+                        filePathGenerator = null;
+                        outputFiles.Clear();
+                        scriptingJob = new GridScriptingJob(
+                            editor,
                             template,
                             parameters, launchOptions.ScriptingOptions,
                             template.Granularity,
@@ -183,8 +183,8 @@ namespace SolroFen.Features.GridScripting
                     }
                     else
                     {
-                        SXKQZN7oRQ = new GridScriptingJob(
-                            Cs4QyVOgmi,
+                        scriptingJob = new GridScriptingJob(
+                            editor,
                             template,
                             parameters, launchOptions.ScriptingOptions, ScriptingGranularity.Entire,
                             (grain) =>
@@ -205,15 +205,15 @@ namespace SolroFen.Features.GridScripting
                             (writer, previousError) => { },
                             (error) => OnScriptingCompleted(error, launchOptions));
                     }
-                    GridScriptingPool.Instance.Add(SXKQZN7oRQ);
+                    GridScriptingPool.Instance.Add(scriptingJob);
                     // Saving after the job starts also persists the IsDefault flags set above.
                     UpdateLaunchOptionsList();
                 }
                 else
                 {
-                    // This only requests cancellation. SXKQZN7oRQ stays set until
+                    // This only requests cancellation. scriptingJob stays set until
                     // OnScriptingCompleted runs.
-                    SXKQZN7oRQ.Cancel();
+                    scriptingJob.Cancel();
                 }
                 UpdateUI();
             }
@@ -226,22 +226,22 @@ namespace SolroFen.Features.GridScripting
 
         private IGridScriptingWriter CreateFileWriter(string directory, GridScriptingGrain grain)
         {
-            string dir = FMgQ8Z436N.ResolvePath(directory, grain);
+            string dir = scriptingService.ResolvePath(directory, grain);
             // The generator is kept while grains resolve to the same directory, so GetNext
             // continues its sequence there. A grain that resolves elsewhere starts a new sequence.
-            if (H3XQFweQqi is null || H3XQFweQqi.Directory != dir)
+            if (filePathGenerator is null || filePathGenerator.Directory != dir)
             {
-                H3XQFweQqi = new ChainFilePathGenerator(dir, Consts.DefaultFileExtension);
+                filePathGenerator = new ChainFilePathGenerator(dir, Consts.DefaultFileExtension);
             }
-            return new GridScriptingFileWriter(H3XQFweQqi.GetNext());
+            return new GridScriptingFileWriter(filePathGenerator.GetNext());
         }
 
         private void HandleFileScriptingGrainCompleted(GridScripterTemplate template, GridScriptingFileWriter writer, Exception error)
         {
-            // Entries are added on the UI thread, the same thread that later enumerates JtWQsIH9V2
+            // Entries are added on the UI thread, the same thread that later enumerates outputFiles
             // in OnScriptingCompleted.
             this.InvokeOnUIThread(() => {
-                this.JtWQsIH9V2.Add(new OutputFile()
+                this.outputFiles.Add(new OutputFile()
                 {
                     GridScripterTemplate = template,
                     Exception = error,
@@ -257,7 +257,7 @@ namespace SolroFen.Features.GridScripting
 
         private void ManageTemplates()
         {
-            string name = ((LaunchOptionsEditModel)FdtQXsMYjB.Current)?.Name;
+            string name = ((LaunchOptionsEditModel)launchOptionsBindingSource.Current)?.Name;
             UIHelper.BeginInvokeOnUI(new InvokeSettingsCommand(typeof(GridScripterTemplatesEditor), name).Execute);
         }
 
@@ -270,14 +270,14 @@ namespace SolroFen.Features.GridScripting
                 this.InvokeOnUIThread(() => OnScriptingCompleted(error, launchOptions));
                 return;
             }
-            // Clearing the job first matters: UpdateUI reads SXKQZN7oRQ for every state, and null
+            // Clearing the job first matters: UpdateUI reads scriptingJob for every state, and null
             // is what restores the Run text and re-enables the selection controls.
-            SXKQZN7oRQ = null;
+            scriptingJob = null;
             UpdateUI();
             // This applies to every outcome, including failure and cancellation.
             if (launchOptions.CloseLauncherAfterRun)
             {
-                B5TQJJn3dk.Hide();
+                launcherWindow.Hide();
             }
             if (error is null)
             {
@@ -288,7 +288,7 @@ namespace SolroFen.Features.GridScripting
                 {
                     // Files open in the order their grains completed. Methods other than Shell and
                     // Editor open nothing here.
-                    foreach (OutputFile outFile in this.JtWQsIH9V2)
+                    foreach (OutputFile outFile in this.outputFiles)
                     {
                         try
                         {
@@ -328,7 +328,7 @@ namespace SolroFen.Features.GridScripting
                     UIConnectionGroupInfo connectionGroup;
                     try
                     {
-                        connectionGroup = new UIConnectionGroupInfo(this.Cs4QyVOgmi.CreateUIRegisteredServer());
+                        connectionGroup = new UIConnectionGroupInfo(this.editor.CreateUIRegisteredServer());
                     }
                     catch (Exception)
                     {
