@@ -20,26 +20,26 @@ namespace SolroFen.Ssms.Editor.History
 
             // A new recipient is created for every search, so matches from an earlier run never
             // reach this one.
-            KtT0pVsrig = new ScriptHistorySearchRecipient(y9J0zS24GM, 100);
+            searchResults = new ScriptHistorySearchRecipient(tabControl, 100);
             Text = Text + YxqdLRlqXnbpqhdQeN.yrT0VWt3snMpUSqhDZ.v8bbhEQUtn5(68746);
-            lDK0JGDA28.Start();
+            _resultsExpander.Start();
             // The Find button's caption is stored before the search starts, so the completion
             // callback can set it back.
-            callbacks.findButtonOriginalText = VYFHGCCoqu.Text;
+            callbacks.findButtonOriginalText = btSearch.Text;
             // Resolves the chosen range, relative or custom, into concrete bounds. Either bound
             // may come back null.
             CombineDateRange().CalcRealRange(out aFrom, out aUntil);
             // Size limits are entered in kilobytes and passed in bytes, so 5 becomes 5120. An
             // unchecked limit is passed as null, which leaves that bound open. The file path
             // filters only while "File path:" is chosen.
-            ScriptHistorySearchWorker.Do(QBIHaqs8r4.Text, DUPHbCKjlo.Text, MAdH1vOhqc.Checked, GetSearchMethod(), GetTargetFiles(),
-                rbSearchFiltered.Checked ? GpIHtXWnKv.Text : null, GetReplaceMethod(), aFrom, aUntil, tR8HFZe8pD.Checked ? (long?)(long)(1024 * IM7HyRHkHm.Value) : null,
-                g4IHq7ipK0.Checked ? (long?)(long)(1024 * tiNH3F6YJm.Value) : null, KtT0pVsrig.OnMatch, callbacks.OnSearchCompleted);
+            ScriptHistorySearchWorker.Do(QBInput.Text, serverCombo.Text, CbSqlText.Checked, GetSearchMethod(), GetTargetFiles(),
+                rbSearchFiltered.Checked ? databaseCombo.Text : null, GetReplaceMethod(), aFrom, aUntil, CbTimeInterval.Checked ? (long?)(long)(1024 * IntervalMinutesTb.Value) : null,
+                cbLimit.Checked ? (long?)(long)(1024 * limitInput.Value) : null, searchResults.OnMatch, callbacks.OnSearchCompleted);
             // Moves the current text to the front of the dropdown history and drops any earlier
             // copy of it, so the list has no duplicates and holds at most 30 entries. This assumes
             // DataSource is already a string array; any other type makes the cast throw.
-            DUPHbCKjlo.DataSource = new[] { DUPHbCKjlo.Text }.Concat(((string[])DUPHbCKjlo.DataSource).Except(new[] { DUPHbCKjlo.Text })).Take(30).ToArray();
-            AAt0XM6Jbp();
+            serverCombo.DataSource = new[] { serverCombo.Text }.Concat(((string[])serverCombo.DataSource).Except(new[] { serverCombo.Text })).Take(30).ToArray();
+            UpdateControlsState();
         }
 
         #region Search terms
@@ -120,38 +120,38 @@ namespace SolroFen.Ssms.Editor.History
             // With no date option checked, the default range is returned, so the search has no
             // date filter.
             var result = new DateRange();
-            if (fdjHsSPnrG.Checked)
+            if (rbDate2.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.WithinLastHour;
                 result = range;
             }
-            else if (DhXH8dT14Y.Checked)
+            else if (rbDate3.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.WithinLastDay;
                 result = range;
             }
-            else if (JSDHQAfKky.Checked)
+            else if (rbDate4.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.WithinLastWeek;
                 result = range;
             }
-            else if (eaFH2ZCO1q.Checked)
+            else if (rbDate5.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.PastMonth;
                 result = range;
             }
-            else if (TIQHEIiscd.Checked)
+            else if (rbDateCustom.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.Custom;
                 // A custom bound counts only when its checkbox is ticked; otherwise that end stays
                 // null and open.
-                range.CustomDateFrom = C9KHn3wmqh.Checked ? r4SHwnGOee.Value : (DateTime?)null;
-                range.CustomDateTo = IxoHBKukSN.Checked ? p4oHYUkIpc.Value : (DateTime?)null;
+                range.CustomDateFrom = cbDateFrom.Checked ? dateFromCb.Value : (DateTime?)null;
+                range.CustomDateTo = cbDateTo.Checked ? dateToCb.Value : (DateTime?)null;
                 result = range;
             }
             return result;
@@ -165,33 +165,33 @@ namespace SolroFen.Ssms.Editor.History
             switch (e.DateRangeType)
             {
                 case DateRangeType.NotSpecified:
-                    ruBHCov99G.Checked = true;
+                    rbDate1.Checked = true;
                     break;
                 case DateRangeType.WithinLastHour:
-                    fdjHsSPnrG.Checked = true;
+                    rbDate2.Checked = true;
                     break;
                 case DateRangeType.WithinLastDay:
-                    DhXH8dT14Y.Checked = true;
+                    rbDate3.Checked = true;
                     break;
                 case DateRangeType.WithinLastWeek:
-                    JSDHQAfKky.Checked = true;
+                    rbDate4.Checked = true;
                     break;
                 case DateRangeType.PastMonth:
-                    eaFH2ZCO1q.Checked = true;
+                    rbDate5.Checked = true;
                     break;
                 case DateRangeType.Custom:
-                    TIQHEIiscd.Checked = true;
+                    rbDateCustom.Checked = true;
                     // A missing custom bound leaves its checkbox and picker as they were, not
                     // cleared.
                     if (e.CustomDateFrom.HasValue)
                     {
-                        C9KHn3wmqh.Checked = true;
-                        r4SHwnGOee.Value = e.CustomDateFrom.Value;
+                        cbDateFrom.Checked = true;
+                        dateFromCb.Value = e.CustomDateFrom.Value;
                     }
                     if (e.CustomDateTo.HasValue)
                     {
-                        IxoHBKukSN.Checked = true;
-                        p4oHYUkIpc.Value = e.CustomDateTo.Value;
+                        cbDateTo.Checked = true;
+                        dateToCb.Value = e.CustomDateTo.Value;
                     }
                     break;
             }
@@ -220,9 +220,9 @@ namespace SolroFen.Ssms.Editor.History
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
-            if (disposing && KKr05JC0F0 != null)
+            if (disposing && components != null)
             {
-                KKr05JC0F0.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -21,9 +21,9 @@ namespace SolroFen.Ssms.Editor.History
 			{
 				Close();
 			}
-			else if (SDr9YEAVUY1l0tewLQjH(e) && qfxoJKAVqjE9Q7HVsdEN(e) && e.KeyCode == Keys.C)
+			else if (IsControlPressed(e) && IsShiftPressed(e) && e.KeyCode == Keys.C)
 			{
-				FBUBVuAVLqSj91lor9hK();
+				CollectGarbage();
 			}
 		}
 
@@ -38,7 +38,7 @@ namespace SolroFen.Ssms.Editor.History
 			// because after hiding it would keep going unseen.
 			if (ScriptHistorySearchWorker.InProgress)
 			{
-				aJlvmbAaGWrrnqUKQfSy();
+				AbortSearchWorker();
 			}
 			e.Cancel = true;
 			Hide();
@@ -52,7 +52,7 @@ namespace SolroFen.Ssms.Editor.History
 		{
 			// Shows zero whenever no search is running, so a value left from a finished search is
 			// never displayed.
-			VYFHGCCoqu.Text = string.Format("{0}", (object)(ScriptHistorySearchWorker.InProgress ? X4ejuxAVGWOHo78RgsVu() : 0));
+			btSearch.Text = string.Format("{0}", (object)(ScriptHistorySearchWorker.InProgress ? GetSearchProgress() : 0));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -61,14 +61,14 @@ namespace SolroFen.Ssms.Editor.History
 			var dialog = new FolderBrowserDialog();
 			try
 			{
-				dialog.SelectedPath = QBIHaqs8r4.Text;
+				dialog.SelectedPath = QBInput.Text;
 				dialog.ShowNewFolderButton = false;
 				dialog.Description = "Select folder to search in:";
 				// The path text is changed only on OK; a cancelled dialog leaves the typed path as
 				// it was.
 				if (dialog.ShowDialog() == DialogResult.OK)
 				{
-					QBIHaqs8r4.Text = dialog.SelectedPath;
+					QBInput.Text = dialog.SelectedPath;
 				}
 			}
 			finally
@@ -85,29 +85,29 @@ namespace SolroFen.Ssms.Editor.History
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button3_Click(object sender, EventArgs e)
 		{
-			QBIHaqs8r4.Text = (string)gQD1l5AVpohRQ1N9Mkly(uI4N6AAV9d2OXfvWfWvB(SolroFenSettings.Instance));
+			QBInput.Text = (string)ExpandVariables(GetEditorHistoryPath(SolroFenSettings.Instance));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void button6_Click(object sender, EventArgs e)
 		{
-			JcR0SiuVYg();
+			RunSearch();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void tabControl1_Selected(object sender, TabControlEventArgs e)
 		{
-			if (e.TabPage == cguHjVIK53)
+			if (e.TabPage == tbSearch)
 			{
 				// Focus is deferred until the tab switch finishes, since focusing during the
 				// Selected event can be overridden by the tab control.
 				this.BeginInvoke(new Action(() =>
 				                            {
-												DUPHbCKjlo.Focus();
-												DUPHbCKjlo.SelectAll();
+												serverCombo.Focus();
+												serverCombo.SelectAll();
 				                            }));
 			}
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -120,9 +120,9 @@ namespace SolroFen.Ssms.Editor.History
 
 			int tabIndex = -1;
 			// The loop stops at the first tab whose rectangle holds the click point.
-			for (int index = 0; index < y9J0zS24GM.TabCount && tabIndex == -1; index++)
+			for (int index = 0; index < tabControl.TabCount && tabIndex == -1; index++)
 			{
-				Rectangle tabRect = y9J0zS24GM.GetTabRect(index);
+				Rectangle tabRect = tabControl.GetTabRect(index);
 				if (tabRect.Contains(e.Location))
 				{
 					tabIndex = index;
@@ -133,7 +133,7 @@ namespace SolroFen.Ssms.Editor.History
 			// menu.
 			if (tabIndex > 0)
 			{
-				uOghHYAVyCr7DhtGmP4P(FLM0aSUrqE(tabIndex), y9J0zS24GM, e.Location);
+				ShowDropDown(CreateTabContextMenu(tabIndex), tabControl, e.Location);
 			}
 		}
 
@@ -144,11 +144,11 @@ namespace SolroFen.Ssms.Editor.History
 			{
 				// Each time the window reappears it returns to the same tab with its text box
 				// focused and selected, ready for new input.
-				y9J0zS24GM.SelectedTab = cguHjVIK53;
+				tabControl.SelectedTab = tbSearch;
 				this.BeginInvoke(new Action(() =>
 				                            {
-												DUPHbCKjlo.Focus();
-												DUPHbCKjlo.SelectAll();
+												serverCombo.Focus();
+												serverCombo.SelectAll();
 				                            }));
 			}
 		}
@@ -164,67 +164,67 @@ namespace SolroFen.Ssms.Editor.History
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void checkBox10_CheckedChanged(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void checkBoxChanged(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void comboBox6_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void comboBox6_SelectedValueChanged(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void radioButton1_CheckedChanged(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void radioButton1_CheckedChanged_1(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void comboBox6_SelectedIndexChanged_1(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void comboBox14_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void comboBox6_SelectedItemChanged(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void comboBox7_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void textBox2_TextChanged(object sender, EventArgs e)
 		{
-			AAt0XM6Jbp();
+			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -236,13 +236,13 @@ namespace SolroFen.Ssms.Editor.History
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RestoreFirstNumericValue(Exception e)
 		{
-			kbRmlmAadeRbPkKMUint(IM7HyRHkHm, OHwydFAVRmLfU2VYgwQu(IM7HyRHkHm));
+			SetNumericValue(IntervalMinutesTb, GetNumericMinimum(IntervalMinutesTb));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RestoreSecondNumericValue(Exception e)
 		{
-			kbRmlmAadeRbPkKMUint(tiNH3F6YJm, OHwydFAVRmLfU2VYgwQu(tiNH3F6YJm));
+			SetNumericValue(limitInput, GetNumericMinimum(limitInput));
 		}
 	}
 }

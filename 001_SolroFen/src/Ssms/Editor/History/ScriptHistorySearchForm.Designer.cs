@@ -6,8 +6,7 @@ using SolroFen.Settings;
 namespace SolroFen.Ssms.Editor.History
 {
     /// <summary>
-    /// The layout, and the join of the pieces: the .2/.3 pieces name the controls and methods of
-    /// the first piece with obfuscated names, and the 20-char methods are the helpers of .4.
+    /// The layout.
     /// </summary>
     public partial class ScriptHistorySearchForm
     {
@@ -15,46 +14,7 @@ namespace SolroFen.Ssms.Editor.History
         private RadioButton B1dHXBwYsl, JvkHdctXNR, JJ0HSBRRkp;
         private RadioButton AxpH96bwUS, YtwHiVlAOY, Ja5HuQREsv, zYpHcW1R9Z;
 
-        private ScriptHistorySearchRecipient KtT0pVsrig { get => searchResults; set => searchResults = value; }
-        private IContainer KKr05JC0F0 => components;
-        private Timer lDK0JGDA28 => _resultsExpander;
-        private TabControl y9J0zS24GM => tabControl;
-        private TabPage cguHjVIK53 => tbSearch;
-        private Button VYFHGCCoqu => btSearch;
-        private TextBox QBIHaqs8r4 => QBInput;
-        private ComboBox DUPHbCKjlo => serverCombo;
-        private ComboBox GpIHtXWnKv => databaseCombo;
-        private CheckBox MAdH1vOhqc => CbSqlText;
-        private CheckBox tR8HFZe8pD => CbTimeInterval;
-        private CheckBox g4IHq7ipK0 => cbLimit;
-        private NumericUpDown IM7HyRHkHm => IntervalMinutesTb;
-        private NumericUpDown tiNH3F6YJm => limitInput;
-        private RadioButton ruBHCov99G => rbDate1;
-        private RadioButton fdjHsSPnrG => rbDate2;
-        private RadioButton DhXH8dT14Y => rbDate3;
-        private RadioButton JSDHQAfKky => rbDate4;
-        private RadioButton eaFH2ZCO1q => rbDate5;
-        private RadioButton TIQHEIiscd => rbDateCustom;
-        private CheckBox C9KHn3wmqh => cbDateFrom;
-        private CheckBox IxoHBKukSN => cbDateTo;
-        private DateTimePicker r4SHwnGOee => dateFromCb;
-        private DateTimePicker p4oHYUkIpc => dateToCb;
-
-        private void AAt0XM6Jbp() => UpdateControlsState();
-        private void JcR0SiuVYg() => RunSearch();
-        private ContextMenuStrip FLM0aSUrqE(int tabIndex) => CreateTabContextMenu(tabIndex);
         private bool AnyResults() => tabControl.TabCount > 1;
-
-        private static bool SDr9YEAVUY1l0tewLQjH(KeyEventArgs e) => IsControlPressed(e);
-        private static bool qfxoJKAVqjE9Q7HVsdEN(KeyEventArgs e) => IsShiftPressed(e);
-        private static void FBUBVuAVLqSj91lor9hK() => CollectGarbage();
-        private static void aJlvmbAaGWrrnqUKQfSy() => AbortSearchWorker();
-        private static int X4ejuxAVGWOHo78RgsVu() => GetSearchProgress();
-        private static string gQD1l5AVpohRQ1N9Mkly(string path) => ExpandVariables(path);
-        private static string uI4N6AAV9d2OXfvWfWvB(SolroFenSettings settings) => GetEditorHistoryPath(settings);
-        private static void uOghHYAVyCr7DhtGmP4P(ContextMenuStrip menu, Control control, Point position) => ShowDropDown(menu, control, position);
-        private static void kbRmlmAadeRbPkKMUint(NumericUpDown numericUpDown, decimal value) => SetNumericValue(numericUpDown, value);
-        private static decimal OHwydFAVRmLfU2VYgwQu(NumericUpDown numericUpDown) => GetNumericMinimum(numericUpDown);
 
         private sealed partial class gk
         {
