@@ -15,8 +15,8 @@ namespace SolroFen.Ssms.Editor.History
         private void RunSearch()
         {
             DateTime? aFrom, aUntil;
-            var callbacks = new gk();
-            callbacks.akm = this;
+            var callbacks = new SearchCallbacks();
+            callbacks.form = this;
 
             // A new recipient is created for every search, so matches from an earlier run never
             // reach this one.
@@ -49,30 +49,30 @@ namespace SolroFen.Ssms.Editor.History
         {
             // When neither of the first two options is checked, the result falls through to Regex.
             // A form with nothing checked therefore searches by regex.
-            return AwlHAF7LBj.Checked ? SearchMethod.PlainText : W1gH6dLGvB.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
+            return rbSearchPlainText.Checked ? SearchMethod.PlainText : rbSearchWildcards.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetSearchMethod(SearchMethod e)
         {
-            AwlHAF7LBj.Checked = (e == SearchMethod.PlainText);
-            W1gH6dLGvB.Checked = (e == SearchMethod.Wildcards);
-            TSmHPVG6Rn.Checked = (e == SearchMethod.Regex);
+            rbSearchPlainText.Checked = (e == SearchMethod.PlainText);
+            rbSearchWildcards.Checked = (e == SearchMethod.Wildcards);
+            rbSearchRegex.Checked = (e == SearchMethod.Regex);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private SearchMethod GetReplaceMethod()
         {
             // Uses the same fallback as the search method: no check means Regex.
-            return B1dHXBwYsl.Checked ? SearchMethod.PlainText : JvkHdctXNR.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
+            return rbFilePathPlainText.Checked ? SearchMethod.PlainText : rbFilePathWildcards.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetReplaceMethod(SearchMethod e)
         {
-            B1dHXBwYsl.Checked = (e == SearchMethod.PlainText);
-            JvkHdctXNR.Checked = (e == SearchMethod.Wildcards);
-            JJ0HSBRRkp.Checked = (e == SearchMethod.Regex);
+            rbFilePathPlainText.Checked = (e == SearchMethod.PlainText);
+            rbFilePathWildcards.Checked = (e == SearchMethod.Wildcards);
+            rbFilePathRegex.Checked = (e == SearchMethod.Regex);
         }
 
         #endregion
@@ -86,15 +86,15 @@ namespace SolroFen.Ssms.Editor.History
         [MethodImpl(MethodImplOptions.NoInlining)]
         private TargetFiles GetTargetFiles()
         {
-            if (AxpH96bwUS.Checked)
+            if (rbFilesAll.Checked)
             {
                 return TargetFiles.All;
             }
-            if (YtwHiVlAOY.Checked)
+            if (rbFilesSaved.Checked)
             {
                 return TargetFiles.Saved;
             }
-            if (Ja5HuQREsv.Checked)
+            if (rbFilesUnsaved.Checked)
             {
                 return TargetFiles.Unsaved;
             }
@@ -104,10 +104,10 @@ namespace SolroFen.Ssms.Editor.History
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetTargetFiles(TargetFiles e)
         {
-            AxpH96bwUS.Checked = (e == TargetFiles.All);
-            YtwHiVlAOY.Checked = (e == TargetFiles.Saved);
-            Ja5HuQREsv.Checked = (e == TargetFiles.Unsaved);
-            zYpHcW1R9Z.Checked = (e == TargetFiles.ActiveOnly);
+            rbFilesAll.Checked = (e == TargetFiles.All);
+            rbFilesSaved.Checked = (e == TargetFiles.Saved);
+            rbFilesUnsaved.Checked = (e == TargetFiles.Unsaved);
+            rbFilesActiveOnly.Checked = (e == TargetFiles.ActiveOnly);
         }
 
         #endregion

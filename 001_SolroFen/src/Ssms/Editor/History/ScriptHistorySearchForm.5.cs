@@ -11,25 +11,25 @@ namespace SolroFen.Ssms.Editor.History
 {
     public partial class ScriptHistorySearchForm : Form
     {
-        private sealed partial class gk
+        private sealed partial class SearchCallbacks
         {
             public void OnSearchCompleted(Exception exception)
             {
                 // Completion order: the recipient is finished and cleared first, so a tab context
                 // menu opened afterwards finds no running search and enables closing every tab.
-                akm.searchResults.OnComplete();
-                akm.searchResults = null;
-                akm.Text = StringUtils.RemoveSubTitle(akm.Text, "");
-                akm.btSearch.Text = findButtonOriginalText;
+                form.searchResults.OnComplete();
+                form.searchResults = null;
+                form.Text = StringUtils.RemoveSubTitle(form.Text, "");
+                form.btSearch.Text = findButtonOriginalText;
                 // The timer is disposed here, so each search must create a new one before it
                 // starts.
-                akm._resultsExpander.Dispose();
-                akm.UpdateControlsState();
+                form._resultsExpander.Dispose();
+                form.UpdateControlsState();
                 // A null exception means the search ended without error; otherwise the form stays
                 // usable and the message is shown over it.
                 if (exception != null)
                 {
-                    MessageForm.Show(akm, exception.Message, "");
+                    MessageForm.Show(form, exception.Message, "");
                 }
             }
         }

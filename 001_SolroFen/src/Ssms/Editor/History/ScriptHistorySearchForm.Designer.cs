@@ -10,15 +10,15 @@ namespace SolroFen.Ssms.Editor.History
     /// </summary>
     public partial class ScriptHistorySearchForm
     {
-        private RadioButton AwlHAF7LBj, W1gH6dLGvB, TSmHPVG6Rn;
-        private RadioButton B1dHXBwYsl, JvkHdctXNR, JJ0HSBRRkp;
-        private RadioButton AxpH96bwUS, YtwHiVlAOY, Ja5HuQREsv, zYpHcW1R9Z;
+        private RadioButton rbSearchPlainText, rbSearchWildcards, rbSearchRegex;
+        private RadioButton rbFilePathPlainText, rbFilePathWildcards, rbFilePathRegex;
+        private RadioButton rbFilesAll, rbFilesSaved, rbFilesUnsaved, rbFilesActiveOnly;
 
         private bool AnyResults() => tabControl.TabCount > 1;
 
-        private sealed partial class gk
+        private sealed partial class SearchCallbacks
         {
-            public ScriptHistorySearchForm akm;
+            public ScriptHistorySearchForm form;
             public string findButtonOriginalText;
         }
 
@@ -31,9 +31,9 @@ namespace SolroFen.Ssms.Editor.History
             serverCombo = new ComboBox { Width = 360 };
             databaseCombo = new ComboBox { Width = 360 };
             CbSqlText = new CheckBox { Text = "Match case", AutoSize = true };
-            AwlHAF7LBj = Radio("Plain text"); W1gH6dLGvB = Radio("Wildcards"); TSmHPVG6Rn = Radio("Regex");
-            B1dHXBwYsl = Radio("Plain text"); JvkHdctXNR = Radio("Wildcards"); JJ0HSBRRkp = Radio("Regex");
-            AxpH96bwUS = Radio("All"); YtwHiVlAOY = Radio("Saved"); Ja5HuQREsv = Radio("Unsaved"); zYpHcW1R9Z = Radio("Active only");
+            rbSearchPlainText = Radio("Plain text"); rbSearchWildcards = Radio("Wildcards"); rbSearchRegex = Radio("Regex");
+            rbFilePathPlainText = Radio("Plain text"); rbFilePathWildcards = Radio("Wildcards"); rbFilePathRegex = Radio("Regex");
+            rbFilesAll = Radio("All"); rbFilesSaved = Radio("Saved"); rbFilesUnsaved = Radio("Unsaved"); rbFilesActiveOnly = Radio("Active only");
             rbSearchAll = Radio("Any file"); rbSearchFiltered = Radio("File path:");
             rbDate1 = Radio("Any time"); rbDate2 = Radio("Last hour"); rbDate3 = Radio("Last day");
             rbDate4 = Radio("Last week"); rbDate5 = Radio("Past month"); rbDateCustom = Radio("Custom");
@@ -49,7 +49,7 @@ namespace SolroFen.Ssms.Editor.History
             btReset = new Button { Text = "Default folder", AutoSize = true };
             btCancel = new Button { Text = "Close" };
             filterGroup = new GroupBox { Text = "", AutoSize = true };
-            filterGroup.Controls.Add(Row(databaseCombo, B1dHXBwYsl, JvkHdctXNR, JJ0HSBRRkp));
+            filterGroup.Controls.Add(Row(databaseCombo, rbFilePathPlainText, rbFilePathWildcards, rbFilePathRegex));
             dateGroup = new GroupBox { Text = "Saved", AutoSize = true };
             dateGroup.Controls.Add(Row(rbDate1, rbDate2, rbDate3, rbDate4, rbDate5, rbDateCustom, cbDateFrom, dateFromCb, cbDateTo, dateToCb));
             limitsGroup = new GroupBox { Text = "Size", AutoSize = true };
@@ -60,9 +60,9 @@ namespace SolroFen.Ssms.Editor.History
             {
                 Row(new Label { Text = "Folder:", AutoSize = true }, QBInput, browseButton),
                 Row(new Label { Text = "Find:", AutoSize = true }, serverCombo, CbSqlText),
-                Row(AwlHAF7LBj, W1gH6dLGvB, TSmHPVG6Rn),
+                Row(rbSearchPlainText, rbSearchWildcards, rbSearchRegex),
                 Row(rbSearchAll, rbSearchFiltered), filterGroup,
-                Row(AxpH96bwUS, YtwHiVlAOY, Ja5HuQREsv, zYpHcW1R9Z),
+                Row(rbFilesAll, rbFilesSaved, rbFilesUnsaved, rbFilesActiveOnly),
                 dateGroup, limitsGroup, buttonsPanel
             });
             tbSearch = new TabPage { Text = "Search" };
