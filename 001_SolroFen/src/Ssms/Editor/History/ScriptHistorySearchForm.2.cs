@@ -22,7 +22,7 @@ namespace SolroFen.Ssms.Editor.History
             // reach this one.
             searchResults = new ScriptHistorySearchRecipient(tabControl, 100);
             Text = Text + YxqdLRlqXnbpqhdQeN.yrT0VWt3snMpUSqhDZ.v8bbhEQUtn5(68746);
-            _resultsExpander.Start();
+            _progressTimer.Start();
             // The Find button's caption is stored before the search starts, so the completion
             // callback can set it back.
             callbacks.findButtonOriginalText = btSearch.Text;
@@ -32,13 +32,13 @@ namespace SolroFen.Ssms.Editor.History
             // Size limits are entered in kilobytes and passed in bytes, so 5 becomes 5120. An
             // unchecked limit is passed as null, which leaves that bound open. The file path
             // filters only while "File path:" is chosen.
-            ScriptHistorySearchWorker.Do(QBInput.Text, serverCombo.Text, CbSqlText.Checked, GetSearchMethod(), GetTargetFiles(),
-                rbSearchFiltered.Checked ? databaseCombo.Text : null, GetReplaceMethod(), aFrom, aUntil, CbTimeInterval.Checked ? (long?)(long)(1024 * IntervalMinutesTb.Value) : null,
-                cbLimit.Checked ? (long?)(long)(1024 * limitInput.Value) : null, searchResults.OnMatch, callbacks.OnSearchCompleted);
+            ScriptHistorySearchWorker.Do(folderInput.Text, patternCombo.Text, cbMatchCase.Checked, GetSearchMethod(), GetTargetFiles(),
+                rbSearchFiltered.Checked ? filePathCombo.Text : null, GetFilePathMethod(), aFrom, aUntil, cbMinSize.Checked ? (long?)(long)(1024 * minSizeInput.Value) : null,
+                cbMaxSize.Checked ? (long?)(long)(1024 * maxSizeInput.Value) : null, searchResults.OnMatch, callbacks.OnSearchCompleted);
             // Moves the current text to the front of the dropdown history and drops any earlier
             // copy of it, so the list has no duplicates and holds at most 30 entries. This assumes
             // DataSource is already a string array; any other type makes the cast throw.
-            serverCombo.DataSource = new[] { serverCombo.Text }.Concat(((string[])serverCombo.DataSource).Except(new[] { serverCombo.Text })).Take(30).ToArray();
+            patternCombo.DataSource = new[] { patternCombo.Text }.Concat(((string[])patternCombo.DataSource).Except(new[] { patternCombo.Text })).Take(30).ToArray();
             UpdateControlsState();
         }
 
@@ -61,14 +61,14 @@ namespace SolroFen.Ssms.Editor.History
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private SearchMethod GetReplaceMethod()
+        private SearchMethod GetFilePathMethod()
         {
             // Uses the same fallback as the search method: no check means Regex.
             return rbFilePathPlainText.Checked ? SearchMethod.PlainText : rbFilePathWildcards.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SetReplaceMethod(SearchMethod e)
+        private void SetFilePathMethod(SearchMethod e)
         {
             rbFilePathPlainText.Checked = (e == SearchMethod.PlainText);
             rbFilePathWildcards.Checked = (e == SearchMethod.Wildcards);
@@ -150,8 +150,8 @@ namespace SolroFen.Ssms.Editor.History
                 range.DateRangeType = DateRangeType.Custom;
                 // A custom bound counts only when its checkbox is ticked; otherwise that end stays
                 // null and open.
-                range.CustomDateFrom = cbDateFrom.Checked ? dateFromCb.Value : (DateTime?)null;
-                range.CustomDateTo = cbDateTo.Checked ? dateToCb.Value : (DateTime?)null;
+                range.CustomDateFrom = cbDateFrom.Checked ? dateFromPicker.Value : (DateTime?)null;
+                range.CustomDateTo = cbDateTo.Checked ? dateToPicker.Value : (DateTime?)null;
                 result = range;
             }
             return result;
@@ -186,25 +186,25 @@ namespace SolroFen.Ssms.Editor.History
                     if (e.CustomDateFrom.HasValue)
                     {
                         cbDateFrom.Checked = true;
-                        dateFromCb.Value = e.CustomDateFrom.Value;
+                        dateFromPicker.Value = e.CustomDateFrom.Value;
                     }
                     if (e.CustomDateTo.HasValue)
                     {
                         cbDateTo.Checked = true;
-                        dateToCb.Value = e.CustomDateTo.Value;
+                        dateToPicker.Value = e.CustomDateTo.Value;
                     }
                     break;
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private ContextMenuStrip CreateTabContextMenu(int e)
+        private ContextMenuStrip CreateTabContextMenu(int tabIndex)
         {
             var menuState = new TabCloseHandler();
             menuState.form = this;
             // The tab index is captured per menu, so each menu's handlers act on the tab it was
             // built for.
-            menuState.tabIndex = e;
+            menuState.tabIndex = tabIndex;
             var menu = new ContextMenuStrip();
             menu.Items.Add(YxqdLRlqXnbpqhdQeN.yrT0VWt3snMpUSqhDZ.v8bbhEQUtn5(63978), null, new EventHandler(menuState.RemoveTab));
             // The Opening handler runs before each display, which lets the item state follow the

@@ -32,7 +32,7 @@ namespace SolroFen.Ssms.Editor.History
 		/// and can be shown again without being rebuilt.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ScriptHticorySearchForm_FormClosing(object sender, CancelEventArgs e)
+		private void ScriptHistorySearchForm_Closing(object sender, CancelEventArgs e)
 		{
 			// A search still running when the user dismisses the window is handled here first,
 			// because after hiding it would keep going unseen.
@@ -48,7 +48,7 @@ namespace SolroFen.Ssms.Editor.History
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void updateTimer_Tick(object sender, EventArgs e)
+		private void progressTimer_Tick(object sender, EventArgs e)
 		{
 			// Shows zero whenever no search is running, so a value left from a finished search is
 			// never displayed.
@@ -56,19 +56,19 @@ namespace SolroFen.Ssms.Editor.History
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void button4_Click(object sender, EventArgs e)
+		private void browseButton_Click(object sender, EventArgs e)
 		{
 			var dialog = new FolderBrowserDialog();
 			try
 			{
-				dialog.SelectedPath = QBInput.Text;
+				dialog.SelectedPath = folderInput.Text;
 				dialog.ShowNewFolderButton = false;
 				dialog.Description = "Select folder to search in:";
 				// The path text is changed only on OK; a cancelled dialog leaves the typed path as
 				// it was.
 				if (dialog.ShowDialog() == DialogResult.OK)
 				{
-					QBInput.Text = dialog.SelectedPath;
+					folderInput.Text = dialog.SelectedPath;
 				}
 			}
 			finally
@@ -83,19 +83,19 @@ namespace SolroFen.Ssms.Editor.History
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void button3_Click(object sender, EventArgs e)
+		private void btDefaultFolder_Click(object sender, EventArgs e)
 		{
-			QBInput.Text = (string)ExpandVariables(GetEditorHistoryPath(SolroFenSettings.Instance));
+			folderInput.Text = (string)ExpandVariables(GetEditorHistoryPath(SolroFenSettings.Instance));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void button6_Click(object sender, EventArgs e)
+		private void btSearch_Click(object sender, EventArgs e)
 		{
 			RunSearch();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void tabControl1_Selected(object sender, TabControlEventArgs e)
+		private void tabControl_Selected(object sender, TabControlEventArgs e)
 		{
 			if (e.TabPage == tbSearch)
 			{
@@ -103,15 +103,15 @@ namespace SolroFen.Ssms.Editor.History
 				// Selected event can be overridden by the tab control.
 				this.BeginInvoke(new Action(() =>
 				                            {
-												serverCombo.Focus();
-												serverCombo.SelectAll();
+												patternCombo.Focus();
+												patternCombo.SelectAll();
 				                            }));
 			}
 			UpdateControlsState();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void tabControl1_MouseClick(object sender, MouseEventArgs e)
+		private void tabControl_MouseDown(object sender, MouseEventArgs e)
 		{
 			if (e.Button != MouseButtons.Right)
 			{
@@ -147,14 +147,14 @@ namespace SolroFen.Ssms.Editor.History
 				tabControl.SelectedTab = tbSearch;
 				this.BeginInvoke(new Action(() =>
 				                            {
-												serverCombo.Focus();
-												serverCombo.SelectAll();
+												patternCombo.Focus();
+												patternCombo.SelectAll();
 				                            }));
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void ApplySettings()
+		private void SaveSettings()
 		{
 			// Settings are stored under the form's type name, so renaming the class leaves earlier
 			// saved settings unread.
@@ -186,7 +186,7 @@ namespace SolroFen.Ssms.Editor.History
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void radioButton1_CheckedChanged(object sender, EventArgs e)
+		private void radioButtonChanged(object sender, EventArgs e)
 		{
 			UpdateControlsState();
 		}
@@ -236,13 +236,13 @@ namespace SolroFen.Ssms.Editor.History
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RestoreFirstNumericValue(Exception e)
 		{
-			SetNumericValue(IntervalMinutesTb, GetNumericMinimum(IntervalMinutesTb));
+			SetNumericValue(minSizeInput, GetNumericMinimum(minSizeInput));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void RestoreSecondNumericValue(Exception e)
 		{
-			SetNumericValue(limitInput, GetNumericMinimum(limitInput));
+			SetNumericValue(maxSizeInput, GetNumericMinimum(maxSizeInput));
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace SolroFen.Ssms.Editor.History
                 form.btSearch.Text = findButtonOriginalText;
                 // The timer is disposed here, so each search must create a new one before it
                 // starts.
-                form._resultsExpander.Dispose();
+                form._progressTimer.Dispose();
                 form.UpdateControlsState();
                 // A null exception means the search ended without error; otherwise the form stays
                 // usable and the message is shown over it.

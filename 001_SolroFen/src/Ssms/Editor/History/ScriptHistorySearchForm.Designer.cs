@@ -26,11 +26,11 @@ namespace SolroFen.Ssms.Editor.History
         {
             components = new Container();
             var browseButton = new Button { Text = "...", Width = 30 };
-            browseButton.Click += button4_Click;
-            QBInput = new TextBox { Width = 360 };
-            serverCombo = new ComboBox { Width = 360 };
-            databaseCombo = new ComboBox { Width = 360 };
-            CbSqlText = new CheckBox { Text = "Match case", AutoSize = true };
+            browseButton.Click += browseButton_Click;
+            folderInput = new TextBox { Width = 360 };
+            patternCombo = new ComboBox { Width = 360 };
+            filePathCombo = new ComboBox { Width = 360 };
+            cbMatchCase = new CheckBox { Text = "Match case", AutoSize = true };
             rbSearchPlainText = Radio("Plain text"); rbSearchWildcards = Radio("Wildcards"); rbSearchRegex = Radio("Regex");
             rbFilePathPlainText = Radio("Plain text"); rbFilePathWildcards = Radio("Wildcards"); rbFilePathRegex = Radio("Regex");
             rbFilesAll = Radio("All"); rbFilesSaved = Radio("Saved"); rbFilesUnsaved = Radio("Unsaved"); rbFilesActiveOnly = Radio("Active only");
@@ -39,27 +39,27 @@ namespace SolroFen.Ssms.Editor.History
             rbDate4 = Radio("Last week"); rbDate5 = Radio("Past month"); rbDateCustom = Radio("Custom");
             cbDateFrom = new CheckBox { Text = "From", AutoSize = true };
             cbDateTo = new CheckBox { Text = "To", AutoSize = true };
-            dateFromCb = new DateTimePicker { Width = 140 };
-            dateToCb = new DateTimePicker { Width = 140 };
-            CbTimeInterval = new CheckBox { Text = "Min size, KB", AutoSize = true };
-            cbLimit = new CheckBox { Text = "Max size, KB", AutoSize = true };
-            IntervalMinutesTb = new NumericUpDown { Minimum = 1, Maximum = 1000000, Width = 80 };
-            limitInput = new NumericUpDown { Minimum = 1, Maximum = 1000000, Width = 80 };
+            dateFromPicker = new DateTimePicker { Width = 140 };
+            dateToPicker = new DateTimePicker { Width = 140 };
+            cbMinSize = new CheckBox { Text = "Min size, KB", AutoSize = true };
+            cbMaxSize = new CheckBox { Text = "Max size, KB", AutoSize = true };
+            minSizeInput = new NumericUpDown { Minimum = 1, Maximum = 1000000, Width = 80 };
+            maxSizeInput = new NumericUpDown { Minimum = 1, Maximum = 1000000, Width = 80 };
             btSearch = new Button { Text = "Find" };
-            btReset = new Button { Text = "Default folder", AutoSize = true };
+            btDefaultFolder = new Button { Text = "Default folder", AutoSize = true };
             btCancel = new Button { Text = "Close" };
             filterGroup = new GroupBox { Text = "", AutoSize = true };
-            filterGroup.Controls.Add(Row(databaseCombo, rbFilePathPlainText, rbFilePathWildcards, rbFilePathRegex));
+            filterGroup.Controls.Add(Row(filePathCombo, rbFilePathPlainText, rbFilePathWildcards, rbFilePathRegex));
             dateGroup = new GroupBox { Text = "Saved", AutoSize = true };
-            dateGroup.Controls.Add(Row(rbDate1, rbDate2, rbDate3, rbDate4, rbDate5, rbDateCustom, cbDateFrom, dateFromCb, cbDateTo, dateToCb));
+            dateGroup.Controls.Add(Row(rbDate1, rbDate2, rbDate3, rbDate4, rbDate5, rbDateCustom, cbDateFrom, dateFromPicker, cbDateTo, dateToPicker));
             limitsGroup = new GroupBox { Text = "Size", AutoSize = true };
-            limitsGroup.Controls.Add(Row(CbTimeInterval, IntervalMinutesTb, cbLimit, limitInput));
-            buttonsPanel = Row(btSearch, btReset, btCancel);
+            limitsGroup.Controls.Add(Row(cbMinSize, minSizeInput, cbMaxSize, maxSizeInput));
+            buttonsPanel = Row(btSearch, btDefaultFolder, btCancel);
             var layout = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoScroll = true };
             layout.Controls.AddRange(new Control[]
             {
-                Row(new Label { Text = "Folder:", AutoSize = true }, QBInput, browseButton),
-                Row(new Label { Text = "Find:", AutoSize = true }, serverCombo, CbSqlText),
+                Row(new Label { Text = "Folder:", AutoSize = true }, folderInput, browseButton),
+                Row(new Label { Text = "Find:", AutoSize = true }, patternCombo, cbMatchCase),
                 Row(rbSearchPlainText, rbSearchWildcards, rbSearchRegex),
                 Row(rbSearchAll, rbSearchFiltered), filterGroup,
                 Row(rbFilesAll, rbFilesSaved, rbFilesUnsaved, rbFilesActiveOnly),

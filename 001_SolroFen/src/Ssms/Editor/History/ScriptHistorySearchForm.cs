@@ -27,17 +27,17 @@ namespace SolroFen.Ssms.Editor.History
             NativeMethods.SetWindowLong(Handle, -8, Dte.Instance.MainWindow.HWnd);
             KeyPreview = true;
             KeyDown += ScriptHistorySearchForm_KeyDown;
-            Closing += ScriptHticorySearchForm_FormClosing;
+            Closing += ScriptHistorySearchForm_Closing;
 
-            _resultsExpander = new Timer { Interval = 100 };
-            _resultsExpander.Tick += updateTimer_Tick;
+            _progressTimer = new Timer { Interval = 100 };
+            _progressTimer.Tick += progressTimer_Tick;
 
-            btReset.Click += button3_Click;
+            btDefaultFolder.Click += btDefaultFolder_Click;
             btCancel.Click += (sender, e) => Close();
-            btSearch.Click += button6_Click;
+            btSearch.Click += btSearch_Click;
 
-            tabControl.Selected += tabControl1_Selected;
-            tabControl.MouseDown += tabControl1_MouseClick;
+            tabControl.Selected += tabControl_Selected;
+            tabControl.MouseDown += tabControl_MouseDown;
             VisibleChanged += ScriptHistorySearchForm_VisibleChanged;
 
             // Settings are applied before the CheckedChanged handlers below are attached, so
@@ -46,20 +46,20 @@ namespace SolroFen.Ssms.Editor.History
             ApplySettings(AppSettings.Instance.Take<ScriptHictorySearchSettings>(GetType().Name) ?? ScriptHictorySearchSettings.Default);
             // SaveSettings is registered so the current choices are stored whenever the
             // application saves its settings, not only when this form closes.
-            AppSettings.Instance.OnSaveSettings(ApplySettings);
+            AppSettings.Instance.OnSaveSettings(SaveSettings);
 
-            rbSearchFiltered.CheckedChanged += radioButton1_CheckedChanged;
-            rbDate1.CheckedChanged += radioButton1_CheckedChanged;
-            rbDate2.CheckedChanged += radioButton1_CheckedChanged;
-            rbDate3.CheckedChanged += radioButton1_CheckedChanged;
-            rbDate4.CheckedChanged += radioButton1_CheckedChanged;
-            rbDate5.CheckedChanged += radioButton1_CheckedChanged;
-            rbDateCustom.CheckedChanged += radioButton1_CheckedChanged;
+            rbSearchFiltered.CheckedChanged += radioButtonChanged;
+            rbDate1.CheckedChanged += radioButtonChanged;
+            rbDate2.CheckedChanged += radioButtonChanged;
+            rbDate3.CheckedChanged += radioButtonChanged;
+            rbDate4.CheckedChanged += radioButtonChanged;
+            rbDate5.CheckedChanged += radioButtonChanged;
+            rbDateCustom.CheckedChanged += radioButtonChanged;
 
             cbDateFrom.CheckedChanged += checkBoxChanged;
             cbDateTo.CheckedChanged += checkBoxChanged;
-            CbTimeInterval.CheckedChanged += checkBoxChanged;
-            cbLimit.CheckedChanged += checkBoxChanged;
+            cbMinSize.CheckedChanged += checkBoxChanged;
+            cbMaxSize.CheckedChanged += checkBoxChanged;
 
             // Called once here because the handlers were not attached while settings were applied,
             // so the enabled states would otherwise not match the restored choices.
@@ -68,13 +68,13 @@ namespace SolroFen.Ssms.Editor.History
 
 
         private ScriptHistorySearchRecipient searchResults;
-        private readonly Timer _resultsExpander;
+        private readonly Timer _progressTimer;
         private IContainer components;
         private TabControl tabControl;
         private TabPage tbSearch;
-        private ComboBox serverCombo;
+        private ComboBox patternCombo;
         private Label serverLabel;
-        private CheckBox CbSqlText;
+        private CheckBox cbMatchCase;
         private FlowLayoutPanel buttonsPanel;
         private Button btSearch;
         private GroupBox filterGroup;
@@ -87,8 +87,8 @@ namespace SolroFen.Ssms.Editor.History
         private RadioButton rbDateCustom;
         private CheckBox cbDateFrom;
         private CheckBox cbDateTo;
-        private DateTimePicker dateFromCb;
-        private DateTimePicker dateToCb;
+        private DateTimePicker dateFromPicker;
+        private DateTimePicker dateToPicker;
         private GroupBox scopeGroup;
         private Label scopeLabel;
         private RadioButton rbScope1;
@@ -97,11 +97,11 @@ namespace SolroFen.Ssms.Editor.History
         private RadioButton rbScope4;
         private RadioButton rbScope5;
         private RadioButton rbScope6;
-        private ComboBox databaseCombo;
+        private ComboBox filePathCombo;
         private Label databaseLabel;
-        private Button btReset;
+        private Button btDefaultFolder;
         private Button btCancel;
-        private TextBox QBInput;
+        private TextBox folderInput;
         private Panel modePanel;
         private Panel viewPanel;
         private RadioButton rbSearchAll;
@@ -109,10 +109,10 @@ namespace SolroFen.Ssms.Editor.History
         private RadioButton rbViewList;
         private RadioButton rbViewText;
         private GroupBox limitsGroup;
-        private CheckBox CbTimeInterval;
-        private CheckBox cbLimit;
-        private NumericUpDown IntervalMinutesTb;
-        private NumericUpDown limitInput;
+        private CheckBox cbMinSize;
+        private CheckBox cbMaxSize;
+        private NumericUpDown minSizeInput;
+        private NumericUpDown maxSizeInput;
         private Label intervalLabel;
         private Label limitLabel;
 
@@ -140,11 +140,11 @@ namespace SolroFen.Ssms.Editor.History
             // The from and to check boxes can be used only with a custom range, and each picker
             // needs both the custom range and its own check box.
             cbDateFrom.Enabled = rbDateCustom.Checked;
-            dateFromCb.Enabled = rbDateCustom.Checked && cbDateFrom.Checked;
+            dateFromPicker.Enabled = rbDateCustom.Checked && cbDateFrom.Checked;
             cbDateTo.Enabled = rbDateCustom.Checked;
-            dateToCb.Enabled = rbDateCustom.Checked && cbDateTo.Checked;
-            IntervalMinutesTb.Enabled = CbTimeInterval.Checked;
-            limitInput.Enabled = cbLimit.Checked;
+            dateToPicker.Enabled = rbDateCustom.Checked && cbDateTo.Checked;
+            minSizeInput.Enabled = cbMinSize.Checked;
+            maxSizeInput.Enabled = cbMaxSize.Checked;
             // Off the search tab, Search stays enabled only when there are results to act on.
             btSearch.Enabled = isSearchTab || AnyResults();
         }
@@ -152,25 +152,25 @@ namespace SolroFen.Ssms.Editor.History
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ApplySettings(ScriptHictorySearchSettings settings)
         {
-            QBInput.Text = settings.SearchFolder;
-            serverCombo.DataSource = settings.RecentPatterns;
-            CbSqlText.Checked = settings.MatchCase;
+            folderInput.Text = settings.SearchFolder;
+            patternCombo.DataSource = settings.RecentPatterns;
+            cbMatchCase.Checked = settings.MatchCase;
             SetSearchMethod(settings.SearchMethod);
             SetTargetFiles(settings.TargetFiles);
-            databaseCombo.DataSource = settings.RecentFilePathPatterns;
-            SetReplaceMethod(settings.FilePathSearchMethod);
+            filePathCombo.DataSource = settings.RecentFilePathPatterns;
+            SetFilePathMethod(settings.FilePathSearchMethod);
             // The stored value is an integer and is cast to the DateRange enum. A value with no
             // matching option is passed through unchanged.
             SetDateRange((DateRange)settings.DateRange);
-            CbTimeInterval.Checked = settings.MinSizeSpecified;
+            cbMinSize.Checked = settings.MinSizeSpecified;
             // NumericUpDown.Value throws when the stored number is outside the control's
             // Minimum–Maximum range. That failure is handed to RestoreFirstNumericValue, so one bad
             // value does not stop the rest of the settings from loading.
-            SafeExecutor.DoAction(() => IntervalMinutesTb.Value = settings.MinSize, RestoreFirstNumericValue);
-            cbLimit.Checked = settings.MaxSizeSpecified;
-            // This follows the same rule as the interval: an out-of-range stored limit goes to
+            SafeExecutor.DoAction(() => minSizeInput.Value = settings.MinSize, RestoreFirstNumericValue);
+            cbMaxSize.Checked = settings.MaxSizeSpecified;
+            // This follows the same rule as the minimum size: an out-of-range stored limit goes to
             // RestoreSecondNumericValue instead of being thrown.
-            SafeExecutor.DoAction(() => limitInput.Value = settings.MaxSize, RestoreSecondNumericValue);
+            SafeExecutor.DoAction(() => maxSizeInput.Value = settings.MaxSize, RestoreSecondNumericValue);
         }
 
 
@@ -178,22 +178,22 @@ namespace SolroFen.Ssms.Editor.History
         public ScriptHictorySearchSettings BuildSettings()
         {
             var settings = new ScriptHictorySearchSettings();
-            settings.SearchFolder = QBInput.Text;
+            settings.SearchFolder = folderInput.Text;
             // The cast assumes the combo's DataSource is still the string array set in
             // ApplySettings. A list of any other type would throw here.
-            settings.RecentPatterns = (string[])serverCombo.DataSource;
-            settings.MatchCase = CbSqlText.Checked;
+            settings.RecentPatterns = (string[])patternCombo.DataSource;
+            settings.MatchCase = cbMatchCase.Checked;
             settings.SearchMethod = GetSearchMethod();
-            settings.RecentFilePathPatterns = (string[])databaseCombo.DataSource;
+            settings.RecentFilePathPatterns = (string[])filePathCombo.DataSource;
             settings.TargetFiles = GetTargetFiles();
-            settings.FilePathSearchMethod = GetReplaceMethod();
+            settings.FilePathSearchMethod = GetFilePathMethod();
             settings.DateRange = CombineDateRange();
-            settings.MinSizeSpecified = CbTimeInterval.Checked;
+            settings.MinSizeSpecified = cbMinSize.Checked;
             // Convert.ToInt32 rounds a decimal to the nearest integer and sends halves to the even
             // number, so 2.5 becomes 2.
-            settings.MinSize = Convert.ToInt32(IntervalMinutesTb.Value);
-            settings.MaxSizeSpecified = cbLimit.Checked;
-            settings.MaxSize = Convert.ToInt32(limitInput.Value);
+            settings.MinSize = Convert.ToInt32(minSizeInput.Value);
+            settings.MaxSizeSpecified = cbMaxSize.Checked;
+            settings.MaxSize = Convert.ToInt32(maxSizeInput.Value);
             return settings;
         }
     }
