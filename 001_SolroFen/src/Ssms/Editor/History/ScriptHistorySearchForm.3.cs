@@ -52,7 +52,7 @@ namespace SolroFen.Ssms.Editor.History
 		{
 			// Shows zero whenever no search is running, so a value left from a finished search is
 			// never displayed.
-			btSearch.Text = string.Format("{0}", (object)(ScriptHistorySearchWorker.InProgress ? GetSearchProgress() : 0));
+			btSearch.Text = string.Format("{0}", ScriptHistorySearchWorker.InProgress ? GetSearchProgress() : 0);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -85,7 +85,7 @@ namespace SolroFen.Ssms.Editor.History
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btDefaultFolder_Click(object sender, EventArgs e)
 		{
-			folderInput.Text = (string)ExpandVariables(GetEditorHistoryPath(SolroFenSettings.Instance));
+			folderInput.Text = ExpandVariables(GetEditorHistoryPath(SolroFenSettings.Instance));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
