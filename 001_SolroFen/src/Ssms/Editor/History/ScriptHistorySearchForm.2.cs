@@ -15,31 +15,31 @@ namespace SolroFen.Ssms.Editor.History
         private void RunSearch()
         {
             DateTime? aFrom, aUntil;
-            var callbacks = new gk();
-            callbacks.akm = this;
+            var callbacks = new SearchCallbacks();
+            callbacks.form = this;
 
             // A new recipient is created for every search, so matches from an earlier run never
             // reach this one.
-            KtT0pVsrig = new ScriptHistorySearchRecipient(y9J0zS24GM, 100);
+            searchResults = new ScriptHistorySearchRecipient(tabControl, 100);
             Text = Text + YxqdLRlqXnbpqhdQeN.yrT0VWt3snMpUSqhDZ.v8bbhEQUtn5(68746);
-            lDK0JGDA28.Start();
+            _progressTimer.Start();
             // The Find button's caption is stored before the search starts, so the completion
             // callback can set it back.
-            callbacks.findButtonOriginalText = VYFHGCCoqu.Text;
+            callbacks.findButtonOriginalText = btSearch.Text;
             // Resolves the chosen range, relative or custom, into concrete bounds. Either bound
             // may come back null.
             CombineDateRange().CalcRealRange(out aFrom, out aUntil);
             // Size limits are entered in kilobytes and passed in bytes, so 5 becomes 5120. An
             // unchecked limit is passed as null, which leaves that bound open. The file path
             // filters only while "File path:" is chosen.
-            ScriptHistorySearchWorker.Do(QBIHaqs8r4.Text, DUPHbCKjlo.Text, MAdH1vOhqc.Checked, GetSearchMethod(), GetTargetFiles(),
-                rbSearchFiltered.Checked ? GpIHtXWnKv.Text : null, GetReplaceMethod(), aFrom, aUntil, tR8HFZe8pD.Checked ? (long?)(long)(1024 * IM7HyRHkHm.Value) : null,
-                g4IHq7ipK0.Checked ? (long?)(long)(1024 * tiNH3F6YJm.Value) : null, KtT0pVsrig.OnMatch, callbacks.OnSearchCompleted);
+            ScriptHistorySearchWorker.Do(folderInput.Text, patternCombo.Text, cbMatchCase.Checked, GetSearchMethod(), GetTargetFiles(),
+                rbSearchFiltered.Checked ? filePathCombo.Text : null, GetFilePathMethod(), aFrom, aUntil, cbMinSize.Checked ? (long?)(long)(1024 * minSizeInput.Value) : null,
+                cbMaxSize.Checked ? (long?)(long)(1024 * maxSizeInput.Value) : null, searchResults.OnMatch, callbacks.OnSearchCompleted);
             // Moves the current text to the front of the dropdown history and drops any earlier
             // copy of it, so the list has no duplicates and holds at most 30 entries. This assumes
             // DataSource is already a string array; any other type makes the cast throw.
-            DUPHbCKjlo.DataSource = new[] { DUPHbCKjlo.Text }.Concat(((string[])DUPHbCKjlo.DataSource).Except(new[] { DUPHbCKjlo.Text })).Take(30).ToArray();
-            AAt0XM6Jbp();
+            patternCombo.DataSource = new[] { patternCombo.Text }.Concat(((string[])patternCombo.DataSource).Except(new[] { patternCombo.Text })).Take(30).ToArray();
+            UpdateControlsState();
         }
 
         #region Search terms
@@ -49,30 +49,30 @@ namespace SolroFen.Ssms.Editor.History
         {
             // When neither of the first two options is checked, the result falls through to Regex.
             // A form with nothing checked therefore searches by regex.
-            return AwlHAF7LBj.Checked ? SearchMethod.PlainText : W1gH6dLGvB.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
+            return rbSearchPlainText.Checked ? SearchMethod.PlainText : rbSearchWildcards.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetSearchMethod(SearchMethod e)
         {
-            AwlHAF7LBj.Checked = (e == SearchMethod.PlainText);
-            W1gH6dLGvB.Checked = (e == SearchMethod.Wildcards);
-            TSmHPVG6Rn.Checked = (e == SearchMethod.Regex);
+            rbSearchPlainText.Checked = (e == SearchMethod.PlainText);
+            rbSearchWildcards.Checked = (e == SearchMethod.Wildcards);
+            rbSearchRegex.Checked = (e == SearchMethod.Regex);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private SearchMethod GetReplaceMethod()
+        private SearchMethod GetFilePathMethod()
         {
             // Uses the same fallback as the search method: no check means Regex.
-            return B1dHXBwYsl.Checked ? SearchMethod.PlainText : JvkHdctXNR.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
+            return rbFilePathPlainText.Checked ? SearchMethod.PlainText : rbFilePathWildcards.Checked ? SearchMethod.Wildcards : SearchMethod.Regex;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SetReplaceMethod(SearchMethod e)
+        private void SetFilePathMethod(SearchMethod e)
         {
-            B1dHXBwYsl.Checked = (e == SearchMethod.PlainText);
-            JvkHdctXNR.Checked = (e == SearchMethod.Wildcards);
-            JJ0HSBRRkp.Checked = (e == SearchMethod.Regex);
+            rbFilePathPlainText.Checked = (e == SearchMethod.PlainText);
+            rbFilePathWildcards.Checked = (e == SearchMethod.Wildcards);
+            rbFilePathRegex.Checked = (e == SearchMethod.Regex);
         }
 
         #endregion
@@ -86,15 +86,15 @@ namespace SolroFen.Ssms.Editor.History
         [MethodImpl(MethodImplOptions.NoInlining)]
         private TargetFiles GetTargetFiles()
         {
-            if (AxpH96bwUS.Checked)
+            if (rbFilesAll.Checked)
             {
                 return TargetFiles.All;
             }
-            if (YtwHiVlAOY.Checked)
+            if (rbFilesSaved.Checked)
             {
                 return TargetFiles.Saved;
             }
-            if (Ja5HuQREsv.Checked)
+            if (rbFilesUnsaved.Checked)
             {
                 return TargetFiles.Unsaved;
             }
@@ -104,10 +104,10 @@ namespace SolroFen.Ssms.Editor.History
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetTargetFiles(TargetFiles e)
         {
-            AxpH96bwUS.Checked = (e == TargetFiles.All);
-            YtwHiVlAOY.Checked = (e == TargetFiles.Saved);
-            Ja5HuQREsv.Checked = (e == TargetFiles.Unsaved);
-            zYpHcW1R9Z.Checked = (e == TargetFiles.ActiveOnly);
+            rbFilesAll.Checked = (e == TargetFiles.All);
+            rbFilesSaved.Checked = (e == TargetFiles.Saved);
+            rbFilesUnsaved.Checked = (e == TargetFiles.Unsaved);
+            rbFilesActiveOnly.Checked = (e == TargetFiles.ActiveOnly);
         }
 
         #endregion
@@ -120,38 +120,38 @@ namespace SolroFen.Ssms.Editor.History
             // With no date option checked, the default range is returned, so the search has no
             // date filter.
             var result = new DateRange();
-            if (fdjHsSPnrG.Checked)
+            if (rbDate2.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.WithinLastHour;
                 result = range;
             }
-            else if (DhXH8dT14Y.Checked)
+            else if (rbDate3.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.WithinLastDay;
                 result = range;
             }
-            else if (JSDHQAfKky.Checked)
+            else if (rbDate4.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.WithinLastWeek;
                 result = range;
             }
-            else if (eaFH2ZCO1q.Checked)
+            else if (rbDate5.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.PastMonth;
                 result = range;
             }
-            else if (TIQHEIiscd.Checked)
+            else if (rbDateCustom.Checked)
             {
                 var range = new DateRange();
                 range.DateRangeType = DateRangeType.Custom;
                 // A custom bound counts only when its checkbox is ticked; otherwise that end stays
                 // null and open.
-                range.CustomDateFrom = C9KHn3wmqh.Checked ? r4SHwnGOee.Value : (DateTime?)null;
-                range.CustomDateTo = IxoHBKukSN.Checked ? p4oHYUkIpc.Value : (DateTime?)null;
+                range.CustomDateFrom = cbDateFrom.Checked ? dateFromPicker.Value : (DateTime?)null;
+                range.CustomDateTo = cbDateTo.Checked ? dateToPicker.Value : (DateTime?)null;
                 result = range;
             }
             return result;
@@ -165,46 +165,46 @@ namespace SolroFen.Ssms.Editor.History
             switch (e.DateRangeType)
             {
                 case DateRangeType.NotSpecified:
-                    ruBHCov99G.Checked = true;
+                    rbDate1.Checked = true;
                     break;
                 case DateRangeType.WithinLastHour:
-                    fdjHsSPnrG.Checked = true;
+                    rbDate2.Checked = true;
                     break;
                 case DateRangeType.WithinLastDay:
-                    DhXH8dT14Y.Checked = true;
+                    rbDate3.Checked = true;
                     break;
                 case DateRangeType.WithinLastWeek:
-                    JSDHQAfKky.Checked = true;
+                    rbDate4.Checked = true;
                     break;
                 case DateRangeType.PastMonth:
-                    eaFH2ZCO1q.Checked = true;
+                    rbDate5.Checked = true;
                     break;
                 case DateRangeType.Custom:
-                    TIQHEIiscd.Checked = true;
+                    rbDateCustom.Checked = true;
                     // A missing custom bound leaves its checkbox and picker as they were, not
                     // cleared.
                     if (e.CustomDateFrom.HasValue)
                     {
-                        C9KHn3wmqh.Checked = true;
-                        r4SHwnGOee.Value = e.CustomDateFrom.Value;
+                        cbDateFrom.Checked = true;
+                        dateFromPicker.Value = e.CustomDateFrom.Value;
                     }
                     if (e.CustomDateTo.HasValue)
                     {
-                        IxoHBKukSN.Checked = true;
-                        p4oHYUkIpc.Value = e.CustomDateTo.Value;
+                        cbDateTo.Checked = true;
+                        dateToPicker.Value = e.CustomDateTo.Value;
                     }
                     break;
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private ContextMenuStrip CreateTabContextMenu(int e)
+        private ContextMenuStrip CreateTabContextMenu(int tabIndex)
         {
             var menuState = new TabCloseHandler();
             menuState.form = this;
             // The tab index is captured per menu, so each menu's handlers act on the tab it was
             // built for.
-            menuState.tabIndex = e;
+            menuState.tabIndex = tabIndex;
             var menu = new ContextMenuStrip();
             menu.Items.Add(YxqdLRlqXnbpqhdQeN.yrT0VWt3snMpUSqhDZ.v8bbhEQUtn5(63978), null, new EventHandler(menuState.RemoveTab));
             // The Opening handler runs before each display, which lets the item state follow the
@@ -220,9 +220,9 @@ namespace SolroFen.Ssms.Editor.History
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
-            if (disposing && KKr05JC0F0 != null)
+            if (disposing && components != null)
             {
-                KKr05JC0F0.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
