@@ -25,7 +25,7 @@ namespace SolroFen.Features.ExecutionHistory
         private readonly string _searchCaption;
         private int _searches;
 
-        private IContainer dmgzSRQ0f7;
+        private IContainer components;
 
         private RadioButton DNqzQluw86 => radioDateRangeAll;
         private RadioButton HpHz3lGB0j => radioDateRangeToday;

@@ -107,9 +107,9 @@ namespace SolroFen.Features.ExecutionHistory
         protected override void Dispose(bool disposing)
         {
             // Owned objects are released only on an explicit Dispose, not from the finalizer.
-            if (disposing && (dmgzSRQ0f7 != null))
+            if (disposing && (components != null))
             {
-                dmgzSRQ0f7.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
