@@ -48,24 +48,24 @@ namespace SolroFen.Features.ExecutionHistory {
 
             // The percentage is read only while a search is running; otherwise the caption shows
             // 0.
-            this.bZTzgCj7TL.Text = string.Format("Search ({0})",
+            this.buttonRunSearch.Text = string.Format("Search ({0})",
                 ExecutionHistorySearchWorker.InProgress ? ExecutionHistorySearchWorker.ProgressPercent : 0);
         }
 
         private void btnSelFolder_Click(object e, EventArgs i) {
 
-            string selectedFolder = b7CHAyrmNX7.Text;
+            string selectedFolder = userFilterText.Text;
 
             // A cancelled prompt leaves the folder text unchanged.
             if (!FileUtils.PromptFolder(ref selectedFolder, "Select folder", false))
                 return;
 
 
-            b7CHAyrmNX7.Text = selectedFolder;
+            userFilterText.Text = selectedFolder;
         }
 
         private void chkUseDefaultFolder_Click(object e, EventArgs i) {
-            b7CHAyrmNX7.Text = ExecutionHistorySearchWorker.GetDefaultFolder();
+            userFilterText.Text = ExecutionHistorySearchWorker.GetDefaultFolder();
         }
 
         private void btnSearchPlans_Click(object e, EventArgs i) {
@@ -80,26 +80,26 @@ namespace SolroFen.Features.ExecutionHistory {
 
             if (this.Visible) {
 
-                ynhznxfGqE.SelectedTab = sD9zrZ5Tmt;
+                tabControl.SelectedTab = tabOptions;
 
                 // Focus is deferred until the pending messages are processed; calling Focus
                 // directly while visibility is still changing may not take effect.
                 this.BeginInvoke(new Action(() => {
-                    ryizV3F9ty.Focus();
-                    ryizV3F9ty.SelectAll();
+                    comboQueryText.Focus();
+                    comboQueryText.SelectAll();
                 }));
             }
         }
 
         private void tabs_Selected(object e, TabControlEventArgs i) {
 
-            if (i.TabPage == this.sD9zrZ5Tmt) {
+            if (i.TabPage == this.tabOptions) {
 
                 // Deferred the same way, because selection of the tab is still being processed
                 // when this event fires.
                 this.BeginInvoke(new Action(() => {
-                    ryizV3F9ty.Focus();
-                    ryizV3F9ty.SelectAll();
+                    comboQueryText.Focus();
+                    comboQueryText.SelectAll();
                 }));
             }
 
@@ -115,8 +115,8 @@ namespace SolroFen.Features.ExecutionHistory {
             }
 
             int tabIndex=-1;
-            for (int j = 0; j < ynhznxfGqE.TabCount; j++) {
-                Rectangle r = this.ynhznxfGqE.GetTabRect(j);
+            for (int j = 0; j < tabControl.TabCount; j++) {
+                Rectangle r = this.tabControl.GetTabRect(j);
                 if (r.Contains(i.Location)) {
 
                     tabIndex = j;
@@ -128,7 +128,7 @@ namespace SolroFen.Features.ExecutionHistory {
             // context menu.
             if (tabIndex > 0) {
 
-                GetTabContextMenu(tabIndex).Show(ynhznxfGqE, i.Location);
+                GetTabContextMenu(tabIndex).Show(tabControl, i.Location);
             }
 
         }
@@ -182,11 +182,11 @@ namespace SolroFen.Features.ExecutionHistory {
 
         private void nMinSize_ValueChanged(Exception e) {
             // Assigning the value to itself leaves the number unchanged.
-            RMuHAFHwkV6.Value = RMuHAFHwkV6.Value;
+            numericUpDownExecutionTime.Value = numericUpDownExecutionTime.Value;
         }
 
         private void nMaxSize_ValueChanged(Exception e) {
-            OpyHAmthlJo.Value = OpyHAmthlJo.Value;
+            numericUpDownExecutionTimeMax.Value = numericUpDownExecutionTimeMax.Value;
         }
     }
 }

@@ -10,8 +10,8 @@ using SolroFen.Utils;
 namespace SolroFen.Features.ExecutionHistory
 {
     /// <summary>
-    /// The part of the search form that neither other part holds: the names the other parts give
-    /// the Designer's controls, the start, the search and its result tabs. The Designer's date
+    /// The part of the search form that neither other part holds: the start, the search and its
+    /// result tabs. The Designer's date
     /// options follow the order of the range types the form reads (the captions "Today" and
     /// "Yesterday" stand where the code reads the last hour and the last day); its user filter
     /// box is the folder searched, set by its button and reset to the default folder by "X".
@@ -26,24 +26,6 @@ namespace SolroFen.Features.ExecutionHistory
         private int _searches;
 
         private IContainer components;
-
-        private RadioButton DNqzQluw86 => radioDateRangeAll;
-        private RadioButton HpHz3lGB0j => radioDateRangeToday;
-        private RadioButton RxFzK7qGBg => radioDateRangeYesterday;
-        private RadioButton UYKz4LHs1g => radioDateRangeLastWeek;
-        private RadioButton PhrzC8vSCF => radioDateRangeLastMonth;
-        private RadioButton zstzTH9dHD => radioDateRangeCustom;
-        private CheckBox UvrzadKda4 => checkDateFrom;
-        private DateTimePicker rHfzvLXFTN => datePickerStart;
-        private CheckBox wnXzGv4LQt => checkDateTo;
-        private DateTimePicker BVPzq3KFaC => datePickerEnd;
-        private Button bZTzgCj7TL => buttonRunSearch;
-        private TextBox b7CHAyrmNX7 => userFilterText;
-        private TabControl ynhznxfGqE => tabControl;
-        private TabPage sD9zrZ5Tmt => tabOptions;
-        private ComboBox ryizV3F9ty => comboQueryText;
-        private NumericUpDown RMuHAFHwkV6 => numericUpDownExecutionTime;
-        private NumericUpDown OpyHAmthlJo => numericUpDownExecutionTimeMax;
 
         private ExecutionHistorySearchForm()
         {
@@ -96,7 +78,7 @@ namespace SolroFen.Features.ExecutionHistory
             SaveSettings();
             ExecutionHistorySearchWorker.Search(settings, (findings, error) =>
             {
-                bZTzgCj7TL.Text = _searchCaption;
+                buttonRunSearch.Text = _searchCaption;
                 if (error != null)
                     MessageBox.Show(this, error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else
@@ -144,11 +126,11 @@ namespace SolroFen.Features.ExecutionHistory
         {
             comboQueryText.Enabled = checkMatchCase.Enabled = !radioQueryTextAny.Checked;
             comboServer.Enabled = !radioServerAny.Checked;
-            UvrzadKda4.Enabled = wnXzGv4LQt.Enabled = zstzTH9dHD.Checked;
-            rHfzvLXFTN.Enabled = zstzTH9dHD.Checked && UvrzadKda4.Checked;
-            BVPzq3KFaC.Enabled = zstzTH9dHD.Checked && wnXzGv4LQt.Checked;
-            RMuHAFHwkV6.Enabled = checkExecMoreThan.Checked;
-            OpyHAmthlJo.Enabled = checkExecLessThan.Checked;
+            checkDateFrom.Enabled = checkDateTo.Enabled = radioDateRangeCustom.Checked;
+            datePickerStart.Enabled = radioDateRangeCustom.Checked && checkDateFrom.Checked;
+            datePickerEnd.Enabled = radioDateRangeCustom.Checked && checkDateTo.Checked;
+            numericUpDownExecutionTime.Enabled = checkExecMoreThan.Checked;
+            numericUpDownExecutionTimeMax.Enabled = checkExecLessThan.Checked;
         }
 
         private ContextMenuStrip GetTabContextMenu(int tabIndex)
@@ -160,7 +142,7 @@ namespace SolroFen.Features.ExecutionHistory
         {
             return new ExecutionHistorySearchSettings
             {
-                Folder = b7CHAyrmNX7.Text,
+                Folder = userFilterText.Text,
                 Text = comboQueryText.Text,
                 MatchCase = checkMatchCase.Checked,
                 TextMatch = radioQueryTextExact.Checked ? TextMatch.Exact : radioQueryTextContains.Checked ? TextMatch.Contains : TextMatch.Any,
@@ -168,15 +150,15 @@ namespace SolroFen.Features.ExecutionHistory
                 ServerMatch = radioServerExact.Checked ? TextMatch.Exact : radioServerContains.Checked ? TextMatch.Contains : TextMatch.Any,
                 DateRange = ReadDateRange(),
                 MinDurationSpecified = checkExecMoreThan.Checked,
-                MinDuration = (int)RMuHAFHwkV6.Value,
+                MinDuration = (int)numericUpDownExecutionTime.Value,
                 MaxDurationSpecified = checkExecLessThan.Checked,
-                MaxDuration = (int)OpyHAmthlJo.Value
+                MaxDuration = (int)numericUpDownExecutionTimeMax.Value
             };
         }
 
         private void ApplySettings(ExecutionHistorySearchSettings settings)
         {
-            b7CHAyrmNX7.Text = settings.Folder;
+            userFilterText.Text = settings.Folder;
             comboQueryText.Text = settings.Text;
             checkMatchCase.Checked = settings.MatchCase;
             (settings.TextMatch == TextMatch.Exact ? radioQueryTextExact : settings.TextMatch == TextMatch.Contains ? radioQueryTextContains : radioQueryTextAny).Checked = true;
@@ -186,8 +168,8 @@ namespace SolroFen.Features.ExecutionHistory
             checkExecMoreThan.Checked = settings.MinDurationSpecified;
             checkExecLessThan.Checked = settings.MaxDurationSpecified;
             // A kept value outside the box's bounds leaves the box as it is.
-            SafeExecutor.DoAction(() => RMuHAFHwkV6.Value = settings.MinDuration, nMinSize_ValueChanged);
-            SafeExecutor.DoAction(() => OpyHAmthlJo.Value = settings.MaxDuration, nMaxSize_ValueChanged);
+            SafeExecutor.DoAction(() => numericUpDownExecutionTime.Value = settings.MinDuration, nMinSize_ValueChanged);
+            SafeExecutor.DoAction(() => numericUpDownExecutionTimeMax.Value = settings.MaxDuration, nMaxSize_ValueChanged);
             SearchPatterns_Changed();
         }
     }

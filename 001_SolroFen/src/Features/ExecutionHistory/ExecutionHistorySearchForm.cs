@@ -15,29 +15,29 @@ namespace SolroFen.Features.ExecutionHistory
         {
             DateRange dateRange;
 
-            if (HpHz3lGB0j.Checked)
+            if (radioDateRangeToday.Checked)
             {
                 dateRange = new DateRange { RangeType = DateRangeType.WithinLastHour };
             }
-            else if (RxFzK7qGBg.Checked)
+            else if (radioDateRangeYesterday.Checked)
             {
                 dateRange = new DateRange { RangeType = DateRangeType.WithinLastDay };
             }
-            else if (UYKz4LHs1g.Checked)
+            else if (radioDateRangeLastWeek.Checked)
             {
                 dateRange = new DateRange { RangeType = DateRangeType.WithinLastWeek };
             }
-            else if (PhrzC8vSCF.Checked)
+            else if (radioDateRangeLastMonth.Checked)
             {
                 dateRange = new DateRange { RangeType = DateRangeType.PastMonth };
             }
-            else if (zstzTH9dHD.Checked)
+            else if (radioDateRangeCustom.Checked)
             {
                 dateRange = new DateRange
                 {
                     RangeType = DateRangeType.Custom,
-                    CustomDateFrom = UvrzadKda4.Checked ? rHfzvLXFTN.Value : (DateTime?)null,
-                    CustomDateTo   = wnXzGv4LQt.Checked ? BVPzq3KFaC.Value  : (DateTime?)null
+                    CustomDateFrom = checkDateFrom.Checked ? datePickerStart.Value : (DateTime?)null,
+                    CustomDateTo   = checkDateTo.Checked ? datePickerEnd.Value  : (DateTime?)null
                 };
             }
             else
@@ -55,34 +55,34 @@ namespace SolroFen.Features.ExecutionHistory
             switch (range.RangeType)
             {
                 case DateRangeType.WithinLastHour:
-                    HpHz3lGB0j.Checked = true;
+                    radioDateRangeToday.Checked = true;
                     break;
                 case DateRangeType.NotSpecified:
-                    DNqzQluw86.Checked = true;
+                    radioDateRangeAll.Checked = true;
                     break;
                 case DateRangeType.WithinLastDay:
-                    RxFzK7qGBg.Checked = true;
+                    radioDateRangeYesterday.Checked = true;
                     break;
                 case DateRangeType.WithinLastWeek:
-                    UYKz4LHs1g.Checked = true;
+                    radioDateRangeLastWeek.Checked = true;
                     break;
                 case DateRangeType.PastMonth:
-                    PhrzC8vSCF.Checked = true;
+                    radioDateRangeLastMonth.Checked = true;
                     break;
                 case DateRangeType.Custom:
-                    zstzTH9dHD.Checked = true;
+                    radioDateRangeCustom.Checked = true;
 
                     // A null bound leaves its controls as they were; it does not uncheck them.
                     if (range.CustomDateFrom != null)
                     {
-                        UvrzadKda4.Checked = true;
-                        rHfzvLXFTN.Value = range.CustomDateFrom.Value;
+                        checkDateFrom.Checked = true;
+                        datePickerStart.Value = range.CustomDateFrom.Value;
                     }
 
                     if (range.CustomDateTo != null)
                     {
-                        wnXzGv4LQt.Checked = true;
-                        BVPzq3KFaC.Value = range.CustomDateTo.Value;
+                        checkDateTo.Checked = true;
+                        datePickerEnd.Value = range.CustomDateTo.Value;
                     }
                     break;
             }
