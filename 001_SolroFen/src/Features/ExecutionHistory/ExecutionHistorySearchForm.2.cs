@@ -8,7 +8,7 @@ using SolroFen.Win32;
 namespace SolroFen.Features.ExecutionHistory {
     public partial class ExecutionHistorySearchForm : Form {
 
-        private void form1_KeyDown(object e, KeyEventArgs i) {
+        private void ExecutionHistorySearchForm_KeyDown(object e, KeyEventArgs i) {
             switch (true) {
                 case true when i.KeyCode == Keys.Escape: {
                     this.Close();
@@ -28,7 +28,7 @@ namespace SolroFen.Features.ExecutionHistory {
         /// values survive to the next show; any running search is cancelled first so it does not
         /// keep working behind a hidden window.
         /// </summary>
-        private void form1_Closing(object e, System.ComponentModel.CancelEventArgs i) {
+        private void ExecutionHistorySearchForm_Closing(object e, System.ComponentModel.CancelEventArgs i) {
 
             if (ExecutionHistorySearchWorker.InProgress) {
 
@@ -44,7 +44,7 @@ namespace SolroFen.Features.ExecutionHistory {
 
         }
 
-        private void btnSearch_Click(object e, EventArgs i) {
+        private void buttonRunSearch_ShowProgress(object e, EventArgs i) {
 
             // The percentage is read only while a search is running; otherwise the caption shows
             // 0.
@@ -52,7 +52,7 @@ namespace SolroFen.Features.ExecutionHistory {
                 ExecutionHistorySearchWorker.InProgress ? ExecutionHistorySearchWorker.ProgressPercent : 0);
         }
 
-        private void btnSelFolder_Click(object e, EventArgs i) {
+        private void buttonSetUserFilter_Click(object e, EventArgs i) {
 
             string selectedFolder = userFilterText.Text;
 
@@ -64,11 +64,11 @@ namespace SolroFen.Features.ExecutionHistory {
             userFilterText.Text = selectedFolder;
         }
 
-        private void chkUseDefaultFolder_Click(object e, EventArgs i) {
+        private void buttonClearUserFilter_Click(object e, EventArgs i) {
             userFilterText.Text = ExecutionHistorySearchWorker.GetDefaultFolder();
         }
 
-        private void btnSearchPlans_Click(object e, EventArgs i) {
+        private void buttonRunSearch_Click(object e, EventArgs i) {
             SearchPlans();
         }
 
@@ -91,7 +91,7 @@ namespace SolroFen.Features.ExecutionHistory {
             }
         }
 
-        private void tabs_Selected(object e, TabControlEventArgs i) {
+        private void tabControl_Selected(object e, TabControlEventArgs i) {
 
             if (i.TabPage == this.tabOptions) {
 
@@ -108,7 +108,7 @@ namespace SolroFen.Features.ExecutionHistory {
             SearchPatterns_Changed();
         }
 
-        private void tabsBase_MouseClick(object e, MouseEventArgs i) {
+        private void tabControl_MouseClick(object e, MouseEventArgs i) {
 
             if (i.Button != MouseButtons.Right) {
                 return;
@@ -140,7 +140,7 @@ namespace SolroFen.Features.ExecutionHistory {
             AppSettings.Instance.Put("ExecutionHistorySearch", BuildSettings());
         }
 
-        private void chkMatchCase_CheckedChanged(object e, EventArgs i) {
+        private void checkMatchCase_CheckedChanged(object e, EventArgs i) {
             SearchPatterns_Changed();
         }
 
@@ -148,11 +148,11 @@ namespace SolroFen.Features.ExecutionHistory {
             SearchPatterns_Changed();
         }
 
-        private void rdRanges_CheckedChanged(object e, EventArgs i) {
+        private void dateRangeOption_Click(object e, EventArgs i) {
             SearchPatterns_Changed();
         }
 
-        private void rbMatchMode_CheckedChanged(object e, EventArgs i) {
+        private void matchMode_CheckedChanged(object e, EventArgs i) {
             SearchPatterns_Changed();
         }
 
@@ -168,24 +168,24 @@ namespace SolroFen.Features.ExecutionHistory {
             SearchPatterns_Changed();
         }
 
-        private void chkMinSize_CheckedChanged(object e, EventArgs i) {
+        private void checkExecMoreThan_CheckedChanged(object e, EventArgs i) {
             SearchPatterns_Changed();
         }
 
-        private void chkMaxSize_CheckedChanged(object e, EventArgs i) {
+        private void checkExecLessThan_CheckedChanged(object e, EventArgs i) {
             SearchPatterns_Changed();
         }
 
-        private void nSize_ValueChanged(object e, EventArgs i) {
+        private void executionTime_ValueChanged(object e, EventArgs i) {
             SearchPatterns_Changed();
         }
 
-        private void nMinSize_ValueChanged(Exception e) {
+        private void MinDurationNotApplied(Exception e) {
             // Assigning the value to itself leaves the number unchanged.
             numericUpDownExecutionTime.Value = numericUpDownExecutionTime.Value;
         }
 
-        private void nMaxSize_ValueChanged(Exception e) {
+        private void MaxDurationNotApplied(Exception e) {
             numericUpDownExecutionTimeMax.Value = numericUpDownExecutionTimeMax.Value;
         }
     }

@@ -33,25 +33,25 @@ namespace SolroFen.Features.ExecutionHistory
             _searchCaption = buttonRunSearch.Text;
             KeyPreview = true;
 
-            KeyDown += form1_KeyDown;
-            Closing += form1_Closing;
+            KeyDown += ExecutionHistorySearchForm_KeyDown;
+            Closing += ExecutionHistorySearchForm_Closing;
             VisibleChanged += ExecutionHistorySearchForm_VisibleChanged;
-            tabControl.Selected += tabs_Selected;
-            tabControl.MouseClick += tabsBase_MouseClick;
-            buttonRunSearch.Click += btnSearchPlans_Click;
-            buttonRunSearch.Click += btnSearch_Click;
-            buttonSetUserFilter.Click += btnSelFolder_Click;
-            buttonClearUserFilter.Click += chkUseDefaultFolder_Click;
+            tabControl.Selected += tabControl_Selected;
+            tabControl.MouseClick += tabControl_MouseClick;
+            buttonRunSearch.Click += buttonRunSearch_Click;
+            buttonRunSearch.Click += buttonRunSearch_ShowProgress;
+            buttonSetUserFilter.Click += buttonSetUserFilter_Click;
+            buttonClearUserFilter.Click += buttonClearUserFilter_Click;
             buttonClosePane.Click += (sender, e) => Close();
-            checkMatchCase.CheckedChanged += chkMatchCase_CheckedChanged;
+            checkMatchCase.CheckedChanged += checkMatchCase_CheckedChanged;
             foreach (var radio in new[] { radioQueryTextAny, radioQueryTextContains, radioQueryTextExact, radioServerAny, radioServerContains, radioServerExact })
-                radio.CheckedChanged += rbMatchMode_CheckedChanged;
+                radio.CheckedChanged += matchMode_CheckedChanged;
             foreach (var option in new CheckBox[] { checkDateFrom, checkDateTo }.Concat<ButtonBase>(groupBox2.Controls.OfType<RadioButton>()))
-                option.Click += rdRanges_CheckedChanged;
-            checkExecMoreThan.CheckedChanged += chkMinSize_CheckedChanged;
-            checkExecLessThan.CheckedChanged += chkMaxSize_CheckedChanged;
-            numericUpDownExecutionTime.ValueChanged += nSize_ValueChanged;
-            numericUpDownExecutionTimeMax.ValueChanged += nSize_ValueChanged;
+                option.Click += dateRangeOption_Click;
+            checkExecMoreThan.CheckedChanged += checkExecMoreThan_CheckedChanged;
+            checkExecLessThan.CheckedChanged += checkExecLessThan_CheckedChanged;
+            numericUpDownExecutionTime.ValueChanged += executionTime_ValueChanged;
+            numericUpDownExecutionTimeMax.ValueChanged += executionTime_ValueChanged;
 
             ApplySettings(AppSettings.Instance.Take(SettingsKey, new ExecutionHistorySearchSettings()));
         }
@@ -168,8 +168,8 @@ namespace SolroFen.Features.ExecutionHistory
             checkExecMoreThan.Checked = settings.MinDurationSpecified;
             checkExecLessThan.Checked = settings.MaxDurationSpecified;
             // A kept value outside the box's bounds leaves the box as it is.
-            SafeExecutor.DoAction(() => numericUpDownExecutionTime.Value = settings.MinDuration, nMinSize_ValueChanged);
-            SafeExecutor.DoAction(() => numericUpDownExecutionTimeMax.Value = settings.MaxDuration, nMaxSize_ValueChanged);
+            SafeExecutor.DoAction(() => numericUpDownExecutionTime.Value = settings.MinDuration, MinDurationNotApplied);
+            SafeExecutor.DoAction(() => numericUpDownExecutionTimeMax.Value = settings.MaxDuration, MaxDurationNotApplied);
             SearchPatterns_Changed();
         }
     }
