@@ -8,14 +8,14 @@ using SolroFen.Win32;
 namespace SolroFen.Features.ExecutionHistory {
     public partial class ExecutionHistorySearchForm : Form {
 
-        private void ExecutionHistorySearchForm_KeyDown(object e, KeyEventArgs i) {
+        private void ExecutionHistorySearchForm_KeyDown(object sender, KeyEventArgs e) {
             switch (true) {
-                case true when i.KeyCode == Keys.Escape: {
+                case true when e.KeyCode == Keys.Escape: {
                     this.Close();
                     break;
                 }
                 // Ctrl+Shift+C clears the worker cache without closing the form.
-                case true when i.Control && i.Shift && i.KeyCode == Keys.C: {
+                case true when e.Control && e.Shift && e.KeyCode == Keys.C: {
 
                     ExecutionHistorySearchWorker.ClearCache();
                     break;
@@ -28,14 +28,14 @@ namespace SolroFen.Features.ExecutionHistory {
         /// values survive to the next show; any running search is cancelled first so it does not
         /// keep working behind a hidden window.
         /// </summary>
-        private void ExecutionHistorySearchForm_Closing(object e, System.ComponentModel.CancelEventArgs i) {
+        private void ExecutionHistorySearchForm_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
 
             if (ExecutionHistorySearchWorker.InProgress) {
 
                 ExecutionHistorySearchWorker.Cancel();
             }
 
-            i.Cancel = true;
+            e.Cancel = true;
             this.Hide();
 
             // Focus is handed back to the host main window; without this, hiding could leave
@@ -44,7 +44,7 @@ namespace SolroFen.Features.ExecutionHistory {
 
         }
 
-        private void buttonRunSearch_ShowProgress(object e, EventArgs i) {
+        private void buttonRunSearch_ShowProgress(object sender, EventArgs e) {
 
             // The percentage is read only while a search is running; otherwise the caption shows
             // 0.
@@ -52,7 +52,7 @@ namespace SolroFen.Features.ExecutionHistory {
                 ExecutionHistorySearchWorker.InProgress ? ExecutionHistorySearchWorker.ProgressPercent : 0);
         }
 
-        private void buttonSetUserFilter_Click(object e, EventArgs i) {
+        private void buttonSetUserFilter_Click(object sender, EventArgs e) {
 
             string selectedFolder = userFilterText.Text;
 
@@ -64,19 +64,19 @@ namespace SolroFen.Features.ExecutionHistory {
             userFilterText.Text = selectedFolder;
         }
 
-        private void buttonClearUserFilter_Click(object e, EventArgs i) {
+        private void buttonClearUserFilter_Click(object sender, EventArgs e) {
             userFilterText.Text = ExecutionHistorySearchWorker.GetDefaultFolder();
         }
 
-        private void buttonRunSearch_Click(object e, EventArgs i) {
+        private void buttonRunSearch_Click(object sender, EventArgs e) {
             SearchPlans();
         }
 
-        private void btnGetSettingsAndSearch_Click(object e, EventArgs i) {
+        private void btnGetSettingsAndSearch_Click(object sender, EventArgs e) {
             GetSettingsAndSearch();
         }
 
-        private void ExecutionHistorySearchForm_VisibleChanged(object e, EventArgs i) {
+        private void ExecutionHistorySearchForm_VisibleChanged(object sender, EventArgs e) {
 
             if (this.Visible) {
 
@@ -91,9 +91,9 @@ namespace SolroFen.Features.ExecutionHistory {
             }
         }
 
-        private void tabControl_Selected(object e, TabControlEventArgs i) {
+        private void tabControl_Selected(object sender, TabControlEventArgs e) {
 
-            if (i.TabPage == this.tabOptions) {
+            if (e.TabPage == this.tabOptions) {
 
                 // Deferred the same way, because selection of the tab is still being processed
                 // when this event fires.
@@ -108,16 +108,16 @@ namespace SolroFen.Features.ExecutionHistory {
             SearchPatterns_Changed();
         }
 
-        private void tabControl_MouseClick(object e, MouseEventArgs i) {
+        private void tabControl_MouseClick(object sender, MouseEventArgs e) {
 
-            if (i.Button != MouseButtons.Right) {
+            if (e.Button != MouseButtons.Right) {
                 return;
             }
 
             int tabIndex=-1;
             for (int j = 0; j < tabControl.TabCount; j++) {
                 Rectangle r = this.tabControl.GetTabRect(j);
-                if (r.Contains(i.Location)) {
+                if (r.Contains(e.Location)) {
 
                     tabIndex = j;
                     break;
@@ -128,7 +128,7 @@ namespace SolroFen.Features.ExecutionHistory {
             // context menu.
             if (tabIndex > 0) {
 
-                GetTabContextMenu(tabIndex).Show(tabControl, i.Location);
+                GetTabContextMenu(tabIndex).Show(tabControl, e.Location);
             }
 
         }
@@ -140,43 +140,43 @@ namespace SolroFen.Features.ExecutionHistory {
             AppSettings.Instance.Put("ExecutionHistorySearch", BuildSettings());
         }
 
-        private void checkMatchCase_CheckedChanged(object e, EventArgs i) {
+        private void checkMatchCase_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void chkSearchFileNames_CheckedChanged(object e, EventArgs i) {
+        private void chkSearchFileNames_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void dateRangeOption_Click(object e, EventArgs i) {
+        private void dateRangeOption_Click(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void matchMode_CheckedChanged(object e, EventArgs i) {
+        private void matchMode_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void rdSearchFolderPart_CheckedChanged(object e, EventArgs i) {
+        private void rdSearchFolderPart_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void chkFilePathsMatchCase_CheckedChanged(object e, EventArgs i) {
+        private void chkFilePathsMatchCase_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void rdFilePathsMatchMode_CheckedChanged(object e, EventArgs i) {
+        private void rdFilePathsMatchMode_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void checkExecMoreThan_CheckedChanged(object e, EventArgs i) {
+        private void checkExecMoreThan_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void checkExecLessThan_CheckedChanged(object e, EventArgs i) {
+        private void checkExecLessThan_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void executionTime_ValueChanged(object e, EventArgs i) {
+        private void executionTime_ValueChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
