@@ -137,7 +137,7 @@ namespace SolroFen.Features.ExecutionHistory {
 
             // Settings are stored under the key "ExecutionHistorySearch"; reading them back must
             // use the same key.
-            AppSettings.Instance.Put("ExecutionHistorySearch", BuildSettings());
+            AppSettings.Instance.Put(SettingsKey, BuildSettings());
         }
 
         private void checkMatchCase_CheckedChanged(object sender, EventArgs e) {
