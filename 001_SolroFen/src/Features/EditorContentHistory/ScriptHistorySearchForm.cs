@@ -10,64 +10,64 @@ namespace SolroFen.Features.EditorContentHistory
 		/// Each check is set only when it matches e, so a value outside these four clears all of
 		/// them.
 		/// </summary>
-		private void nQRHlfDs0PC( TargetFiles e )
+		private void SetTargetFiles( TargetFiles e )
 		{
-			AvvHLSsSlYo.Checked = e == TargetFiles.All;
-			OgDHL0qFgvg.Checked = e == TargetFiles.Saved;
-			Tq0HLnQk2gv.Checked = e == TargetFiles.Unsaved;
-			vnEHLudKZff.Checked = e == TargetFiles.ActiveOnly;
+			rdbTargetAll.Checked = e == TargetFiles.All;
+			rdbTargetSaved.Checked = e == TargetFiles.Saved;
+			rdbTargetUnsaved.Checked = e == TargetFiles.Unsaved;
+			rdbTargetActiveOnly.Checked = e == TargetFiles.ActiveOnly;
 		}
 
-		private SolroFen.Data.DateRange pscHl6YbeVH()
+		private SolroFen.Data.DateRange GetDateRange()
 		{
 			// Options are tested in this order and the first checked one wins; if none is checked,
 			// a default DateRange is returned. For Custom, each bound is null unless its checkbox
 			// is ticked.
-			return u6JHLjJSdCa.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.WithinLastHour } :
-				huYHLFoS0p9.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.WithinLastDay } :
-					CQoHLmfuPDa.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.WithinLastWeek } :
-						P5OHLDEw5Nf.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.PastMonth } :
-							ySDHLYYN3BZ.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.Custom, CustomDateFrom = ( xETHLRdEKJu.Checked ? (DateTime?)WF5HLN07iaB.Value : null ), CustomDateTo = ( hvqHLow1giU.Checked ? (DateTime?)McmHL9jQ7TX.Value : null ) } : new SolroFen.Data.DateRange();
+			return rdbLastHour.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.WithinLastHour } :
+				rdbLastDay.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.WithinLastDay } :
+					rdbLastWeek.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.WithinLastWeek } :
+						rdbPastMonth.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.PastMonth } :
+							rdbCustomRange.Checked ? new SolroFen.Data.DateRange { Type = DateRangeType.Custom, CustomDateFrom = ( chkDateFrom.Checked ? (DateTime?)dtpDateFrom.Value : null ), CustomDateTo = ( chkDateTo.Checked ? (DateTime?)dtpDateTo.Value : null ) } : new SolroFen.Data.DateRange();
 		}
 
-		private void qjYHlcmhj1L( SolroFen.Data.DateRange value )
+		private void SetDateRange( SolroFen.Data.DateRange value )
 		{
 			switch ( value.Type )
 			{
 				case DateRangeType.NotSpecified:
-					HAWHLs8F17F.Checked = true;
+					rdbAnyDate.Checked = true;
 					break;
 				case DateRangeType.WithinLastHour:
-					u6JHLjJSdCa.Checked = true;
+					rdbLastHour.Checked = true;
 					break;
 				case DateRangeType.WithinLastDay:
-					huYHLFoS0p9.Checked = true;
+					rdbLastDay.Checked = true;
 					break;
 				case DateRangeType.WithinLastWeek:
-					CQoHLmfuPDa.Checked = true;
+					rdbLastWeek.Checked = true;
 					break;
 				case DateRangeType.PastMonth:
-					P5OHLDEw5Nf.Checked = true;
+					rdbPastMonth.Checked = true;
 					break;
 				case DateRangeType.Custom:
-					ySDHLYYN3BZ.Checked = true;
+					rdbCustomRange.Checked = true;
 					if ( value.CustomDateFrom.HasValue )
 					{
-						xETHLRdEKJu.Checked = true;
-						WF5HLN07iaB.Value = value.CustomDateFrom.Value;
+						chkDateFrom.Checked = true;
+						dtpDateFrom.Value = value.CustomDateFrom.Value;
 					}
 
 					if ( value.CustomDateTo.HasValue )
 					{
-						hvqHLow1giU.Checked = true;
-						McmHL9jQ7TX.Value = value.CustomDateTo.Value;
+						chkDateTo.Checked = true;
+						dtpDateTo.Value = value.CustomDateTo.Value;
 					}
 
 					break;
 			}
 		}
 
-		private ContextMenuStrip WMBHlW4Y1Vm( int tabIndex )
+		private ContextMenuStrip CreateTabContextMenu( int tabIndex )
 		{
 			var menu = new ContextMenuStrip();
 
@@ -94,7 +94,7 @@ namespace SolroFen.Features.EditorContentHistory
 						break;
 					case tabDateSearch:
 						// The Type of a new DateRange decides which date option ends up checked.
-						qjYHlcmhj1L( new SolroFen.Data.DateRange() );
+						SetDateRange( new SolroFen.Data.DateRange() );
 						break;
 				}
 			} );
@@ -108,9 +108,9 @@ namespace SolroFen.Features.EditorContentHistory
 
 		protected override void Dispose( bool disposing )
 		{
-			if ( disposing && KrPHLe1GLLQ != null )
+			if ( disposing && components != null )
 			{
-				KrPHLe1GLLQ.Dispose();
+				components.Dispose();
 			}
 			base.Dispose( disposing );
 		}
