@@ -47,20 +47,20 @@ namespace SolroFen.Features.EditorContentHistory
         {
             // While no search is running the counter shows 0 rather than a stale count from the
             // last search.
-            YhdHLZRAEmv.Text = "Saving ..." + (ScriptHistorySearchWorker.InProgress ? ScriptHistorySearchWorker.FilesProcessed : 0);
+            lblProgress.Text = "Saving ..." + (ScriptHistorySearchWorker.InProgress ? ScriptHistorySearchWorker.FilesProcessed : 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void button1_Click(object sender, EventArgs e)
         {
-            string text = b6aHLcvNYM0.Text;
+            string text = cbSearchFolder.Text;
             // The folder is written back only when the prompt reports success, so cancelling the
             // dialog keeps the current text.
             if (!FileUtils.PromptFolder(ref text, "Scripts Folder (CSV:*,-bin)", false))
             {
                 return;
             }
-            b6aHLcvNYM0.Text = text;
+            cbSearchFolder.Text = text;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -78,12 +78,12 @@ namespace SolroFen.Features.EditorContentHistory
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void tabControl1_Selected(object sender, TabControlEventArgs e)
         {
-            if (e.TabPage == wXcHLBOuR9w)
+            if (e.TabPage == tabPage)
             {
                 Invoke(new Action(() =>
                 {
-                    VagHLJJ6W6m.Focus();
-                    VagHLJJ6W6m.SelectAll();
+                    cbSearchPattern.Focus();
+                    cbSearchPattern.SelectAll();
                 }));
             }
             UpdateUi();
@@ -95,9 +95,9 @@ namespace SolroFen.Features.EditorContentHistory
             // The tab under the pointer is found by hit-testing each tab's rectangle, because the
             // mouse event carries only a location.
             int index = -1;
-            for (int i = 0; i < YoQHLdUQNae.TabCount; i++)
+            for (int i = 0; i < tabControl.TabCount; i++)
             {
-                var rect = YoQHLdUQNae.GetTabRect(i);
+                var rect = tabControl.GetTabRect(i);
                 if (rect.Contains(e.Location))
                 {
                     index = i;
@@ -109,7 +109,7 @@ namespace SolroFen.Features.EditorContentHistory
             // stays -1 when the click misses every tab.
             if (index > 0 && e.Button == MouseButtons.Right)
             {
-                GetTabContextMenu(index).Show(YoQHLdUQNae, e.Location);
+                GetTabContextMenu(index).Show(tabControl, e.Location);
             }
         }
 
@@ -123,13 +123,13 @@ namespace SolroFen.Features.EditorContentHistory
 
             // Each time the form becomes visible it switches to the pattern tab, so reopening
             // always starts at the search box.
-            YoQHLdUQNae.SelectedTab = wXcHLBOuR9w;
+            tabControl.SelectedTab = tabPage;
             // Focus and selection run through Invoke on the form's thread, so typing replaces the
             // previous pattern at once.
             Invoke(new Action(() =>
             {
-                VagHLJJ6W6m.Focus();
-                VagHLJJ6W6m.SelectAll();
+                cbSearchPattern.Focus();
+                cbSearchPattern.SelectAll();
             }));
         }
 
@@ -220,13 +220,13 @@ namespace SolroFen.Features.EditorContentHistory
         {
             // On a bad value the control is reset to its own Minimum, which keeps it inside its
             // allowed range.
-            IDeHLxm9ARN.Value = IDeHLxm9ARN.Minimum;
+            numericMinSize.Value = numericMinSize.Minimum;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void numericMaxSize_Error(Exception ex)
         {
-            YWfHL2PIHIQ.Value = YWfHL2PIHIQ.Minimum;
+            numericMaxSize.Value = numericMaxSize.Minimum;
         }
     }
 }
