@@ -51,7 +51,7 @@ namespace SolroFen.Features.EditorContentHistory
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void button1_Click(object sender, EventArgs e)
+        private void btnSelectSearchFolder_Click(object sender, EventArgs e)
         {
             string text = cbSearchFolder.Text;
             // The folder is written back only when the prompt reports success, so cancelling the
@@ -76,7 +76,7 @@ namespace SolroFen.Features.EditorContentHistory
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void tabControl1_Selected(object sender, TabControlEventArgs e)
+        private void tabControl_Selected(object sender, TabControlEventArgs e)
         {
             if (e.TabPage == tabPage)
             {
@@ -90,7 +90,7 @@ namespace SolroFen.Features.EditorContentHistory
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void tabControl1_OnRightClick(object sender, MouseEventArgs e)
+        private void tabControl_OnRightClick(object sender, MouseEventArgs e)
         {
             // The tab under the pointer is found by hit-testing each tab's rectangle, because the
             // mouse event carries only a location.
