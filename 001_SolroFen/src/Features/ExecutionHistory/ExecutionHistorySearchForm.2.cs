@@ -8,14 +8,14 @@ using SolroFen.Win32;
 namespace SolroFen.Features.ExecutionHistory {
     public partial class ExecutionHistorySearchForm : Form {
 
-        private void form1_KeyDown(object e, KeyEventArgs i) {
+        private void ExecutionHistorySearchForm_KeyDown(object sender, KeyEventArgs e) {
             switch (true) {
-                case true when i.KeyCode == Keys.Escape: {
+                case true when e.KeyCode == Keys.Escape: {
                     this.Close();
                     break;
                 }
                 // Ctrl+Shift+C clears the worker cache without closing the form.
-                case true when i.Control && i.Shift && i.KeyCode == Keys.C: {
+                case true when e.Control && e.Shift && e.KeyCode == Keys.C: {
 
                     ExecutionHistorySearchWorker.ClearCache();
                     break;
@@ -28,14 +28,14 @@ namespace SolroFen.Features.ExecutionHistory {
         /// values survive to the next show; any running search is cancelled first so it does not
         /// keep working behind a hidden window.
         /// </summary>
-        private void form1_Closing(object e, System.ComponentModel.CancelEventArgs i) {
+        private void ExecutionHistorySearchForm_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
 
             if (ExecutionHistorySearchWorker.InProgress) {
 
                 ExecutionHistorySearchWorker.Cancel();
             }
 
-            i.Cancel = true;
+            e.Cancel = true;
             this.Hide();
 
             // Focus is handed back to the host main window; without this, hiding could leave
@@ -44,62 +44,62 @@ namespace SolroFen.Features.ExecutionHistory {
 
         }
 
-        private void btnSearch_Click(object e, EventArgs i) {
+        private void buttonRunSearch_ShowProgress(object sender, EventArgs e) {
 
             // The percentage is read only while a search is running; otherwise the caption shows
             // 0.
-            this.bZTzgCj7TL.Text = string.Format("Search ({0})",
+            this.buttonRunSearch.Text = string.Format("Search ({0})",
                 ExecutionHistorySearchWorker.InProgress ? ExecutionHistorySearchWorker.ProgressPercent : 0);
         }
 
-        private void btnSelFolder_Click(object e, EventArgs i) {
+        private void buttonSetUserFilter_Click(object sender, EventArgs e) {
 
-            string selectedFolder = b7CHAyrmNX7.Text;
+            string selectedFolder = userFilterText.Text;
 
             // A cancelled prompt leaves the folder text unchanged.
             if (!FileUtils.PromptFolder(ref selectedFolder, "Select folder", false))
                 return;
 
 
-            b7CHAyrmNX7.Text = selectedFolder;
+            userFilterText.Text = selectedFolder;
         }
 
-        private void chkUseDefaultFolder_Click(object e, EventArgs i) {
-            b7CHAyrmNX7.Text = ExecutionHistorySearchWorker.GetDefaultFolder();
+        private void buttonClearUserFilter_Click(object sender, EventArgs e) {
+            userFilterText.Text = ExecutionHistorySearchWorker.GetDefaultFolder();
         }
 
-        private void btnSearchPlans_Click(object e, EventArgs i) {
+        private void buttonRunSearch_Click(object sender, EventArgs e) {
             SearchPlans();
         }
 
-        private void btnGetSettingsAndSearch_Click(object e, EventArgs i) {
+        private void btnGetSettingsAndSearch_Click(object sender, EventArgs e) {
             GetSettingsAndSearch();
         }
 
-        private void ExecutionHistorySearchForm_VisibleChanged(object e, EventArgs i) {
+        private void ExecutionHistorySearchForm_VisibleChanged(object sender, EventArgs e) {
 
             if (this.Visible) {
 
-                ynhznxfGqE.SelectedTab = sD9zrZ5Tmt;
+                tabControl.SelectedTab = tabOptions;
 
                 // Focus is deferred until the pending messages are processed; calling Focus
                 // directly while visibility is still changing may not take effect.
                 this.BeginInvoke(new Action(() => {
-                    ryizV3F9ty.Focus();
-                    ryizV3F9ty.SelectAll();
+                    comboQueryText.Focus();
+                    comboQueryText.SelectAll();
                 }));
             }
         }
 
-        private void tabs_Selected(object e, TabControlEventArgs i) {
+        private void tabControl_Selected(object sender, TabControlEventArgs e) {
 
-            if (i.TabPage == this.sD9zrZ5Tmt) {
+            if (e.TabPage == this.tabOptions) {
 
                 // Deferred the same way, because selection of the tab is still being processed
                 // when this event fires.
                 this.BeginInvoke(new Action(() => {
-                    ryizV3F9ty.Focus();
-                    ryizV3F9ty.SelectAll();
+                    comboQueryText.Focus();
+                    comboQueryText.SelectAll();
                 }));
             }
 
@@ -108,16 +108,16 @@ namespace SolroFen.Features.ExecutionHistory {
             SearchPatterns_Changed();
         }
 
-        private void tabsBase_MouseClick(object e, MouseEventArgs i) {
+        private void tabControl_MouseClick(object sender, MouseEventArgs e) {
 
-            if (i.Button != MouseButtons.Right) {
+            if (e.Button != MouseButtons.Right) {
                 return;
             }
 
             int tabIndex=-1;
-            for (int j = 0; j < ynhznxfGqE.TabCount; j++) {
-                Rectangle r = this.ynhznxfGqE.GetTabRect(j);
-                if (r.Contains(i.Location)) {
+            for (int j = 0; j < tabControl.TabCount; j++) {
+                Rectangle r = this.tabControl.GetTabRect(j);
+                if (r.Contains(e.Location)) {
 
                     tabIndex = j;
                     break;
@@ -128,7 +128,7 @@ namespace SolroFen.Features.ExecutionHistory {
             // context menu.
             if (tabIndex > 0) {
 
-                GetTabContextMenu(tabIndex).Show(ynhznxfGqE, i.Location);
+                GetTabContextMenu(tabIndex).Show(tabControl, e.Location);
             }
 
         }
@@ -137,56 +137,56 @@ namespace SolroFen.Features.ExecutionHistory {
 
             // Settings are stored under the key "ExecutionHistorySearch"; reading them back must
             // use the same key.
-            AppSettings.Instance.Put("ExecutionHistorySearch", BuildSettings());
+            AppSettings.Instance.Put(SettingsKey, BuildSettings());
         }
 
-        private void chkMatchCase_CheckedChanged(object e, EventArgs i) {
+        private void checkMatchCase_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void chkSearchFileNames_CheckedChanged(object e, EventArgs i) {
+        private void chkSearchFileNames_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void rdRanges_CheckedChanged(object e, EventArgs i) {
+        private void dateRangeOption_Click(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void rbMatchMode_CheckedChanged(object e, EventArgs i) {
+        private void matchMode_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void rdSearchFolderPart_CheckedChanged(object e, EventArgs i) {
+        private void rdSearchFolderPart_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void chkFilePathsMatchCase_CheckedChanged(object e, EventArgs i) {
+        private void chkFilePathsMatchCase_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void rdFilePathsMatchMode_CheckedChanged(object e, EventArgs i) {
+        private void rdFilePathsMatchMode_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void chkMinSize_CheckedChanged(object e, EventArgs i) {
+        private void checkExecMoreThan_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void chkMaxSize_CheckedChanged(object e, EventArgs i) {
+        private void checkExecLessThan_CheckedChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void nSize_ValueChanged(object e, EventArgs i) {
+        private void executionTime_ValueChanged(object sender, EventArgs e) {
             SearchPatterns_Changed();
         }
 
-        private void nMinSize_ValueChanged(Exception e) {
+        private void MinDurationNotApplied(Exception e) {
             // Assigning the value to itself leaves the number unchanged.
-            RMuHAFHwkV6.Value = RMuHAFHwkV6.Value;
+            numericUpDownExecutionTime.Value = numericUpDownExecutionTime.Value;
         }
 
-        private void nMaxSize_ValueChanged(Exception e) {
-            OpyHAmthlJo.Value = OpyHAmthlJo.Value;
+        private void MaxDurationNotApplied(Exception e) {
+            numericUpDownExecutionTimeMax.Value = numericUpDownExecutionTimeMax.Value;
         }
     }
 }
