@@ -19,13 +19,13 @@ namespace SolroFen.UI
     /// </summary>
     public partial class AboutForm
     {
-        private static readonly Logger YGKe54JTcI = AddinLogManager.GetCurrentClassLogger();
+        private static readonly Logger Logger = AddinLogManager.GetCurrentClassLogger();
 
         private const string cAct = "An action of the About dialog failed: {0}";
 
         private readonly LicensingService JEWehgfegC = new LicensingService();
 
-        private IContainer E5AeWGqMW9;
+        private IContainer components;
 
         private UserInfo tLoebE6wSq;
 
@@ -53,7 +53,6 @@ namespace SolroFen.UI
         private TextBox o5de0u8oR1 => detailsTextBox2;
         private TextBox Ym3entU0J8 => detailsTextBox3;
         private TextBox ccOdfFLuia => actionTextBox6;
-        private Label zgPds1LapL => messageLabel;
 
         /// <summary>
         /// Shows the licence state the controller computed from its stores and this device's id.

@@ -153,7 +153,7 @@ namespace SolroFen.UI
 
         private void LogAndShowException(Exception ex)
         {
-            YGKe54JTcI.Error(cAct, ex);
+            Logger.Error(cAct, ex);
             // Only BizLogicException messages reach the user, plus one inner BizLogicException
             // message on a new line. Every other exception is still logged but shown only as the
             // generic internal error text.
@@ -174,8 +174,8 @@ namespace SolroFen.UI
 
         private void ShowStatus(string text, Color color)
         {
-            zgPds1LapL.Text = text;
-            zgPds1LapL.ForeColor = color;
+            messageLabel.Text = text;
+            messageLabel.ForeColor = color;
             // An empty text only clears the label and opens no message box, so
             // ShowStatus(string.Empty) acts as a reset. Red selects the error icon, and any other
             // colour shows the information icon.
@@ -232,7 +232,7 @@ namespace SolroFen.UI
         {
             // This writes to the label directly, so no message box opens and the label keeps its
             // previous colour.
-            zgPds1LapL.Text = string.Join(Environment.NewLine, LicenseController.GetHardwareKeyTrace((ActivationKey)JEWehgfegC.LicenseKey));
+            messageLabel.Text = string.Join(Environment.NewLine, LicenseController.GetHardwareKeyTrace((ActivationKey)JEWehgfegC.LicenseKey));
         }
 
         private void ToggleDebugReporting()
@@ -245,9 +245,9 @@ namespace SolroFen.UI
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing && E5AeWGqMW9 != null)
+            if (disposing && components != null)
             {
-                E5AeWGqMW9.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }
