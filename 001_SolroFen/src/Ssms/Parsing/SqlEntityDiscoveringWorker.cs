@@ -360,10 +360,10 @@ namespace SolroFen.Ssms.Parsing
         {
             // The callback fires only when the name matches a linked server. Its URN then carries
             // that server's Name attribute into the database lookup.
-            DiscoverLinkedServers(server, serverName, new Action<SqlEntity>(serverEntity =>
+            DiscoverLinkedServers(server, serverName, serverEntity =>
                 {
                     DiscoverLinkedDatabases(server, serverEntity.Urn, databaseName, onDiscover);
-                }));
+                });
         }
 
         private void DiscoverLinkedDatabases(Server server, Urn serverUrn, string databaseName, Action<SqlEntity> onDiscover)
@@ -482,26 +482,26 @@ namespace SolroFen.Ssms.Parsing
         /// This maps a raw type code to an SMO type name. The value is trimmed first, so padded
         /// codes still match. Unknown codes return an empty string, which callers treat as "skip".
         /// </summary>
-        private static string ExtractObjectTypeName(object objectTypeName)
+        private static string ExtractObjectTypeName(string objectTypeName)
         {
-            switch (((string)objectTypeName).Trim())
+            switch (objectTypeName.Trim())
             {
                 case SqlEntityDiscoverer.View: return nameof(View);
                 case SqlEntityDiscoverer.Table: return nameof(Table);
                 case SqlEntityDiscoverer.Index: return nameof(Index);
                 case SqlEntityDiscoverer.Statistic: return nameof(Statistic);
-                case SqlEntityDiscoverer.StoredProcedure0:
-                case SqlEntityDiscoverer.StoredProcedure1: return nameof(StoredProcedure);
-                case SqlEntityDiscoverer.ScalarFunction0:
-                case SqlEntityDiscoverer.ScalarFunction1:
-                case SqlEntityDiscoverer.ScalarFunction2:
-                case SqlEntityDiscoverer.ScalarFunction3:
-                case SqlEntityDiscoverer.ScalarFunction4: return nameof(UserDefinedFunction);
+                case SqlEntityDiscoverer.StoredProcedure:
+                case SqlEntityDiscoverer.ClrStoredProcedure: return nameof(StoredProcedure);
+                case SqlEntityDiscoverer.ScalarFunction:
+                case SqlEntityDiscoverer.InlineTableFunction:
+                case SqlEntityDiscoverer.TableFunction:
+                case SqlEntityDiscoverer.ClrScalarFunction:
+                case SqlEntityDiscoverer.ClrTableFunction: return nameof(UserDefinedFunction);
                 case SqlEntityDiscoverer.UserDataType: return nameof(UserDefinedDataType);
                 case SqlEntityDiscoverer.SequenceObject: return nameof(Sequence);
                 case SqlEntityDiscoverer.Synonym: return nameof(Synonym);
-                case SqlEntityDiscoverer.Trigger0:
-                case SqlEntityDiscoverer.Trigger1: return "Trigger";
+                case SqlEntityDiscoverer.Trigger:
+                case SqlEntityDiscoverer.ClrTrigger: return "Trigger";
                 case SqlEntityDiscoverer.TriggerOnServer: return nameof(ServerDdlTrigger);
                 case SqlEntityDiscoverer.TriggerOnDatabase: return nameof(DatabaseDdlTrigger);
                 case SqlEntityDiscoverer.Default: return nameof(Default);
