@@ -163,7 +163,7 @@ namespace SolroFen.Services.DatabaseObjects.Queries
 
       // Like the other SqlServer2000 entries, this one fills sys_objectType with the fixed
       // expression P rather than a [type] column. The entry for SqlServer2005AndAbove below uses
-      // the TempTables template and reads [type].
+      // the UserTables template and reads [type].
       yield return new DatabaseObjectQuery(DatabaseObjectType.Table, ServerVersions.SqlServer2000,
                                            SqlTemplates.ObjectTypes.Tables,
                                            new ColumnExpressionLookup(SystemFields.sys_schema, "TBL.[NAME]"),
@@ -171,7 +171,7 @@ namespace SolroFen.Services.DatabaseObjects.Queries
                                            new ColumnExpressionLookup(SystemFields.sys_objectType, "P"));
 
       // This is the SqlServer2005AndAbove table entry, paired with the SqlServer2000 entry above.
-      yield return new DatabaseObjectQuery(DatabaseObjectType.Table, ServerVersions.SqlServer2005AndAbove, SqlTemplates.ObjectTypes.TempTables,
+      yield return new DatabaseObjectQuery(DatabaseObjectType.Table, ServerVersions.SqlServer2005AndAbove, SqlTemplates.ObjectTypes.UserTables,
                                            new ColumnExpressionLookup(SystemFields.sys_schema, "TBL.[NAME]"),
                                            new ColumnExpressionLookup(SystemFields.sys_schemaObjectType, "[TYPE]"),
                                            new ColumnExpressionLookup(SystemFields.sys_objectType, "[type]"));

@@ -28,7 +28,7 @@ namespace SolroFen.Services.DatabaseObjects.Queries
                 "sysobjects TBL join sysusers U on U.[uid] = TBL.[uid] where TBL.[xtype] = 'U'");
 
             /// <summary>The user tables (2005 and later).</summary>
-            public static readonly string TempTables = Query("Table", "TBL.[name]", "S.[name]",
+            public static readonly string UserTables = Query("Table", "TBL.[name]", "S.[name]",
                 "sys.tables TBL join sys.schemas S on S.[schema_id] = TBL.[schema_id] where TBL.[is_ms_shipped] = 0");
 
             public static readonly string Views2000 = Query("View", "VWI.[TABLE_NAME]", "VWI.[TABLE_SCHEMA]", "INFORMATION_SCHEMA.VIEWS VWI");
