@@ -12,7 +12,7 @@ namespace SolroFen.Ssms.ObjectExplorer
 
             // Returns false when the service does not implement the interface by this name;
             // GetEvent returning null would still throw.
-            var type = ((object)objectExplorerService).GetType().GetInterface("IObjectExplorerService");
+            var type = objectExplorerService.GetType().GetInterface("IObjectExplorerService");
             if (type != null)
             {
                 var eventInfo = type.GetEvent("SelectionChanged");

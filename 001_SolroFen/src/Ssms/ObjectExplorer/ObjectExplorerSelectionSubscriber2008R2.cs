@@ -13,13 +13,13 @@ namespace SolroFen.Ssms.ObjectExplorer
 
             // Tree is a non-public property; if it is absent the method reports failure instead of
             // throwing.
-            var type = ((object)objectExplorerService).GetType().GetProperty(
+            var treeProperty = objectExplorerService.GetType().GetProperty(
                     "Tree",
                     BindingFlags.NonPublic | BindingFlags.Instance);
 
-            if (type != null)
+            if (treeProperty != null)
             {
-                var tree = (TreeView)type.GetValue(objectExplorerService, null);
+                var tree = (TreeView)treeProperty.GetValue(objectExplorerService, null);
 
                 // Each successful call adds another handler, so calling twice raises
                 // selectionChanged twice.

@@ -58,18 +58,18 @@ namespace SolroFen.Ssms.ObjectExplorer
             UIConnectionInfo connection,
             string urn,
             [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods",
-                MessageId = "1")] bool focusObectjExplorer,
+                MessageId = "1")] bool focusObjectExplorer,
             [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods",
                 MessageId = "0")] Action<bool> postAction)
         {
             // Runs Synchronize on a background worker, and postAction receives its boolean result.
-            AsyncWorker.RunAsync(() => Synchronize(connection, urn, focusObectjExplorer), postAction);
+            AsyncWorker.RunAsync(() => Synchronize(connection, urn, focusObjectExplorer), postAction);
         }
 
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0")]
         [SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1")]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static bool Synchronize(UIConnectionInfo connection, string urn, bool focusObectjExplorer)
+        public static bool Synchronize(UIConnectionInfo connection, string urn, bool focusObjectExplorer)
         {
             // Calls are serialized so that concurrent background requests cannot interleave their
             // waits and tree selections.
@@ -203,7 +203,7 @@ namespace SolroFen.Ssms.ObjectExplorer
                                             // Show activates the explorer window, ShowNoActivate
                                             // makes it visible without moving focus away from the
                                             // current window.
-                                            if (focusObectjExplorer)
+                                            if (focusObjectExplorer)
                                             {
                                                 ((IVsWindowFrame) ObjectExplorerService.GetObjectExplorerFrame()).Show();
                                             }
@@ -252,7 +252,7 @@ namespace SolroFen.Ssms.ObjectExplorer
 
                                         if (treeNode != null)
                                         {
-                                            if (focusObectjExplorer)
+                                            if (focusObjectExplorer)
                                             {
                                                 ((IVsWindowFrame) ObjectExplorerService.GetObjectExplorerFrame()).Show();
                                             }
