@@ -22,7 +22,7 @@ namespace SolroFen.Ssms
 
             object s;
             Guid iid;
-            var tv = (IWpfTextView)null;
+            IWpfTextView tv = null;
 
             // Any failure, including a bad cast or a missing view, is swallowed and null is
             // returned.
