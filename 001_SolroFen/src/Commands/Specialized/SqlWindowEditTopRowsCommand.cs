@@ -126,7 +126,7 @@ namespace SolroFen.Commands.Specialized {
 			Tip tip = new Tip(GetErrorText(), TipKind.Error);
 			// Error tips get a close button and stay for 5000 ms.
 			tip.CloseButton = true;
-			instance.PlaceTip(tip, 5000);
+			instance.PlaceTip(tip, Tip.ShowForFiveSeconds);
 		}
 
 		static string GetErrorText() {
@@ -150,7 +150,7 @@ namespace SolroFen.Commands.Specialized {
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		static SqlWindowEditTopRowsCommand() {
 			eT7L93W8t3LdaOpySV.RBHBFoaYmBDlxBPF32.JfF7n35z8mBES();
-			Logger = (AddinLogger)AddinLogManager.GetCurrentClassLogger();
+			Logger = AddinLogManager.GetCurrentClassLogger();
 		}
 	}
 }
