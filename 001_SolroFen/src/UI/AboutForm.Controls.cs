@@ -21,7 +21,7 @@ namespace SolroFen.UI
     {
         private static readonly Logger Logger = AddinLogManager.GetCurrentClassLogger();
 
-        private const string cAct = "An action of the About dialog failed: {0}";
+        private const string ActionFailedMessage = "An action of the About dialog failed: {0}";
 
         private readonly LicensingService JEWehgfegC = new LicensingService();
 

@@ -153,7 +153,7 @@ namespace SolroFen.UI
 
         private void LogAndShowException(Exception ex)
         {
-            Logger.Error(cAct, ex);
+            Logger.Error(ActionFailedMessage, ex);
             // Only BizLogicException messages reach the user, plus one inner BizLogicException
             // message on a new line. Every other exception is still logged but shown only as the
             // generic internal error text.
