@@ -300,11 +300,6 @@ namespace SolroFen.SqlEditor
 				}
 			}
             	
-            if(filters.Count >0)
-            {
-                string[] arr = new string[filters.Count];
-                filters.CopyTo(arr, 0);
-            }
 			
 			return res;
 		}

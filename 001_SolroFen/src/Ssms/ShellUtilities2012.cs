@@ -15,7 +15,7 @@ namespace SolroFen.Ssms
         /// when its callers are.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [Obsolete("Eto uzhe nenuzhno budet posle togo kak Guid Lines -> MEF component")]
+        [Obsolete]
         public static IWpfTextView GetWpfTextView(IVsWindowFrame windowFrame)
         {
 

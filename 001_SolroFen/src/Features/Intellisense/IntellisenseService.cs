@@ -30,7 +30,7 @@ namespace SolroFen.Features.Intellisense
 		/// </summary>
 		public static bool ColumnsOrganizerAvailable()
 		{
-			var editorObject = (EditorObject)EditorObject.FromCurrentWindow();
+			var editorObject = EditorObject.FromCurrentWindow();
 
 			return editorObject != null
 				? editorObject.SingleConnection
@@ -84,7 +84,7 @@ namespace SolroFen.Features.Intellisense
 			{
 				var editorObject = (EditorObject)EditorObject.FromCurrentWindow();
 				if (editorObject?.SingleConnection == true)
-					AsyncWorker.RunAsync(() => (PivotBuilderModel)GetPivotBuilderModel(editorObject),
+					AsyncWorker.RunAsync(() => GetPivotBuilderModel(editorObject),
 						(it, error) => 
 						{
 							if (error != null)

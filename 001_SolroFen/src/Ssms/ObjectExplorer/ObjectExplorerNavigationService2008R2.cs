@@ -17,15 +17,10 @@ namespace SolroFen.Ssms.ObjectExplorer
         /// </summary>
         public ObjectExplorerNavigationService2008R2(IObjectExplorerService objectExplorerService)
         {
-            Action<object, NodesChangedEventArgs> action = null;
+            Action<object, NodesChangedEventArgs> action = (sender, changedEventArgs) =>
+                OnNodesRefreshed(changedEventArgs.ChangedNodes.Cast<INodeInformation>());
             try
             {
-                if (action == null)
-                {
-                    action = (sender, changedEventArgs) =>
-                        OnNodesRefreshed(changedEventArgs.ChangedNodes.Cast<INodeInformation>());
-                }
-
                 // The studio's own IObjectExplorerService interface is found by name in the loaded
                 // assemblies, so this compiles against either studio version; First throws if that
                 // assembly is not loaded, which the empty catch swallows.
