@@ -60,9 +60,11 @@ namespace SolroFen.UI.Grid
 					(sender, e) =>
 					{
 						// Only the editing control of the filter row feeds the filters; editors in
-						// data rows keep their normal behaviour.
+						// data rows keep their normal behaviour, so a reused control drops the
+						// handler a filter edit left on it.
 						if (controller._gridView.CurrentCell == null || controller._gridView.CurrentCell.RowIndex != 0)
 						{
+							e.Control.TextChanged -= onAutoFilterTextChanged;
 							return;
 						}
 
