@@ -215,10 +215,7 @@ namespace SolroFen.Ssms
                 if (documentFrame != null && LicenseController.Instance.IsAuthorized(Feature.ConnectionColoring) &&
                     EditorObject.Examine(documentFrame, it => it != null))
                 {
-                    List<UIConnectionInfo> connectionGroup = ReflectionUtils.
-                        GetNonPublicField<UIConnectionGroupInfo>(
-                            ShellUtilities.GetView(documentFrame),
-                            @"SolroFen.ConnectionColorService+<>c__DisplayClass4._DocumentColoring_b__1");
+                    List<UIConnectionInfo> connectionGroup = EditorService.GetConnectionGroup(documentFrame);
 
                     // The color is only set when the group holds exactly one connection, matching
                     // the single-connection rule used for open windows.
