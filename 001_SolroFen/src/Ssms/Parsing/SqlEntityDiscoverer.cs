@@ -34,26 +34,26 @@ namespace SolroFen.Ssms.Parsing
         public const string Defaults = "DF";
 
         /// <summary>
-        /// Rows: type, name, schemaName and schemaId (the code of the object the row belongs to,
-        /// null for a top-level object).
+        /// Rows: type, name, schemaName, schemaId (the code of the object the row belongs to,
+        /// null for a top-level object) and parentName (that object's name).
         /// </summary>
         public const string ObjectsSelectSQL = "select [type], [name], [schemaName]";
 
-        public const string ObjectsColumns2005SQL = ", [schemaId]";
+        public const string ObjectsColumns2005SQL = ", [schemaId], [parentName]";
 
-        public const string ObjectsColumns2008SQL = ", [schemaId]";
+        public const string ObjectsColumns2008SQL = ", [schemaId], [parentName]";
 
         public const string ObjectsFromSQL =
             " from (" +
-            "select rtrim(o.[type]) as [type], o.[name], s.[name] as [schemaName], rtrim(p.[type]) as [schemaId]" +
+            "select rtrim(o.[type]) as [type], o.[name], s.[name] as [schemaName], rtrim(p.[type]) as [schemaId], p.[name] as [parentName]" +
             " from sys.objects o join sys.schemas s on s.[schema_id] = o.[schema_id]" +
             " left join sys.objects p on p.[object_id] = o.[parent_object_id]" +
-            " union all select 'IX', i.[name], s.[name], rtrim(p.[type])" +
+            " union all select 'IX', i.[name], s.[name], rtrim(p.[type]), p.[name]" +
             " from sys.indexes i join sys.objects p on p.[object_id] = i.[object_id] join sys.schemas s on s.[schema_id] = p.[schema_id]" +
             " where i.[name] is not null and i.[is_primary_key] = 0 and i.[is_unique_constraint] = 0 and p.[is_ms_shipped] = 0" +
-            " union all select 'UT', t.[name], s.[name], null" +
+            " union all select 'UT', t.[name], s.[name], null, null" +
             " from sys.types t join sys.schemas s on s.[schema_id] = t.[schema_id] where t.[is_user_defined] = 1" +
-            " union all select 'DT', t.[name], null, null from sys.triggers t where t.[parent_class] = 0" +
+            " union all select 'DT', t.[name], null, null, null from sys.triggers t where t.[parent_class] = 0" +
             ") as x where 1 = 1";
 
         public const string ObjectsNameFilterSQL = " and lower([name]) = N'{0}'";
@@ -61,7 +61,7 @@ namespace SolroFen.Ssms.Parsing
         public const string ObjectsSchemaFilterSQL = " and lower([schemaName]) = N'{0}'";
 
         public const string ObjectsSelect2000SQL =
-            "select rtrim(o.[xtype]) as [type], o.[name], u.[name] as [schemaName], rtrim(p.[xtype]) as [schemaId]" +
+            "select rtrim(o.[xtype]) as [type], o.[name], u.[name] as [schemaName], rtrim(p.[xtype]) as [schemaId], p.[name] as [parentName]" +
             " from sysobjects o join sysusers u on u.[uid] = o.[uid] left join sysobjects p on p.[id] = o.[parent_obj] where 1 = 1";
 
         public const string ObjectsSchemaFilter2000SQL = " and lower(u.[name]) = N'{0}'";

@@ -316,7 +316,7 @@ namespace SolroFen.Ssms.Parsing
                                         // The URN is built in the order database / parent / owning
                                         // object / trigger. The owning object and the trigger both
                                         // use the "Trigger" type name.
-                                        onDiscover(new SqlEntity(SqlEntityType.ChildObject, database.Urn + "/" + SqlEntity.BuildUrnPart(parentTypeName, row.Field<string>("schemaId"), !row.IsNull("schemaName") ? row.Field<string>("schemaName") : string.Empty) + "/" + SqlEntity.BuildUrnPart(typeName, objName, string.Empty) + "/" + SqlEntity.BuildUrnPart(typeName, row.Field<string>("name"), string.Empty)));
+                                        onDiscover(new SqlEntity(SqlEntityType.ChildObject, database.Urn + "/" + SqlEntity.BuildUrnPart(parentTypeName, row.Field<string>("parentName"), !row.IsNull("schemaName") ? row.Field<string>("schemaName") : string.Empty) + "/" + SqlEntity.BuildUrnPart(typeName, objName, string.Empty) + "/" + SqlEntity.BuildUrnPart(typeName, row.Field<string>("name"), string.Empty)));
                                         continue;
                                     }
                                     catch (System.Exception)
@@ -325,7 +325,7 @@ namespace SolroFen.Ssms.Parsing
                                     }
                                 }
 
-                                onDiscover(new SqlEntity(SqlEntityType.ChildObject, database.Urn + "/" + SqlEntity.BuildUrnPart(parentTypeName, row.Field<string>("schemaId"), !row.IsNull("schemaName") ? row.Field<string>("schemaName") : string.Empty) + "/" + SqlEntity.BuildUrnPart(typeName, row.Field<string>("name"), string.Empty)));
+                                onDiscover(new SqlEntity(SqlEntityType.ChildObject, database.Urn + "/" + SqlEntity.BuildUrnPart(parentTypeName, row.Field<string>("parentName"), !row.IsNull("schemaName") ? row.Field<string>("schemaName") : string.Empty) + "/" + SqlEntity.BuildUrnPart(typeName, row.Field<string>("name"), string.Empty)));
                             }
                         }
                         else

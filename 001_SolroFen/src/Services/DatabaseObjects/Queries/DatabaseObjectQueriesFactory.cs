@@ -321,11 +321,11 @@ namespace SolroFen.Services.DatabaseObjects.Queries
       // triggers; this one reads view triggers. Both entries apply to the same servers, so a
       // consumer keyed on object type and version alone would need to keep both. Taking the first
       // match would drop one of the two trigger sources. Here sys_parentName comes from
-      // VWI.[TABLE_SCHEMA], not from a table alias.
+      // VWI.[TABLE_NAME], not from a table alias.
       yield return
         new DatabaseObjectQuery(DatabaseObjectType.Trigger, ServerVersions.SqlServer2005AndAbove,
                                 SqlTemplates.Programmability.ViewTriggers,
-                                new ColumnExpressionLookup(SystemFields.sys_parentName, "VWI.[TABLE_SCHEMA]"),
+                                new ColumnExpressionLookup(SystemFields.sys_parentName, "VWI.[TABLE_NAME]"),
                                 new ColumnExpressionLookup(SystemFields.sys_parentSchema, "S.[NAME]"),
                                 new ColumnExpressionLookup(SystemFields.sys_parentObjectType, "[type]"),
                                 new ColumnExpressionLookup(SystemFields.sys_schema, "T.[NAME]"),
