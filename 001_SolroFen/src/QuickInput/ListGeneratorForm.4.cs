@@ -9,7 +9,6 @@ using SolroFen.UXHelpers;
 
 namespace SolroFen.QuickInput
 {
-	[Obsolete("Not used since list generator is canceled.")]
 	public partial class ListGeneratorForm : Form
 	{
 	}

@@ -5,7 +5,6 @@ namespace SolroFen.QuickInput
     /// <summary>
     /// Please do not delete. Not used since list generator functionality has been already canceled.
     /// </summary>
-    [System.Obsolete("Not used since list generator is canceled.")]
     public partial class ListGeneratorForm : Form
     {
     }

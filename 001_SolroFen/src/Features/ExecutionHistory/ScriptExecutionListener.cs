@@ -272,8 +272,8 @@ namespace SolroFen.Features.ExecutionHistory
         {
             try
             {
-                // Completion of a batch iteration is recorded as a cancellation; the flag is only
-                // ever set to true here and is never cleared.
+                // The third batch event is the batch's cancellation (the older listener of
+                // Ssms/Editor subscribes it by name as Cancelled); the flag is never cleared.
                 _scriptExecutionInfo.Items.OfType<BatchInfo>().Last().Canceled = true;
             }
             catch (Exception ex)

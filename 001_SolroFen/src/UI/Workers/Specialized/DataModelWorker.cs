@@ -7,5 +7,9 @@ namespace SolroFen.UI.Workers.Specialized
 	/// </summary>
 	public class DataModelWorker : ChildrenWorker<ServerInfo>
 	{
+		public DataModelWorker()
+			: base(DataModel.Instance.GetServersAsync, DataModel.Instance.RefreshServersAsync)
+		{
+		}
 	}
 }
